@@ -1,0 +1,9 @@
+namespace MKShared.Core
+{
+    /// <summary>
+    /// Base request body class
+    /// </summary>
+    public class MKRequestBody
+    {
+    }
+}

@@ -1,0 +1,38 @@
+/*
+ * Evaluates a curve from four local-space control points through Bezier and returns world-space
+ * positions, velocities and unit directions for a parameter t. Reset lays the four points along
+ * local x at 1 to 4.
+ */
+using UnityEngine;
+
+public class BezierCurve : MonoBehaviour {
+	public Vector3[] points;
+
+    public Vector3 GetPoint(float t)
+    {
+        return transform.TransformPoint(Bezier.GetPoint(points[0], points[1], points[2], points[3], t));
+    }
+
+    public Vector3 GetVelocity(float t)
+    {
+        // Subtracting transform.position cancels the translation that TransformPoint adds, so the
+        // derivative is only rotated and scaled.
+        return transform.TransformPoint(Bezier.GetFirstDerivative(points[0], points[1], points[2], points[3], t)) - transform.position;
+    }
+
+    public Vector3 GetDirection(float t)
+    {
+        return GetVelocity(t).normalized;
+    }
+
+    public void Reset()
+    {
+        points = new Vector3[]
+        {
+            new Vector3(1f, 0f, 0f),
+            new Vector3(2f, 0f, 0f),
+            new Vector3(3f, 0f, 0f),
+            new Vector3(4f, 0f, 0f)
+        };
+    }
+}

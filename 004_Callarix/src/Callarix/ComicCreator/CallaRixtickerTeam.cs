@@ -1,0 +1,13 @@
+using Callarix.Models.Xml;
+using Callarix.ShopSticker;
+using UnityEngine;
+
+namespace Callarix.ComicCreator
+{
+	/// <summary>
+	/// Has no members.
+	/// </summary>
+	public class CallaRixtickerTeam : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,25 @@
+/*
+ * Butter step whose idle hint circles the tutorial hand just off the first unfinished ingredient;
+ * completion tracking comes from the base state.
+ */
+using UnityEngine;
+
+
+namespace Callarix.CupcakeShop
+{
+	public class CupcakeShopStateButter : CupcakeShopState 
+	{
+		public override void ShowTutorial()
+		{
+			Debug.Log("Show Tutorial Hand");
+			for( int i = 0; i < ingredients.Length; i ++ )
+			{
+				if( !ingredientsComplete[i] )
+				{
+					CupcakeMasterController.Instance.tutorialHand.DragInCircle( ingredients[i].transform.position + new Vector3 (-0.13f, -0.2f, 0) , 0.75f, 0.75f );
+					return;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+/*
+ * Input sources: keyboard, mouse or touch.
+ */
+namespace Callarix
+{
+	public enum InputMethod
+	{
+		KeyboardInput,
+		MouseInput,
+		TouchInput
+	}
+}

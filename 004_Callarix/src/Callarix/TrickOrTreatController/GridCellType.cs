@@ -1,0 +1,12 @@
+/*
+ * Grid cell kinds None, Good and Bad, with None as the default 0.
+ */
+namespace Callarix.TrickOrTreatController
+{
+	public enum GridCellType
+	{
+		None,
+		Good,
+		Bad
+	}
+}

@@ -1,0 +1,11 @@
+/*
+ * Tutorial display kinds: Text or Gif.
+ */
+namespace Callarix
+{
+	public enum TutorialType
+	{
+		Text,
+		Gif
+	}
+}

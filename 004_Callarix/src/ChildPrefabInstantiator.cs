@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ChildPrefabInstantiator : MonoBehaviour
+{
+	[SerializeField]
+	private GameObject[] childPrefabs;
+
+	/// <summary>
+	/// Prefabs are created at the scene root, not under this object.
+	/// </summary>
+	private void Awake()
+	{
+		GameObject[] array = childPrefabs;
+		foreach (GameObject original in array)
+		{
+			Object.Instantiate(original);
+		}
+	}
+}

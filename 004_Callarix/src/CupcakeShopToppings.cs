@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CupcakeShopToppings : MonoBehaviour 
+{
+
+	void Start () 
+    {
+	
+	}
+	
+	void Update () 
+    {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using TMPro;
+
+/// <summary>
+/// Ad offer that only changes the analytics label it reports.
+/// </summary>
+public class DoubleShopkinPanel : AdOfferPanel 
+{
+    protected override string AnalyticsParameter => "ExtraShopkin";
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using Callarix;
+
+public class HubShopkinManager : MonoBehaviour 
+{
+	[SerializeField]
+	private GameObject[] callarix;
+}

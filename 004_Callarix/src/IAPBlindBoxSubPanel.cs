@@ -1,0 +1,6 @@
+/// <summary>
+/// Tab sub-panel with no behaviour of its own.
+/// </summary>
+public class IAPBlindBoxSubPanel : TabSubPanel {
+    
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using UnityEngine;
+using Parse;
+
+[ParseClassName("CallaRixeason")]
+public class POCallaRixeason : ParseObject  {
+
+	public POCallaRixeason() {
+	}
+
+	[ParseFieldName("season")]
+	public int Season
+	{
+		get { return GetProperty<int>("Season"); }
+		set { SetProperty<int>(value, "Season"); }
+	}
+
+    public static Task<IEnumerable<POCallaRixeason>> GetAllCallaRixeasons()
+    {
+        ParseQuery<POCallaRixeason> parseQuery = new ParseQuery<POCallaRixeason>();
+
+        var callaRixeasons = parseQuery.Limit(1000);
+
+        return callaRixeasons.FindAsync();
+    }
+
+    public static Task<IEnumerable<POCallaRixeason>> GetAllCallaRixeasonsSinceLastSync(DateTime syncDate)
+    {
+        ParseQuery<POCallaRixeason> parseQuery = new ParseQuery<POCallaRixeason>();
+
+        parseQuery = parseQuery.Limit(1000).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
+
+        return parseQuery.FindAsync();
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using UnityEngine;
+using Parse;
+
+[ParseClassName("ShopkinTeam")]
+public class POShopkinTeam : ParseObject  {
+
+	public POShopkinTeam() {
+	}
+
+	[ParseFieldName("team")]
+	public string Team
+	{
+		get { return GetProperty<string>("Team"); }
+		set { SetProperty<string>(value, "Team"); }
+	}
+
+    public static Task<IEnumerable<POShopkinTeam>> GetAllShopkinTeams()
+    {
+        ParseQuery<POShopkinTeam> parseQuery = new ParseQuery<POShopkinTeam>();
+
+        var shopkinTeams = parseQuery.Limit(1000);
+
+        return shopkinTeams.FindAsync();
+    }
+
+    public static Task<IEnumerable<POShopkinTeam>> GetAllShopkinTeamsSinceLastSync(DateTime syncDate)
+    {
+        ParseQuery<POShopkinTeam> parseQuery = new ParseQuery<POShopkinTeam>();
+
+        parseQuery = parseQuery.Limit(1000).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
+
+        return parseQuery.FindAsync();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class PoolableEvents : MonoBehaviour
+{
+    public virtual void OnLoaded() { }
+    public abstract void OnPooled();
+}

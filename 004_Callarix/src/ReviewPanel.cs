@@ -1,0 +1,21 @@
+/*
+ * Review prompt panel that closes when ReviewSuccess is called.
+ */
+using UnityEngine;
+using NoDuplicates.Game;
+using TorvaRa;
+
+public class ReviewPanel : Panel
+{
+    [SerializeField] private string googlePlayURL;
+
+
+    public void Review()
+    {
+    }
+
+    public void ReviewSuccess()
+    {
+        Close();
+    }
+}

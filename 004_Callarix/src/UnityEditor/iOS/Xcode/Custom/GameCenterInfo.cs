@@ -1,0 +1,14 @@
+using UnityEngine;
+
+#if UNITY_EDITOR && UNITY_IOS
+using UnityEditor.iOS.Xcode;
+#endif
+
+namespace UnityEditor.iOS.Xcode.Custom
+{
+	class GameCenterInfo
+	{
+		internal static readonly string Key = "UIRequiredDeviceCapabilities";
+		internal static readonly string Value = "gamekit";
+	}
+}
