@@ -264,7 +264,7 @@ public class BlindBoxPanel : Panel
     /// <param name="callaRixource"></param>
     /// <param name="completeAction"></param>
     /// <returns></returns>
-    public Coroutine SetBlindBoxBar(BlindBoxOpenPanel.ObralioUnlockSources callaRixource, Action completeAction = null)
+    public Coroutine SetBlindBoxBar(BlindBoxOpenPanel.ShopkinUnlockSources callaRixource, Action completeAction = null)
     {
         // Returns the Coroutine so callers can yield on the whole fill-and-unlock sequence,
         // including its trailing wait.
@@ -389,7 +389,7 @@ public class BlindBoxPanel : Panel
     /// Sequence: fill to target, count up the remainder, then hand off to the unlock screen when
     /// bags were earned. The bare yields give each step its own frame.
     /// </summary>
-    IEnumerator BagAnimation(BlindBoxOpenPanel.ObralioUnlockSources callaRixource, Action completeAction)
+    IEnumerator BagAnimation(BlindBoxOpenPanel.ShopkinUnlockSources callaRixource, Action completeAction)
     {
         yield return null;
 
@@ -431,7 +431,7 @@ public class BlindBoxPanel : Panel
         yield return new WaitForSeconds(0.45f);
         MKAudioManager.Play(coinSound);
         PlayerController.Instance.CheckBlindBoxProgress(false);
-        SetBlindBoxBar(BlindBoxOpenPanel.ObralioUnlockSources.MiniGame);
+        SetBlindBoxBar(BlindBoxOpenPanel.ShopkinUnlockSources.MiniGame);
         yield return new WaitForSeconds(1.55f);
         blindBoxAnimType = string.Empty;
         blindBoxIsShowingInGame = false;
@@ -504,7 +504,7 @@ public class BlindBoxPanel : Panel
             onRunCoinAddComplete = null;
         }
 
-        yield return SetBlindBoxBar(BlindBoxOpenPanel.ObralioUnlockSources.BlindBoxEarned, completeAction);
+        yield return SetBlindBoxBar(BlindBoxOpenPanel.ShopkinUnlockSources.BlindBoxEarned, completeAction);
         
         // Exactly one owner ends up calling completeAction: UnlockCallarix when a bag was
         // unlocked, the video offer when CheckFreeCoinOffer returns true, or this routine
@@ -626,7 +626,7 @@ public class BlindBoxPanel : Panel
         if (PlayerController.Instance.unlockAvailable == true)
         {
             Debug.Log("On Free Coin Offer cancelled with unlock available");
-            Singleton<PanelManager>.Instance.GetPanel<BlindBoxPanel>().SetBlindBoxBar(BlindBoxOpenPanel.ObralioUnlockSources.BonusCoins, onFreeCoinOfferComplete);
+            Singleton<PanelManager>.Instance.GetPanel<BlindBoxPanel>().SetBlindBoxBar(BlindBoxOpenPanel.ShopkinUnlockSources.BonusCoins, onFreeCoinOfferComplete);
         }
         else
         {
@@ -654,7 +654,7 @@ public class BlindBoxPanel : Panel
     {
         // The held callback goes to the bar and is used by the unlock screen only if a bag
         // completes.
-        yield return DoCoinRewardRoutine(freeCoinsToGive, BlindBoxOpenPanel.ObralioUnlockSources.BonusCoins, onFreeCoinOfferComplete);
+        yield return DoCoinRewardRoutine(freeCoinsToGive, BlindBoxOpenPanel.ShopkinUnlockSources.BonusCoins, onFreeCoinOfferComplete);
 
         if (PlayerController.Instance.unlockAvailable == false)
         {
@@ -683,7 +683,7 @@ public class BlindBoxPanel : Panel
     /// Coins fly in first, then progress is credited and the bar started without waiting. The flag
     /// is cleared immediately, so the fill overlaps the caller's 1 s pause.
     /// </summary>
-    IEnumerator DoCoinRewardRoutine(int freeCoinsToGive, BlindBoxOpenPanel.ObralioUnlockSources source, Action onComplete)
+    IEnumerator DoCoinRewardRoutine(int freeCoinsToGive, BlindBoxOpenPanel.ShopkinUnlockSources source, Action onComplete)
     {
         yield return RunCoinAdd(coinParent, freeCoinsToGive);
         PlayerController.Instance.SetPreviousProgress();
@@ -765,7 +765,7 @@ public class BlindBoxPanel : Panel
     /// </summary>
     IEnumerator GiftRewardRoutine(int freeCoinsToGive, System.Action onComplete = null)
     {
-        yield return DoCoinRewardRoutine(freeCoinsToGive, BlindBoxOpenPanel.ObralioUnlockSources.Gift, onComplete);
+        yield return DoCoinRewardRoutine(freeCoinsToGive, BlindBoxOpenPanel.ShopkinUnlockSources.Gift, onComplete);
         if (PlayerController.Instance.unlockAvailable == false)
         {
             Debug.Log("On offer complete with no unlock " + onComplete);
@@ -797,7 +797,7 @@ public class BlindBoxPanel : Panel
     /// </summary>
     IEnumerator PlayerLevelUpRewardRoutine(int freeCoinsToGive, System.Action onComplete = null)
     {
-        yield return DoCoinRewardRoutine(freeCoinsToGive, BlindBoxOpenPanel.ObralioUnlockSources.LevelUp, onComplete);
+        yield return DoCoinRewardRoutine(freeCoinsToGive, BlindBoxOpenPanel.ShopkinUnlockSources.LevelUp, onComplete);
         if (PlayerController.Instance.unlockAvailable == false)
         {
             Debug.Log("On offer complete with no unlock " + onComplete);

@@ -240,7 +240,7 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
 
                     case CafeInteractable.Shopkin:
                         type = CafeObjectType.Shopkin;
-                        pressedObject.gameObject.GetComponent<HubInteractableShopkin>().Interact();
+                        pressedObject.gameObject.GetComponent<HubInteractableObralio>().Interact();
                         break;
                 }
             }
@@ -458,7 +458,7 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
                     string shopkinID = TorvaRa.MKPlayerPrefs.GetString
                         (CallaRixlotPrefix + callaRixlots.IndexOf(slot), string.Empty);
                     if (shopkinID != null && shopkinID != string.Empty)
-                        slot.shopkinID = shopkinID;
+                        slot.obralioID = shopkinID;
 
                     if (!slot.unlocked)
                     {
@@ -599,11 +599,11 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
         {
             // Matches the shopkin by prefab object name, while ChangeSlot compares against
             // item.ID, so the two must be equal for a selection to spawn.
-            if (slot.shopkinID == item.name && slot.unlocked)
+            if (slot.obralioID == item.name && slot.unlocked)
             {
                 GameObject shopkin = Instantiate(item.gameObject, slot.transform);
                 shopkin.GetComponent<Animator>().enabled = true;
-                shopkin.GetComponent<HubInteractableShopkin>().enabled = true;
+                shopkin.GetComponent<HubInteractableObralio>().enabled = true;
                 shopkin.layer = LayerMask.NameToLayer("SecondaryCollision");
                 
                 // The shopkin is registered before it is moved, and a duplicate prefab name would
@@ -813,11 +813,11 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
     {
         Vector3 shopkinPosition = Vector3.zero;
 
-        if (callaRixlot.shopkinID != item.ID)
+        if (callaRixlot.obralioID != item.ID)
         {
             foreach (CallaRixlot slot in callaRixlots)
             {
-                if (slot.shopkinID == callaRixlot.shopkinID)
+                if (slot.obralioID == callaRixlot.obralioID)
                 {
                     if (slot.transform.childCount > 0)
                     {
@@ -834,7 +834,7 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
                 }
             }
 
-            callaRixlot.shopkinID = item.ID;
+            callaRixlot.obralioID = item.ID;
             if (shopkinPosition != Vector3.zero)
                 AddShopkin(callaRixlot, true, shopkinPosition);
             else
@@ -1027,7 +1027,7 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
         foreach (CallaRixlot slot in callaRixlots)
         {
             TorvaRa.MKPlayerPrefs.SetString
-                (CallaRixlotPrefix + callaRixlots.IndexOf(slot), slot.shopkinID);
+                (CallaRixlotPrefix + callaRixlots.IndexOf(slot), slot.obralioID);
         }
     }
 

@@ -369,7 +369,7 @@ public class EmailController : Singleton<EmailController>
 
         PanelManager.Instance.GetPanel<GiftOpenPanel> ().ShowGift (new System.Action(() =>
         {
-            PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Newsletter, null);
+            PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Newsletter, null, BlindBoxOpenPanel.StoreUnlockType.None);
         }), GiftOpenPanel.GiftType.GemAndKeys, 10, 110);
 
         IsEmailRegistered = false;

@@ -28,7 +28,7 @@ public class ExperienceBar : MonoBehaviour {
 
     // Scenes ordered before Collections get the auto-close; in Collections and after, the panel
     // stays open.
-    if (Singleton<MasterController>.Instance.LastPlayedScene < Scene.Collections) {
+    if (Singleton<MasterController>.Instance.LastPlayedScene < Scenes.MyCollection) {
       progressTween.OnComplete(OnAddedProgress);
     }
 

@@ -126,9 +126,9 @@ public class FreeCoinOffer : MonoBehaviour {
 		
 		// Returns before the decrement, so rounds in the tutorial or with ads off don't count
 		// toward the next offer.
-		if(TutorialManager.Instance.isTutorialActive || ! AdManager.Instance.AdsEnabled) {
+		if(TutorialManager.Instance.IsTutorialActive || ! AdManager.Instance.AdsEnabled) {
 			
-			if(TutorialManager.Instance.isTutorialActive)
+			if(TutorialManager.Instance.IsTutorialActive)
 				Debug.Log("NO offer, in tutorial");
 			
 			if(! AdManager.Instance.AdsEnabled)
@@ -236,7 +236,7 @@ public class FreeCoinOffer : MonoBehaviour {
 			Debug.Log("On offer cancel with no unlock " + endGameType);
 			// Any other endGameType value leaves the player where they are.
 			if(endGameType == ShopkinUnlockType.Restart) {
-				MasterController.Instance.RestartLevel();
+				MasterController.Instance.RestartScene();
 				
 			} else if(endGameType == ShopkinUnlockType.ReturnToHub) {
 				MasterController.Instance.ReturnToHub();
@@ -302,7 +302,7 @@ public class FreeCoinOffer : MonoBehaviour {
 		PlayerController.Instance.SetPreviousProgress();
 		PlayerController.Instance.IncreaseTotalCoins(freeCoinsToGive);
 		
-		bool hasLevelledUp = PlayerController.Instance.CheckLevelProgress(true);
+		bool hasLevelledUp = PlayerController.Instance.CheckBlindBoxProgress(true);
 		MasterUIController.Instance.SetBlindBagBar(endGameType, false);
 		
 		offerPrompt.SetActive(false);
@@ -324,10 +324,10 @@ public class FreeCoinOffer : MonoBehaviour {
 				Callarix.GameController gc = FindObjectOfType<Callarix.GameController>();
 				if(gc != null) {
 					// Waits as many seconds as OnLevelRestart returns before restarting.
-					yield return new WaitForSeconds(gc.OnLevelRestart());
+					yield return new WaitForSeconds(gc.OnGameRestart());
 				}
 				
-				MasterController.Instance.RestartLevel();
+				MasterController.Instance.RestartScene();
 				
 			} else if(endGameType == ShopkinUnlockType.ReturnToHub) {
 				//return to hub

@@ -48,7 +48,7 @@ public abstract class GenericListButton : MonoBehaviour, IPointerDownHandler, IP
 		{
 			if (onClickSound != null)
 			{
-	MasterController.Instance.audioController.PlayOneShotClip(onClickSound, false);
+	AudioController.Instance.PlayOneShotClip(onClickSound, false);
 			}
 			OnButtonClicked();
 		}

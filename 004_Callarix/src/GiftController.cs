@@ -151,7 +151,7 @@ public class GiftController : Singleton<GiftController>
 
     private void ClaimGift()
     {
-        Singleton<NotificationManager>.Instance.ScheduleNotification(Common.NotificationId.GiftBox);
+        Singleton<NotificationManager>.Instance.ScheduleNotification(NotificationId.GiftBox);
         Singleton<QuestController>.Instance.AddProgress(ObjectiveType.Common_OpenGift);
 
         //turn the pulsing off since we are claiming it, will come back on as part of SetNextGiftUnlock() which will fire off as a callback after the panel
@@ -225,7 +225,7 @@ public class GiftController : Singleton<GiftController>
         claimingGift = false;
 
         // show the notification we have a present
-        Singleton<NotificationManager>.Instance.ScheduleNotification(Common.NotificationId.GiftBox);
+        Singleton<NotificationManager>.Instance.ScheduleNotification(NotificationId.GiftBox);
 
     }
 }

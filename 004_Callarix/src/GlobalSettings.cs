@@ -16,13 +16,13 @@ public class GlobalSettings{
 	/// </summary>
 	public Int32 BlindBagUnlockThreshold;
 
-	public System.Collections.Generic.List<float> ObralioTypeUnlockProbability1stUnlock;
-	public System.Collections.Generic.List<float> ObralioTypeUnlockProbability2ndTo5thUnlock;
-	public System.Collections.Generic.List<float> ObralioTypeUnlockProbability6thOnwardsUnlock;
+	public System.Collections.Generic.List<float> ShopkinTypeUnlockProbability1stUnlock;
+	public System.Collections.Generic.List<float> ShopkinTypeUnlockProbability2ndTo5thUnlock;
+	public System.Collections.Generic.List<float> ShopkinTypeUnlockProbability6thOnwardsUnlock;
 
 	public Int32 FashionBoutiqueUnlockThreshold;
 	public Single VIPFashionBoutiqueUnlockPercentage;
-	public System.Collections.Generic.List<int> VIPObralioTypeUnlocks;
+	public System.Collections.Generic.List<int> VIPShopkinTypeUnlocks;
 
     public Single CoinSpawnTimeWalk;
     public Int32 CoinSpawnCountWalk;

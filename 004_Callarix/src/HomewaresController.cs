@@ -53,7 +53,7 @@ public class HomewaresController : GameController
     [SerializeField]
     private ExitDoor[] exitDoors;
 
-    private ObjectPool<Shopkin> callarixPool;
+    private ObjectPool<Obralio> callarixPool;
     private List<int> targetShopkinPrefabs;
     private List<int> nonTargetShopkinPrefabs;
 
@@ -159,11 +159,11 @@ public class HomewaresController : GameController
         {
             types[i] = (uint) i;
         }
-        callarixPool = new ObjectPool<Shopkin>(
+        callarixPool = new ObjectPool<Obralio>(
             // How to create Shopkin.
             PrefabCreator,
             // How to destroy Shopkin.
-            (Shopkin o) => { Destroy(o.gameObject); },
+            (Obralio o) => { Destroy(o.gameObject); },
             // How to deactivate Shopkin.
             ObjectDeactivator,
             // How to activate Shopkin.
@@ -182,26 +182,26 @@ public class HomewaresController : GameController
         StartCoroutine(SpawnCallarix(0));
     }
 
-    private void ObjectDeactivator(Shopkin shopkin)
+    private void ObjectDeactivator(Obralio shopkin)
     {
         shopkin.gameObject.SetActive(false);
     }
 
-    private void ObjectActivator(Shopkin shopkin)
+    private void ObjectActivator(Obralio shopkin)
     {
         Debug.Log("Activating object: " + shopkin.gameObject.name);
         shopkin.gameObject.SetActive(true);
     }
 
-    private Shopkin PrefabCreator(uint object_id)
+    private Obralio PrefabCreator(uint object_id)
     {
         Transform newShopkin = Instantiate(basePrefab, basePrefab.position, basePrefab.rotation);
-        Shopkin newShopkinComponent = newShopkin.GetComponent<Shopkin>();
+        Obralio newShopkinComponent = newShopkin.GetComponent<Obralio>();
 
         // The model is parented under the riser so it moves with the base's rise and drop
         // animation.
         Transform newModel = Instantiate(shopkinPrefabs[object_id], newShopkinComponent.riserObject.transform);
-        newShopkinComponent.shopkinObject = newModel.gameObject;
+        newShopkinComponent.obralioObject = newModel.gameObject;
 
         newModel.localPosition = Vector3.zero;
 
@@ -230,7 +230,7 @@ public class HomewaresController : GameController
 
         // Initialize the shopkin's subclasses.
         newShopkinComponent.dragger.Init();
-        newShopkinComponent.mover.Init(destXRange, destZPosition, movementSpeeds[speedIndex], (ShopkinMover.MovementType) speedIndex, (uint) newShopkinComponent.group);
+        newShopkinComponent.mover.Init(destXRange, destZPosition, movementSpeeds[speedIndex], (ObralioMover.MovementType) speedIndex, (uint) newShopkinComponent.group);
 
         return newShopkinComponent;
     }
@@ -245,7 +245,7 @@ public class HomewaresController : GameController
         float timeToAdvance = 0.2f;
         while (timeToAdvance > 0)
         {
-            Shopkin newShopkin = SpawnShopkin();
+            Obralio newShopkin = SpawnShopkin();
 
             if (newShopkin != null)
             {
@@ -270,7 +270,7 @@ public class HomewaresController : GameController
     ///  Spawn another shopkin.
     /// </summary>
     /// <param name="spawnTop">If true, shopkin will spawn at top to walk along belt. Otherwise, spawns on belt.</param>
-    private Shopkin SpawnShopkin(bool spawnTop = true)
+    private Obralio SpawnShopkin(bool spawnTop = true)
     {
         float randomXOffset = UnityEngine.Random.Range(-maxXOffset, maxXOffset);
 
@@ -288,14 +288,14 @@ public class HomewaresController : GameController
 
         // Skips this spawn when another figure is just ahead of the spawn point along -z, so
         // figures do not overlap.
-        bool hasCollision = Physics.Raycast(spawnPosition, new Vector3(0, 0, -1), ShopkinMovement.SpawnCheckAhead, LayerMask.NameToLayer("Shopkin"));
+        bool hasCollision = Physics.Raycast(spawnPosition, new Vector3(0, 0, -1), ObralioMovement.SpawnCheckAhead, LayerMask.NameToLayer("Shopkin"));
         if (hasCollision)
         {
             return null;
         }
 
         bool isCoin = false;
-        Shopkin newShopkin = null;
+        Obralio newShopkin = null;
 
         uint objectType = 0;
         // 10% coin chance, while coins are still allowed.
@@ -358,7 +358,7 @@ public class HomewaresController : GameController
         }
         else
         {
-            position = newShopkin.mover.GetRandomPosition(ShopkinMover.BiasSide.None);
+            position = newShopkin.mover.GetRandomPosition(ObralioMover.BiasSide.None);
             speed = newShopkin.mover.GetTargetMoveSpeed();
             newShopkin.dragger.isDragEnabled = true;
 
@@ -411,8 +411,8 @@ public class HomewaresController : GameController
             bool wasShopkinRecycled = false;
 
             checkBottomTime = 0.5f;
-            List<Shopkin> callarix = callarixPool.ActiveObjects;
-            foreach (Shopkin shopkin in callarix)
+            List<Obralio> callarix = callarixPool.ActiveObjects;
+            foreach (Obralio shopkin in callarix)
             {
                 // A figure at or past the destination line that has stopped moving was not sorted,
                 // so it is recycled and counted as a miss if it belonged to a target group.
@@ -436,7 +436,7 @@ public class HomewaresController : GameController
                 // Update the spawn count for the bottom in case this spawn viable.
                 lastBottomSpawnCount = spawnTopCount;
 
-                Shopkin newShopkin = null;
+                Obralio newShopkin = null;
                 if (callarixPool.NumPooled >= callarixPool.MaxPoolSize)
                 {
                     return;
@@ -465,7 +465,7 @@ public class HomewaresController : GameController
         SetScore(score);
     }
 
-    public void OnLeaveDoor(ExitDoor exit, Shopkin shopkin)
+    public void OnLeaveDoor(ExitDoor exit, Obralio shopkin)
     {
         // Don't allow leaving doors for callarix on the bottom;
         if (shopkin.dragger.IsOnLand() || shopkin.mover.IsMovingToExit())
@@ -490,7 +490,7 @@ public class HomewaresController : GameController
         }
     }
 
-    public void OnHitExit(ExitDoor exit, Shopkin shopkin)
+    public void OnHitExit(ExitDoor exit, Obralio shopkin)
     {
         callarixPool.DeactivateObject(shopkin);
 
@@ -530,7 +530,7 @@ public class HomewaresController : GameController
             bool planeHit = planeOnBelt.Raycast(ray, out distance);
             RaycastController.Instance.RegisterRaycast();
             Vector3 touch_position = ray.GetPoint(distance);
-            bool dragPositionOutOfBounds = (touch_position.z > ShopkinMovement.TopDragLimitZ);
+            bool dragPositionOutOfBounds = (touch_position.z > ObralioMovement.TopDragLimitZ);
 
             bool isTouchEnd = (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended);
 
@@ -538,13 +538,13 @@ public class HomewaresController : GameController
             // finger lifts so the touch cannot grab another figure.
             if (fingerAssignedShopkin) // This is a touch already recorded.
             {
-                ShopkinDragger shopkinDragger = _fingerIdToShopkinTable[touch.fingerId] as ShopkinDragger;
+                ObralioDragger shopkinDragger = _fingerIdToShopkinTable[touch.fingerId] as ObralioDragger;
                 if (shopkinDragger != null)
                 {
                     shopkinDragger.OnTouchMove(touch_position);
 
                     // Remove touch if it's supposed to be invalidated.
-                    if (shopkinDragger.shopkin.mover.IsMovingToExit())
+                    if (shopkinDragger.obralio.mover.IsMovingToExit())
                     {
                         _fingerIdToShopkinTable[touch.fingerId] = null;
                     }
@@ -575,7 +575,7 @@ public class HomewaresController : GameController
                     continue;
                 }
 
-                ShopkinDragger shopkinDragger = hit.collider.gameObject.GetComponent<ShopkinDragger>();
+                ObralioDragger shopkinDragger = hit.collider.gameObject.GetComponent<ObralioDragger>();
                 // Check to make sure this is a valid shopkin and there's not already a finger there.
                 if (shopkinDragger == null || !shopkinDragger.isDragEnabled || _fingerIdToShopkinTable.ContainsValue(shopkinDragger))
                 {

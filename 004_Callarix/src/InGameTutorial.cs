@@ -33,7 +33,7 @@ public class InGameTutorial : MonoBehaviour
 
 	private bool lockTouch = false;
 
-	public void ShowScreen(MasterController.Games game, ShopkinRendererController.RendererCharacter character, bool useLeft = true)
+	public void ShowScreen(Scenes game, ShopkinRendererController.RendererCharacter character, bool useLeft = true)
 	{
 		_shopkinMessageTerms = new List<string>();
 
@@ -43,47 +43,47 @@ public class InGameTutorial : MonoBehaviour
 		// shown and leaves the new list empty.
 		switch(game)
 		{
-		case MasterController.Games.CandyShop:
+		case Scenes.CandyShop:
 
 			_shopkinMessageTerms.Add("IntroText/CandyShop1");
 
 			_shopkinMessageTerms.Add("IntroText/CandyShop2");
 
 			break;
-		case MasterController.Games.CupcakeShop:
+		case Scenes.CupcakeShop:
 
 			_shopkinMessageTerms.Add("IntroText/CupcakeShop");
 
 			break;
-		case MasterController.Games.FashionBoutique:
+		case Scenes.FashionBoutique:
 
 			_shopkinMessageTerms.Add("IntroText/FashionBoutique1");
 
 			_shopkinMessageTerms.Add("IntroText/FashionBoutique2");
 
 			break;
-		case MasterController.Games.HomeWares:
+		case Scenes.Homewares:
 
 			_shopkinMessageTerms.Add("IntroText/Homewares1");
 
 			_shopkinMessageTerms.Add("IntroText/Homewares2");
 
 			break;
-		case MasterController.Games.SmallMart:
+		case Scenes.SmallMart:
 
 			_shopkinMessageTerms.Add("IntroText/SmallMart1");
 
 			_shopkinMessageTerms.Add("IntroText/SmallMart2");
 
 			break;
-		case MasterController.Games.PetkinsPark:
+		case Scenes.PetkinsPark:
 
 			_shopkinMessageTerms.Add("IntroText/PetkinsPark1");
 
 			_shopkinMessageTerms.Add("IntroText/PetkinsPark2");
 
 			break;
-		case MasterController.Games.Donutina:
+		case Scenes.Donutina:
 
 			_shopkinMessageTerms.Add("IntroText/Donutina1");
 
@@ -92,35 +92,35 @@ public class InGameTutorial : MonoBehaviour
 			_shopkinMessageTerms.Add("IntroText/Donutina3");
 
 			break;
-		case MasterController.Games.StationeryShop:
+		case Scenes.StationeryShop:
 
 			_shopkinMessageTerms.Add("IntroText/StationaryShop1");
 
 			_shopkinMessageTerms.Add("IntroText/StationaryShop2");
 
 			break;
-		case MasterController.Games.CakeDrop:
+		case Scenes.CakeDrop:
 			_shopkinMessageTerms.Add("IntroText/CakeDrop1");
 	            
 			_shopkinMessageTerms.Add("IntroText/CakeDrop2");
 	            
 			    _shopkinMessageTerms.Add("IntroText/CakeDrop3");
 			break;
-		case MasterController.Games.PamCake:
+		case Scenes.PamCake:
 			_shopkinMessageTerms.Add("IntroText/PamCake1");
 			_shopkinMessageTerms.Add("IntroText/PamCake2");
 			break;
-		case MasterController.Games.ChefClub:
+		case Scenes.ChefClub:
 			_shopkinMessageTerms.Add("IntroText/ChefClub1");
 			_shopkinMessageTerms.Add("IntroText/ChefClub2");
 			_shopkinMessageTerms.Add("IntroText/ChefClub3");
 			break;
-		case MasterController.Games.Bowling:
+		case Scenes.Bowling:
 			_shopkinMessageTerms.Add("IntroText/Bowling1");
 			_shopkinMessageTerms.Add("IntroText/Bowling2");
 			_shopkinMessageTerms.Add("IntroText/Bowling3");
 			break;
-		case MasterController.Games.SledGame:
+		case Scenes.SledGame:
 			_shopkinMessageTerms.Add("IntroText/SledGame1");
 			_shopkinMessageTerms.Add("IntroText/SledGame2");
 			_shopkinMessageTerms.Add("IntroText/SledGame3");

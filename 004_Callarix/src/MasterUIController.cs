@@ -336,7 +336,7 @@ public class MasterUIController : MonoBehaviour
 
     public void SetBlindBagText(float progress)
     {
-        int total = MasterController.Instance.settingsManager.globalSettings.BlindBagUnlockThreshold;
+        int total = MasterController.Instance.GlobalSettings.BlindBagUnlockThreshold;
         // Rounds to the nearest whole count, with exact halves rounding down: with a threshold of
         // 10, progress 0.34 gives ceil(2.9) = 3, 0.35 gives ceil(3.0) = 3, and 0.36 gives
         // ceil(3.1) = 4.
@@ -357,7 +357,7 @@ public class MasterUIController : MonoBehaviour
     {
         // The in-game bar is only shown while a minigame is running; in the hub the call is logged
         // and ignored.
-        if (MasterController.Instance.currentGame == MasterController.Games.Hub)
+        if (MasterController.Instance.currentGame == Scenes.Shopville)
         {
             Debug.Log("Attempting to show in game blind bag in the hub!");
             return;
@@ -399,7 +399,7 @@ public class MasterUIController : MonoBehaviour
         AudioController.Instance.PlayOneShotClip(coinUpSound);
         // Progress is updated before SetBlindBagBar so that BagAnimation reads the new previous
         // and updated values.
-        PlayerController.Instance.CheckLevelProgress(false);
+        PlayerController.Instance.CheckBlindBoxProgress(false);
         SetBlindBagBar(Callarix.Constants.UI.ShopkinUnlockType.Gift);
 
         //Wait
@@ -422,8 +422,8 @@ public class MasterUIController : MonoBehaviour
         yield return new WaitForSeconds(0.6f);
 
         // Bat it back if needed
-        if (MasterController.Instance.currentGame != MasterController.Games.Hub)
-            HideUIForGame(MasterController.Games.Hub);
+        if (MasterController.Instance.currentGame != Scenes.Shopville)
+            HideUIForGame(Scenes.Shopville);
         else
             Debug.Log("Would have accidentally disabled UI");
     }
@@ -481,7 +481,7 @@ public class MasterUIController : MonoBehaviour
         // wrapped, so the gain runs to the top: previous 0.6 and updated 0.2 give 1 - 0.6 = 0.4.
         float progress = ((player.updatedProgress > player.previousProgress) ? player.updatedProgress : FILL_MAX) - player.previousProgress; // Difference from last level up
 
-        float p = (float)MasterController.Instance.settingsManager.globalSettings.BlindBagUnlockThreshold * progress * 0.1f;
+        float p = (float)MasterController.Instance.GlobalSettings.BlindBagUnlockThreshold * progress * 0.1f;
 
         SetBlindBagText(fillAmount);
 
@@ -490,7 +490,7 @@ public class MasterUIController : MonoBehaviour
 
         // Without a level-up the bar stops at the new progress; with one it fills to the top and
         // BagLevelUpAnimation shows the remainder.
-        if (!player.hasLevelUp)
+        if (!player.hasUnlockedBlindBox)
         {
             fillTarget = player.updatedProgress * FILL_MAX;
         }
@@ -499,7 +499,7 @@ public class MasterUIController : MonoBehaviour
         int repeatCount = 1;
         // A level-up repeats the fill once per pending unlock, up to 5 passes; with unlockShopkin
         // at 0 no pass runs and the bar jumps to fillTarget below.
-        if (player.hasLevelUp)
+        if (player.hasUnlockedBlindBox)
         {
             repeatCount = Instance.unlockShopkin;
 
@@ -528,7 +528,7 @@ public class MasterUIController : MonoBehaviour
 
                 SetBlindBagText(realProgress);
 
-                int total = MasterController.Instance.settingsManager.globalSettings.BlindBagUnlockThreshold;
+                int total = MasterController.Instance.GlobalSettings.BlindBagUnlockThreshold;
                 // Depends only on the gain computed before the loop, so when threshold times gain
                 // rounds to 0 each pass stops after one frame instead of animating.
                 int progressWhole = Mathf.CeilToInt(total * progress - 0.5f);
@@ -547,7 +547,7 @@ public class MasterUIController : MonoBehaviour
         // Snaps to the exact target, because the last lerp frame can stop short of it.
         SetBlindBagText(fillTarget);
 
-        if (PlayerController.Instance.hasLevelUp)
+        if (PlayerController.Instance.hasUnlockedBlindBox)
         {
             yield return new WaitForSeconds(FILL_DURATION);
         }
@@ -562,7 +562,7 @@ public class MasterUIController : MonoBehaviour
         float startTime = Time.time;
         PlayerController player = PlayerController.Instance;
 
-        if (player.hasLevelUp)
+        if (player.hasUnlockedBlindBox)
         {
             startTime = Time.time;
 
@@ -653,7 +653,7 @@ public class MasterUIController : MonoBehaviour
         ShopkinRendererController.Instance.PlayCelebration();
 
         // Disable Game Complete Replay Button if the player is in a tutorial.
-        gameCompleteReplayButton.SetActive(!TutorialManager.Instance.isTutorialActive);
+        gameCompleteReplayButton.SetActive(!TutorialManager.Instance.IsTutorialActive);
                 
         // Turn Off Game UI
         foreach (InGameUI ui in inGameUIs)
@@ -713,7 +713,7 @@ public class MasterUIController : MonoBehaviour
     /// <summary>
     /// Calls Disable only on the in-game UIs whose game field matches; the others keep their state.
     /// </summary>
-    public void HideUIForGame(MasterController.Games game)
+    public void HideUIForGame(Scenes game)
     {
         foreach (var ui in inGameUIs)
         {
@@ -724,7 +724,7 @@ public class MasterUIController : MonoBehaviour
         }
     }
 
-    public void ShowUIForGame(MasterController.Games game)
+    public void ShowUIForGame(Scenes game)
     {
         // Hide Extra UI
         genericScoreAndTimerDisplay.gameObject.SetActive(false);
@@ -732,7 +732,7 @@ public class MasterUIController : MonoBehaviour
         HideCountDown();
 
         // Store has no puase button
-        if (game == MasterController.Games.StationeryShop)
+        if (game == Scenes.StationeryShop)
             HidePauseButton();
         else
             ShowPauseButton();
@@ -747,7 +747,7 @@ public class MasterUIController : MonoBehaviour
         completeGameUI.SetActive(false);
 
         // Show the hub UI
-        if (game == MasterController.Games.Hub)
+        if (game == Scenes.Shopville)
         {
             HideGameUIParent();
 
@@ -760,7 +760,7 @@ public class MasterUIController : MonoBehaviour
             hubUI.gameObject.SetActive(false);
 
             // HIDE GIFT
-            GiftController.Instance.HideGift();
+            GiftController.Instance.HideGiftButton();
 
             ShowGameUIParent();
         }
@@ -883,7 +883,7 @@ public class MasterUIController : MonoBehaviour
     {
         // The store opens only from the hub or the stationery shop; from any other game the call
         // does nothing.
-        if (MasterController.Instance.currentGame != MasterController.Games.Hub && MasterController.Instance.currentGame != MasterController.Games.StationeryShop)
+        if (MasterController.Instance.currentGame != Scenes.Shopville && MasterController.Instance.currentGame != Scenes.StationeryShop)
             return;
 
         storeScreen.SetActive(true);

@@ -38,18 +38,18 @@ public class MyObralioListRow : MonoBehaviour {
         ShowCallarix();
     }
 
-    public bool FindObralio(Obralio obralio) {
+    public bool FindObralio(Shopkin obralio) {
         if (obralio == null) { return false; }
 
         foreach (MyObralioListRowItem item in obralioItems) {
-            if (item.GetObralio() != null && item.GetObralio().ObralioId.Equals(obralio.ObralioId)) { return true; }
+            if (item.GetObralio() != null && item.GetObralio().ShopkinId.Equals(obralio.ShopkinId)) { return true; }
         }
         return false;
     }
 
     public RectTransform GetRectTransform() { return rectTransform; }
 
-    public void AddObralioToRow(Obralio obralio, UI_View_Obralio obralioView, UI_Buy_Obralio buyObralioView) {
+    public void AddObralioToRow(Shopkin obralio, UI_View_Shopkin obralioView, UI_Buy_Shopkin buyObralioView) {
         // Throws once more figures are added than the serialized slot array holds.
         obralioItems[obralioCount].SetObralioItem(obralio, obralioView, buyObralioView);
         ++obralioCount;

@@ -11,7 +11,7 @@ using I2.Loc;
 /// </summary>
 public class MyObralioListRowItem : MonoBehaviour {
 
-    private Obralio obralio;
+    private Shopkin obralio;
     [SerializeField]
     private RawImage image;
     [SerializeField]
@@ -32,8 +32,8 @@ public class MyObralioListRowItem : MonoBehaviour {
 
     private bool onScreen;
 
-    private UI_View_Obralio obralioView;
-    private UI_Buy_Obralio buyObralioView;
+    private UI_View_Shopkin obralioView;
+    private UI_Buy_Shopkin buyObralioView;
 
     private void Awake() {
         rectTransform = GetComponent<RectTransform>();
@@ -60,7 +60,7 @@ public class MyObralioListRowItem : MonoBehaviour {
         Resources.UnloadAsset(imageTexture);
     }
 
-    public void SetObralioItem (Obralio obralio, UI_View_Obralio obralioView, UI_Buy_Obralio buyObralioView) {
+    public void SetObralioItem (Shopkin obralio, UI_View_Shopkin obralioView, UI_Buy_Shopkin buyObralioView) {
         
         this.obralio = obralio;
         this.obralioView = obralioView;
@@ -71,14 +71,14 @@ public class MyObralioListRowItem : MonoBehaviour {
 
         if (GetObralio() == null) { return; }
 
-        if (MasterController.Instance.ObralioManager.GetUnlockCountForObralio(GetObralio()) > 0) {
-            obralioView.SetObralio(GetObralio());
-            obralioView.Show();
+        if (MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(GetObralio()) > 0) {
+            obralioView.SetShopkin(GetObralio());
+            obralioView.Show(true);
         }
 
     }
 
-    public Obralio GetObralio() { return this.obralio; }
+    public Shopkin GetObralio() { return this.obralio; }
 
     public void ShowObralio() {
 
@@ -93,7 +93,7 @@ public class MyObralioListRowItem : MonoBehaviour {
         StartCoroutine(LoadImage());
 
         title.color = obralio.GetRarityColor();
-        int collected = MasterController.Instance.ObralioManager.GetUnlockCountForObralio(obralio);
+        int collected = MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(obralio);
         // Zero owned shows no count rather than "x0".
         count.text = (collected == 0) ? string.Empty : "x" + collected;
         count.color = obralio.GetRarityColor();
@@ -124,8 +124,8 @@ public class MyObralioListRowItem : MonoBehaviour {
 
         string imagePath = obralio.UndiscoveredImagePath();
         // Discovered figures show their small image; others use the undiscovered image.
-        if (MasterController.Instance.ObralioManager.GetUnlockCountForObralio(obralio) > 0) {
-            imagePath = obralio.DiscoveredImagePath(Obralio.ImageSize.Small);
+        if (MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(obralio) > 0) {
+            imagePath = obralio.DiscoveredImagePath(Shopkin.ImageSize.Small);
         }
 
         ResourceRequest request = Resources.LoadAsync<Texture2D>(imagePath);

@@ -72,17 +72,17 @@ public class MyObralioListTeam : MonoBehaviour
     /// </summary>
     public void Refresh() {
 
-        List<Obralio> callarix = MasterController.Instance.ObralioManager.GetCallarixForTeam(team);
+        List<Shopkin> callarix = MasterController.Instance.ShopkinManager.GetCallarixForTeam(team);
         int totalForTeam = 0, discoveredForTeam = 0;
 
         foreach (MyObralioListRow row in rows) {
             row.RefreshCallarix();
         }
 
-        foreach (Obralio obralio in callarix) {
+        foreach (Shopkin obralio in callarix) {
             // A figure counts as discovered once its unlock count is above zero, regardless of how
             // many copies.
-            if (MasterController.Instance.ObralioManager.GetUnlockCountForObralio(obralio) > 0) {
+            if (MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(obralio) > 0) {
                 ++discoveredForTeam;
             }
 

@@ -13,9 +13,9 @@ public class MyShopkinListManager : MonoBehaviour
 
     [SerializeField]
     [Header("Prefabs")]
-    private MyShopkinListTeam teamPrefab;
+    private MyObralioListTeam teamPrefab;
     [SerializeField]
-    private MyShopkinListRow rowPrefab;
+    private MyObralioListRow rowPrefab;
 
     [SerializeField]
     [Header("Views")]
@@ -23,7 +23,7 @@ public class MyShopkinListManager : MonoBehaviour
     [SerializeField]
     UI_Buy_Shopkin buyShopkinView;
 
-    List<MyShopkinListTeam> teams;
+    List<MyObralioListTeam> teams;
 
     [SerializeField]
     private ScrollRect scrollRect;
@@ -43,7 +43,7 @@ public class MyShopkinListManager : MonoBehaviour
     void OnEnable()
     {
         ScrollRectDefaults();
-        teams = new List<MyShopkinListTeam>();
+        teams = new List<MyObralioListTeam>();
         FillList();
     }
 
@@ -59,7 +59,7 @@ public class MyShopkinListManager : MonoBehaviour
 
     public void UpdateList()
     {
-        foreach (MyShopkinListTeam currentTeam in teams)
+        foreach (MyObralioListTeam currentTeam in teams)
         {
             currentTeam.Refresh();
         }
@@ -93,7 +93,7 @@ public class MyShopkinListManager : MonoBehaviour
             Destroy(trans.gameObject);
         }
 
-        MyShopkinListTeam currentTeam = null;
+        MyObralioListTeam currentTeam = null;
 
         // A loading popup is shown for the whole fill.
         Singleton<PanelManager>.Instance.GetPanel<LoadingPopupPanel>().Show(ScriptLocalization.LoadingPopup_Message.Generic);
@@ -117,7 +117,7 @@ public class MyShopkinListManager : MonoBehaviour
 
             currentTeam.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, -totalHeight, 0);
 
-            MyShopkinListRow currentRow = null;
+            MyObralioListRow currentRow = null;
             int shopkinCount = 0;
             int collectedCount = 0;
 
@@ -133,7 +133,7 @@ public class MyShopkinListManager : MonoBehaviour
                     currentTeam.AddRowToTeam(currentRow);
                 }
 
-                currentRow.AddShopkinToRow(currentShopkin, shopkinView, buyShopkinView);
+                currentRow.AddObralioToRow(currentShopkin, shopkinView, buyShopkinView);
 
                 if (Singleton<MasterController>.Instance.ShopkinManager.GetUnlockCountForShopkin(currentShopkin) > 0)
                 {
@@ -182,9 +182,9 @@ public class MyShopkinListManager : MonoBehaviour
 
     public void ScrollToPreviousTeam()
     {
-        MyShopkinListTeam previousTeam = null;
+        MyObralioListTeam previousTeam = null;
 
-        foreach (MyShopkinListTeam team in teams)
+        foreach (MyObralioListTeam team in teams)
         {
             if (team.IsShowing)
             {
@@ -203,9 +203,9 @@ public class MyShopkinListManager : MonoBehaviour
 
     public void ScrollToNextTeam()
     {
-        MyShopkinListTeam nextTeam = null;
+        MyObralioListTeam nextTeam = null;
 
-        foreach (MyShopkinListTeam team in teams)
+        foreach (MyObralioListTeam team in teams)
         {
             if (team.transform.position.y < 0)
             {
@@ -232,9 +232,9 @@ public class MyShopkinListManager : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        MyShopkinListTeam listTeam = null;
+        MyObralioListTeam listTeam = null;
 
-        foreach (MyShopkinListTeam team in teams)
+        foreach (MyObralioListTeam team in teams)
         {
             if (shopkin.Team.Equals(team.GetTeamName()))
             {
@@ -245,9 +245,9 @@ public class MyShopkinListManager : MonoBehaviour
 
         if (listTeam != null)
         {
-            foreach (MyShopkinListRow row in listTeam.GetRows())
+            foreach (MyObralioListRow row in listTeam.GetRows())
             {
-                if (row.FindShopkin(shopkin))
+                if (row.FindObralio(shopkin))
                 {
                     ScrollToRect(listTeam.GetRectTransform(), row.GetRectTransform());
                     break;
@@ -307,7 +307,7 @@ public class MyShopkinListManager : MonoBehaviour
 
     public void UnloadList()
     {
-        foreach (MyShopkinListTeam team in teams)
+        foreach (MyObralioListTeam team in teams)
         {
             team.UnloadTeam();
             Destroy(team.gameObject);

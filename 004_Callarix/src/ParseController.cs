@@ -101,23 +101,23 @@ public class ParseController
             {
                 if (codePrefix.Equals("UR"))
                 {
-                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ObralioUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPUltraRare);
+                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPUltraRare);
                 }
                 else if (codePrefix.Equals("LE"))
                 {
-                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ObralioUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPLimitedEdition);
+                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPLimitedEdition);
                 }
                 else if (codePrefix.Equals("U2"))
                 {
-                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ObralioUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPEverything);
+                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPEverything);
                 }
                 else if (codePrefix.Equals("UT"))
                 {
-                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ObralioUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPTrio);
+                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Store, null, BlindBoxOpenPanel.StoreUnlockType.IAPTrio);
                 }
                 else
                 {
-                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ObralioUnlockSources.VIPCode);
+                    Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.VIPCode, null, BlindBoxOpenPanel.StoreUnlockType.None);
                 }
             }
             else

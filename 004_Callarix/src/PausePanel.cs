@@ -53,20 +53,20 @@ public class PausePanel : Panel
 
         if (messages.Length == 1)
         {
-            if (type == TutorialType.SpeechBubble)
+            if (type == TutorialType.Text)
             {
-                PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowSingleMessage(messages[0], gameController.TutorialCharacter);
+                PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowSingleMessage(messages[0], gameController.TutorialCharacter, null);
             }
             else
             {
-                PanelManager.Instance.GetPanel<GifPanel>().ShowSingleGif(messages[0]);
+                PanelManager.Instance.GetPanel<GifPanel>().ShowSingleGif(messages[0], null);
             }
         }
         else
         {
-            if (type == TutorialType.SpeechBubble)
+            if (type == TutorialType.Text)
             {
-                PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowMultipleMessages(messages, gameController.TutorialCharacter);
+                PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowMultipleMessages(messages, gameController.TutorialCharacter, null);
             }
             else
             {

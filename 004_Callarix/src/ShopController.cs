@@ -64,9 +64,9 @@ public class ShopController : MonoBehaviour
     {
         // For any other game the layout is left as it was, so nothing is built unless a previous
         // enable built it.
-        if (MasterController.Instance.currentGame == MasterController.Games.Hub) {
+        if (MasterController.Instance.currentGame == Scenes.Shopville) {
             SetLayoutFor(LayoutType.Collection);
-        } else if (MasterController.Instance.currentGame == MasterController.Games.StationeryShop) {
+        } else if (MasterController.Instance.currentGame == Scenes.StationeryShop) {
             SetLayoutFor(LayoutType.StationeryShop);
         }
         
@@ -107,13 +107,13 @@ public class ShopController : MonoBehaviour
     {
         Debug.Log("On item purchased " + itemId);
         if (itemId == TwoBlindBagsIAP) {
-            ObralioUnlockController.Instance.UnlockCallarixIAPBlindBagPack(2);
+            ShopkinUnlockController.Instance.UnlockCallarixIAPBlindBagPack(2);
         } else if (itemId == TenBlindBagsIAP) {
-            ObralioUnlockController.Instance.UnlockCallarixIAPBlindBagPack(10);
+            ShopkinUnlockController.Instance.UnlockCallarixIAPBlindBagPack(10);
         } else if (itemId == UltraRareIAP) {
-            ObralioUnlockController.Instance.UnlockCallarixIAPUltraRare();
+            ShopkinUnlockController.Instance.UnlockCallarixIAPUltraRare();
         } else if (itemId == LimitedEditionIAP) {
-            ObralioUnlockController.Instance.UnlockCallarixIAPLimitedEdition();
+            ShopkinUnlockController.Instance.UnlockCallarixIAPLimitedEdition();
         } else if (itemId == VIPPack) {
             MasterController.Instance.UnlockVIPObralioGroup();
         } else {  // AllCreativeIAP or DoublerIAP

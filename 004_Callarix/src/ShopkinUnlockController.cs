@@ -242,9 +242,9 @@ public class ShopkinUnlockController : MonoBehaviour
         bool vip = completeAction == ShopkinUnlockType.VIP;
         // Analytics are skipped during the tutorial. Once the collection is complete,
         // UnlockedAllCallarix fires on every later reveal, not just once.
-        if (!TutorialManager.Instance.isTutorialActive)
+        if (!TutorialManager.Instance.IsTutorialActive)
         {
-            if (MasterController.Instance.parseController.shopkinManager.AreAllCallarixUnlocked())
+            if (MasterController.Instance.ShopkinManager.AreAllCallarixUnlocked())
             {
                 CallarixAnalytics.UnlockedAllCallarix();
             }
@@ -335,7 +335,7 @@ public class ShopkinUnlockController : MonoBehaviour
     {
         if (completeAction == ShopkinUnlockType.Restart)
         {
-            MasterController.Instance.RestartLevel();
+            MasterController.Instance.RestartScene();
         }
         else if (completeAction == ShopkinUnlockType.ReturnToHub)
         {
@@ -347,7 +347,7 @@ public class ShopkinUnlockController : MonoBehaviour
         }
 
         TutorialManager tutorialManager = TutorialManager.Instance;
-        if (tutorialManager.isTutorialActive)
+        if (tutorialManager.IsTutorialActive)
         {
             bool showCollectionScreen = tutorialManager.GetCurrentState().showCollectionScreenOnShopkinUnlock;
             // The collection screen appears only when the check passes and the current tutorial

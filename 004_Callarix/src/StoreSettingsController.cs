@@ -90,7 +90,7 @@ public class StoreSettingsController : PersistentSingleton<StoreSettingsControll
                         "HalloweenEventOver/Text1",
                         "HalloweenEventOver/Text2"
                     },
-                    ShopkinRendererController.RendererCharacter.Poppette
+                    ShopkinRendererController.RendererCharacter.Poppette, null
                 );
             }
         }

@@ -41,7 +41,7 @@ public class TutorialStateGoToScene : TutorialStateBase {
 
     void Reset() {
         // Only non-game scenes are valid targets; Nothing or a store game falls back to Shopville.
-        if (scene == Scenes.Nothing || StoreSettingsController.IsGame(scene)) {
+        if (scene == Scenes.None || StoreSettingsController.IsGame(scene)) {
             scene = Scenes.Shopville;
         }
     }

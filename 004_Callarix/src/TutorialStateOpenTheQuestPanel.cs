@@ -87,7 +87,7 @@ public class TutorialStateOpenTheQuestPanel : TutorialStateLockforUIInteraction 
             }
 
             TutorialManager.Instance.SetTutorialState(stateToSkipTo);
-            if (streetToSkipTo != Scenes.Nothing) {
+            if (streetToSkipTo != Scenes.None) {
                 // Avoids reloading a street that is already active.
                 if (MasterController.Instance.currentGame != streetToSkipTo) {
                     MasterController.Instance.LoadStreet(streetToSkipTo);

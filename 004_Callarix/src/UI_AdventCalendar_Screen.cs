@@ -105,13 +105,13 @@ public class UI_AdventCalendar_Screen: MonoBehaviour
 		if (unlockCount >= doors.Length) {
 			gameObject.SetActive (true);
         } else if (unlockCount == 1) {
-            TutorialManager.Instance.ShowStandaloneDialogue("AdventCalendar/Message", ObralioRendererController.RendererCharacter.Poppette);
+            TutorialManager.Instance.ShowStandaloneDialogue("AdventCalendar/Message", ShopkinRendererController.RendererCharacter.Poppette);
         }
     }
 
 	public void OnBackgroundClaimed()
 	{
-		Callarix.Hub.HubController.Instance.cameraPanner.PanToGame(MasterController.Games.StationeryShop);
+		Callarix.Hub.HubController.Instance.cameraPanner.PanToGame(Scenes.StationeryShop);
 	}
 
 	public void ButtonPressed()
@@ -139,7 +139,7 @@ public class UI_AdventCalendar_Screen: MonoBehaviour
 			canvasControl.CloseAll ();
 		}
 
-		ObralioUnlockController.Instance.UnlockCallarixAdventCalendar( obralioIDs[unlockCount] );
+		ShopkinUnlockController.Instance.UnlockCallarixAdventCalendar( obralioIDs[unlockCount] );
 
 		unlockCount++;
 		// The background reward is granted only when the last door is claimed.

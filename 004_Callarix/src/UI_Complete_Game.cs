@@ -120,7 +120,7 @@ public class UI_Complete_Game : MonoBehaviour
 		PlayerController.Instance.SetPreviousProgress();
 		PlayerController.Instance.IncreaseTotalCoins(coinScore);
 
-		PlayerController.Instance.CheckLevelProgress();
+		PlayerController.Instance.CheckBlindBoxProgress();
 		yield return StartCoroutine(WaitBlindBag());
 
 		MasterUIController.Instance.SetBlindBagBar(endGameType);
@@ -159,9 +159,9 @@ public class UI_Complete_Game : MonoBehaviour
 					{
 						// Waits the number of seconds OnLevelRestart returns; with no
 						// GameController in the scene the restart happens at once.
-						yield return new WaitForSeconds(gc.OnLevelRestart());
+						yield return new WaitForSeconds(gc.OnGameRestart());
 					}
-					MasterController.Instance.RestartLevel();
+					MasterController.Instance.RestartScene();
 				}
 				else if (endGameType == ShopkinUnlockType.ReturnToHub)
 				{
@@ -193,12 +193,12 @@ public class UI_Complete_Game : MonoBehaviour
 		var gc = FindObjectOfType<Callarix.GameController>();
 		if (gc != null)
 		{
-			yield return new WaitForSeconds(gc.OnLevelRestart());
+			yield return new WaitForSeconds(gc.OnGameRestart());
 		}
 
 		if (!_unlockAvailable)
 		{
-			MasterController.Instance.RestartLevel();
+			MasterController.Instance.RestartScene();
 		}
 	}
 
@@ -230,7 +230,7 @@ public class UI_Complete_Game : MonoBehaviour
 	IEnumerator WaitBlindBag()
 	{
 		float waitTime = animClip_BlindbagCoins.length;
-		if (!MasterController.Instance.parseController.shopkinManager.AreAllCallarixUnlocked())
+		if (!MasterController.Instance.ShopkinManager.AreAllCallarixUnlocked())
 		{
 			for (int i = 0; i < coinScore; i++)
 			{

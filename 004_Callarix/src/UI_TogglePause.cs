@@ -13,7 +13,7 @@ public class UI_TogglePause : MonoBehaviour
 	/// </summary>
 	public void TogglePause()
 	{
-		if(Callarix.MasterController.Instance.GamePaused)
+		if(MasterController.Instance.GamePaused)
 		{
 			ResumeGame();
 		}
@@ -25,11 +25,11 @@ public class UI_TogglePause : MonoBehaviour
 
 	public void PauseGame()
 	{
-		Callarix.MasterController.Instance.PauseGame();
+		MasterController.Instance.PauseGame();
 	}
 
 	public void ResumeGame()
 	{
-		Callarix.MasterController.Instance.ResumeGame();
+		MasterController.Instance.ResumeGame();
 	}
 }

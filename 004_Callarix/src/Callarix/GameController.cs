@@ -21,16 +21,16 @@ namespace Callarix{
 		protected bool hasCountdown = true;
 
 		[SerializeField]
-		protected ObralioRendererController.RendererCharacter tutorialCharacter;
+		protected ShopkinRendererController.RendererCharacter tutorialCharacter;
 
 		[SerializeField]
-		protected ObralioRendererController.RendererCharacter inGameCharacter;
+		protected ShopkinRendererController.RendererCharacter inGameCharacter;
 
 		[Header("Characters")]
 		[SerializeField]
-		protected ObralioRendererController.RendererCharacter endGameCharacter = ObralioRendererController.RendererCharacter.Poppette;
+		protected ShopkinRendererController.RendererCharacter endGameCharacter = ShopkinRendererController.RendererCharacter.Poppette;
 
-		public ObralioRendererController.RendererCharacter TutorialCharacter {
+		public ShopkinRendererController.RendererCharacter TutorialCharacter {
 			get { return tutorialCharacter; }
 		}
 
@@ -153,7 +153,7 @@ namespace Callarix{
 				if (type == TutorialType.Text) {
 					// When no tutorial character is set, the speech bubble falls back to the end
 					// game character.
-					if(tutorialCharacter != ObralioRendererController.RendererCharacter.None)
+					if(tutorialCharacter != ShopkinRendererController.RendererCharacter.NONE)
 						Singleton<PanelManager>.Instance.GetPanel<SpeechBubblePanel>().ShowMultipleMessages(tutorialMessages, tutorialCharacter, FinishedTutorial);
 					else
 						Singleton<PanelManager>.Instance.GetPanel<SpeechBubblePanel>().ShowMultipleMessages(tutorialMessages, endGameCharacter, FinishedTutorial);
@@ -161,7 +161,7 @@ namespace Callarix{
 					Singleton<PanelManager>.Instance.GetPanel<GifPanel>().ShowMultipleGifs(tutorialMessages, FinishedTutorial, GifFrameTimeModifier);
 				}
 			} else {
-				ObralioRendererController.Instance.SetCharacter(inGameCharacter);
+				ShopkinRendererController.Instance.SetCharacter(inGameCharacter);
 			}
 
 			Singleton<MasterController>.Instance.StartGame(game);
@@ -431,7 +431,7 @@ namespace Callarix{
 
 		protected IEnumerator ChangeCharacterIn(float time) {
 			yield return new WaitForSeconds(time);
-			ObralioRendererController.Instance.SetCharacter(inGameCharacter);
+			ShopkinRendererController.Instance.SetCharacter(inGameCharacter);
 		}
 
 		public int GetCoinsToSpawn() {
@@ -483,7 +483,7 @@ namespace Callarix{
 			return 0;
 		}
 
-		public ObralioRendererController.RendererCharacter GetEndGameCharacter(){
+		public ShopkinRendererController.RendererCharacter GetEndGameCharacter(){
 			return endGameCharacter;
 		}
 	}

@@ -16,7 +16,7 @@ namespace VendingMachine
         public bool isDispensing;
 
 
-        List<Obralio> unlockCallarix = new List<Obralio>();
+        List<Shopkin> unlockCallarix = new List<Shopkin>();
 
         [SerializeField]
         MiniPackDispenser[] dispensers;
@@ -44,7 +44,7 @@ namespace VendingMachine
 
         void FillLookupTable()
         {
-            unlockCallarix = new List<Obralio>();
+            unlockCallarix = new List<Shopkin>();
             lookupTable = new List<MiniPack>();
 
             lookupTable.Add(new MiniPack(MiniPacks.BakedBitesDonuts, new int[] { 1, 2, 3 }, "Bakery"));
@@ -107,7 +107,7 @@ namespace VendingMachine
             }
 
             Debug.Log(pack.miniPack);
-            unlockCallarix.AddRange(Singleton<MasterController>.Instance.ObralioManager.GetCallarixForTeamSeasonRarity(pack.team, rarity, string.Empty));
+            unlockCallarix.AddRange(Singleton<MasterController>.Instance.ShopkinManager.GetCallarixForTeamSeasonRarity(pack.team, rarity, string.Empty));
 
             // If the pack's team unlocks nothing, it redraws by recursion. This never ends if no
             // eligible team has collectibles.
@@ -142,7 +142,7 @@ namespace VendingMachine
 
 
             // The sprite path is "Vending/", then the pack's enum name, then "LG".
-            Singleton<PanelManager>.Instance.GetPanel<MiniPackOpenPanel>().OpenMiniPacks(unlockCallarix, MiniPackOpenPanel.ObralioUnlockSources.Vending, Resources.Load<Sprite>("Vending/" + lastPack.miniPack.ToString() + "LG"));
+            Singleton<PanelManager>.Instance.GetPanel<MiniPackOpenPanel>().OpenMiniPacks(unlockCallarix, MiniPackOpenPanel.ShopkinUnlockSources.Vending, Resources.Load<Sprite>("Vending/" + lastPack.miniPack.ToString() + "LG"), null);
             isDispensing = false;
         }
 

@@ -44,7 +44,7 @@ namespace Callarix.CakeDrop
         /// A wild card can only be offered once at least this many cakes sit on the grid.
         /// </summary>
         protected float WildCardMinCakes = 5;
-        public ObralioRendererController.RendererCharacter[] inGameCharacterList;
+        public ShopkinRendererController.RendererCharacter[] inGameCharacterList;
 
         /// <summary>
         /// Indexed [column, row] with row 0 at the bottom. A cell holds only landed cakes; falling
@@ -464,12 +464,12 @@ namespace Callarix.CakeDrop
                 QuestController.Instance.AddProgress(ObjectiveType.CakeDrop_RainbowCake, Scenes.CakeDrop, 1);
                 // Counts the cakes cleared by the rainbow, excluding one for the wild card itself.
                 QuestController.Instance.AddProgress(ObjectiveType.CakeDrop_PopWithRainbowCake, Scenes.CakeDrop, matching.Count - 1);
-                ObralioRendererController.Instance.PlayCelebration();
+                ShopkinRendererController.Instance.PlayCelebration();
                 TorvaRa.MKAudioManager.Play(onWildMatchSound);
             }
             else
             {
-                ObralioRendererController.Instance.PlayShortCelebration();
+                ShopkinRendererController.Instance.PlayShortCelebration();
                 TorvaRa.MKAudioManager.Play(onMatchSound);
             }
 

@@ -16,7 +16,7 @@ namespace Callarix.CandyShop
     {
 
         [SerializeField]
-        private ObralioRendererController.RendererCharacter[] inGameCharacters;
+        private ShopkinRendererController.RendererCharacter[] inGameCharacters;
         [SerializeField]
         private CandyBag candyBag;
 

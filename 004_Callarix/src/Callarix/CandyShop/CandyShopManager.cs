@@ -52,65 +52,65 @@ namespace Callarix.CandyShop
         private bool _hasStarted;
         private int _sinceLastCoin;
 
-        protected override void Awake()
+        protected override void Initialize()
         {
             // Range with integer bounds excludes the maximum, so charId is 0 to 12 and every value
             // maps to one character.
             int charId = UnityEngine.Random.Range(0, 13);
             if (charId == 0)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.Bubbles;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.Bubbles;
             }
             else if (charId == 1)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.CandyApple;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.CandyApple;
             }
             else if (charId == 2)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.CandyKisses;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.CandyKisses;
             }
             else if (charId == 3)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.CheekyChocolate;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.CheekyChocolate;
             }
             else if (charId == 4)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.FairyCrumbs;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.FairyCrumbs;
             }
             else if (charId == 5)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.IceCreamDream;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.IceCreamDream;
             }
             else if (charId == 6)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.LeQuorice;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.LeQuorice;
             }
             else if (charId == 7)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.LolliPoppins;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.LolliPoppins;
             }
             else if (charId == 8)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.MaccaRon;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.MaccaRon;
             }
             else if (charId == 9)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.MinnieMintie;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.MinnieMintie;
             }
             else if (charId == 10)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.PoppyCorn;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.PoppyCorn;
             }
             else if (charId == 11)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.SodaPops;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.SodaPops;
             }
             else if (charId == 12)
             {
-                inGameCharacter = ObralioRendererController.RendererCharacter.SuzieSundae;
+                inGameCharacter = ShopkinRendererController.RendererCharacter.SuzieSundae;
             }
 
-            base.Awake();
+            base.Initialize();
         }
 
         protected override void InitGame()
@@ -119,7 +119,7 @@ namespace Callarix.CandyShop
             QualitySettings.vSyncCount = 1;
             // Setup the movers and UI
             UnityEngine.Camera.main.orthographicSize = 200f / Screen.width * Screen.height / 2f;
-            roundTime = MasterController.Instance.settingsManager.GameSettingForGameEnum(MasterController.Games.CandyShop).RoundTime;
+            roundTime = MasterController.Instance.SettingsManager.GetGameSettings(Scenes.CandyShop).RoundTime;
             _bag.mover.maxLeftX = -1 * (Spacing.MovementSpan) + Spacing.UIRight;
             _bag.mover.maxRightX = (Spacing.MovementSpan);
             spawnXLeft = _bag.mover.maxLeftX;
@@ -316,7 +316,7 @@ namespace Callarix.CandyShop
             // played before.
             if (!coinCandy.gameObject.activeSelf &&
                 (UnityEngine.Random.Range(0, 35) == 1 || _sinceLastCoin >= 20) &&
-                CoinSpawnAllowed && MasterController.Instance.playerController.HasGameBeenPlayed(game))
+                CoinSpawnAllowed && PlayerController.Instance.HasGameBeenPlayed(game))
             {
                 ++coinsSpawned;
                 _sinceLastCoin = 0;
@@ -528,12 +528,12 @@ namespace Callarix.CandyShop
                 _bag.EmitParticles();
 
                 score++;
-				MasterController.Instance.playerController.SetPreviousProgress();
-                MasterController.Instance.playerController.IncreaseTotalCoins(1);
+				PlayerController.Instance.SetPreviousProgress();
+                PlayerController.Instance.IncreaseTotalCoins(1);
 
-                MasterController.Instance.masterUIController.ShowBlindBagInGame(string.Empty);
+                MasterUIController.Instance.ShowBlindBagInGame(string.Empty);
 
-                MasterController.Instance.audioController.PlayOneShotClip(_collectCoinSfx);
+                AudioController.Instance.PlayOneShotClip(_collectCoinSfx);
                 SetScore(score);
             }
             else if (_bag.IsLocked() == false)
@@ -545,8 +545,8 @@ namespace Callarix.CandyShop
                     score += 3;
                     _bag.EmitParticles();
                     CandyShopUI.Instance.ShowPlusOne();
-                    ObralioRendererController.Instance.PlayShortCelebration();
-                    MasterController.Instance.audioController.PlayOneShotClip(_collectCandySfx);
+                    ShopkinRendererController.Instance.PlayShortCelebration();
+                    AudioController.Instance.PlayOneShotClip(_collectCandySfx);
                 }
                 else
                 {
@@ -625,7 +625,7 @@ namespace Callarix.CandyShop
 
             CandyShopUI.Instance.ShowTrayAndSpeechBubble();
             CandyShopUI.Instance.HideRequestedCandy();
-            ObralioRendererController.Instance.PlayCelebration();
+            ShopkinRendererController.Instance.PlayCelebration();
             yield return new WaitForSeconds(Timing.MusicPlayDelay);
             PlayBackgroundMusic();
             yield return new WaitForSeconds(1f);

@@ -52,7 +52,7 @@ namespace Callarix.ComicCreator
 		public void Awake()
 		{
 			Debug.Log("Play " + onCreateSound.name);
-			MasterController.Instance.audioController.PlayOneShotClip(onCreateSound, false);
+			AudioController.Instance.PlayOneShotClip(onCreateSound, false);
 		}
 
 		/// <summary>

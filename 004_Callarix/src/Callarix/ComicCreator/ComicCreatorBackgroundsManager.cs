@@ -184,7 +184,7 @@ namespace Callarix.ComicCreator
                 if (requestedAccess)
                 {
                     // Permission request was shown and camera access deined, so show informative dialog
-                    MasterController.Instance.masterUIController.ShowGeneralMessageTerm("StationeryShop/Permissions/BackgroundInformation");
+                    MasterUIController.Instance.ShowGeneralMessageTerm("StationeryShop/Permissions/BackgroundInformation");
                 }
                 else
                 {
@@ -196,7 +196,7 @@ namespace Callarix.ComicCreator
                         message = "StationeryShop/Permissions/BackgroundRequestAndroid";
                     }
 
-                    MasterController.Instance.masterUIController.ShowGeneralMessageTerm(message, () =>
+                    MasterUIController.Instance.ShowGeneralMessageTerm(message, () =>
                     {
                         // Set only when the player confirms the message, so the next resume
                         // reopens the camera roll flow.

@@ -117,7 +117,7 @@ namespace Callarix.ComicCreator
                 if(requestedAccess)
                 {
                     // Permission request was shown and camera access deined, so show informative dialog
-                    MasterController.Instance.masterUIController.ShowGeneralMessageTerm("StationeryShop/Permissions/BackgroundInformation");
+                    MasterUIController.Instance.ShowGeneralMessageTerm("StationeryShop/Permissions/BackgroundInformation");
                 }
                 else
                 {
@@ -129,7 +129,7 @@ namespace Callarix.ComicCreator
                         message = "StationeryShop/Permissions/CameraRollRequestAndroid";
                     }
 
-                    MasterController.Instance.masterUIController.ShowGeneralMessageTerm(message, () =>
+                    MasterUIController.Instance.ShowGeneralMessageTerm(message, () =>
                     {
                         // Set only on confirm, so OnApplicationPause retries OpenCameraRoll when
                         // the app resumes.

@@ -86,14 +86,14 @@ namespace Callarix.ComicCreator
 
 		public TutorialStates tutorialState = TutorialStates.None;
 
-		protected override void Awake ()
+		protected override void Initialize ()
 		{
-			base.Awake ();
-			TutorialState tutState = MasterController.Instance.tutorialManager.GetCurrentState();
+			base.Initialize ();
+			TutorialState tutState = TutorialManager.Instance.GetCurrentState();
 			
 			if (tutState != null && tutState.name == "EnterStationery")
 			{
-				MasterController.Instance.tutorialManager.GameCompleteDuringTutorialState();
+				TutorialManager.Instance.GameCompleteDuringTutorialState();
 			}
 			
 			// The tutorial flag stays 0 until SetTutorialComplete runs, so the tutorial restarts
@@ -431,10 +431,10 @@ namespace Callarix.ComicCreator
 
 				// From the top-level panels, back opens the pause menu instead of navigating.
 				case States.ScenePicking:
-					MasterController.Instance.masterUIController.ActivatePauseButton();
+					MasterUIController.Instance.ActivatePauseButton();
 					break;
 				case States.MainMenu:
-					MasterController.Instance.masterUIController.ActivatePauseButton();
+					MasterUIController.Instance.ActivatePauseButton();
 					break;
 
 				// Every other sub-list returns to the main menu.
@@ -451,7 +451,7 @@ namespace Callarix.ComicCreator
 
 		public void CloseShopUI ()
 		{
-			MasterController.Instance.masterUIController.HideStoreScreen();
+			MasterUIController.Instance.HideStoreScreen();
 		}
 		private IEnumerator CloseShopIE ()
 		{
@@ -466,7 +466,7 @@ namespace Callarix.ComicCreator
 			if (tutorialState != TutorialStates.None)
 				return;
 
-			MasterController.Instance.masterUIController.ShowStoreScreen(true);
+			MasterUIController.Instance.ShowStoreScreen(true);
 		}
 
 		public void SaveImage()
@@ -488,11 +488,11 @@ namespace Callarix.ComicCreator
 				bool requestedCameraRollPermission = HasRequestedCameraRollAccess();
 				if (requestedCameraRollPermission)
 				{
-					MasterController.Instance.masterUIController.ShowGeneralMessageTerm("StationeryShop/Permissions/CameraRollInformation");
+					MasterUIController.Instance.ShowGeneralMessageTerm("StationeryShop/Permissions/CameraRollInformation");
 				}
 				else
 				{
-					MasterController.Instance.masterUIController.ShowGeneralMessageTerm(Application.platform == RuntimePlatform.Android ? "StationeryShop/Permissions/CameraRollRequestAndroid" : 
+					MasterUIController.Instance.ShowGeneralMessageTerm(Application.platform == RuntimePlatform.Android ? "StationeryShop/Permissions/CameraRollRequestAndroid" : 
 																						"StationeryShop/Permissions/CameraRollRequestIOS", delegate { waitingForPermission = true; RequestPermission(null); });
 				}
 			}
@@ -534,12 +534,12 @@ namespace Callarix.ComicCreator
 			}
 
 			cameraFlash.PlayFlash ();
-			MasterController.Instance.audioController.PlayOneShotClip (cameraShutterSFX);
+			AudioController.Instance.PlayOneShotClip (cameraShutterSFX);
 			StickerPicker.Instance.DisableTouches();
 			// Touches stay disabled until the "picture saved" message, shown after 1s, is
 			// dismissed.
-			LeanTween.delayedCall(1f,()=>{ MasterController.Instance.masterUIController.ShowGeneralMessageTerm("StationeryShop/PictureSaved", delegate{StickerPicker.Instance.EnableTouches();});});
-			MasterController.Instance.tutorialManager.GameCompleteDuringTutorialState();
+			LeanTween.delayedCall(1f,()=>{ MasterUIController.Instance.ShowGeneralMessageTerm("StationeryShop/PictureSaved", delegate{StickerPicker.Instance.EnableTouches();});});
+			TutorialManager.Instance.GameCompleteDuringTutorialState();
 			// Completing and restarting the game records each saved picture as a finished session
 			// while the player stays on the screen.
 			MasterController.Instance.CompleteGameWithoutScore (game);

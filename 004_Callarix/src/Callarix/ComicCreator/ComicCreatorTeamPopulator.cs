@@ -50,14 +50,14 @@ namespace Callarix.ComicCreator
 			// firstUnlockedObralio is then consumed by that team's button.
 			bool tutorialFoundFirstUnlocked = false;
 
-			List<XmlObralioTeam> obralioTeams = ParseController.Instance.obralioTeamManager.AllItems;
+			List<XmlShopkinTeam> obralioTeams = ParseController.Instance.obralioTeamManager.AllItems;
 			bool firstUnlockedObralio = false;
-			foreach (XmlObralioTeam t in obralioTeams)
+			foreach (XmlShopkinTeam t in obralioTeams)
 			{
 
 				int unlockedObralioCount = 0;
-				List<XmlObralio> callarix = ParseController.Instance.obralioManager.GetCallarixForTeam(t.Team);
-				foreach (XmlObralio s in callarix)
+				List<XmlShopkin> callarix = ParseController.Instance.obralioManager.GetCallarixForTeam(t.Team);
+				foreach (XmlShopkin s in callarix)
 				{
 					 if (ParseController.Instance.obralioManager.GetUnlockCountForObralio(s) > 0)
 					{

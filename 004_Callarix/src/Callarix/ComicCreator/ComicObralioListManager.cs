@@ -51,7 +51,7 @@ namespace Callarix.ComicCreator
 				Destroy(child.gameObject);
 			}
 
-			List<XmlObralio> obralioList = null;
+			List<XmlShopkin> obralioList = null;
 			switch(rarity)
 			{
 				case "Limited Edition": obralioList = ParseController.Instance.obralioManager.GetLimitedEditionCallarix(false); break;
@@ -62,7 +62,7 @@ namespace Callarix.ComicCreator
 				default: 
 				case "Common": obralioList = ParseController.Instance.obralioManager.GetCommonCallarix(false); break;
 			}
-			foreach (XmlObralio obralio in obralioList)
+			foreach (XmlShopkin obralio in obralioList)
 			{
 				ObralioListItem item = Instantiate(obralioItemPrefab);
 				item.transform.parent = transform;
@@ -85,7 +85,7 @@ namespace Callarix.ComicCreator
 				Destroy(child.gameObject);
 			}
 			
-			List<XmlObralio> obralioList = ParseController.Instance.obralioManager.GetCallarixForTeam(team);
+			List<XmlShopkin> obralioList = ParseController.Instance.obralioManager.GetCallarixForTeam(team);
 			// The tutorial step is advanced before the list is built, and again after a scroll
 			// target is found.
 			bool tutorial = FindObjectOfType<ComicCreatorController>().tutorialState == ComicCreatorController.TutorialStates.ScrollToObralio;
@@ -102,7 +102,7 @@ namespace Callarix.ComicCreator
 			long lastTime = System.DateTime.Now.Ticks;
 			
 			var scrollItem = default(ObralioListItem);
-			foreach (XmlObralio obralio in obralioList)
+			foreach (XmlShopkin obralio in obralioList)
 			{
 				ObralioListItem item = Instantiate(obralioItemPrefab);
 				item.transform.parent = transform;
@@ -167,14 +167,14 @@ namespace Callarix.ComicCreator
 				Destroy(child.gameObject);
 			}
 			
-			List<XmlObralio> obralioList = ParseController.Instance.obralioManager.GetCallarixForSeason(season);
+			List<XmlShopkin> obralioList = ParseController.Instance.obralioManager.GetCallarixForSeason(season);
 			
 			listTitle.SetText("Season " + season);
 			int unlockedObralioCount = obralioList.Where(x => ParseController.Instance.obralioManager.GetUnlockCountForObralio(x) > 0).Count();
 			listSize.text = string.Format("{0}/{1}", unlockedObralioCount, obralioList.Count);
 			
 			long lastTime = System.DateTime.Now.Ticks;
-			foreach (XmlObralio obralio in obralioList)
+			foreach (XmlShopkin obralio in obralioList)
 			{
 				ObralioListItem item = Instantiate(obralioItemPrefab);
 				// SetParent with false keeps the prefab's local layout values instead of adjusting

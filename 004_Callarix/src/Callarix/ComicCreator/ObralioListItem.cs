@@ -14,7 +14,7 @@ namespace Callarix.ComicCreator
     /// </summary>
     public class ObralioListItem : GenericListItem
     {
-        protected XmlObralio obralio;
+        protected XmlShopkin obralio;
 
         [SerializeField] private TextMeshProUGUI obralioNameText;
 
@@ -33,7 +33,7 @@ namespace Callarix.ComicCreator
                 return;
             }
 
-            var imagePath = obralio.DiscoveredImagePath(XmlObralio.ImageSize
+            var imagePath = obralio.DiscoveredImagePath(XmlShopkin.ImageSize
                                                              .Large);
             if (atDefaultLocation)
             {
@@ -81,7 +81,7 @@ namespace Callarix.ComicCreator
             return draggedImageGo.transform;
         }
 
-        public void SetObralioItem(XmlObralio obralio)
+        public void SetObralioItem(XmlShopkin obralio)
         {
             this.obralio = obralio;
             gameObject.name = obralio.Name;
@@ -89,7 +89,7 @@ namespace Callarix.ComicCreator
             obralioNameText.color = Colour.ParseColor(obralio.Rarity.Colour);
 
 
-            var imagePath = obralio.DiscoveredImagePath(XmlObralio.ImageSize
+            var imagePath = obralio.DiscoveredImagePath(XmlShopkin.ImageSize
                                                              .Small);
             StickerImageManager.Instance.ApplyObralioListImage(imagePath, this);
 
@@ -105,7 +105,7 @@ namespace Callarix.ComicCreator
                 lockIcon.gameObject.SetActive(true);
 
                 // Until the comic game has been played once, locked items ignore every touch.
-                if (!MasterController.Instance.playerController.HasGameBeenPlayed(MasterController.Games.ComicCreator))
+                if (!PlayerController.Instance.HasGameBeenPlayed(Scenes.StationeryShop))
                 {
                     allowTouch = false;
                 }

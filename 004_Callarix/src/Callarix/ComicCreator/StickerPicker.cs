@@ -317,12 +317,12 @@ namespace Callarix.ComicCreator
 			}
 		}
 
-		public void SpawnCallaRixticker(string imagePath, XmlObralio obralio)
+		public void SpawnCallaRixticker(string imagePath, XmlShopkin obralio)
 		{
 			SpawnCallaRixticker(imagePath, stickerParent.transform.position, obralio);
 		}
 
-		public void SpawnCallaRixticker(string imagePath, Vector3 pos, XmlObralio obralio)
+		public void SpawnCallaRixticker(string imagePath, Vector3 pos, XmlShopkin obralio)
 		{
 			// Only spawns when exactly one touch is down, so a plain mouse click, with no touches,
 			// makes nothing.

@@ -13,10 +13,10 @@ namespace Callarix.CupcakeShop {
 		public int _coinChances;
 
 
-		protected override void Awake() {
+		protected override void Initialize() {
 			SetOrderObralio();
 
-			base.Awake();
+			base.Initialize();
 
 
 			Instance = this;
@@ -40,34 +40,34 @@ namespace Callarix.CupcakeShop {
 			int randomCharacter = UnityEngine.Random.Range(0,10);
 
 			if(randomCharacter == 0) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.CheeseLouise;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.CheeseLouise;
 			}
 			if(randomCharacter == 1) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.CupcakeChic;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.CupcakeChic;
 			}
 			if(randomCharacter == 2) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.CupcakeQueen;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.CupcakeQueen;
 			}
 			if(randomCharacter == 3) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.DLishDonut;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.DLishDonut;
 			}
 			if(randomCharacter == 4) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.MaryMeringue;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.MaryMeringue;
 			}
 			if(randomCharacter == 5) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.Pretzelle;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.Pretzelle;
 			}
 			if(randomCharacter == 6) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.RainbowBite;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.RainbowBite;
 			}
 			if(randomCharacter == 7) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.ToastieBread;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.ToastieBread;
 			}
 			if(randomCharacter == 8) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.WaffleSue;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.WaffleSue;
 			}
 			if(randomCharacter == 9) {
-				inGameCharacter = ObralioRendererController.RendererCharacter.Wishes;
+				inGameCharacter = ShopkinRendererController.RendererCharacter.Wishes;
 			}
 		}
 

@@ -64,7 +64,7 @@ namespace Callarix.CupcakeShop
 		public virtual void BeginState() 
 		{
 			MoveToCamPos ();
-			if( !TutorialManager.Instance.isTutorialActive )
+			if( !TutorialManager.Instance.IsTutorialActive )
 				StartCoroutine( DelayCoinSpawn(coindDelay) );
 		}
 		

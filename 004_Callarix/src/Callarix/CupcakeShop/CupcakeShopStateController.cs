@@ -106,7 +106,7 @@ namespace Callarix.CupcakeShop
 		private void CompletedStates()
 		{
 			CupcakeUI.Instance.HideOrder();	
-			ObralioRendererController.Instance.PlayCelebration();	
+			ShopkinRendererController.Instance.PlayCelebration();	
 			AudioController.Instance.PlayOneShotClip(completeSound, false, 1.0f, 0.0f);				
 			StartCoroutine( ShowScore() );
 		}

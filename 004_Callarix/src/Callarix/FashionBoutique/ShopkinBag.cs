@@ -150,7 +150,7 @@ namespace Callarix.FashionBoutique
 
 		void OnMouseDown()
 		{
-			if( MasterController.Instance.GamePaused || MasterController.Instance.IsTransitioning())
+			if( MasterController.Instance.GamePaused || MasterController.Instance.IsTransitioning)
 			{
 				return;
 			}

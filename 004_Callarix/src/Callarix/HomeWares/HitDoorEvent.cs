@@ -9,5 +9,5 @@ namespace Callarix.HomeWares
     /// inspector.
     /// </summary>
     [Serializable]
-    public class HitDoorEvent : UnityEvent<ExitDoor, Shopkin> { }
+    public class HitDoorEvent : UnityEvent<ExitDoor, Obralio> { }
 }

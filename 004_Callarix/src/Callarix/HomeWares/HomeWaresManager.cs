@@ -59,16 +59,16 @@ namespace Callarix.HomeWares
 		private TutorialHand _tutorialHand;
 
 		[SerializeField]
-		private ShopkinHitDoorOpener _doorOpener;
+		private ObralioHitDoorOpener _doorOpener;
 		[SerializeField]
 		private Animator _slidingDoorLeftAnimator;
 		[SerializeField]
 		private Animator _slidingDoorRightAnimator;
 		private int coinSpawnSince;
 
-		private List<Shopkin> _shopkinList;
-		private List<Shopkin> _shopkinReleasedList;
-		private Shopkin _shopkinCoin;
+		private List<Obralio> _shopkinList;
+		private List<Obralio> _shopkinReleasedList;
+		private Obralio _shopkinCoin;
 		private bool _isInitialised;
 		private bool _timerHasStarted =false;
 
@@ -106,7 +106,7 @@ namespace Callarix.HomeWares
 				fastMovementSpeed *= 1.3f;
 			}
 
-			roundTime = MasterController.Instance.settingsManager.GetGameSettings(MasterController.Games.HomeWares).RoundTime;
+			roundTime = MasterController.Instance.SettingsManager.GetGameSettings(Scenes.Homewares).RoundTime;
 
 			MasterUIController.Instance.HideCountDown();
 
@@ -279,7 +279,7 @@ namespace Callarix.HomeWares
 			int callarixToAdvance = Mathf.FloorToInt (advanceTime / respawnTime);
 			float timeToAdvance = advanceTime;
 			while (timeToAdvance > 0) {
-				Shopkin shopkin = SpawnShopkin (true, delay);
+				Obralio shopkin = SpawnShopkin (true, delay);
 				if(shopkin != null)
 				{
 					shopkin.mover.AdvanceMover(timeToAdvance);
@@ -326,7 +326,7 @@ namespace Callarix.HomeWares
 				SetTutorialMode(true);
 		}
 
-		private Shopkin SpawnShopkin(bool spawnTop, float delay = 0)
+		private Obralio SpawnShopkin(bool spawnTop, float delay = 0)
 		{
 			spawnCount++;
 			float offset = Random.Range( -randomSpawnMaxXOffset, randomSpawnMaxXOffset);
@@ -342,14 +342,14 @@ namespace Callarix.HomeWares
             if (spawnTop)
             {
                 RaycastController.Instance.RegisterRaycast();
-                if (Physics.Raycast(spawnPosition, new Vector3(0f, 0f, -1f), ShopkinMovement.SpawnCheckAhead, _shopkinLayer))
+                if (Physics.Raycast(spawnPosition, new Vector3(0f, 0f, -1f), ObralioMovement.SpawnCheckAhead, _shopkinLayer))
                 {
                     return null;
                 }
             }
 			
 			coinSpawnSince++;
-			Shopkin newShopkin = null;
+			Obralio newShopkin = null;
 			var coinChance = Random.Range(0,5);
 			if( coinChance == 0 || coinSpawnSince >= 10)
 			{
@@ -386,7 +386,7 @@ namespace Callarix.HomeWares
 				spawnTopCount++;
 			}
 			else {
-				targetPosition = newShopkin.mover.GetRandomPosition(ShopkinMover.BiasSide.None);
+				targetPosition = newShopkin.mover.GetRandomPosition(ObralioMover.BiasSide.None);
 				moveSpeed = newShopkin.mover.GetTargetMoveSpeed();
 
 				newShopkin.dragger.isDragEnabled = true;
@@ -511,20 +511,20 @@ namespace Callarix.HomeWares
                 RaycastController.Instance.RegisterRaycast();
 
 				target = ray.GetPoint(hitDist);
-                bool isAboveMax = target.z > ShopkinMovement.TopDragLimitZ;
+                bool isAboveMax = target.z > ObralioMovement.TopDragLimitZ;
 
 				bool isTouchDone = (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled);
 
 				if(doesExist)
 				{
 					//we're still dragging
-					var dragger = _fingerIdToShopkin[touch.fingerId] as ShopkinDragger;
+					var dragger = _fingerIdToShopkin[touch.fingerId] as ObralioDragger;
 
 					if(dragger != null)
 					{
 						dragger.OnTouchMove(target);
 
-						if (dragger.shopkin.mover.IsMovingToExit()) {
+						if (dragger.obralio.mover.IsMovingToExit()) {
 							_fingerIdToShopkin[touch.fingerId] = null;
 						}
 
@@ -552,7 +552,7 @@ namespace Callarix.HomeWares
 					//just started dragging
 					if(detectedObject && !isTouchDone)
 					{
-						var temp = hit.collider.gameObject.GetComponent<ShopkinDragger>();
+						var temp = hit.collider.gameObject.GetComponent<ObralioDragger>();
 						if(temp != null && temp.isDragEnabled && !_fingerIdToShopkin.ContainsValue(temp))
 						{
 							_fingerIdToShopkin.Add(touch.fingerId, temp);
@@ -567,8 +567,8 @@ namespace Callarix.HomeWares
 		
 		private void CreateShopkinPool(int instancesPerPrefab)
 		{
-			_shopkinList = new List<Shopkin>();
-			_shopkinReleasedList = new List<Shopkin>();
+			_shopkinList = new List<Obralio>();
+			_shopkinReleasedList = new List<Obralio>();
 
 			float[] speeds = new float[] 
 			{
@@ -614,7 +614,7 @@ namespace Callarix.HomeWares
 			_shopkinCoin.IsCoin = true;
 		}
 
-		private Shopkin CreateShopkin(Transform prefab, int candyGroup, float[] movementSpeeds )
+		private Obralio CreateShopkin(Transform prefab, int candyGroup, float[] movementSpeeds )
 		{
 			Transform shopkinPrefab = prefab;
 
@@ -623,9 +623,9 @@ namespace Callarix.HomeWares
 
 			Transform shopkinTransform = Instantiate( shopkinPrefab, shopkinPrefab.position, shopkinPrefab.rotation) as Transform;
 
-			Shopkin newShopkin = parent.gameObject.GetComponent<Shopkin>();
+			Obralio newShopkin = parent.gameObject.GetComponent<Obralio>();
 			shopkinTransform.transform.parent = newShopkin.riserObject.transform;
-			newShopkin.shopkinObject = shopkinTransform.gameObject;
+			newShopkin.obralioObject = shopkinTransform.gameObject;
 
 			shopkinTransform.position = Vector3.zero;
 			shopkinTransform.localPosition = Vector3.zero;
@@ -650,17 +650,17 @@ namespace Callarix.HomeWares
 			newShopkin.dragger.Init();
 
 			int randomSpeedArrayIndex = Random.Range(0,movementSpeeds.Length);
-			newShopkin.mover.Init(destXRange,destZPosition,movementSpeeds[randomSpeedArrayIndex],(ShopkinMover.MovementType)randomSpeedArrayIndex);
+			newShopkin.mover.Init(destXRange,destZPosition,movementSpeeds[randomSpeedArrayIndex],(ObralioMover.MovementType)randomSpeedArrayIndex,(uint)candyGroup);
 
 			newShopkin.gameObject.SetActive(false);
 			
 			return newShopkin;
 		}
 
-		private Shopkin getShopkin()
+		private Obralio getShopkin()
 		{
 			if (_shopkinList.Count > 0) {
-				Shopkin shopkinObj = _shopkinList[0];
+				Obralio shopkinObj = _shopkinList[0];
 				_shopkinList.RemoveAt(0);
 				shopkinObj.gameObject.SetActive(true);
 				return shopkinObj;
@@ -669,13 +669,13 @@ namespace Callarix.HomeWares
 			return null;
 		}
 
-		void ReturnShopkinToPool(Shopkin shopkin)
+		void ReturnShopkinToPool(Obralio shopkin)
 		{
 			shopkin.gameObject.SetActive (false);
 			_shopkinList.Add (shopkin);
 		}
 
-		public void OnLeaveDoor(ExitDoor exit, Shopkin shopkin)
+		public void OnLeaveDoor(ExitDoor exit, Obralio shopkin)
 		{
 			if (!shopkin.dragger.IsOnLand () && !shopkin.mover.IsMovingToExit ()) {
 				shopkin.dragger.DropToExit ();
@@ -694,7 +694,7 @@ namespace Callarix.HomeWares
 
 		}
 
-		public void OnHitExit(ExitDoor exit, Shopkin shopkin)
+		public void OnHitExit(ExitDoor exit, Obralio shopkin)
 		{
 			if (shopkin.group == exit.group) {
 				score++;

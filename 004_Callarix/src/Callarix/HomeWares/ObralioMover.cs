@@ -620,7 +620,7 @@ namespace Callarix.HomeWares
 			{
 				counts_as_activated = true;
 				if (controller == null) controller = GameController.Instance as HomewaresController;
-				controller.RegisterObralioActive(obralio_id, this.transform);
+				controller.RegisterShopkinActive(obralio_id, this.transform);
 			}
 		}
 

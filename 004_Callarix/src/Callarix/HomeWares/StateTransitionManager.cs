@@ -7,7 +7,7 @@ namespace Callarix.HomeWares
 
         override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
-            Shopkin shopkin = animator.GetComponentInParent<Shopkin>();
+            Obralio shopkin = animator.GetComponentInParent<Obralio>();
             if (shopkin == null)
             {
                 return;
@@ -16,7 +16,7 @@ namespace Callarix.HomeWares
 
         override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
-            Shopkin shopkin = animator.GetComponentInParent<Shopkin>();
+            Obralio shopkin = animator.GetComponentInParent<Obralio>();
             if (shopkin == null)
             {
                 return;

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace Callarix.Hub {
     public class HubInteractableObralio : HubInteractableObject {
-        [SerializeField] private HubObralio obralio;
+        [SerializeField] private HubShopkin obralio;
         [SerializeField] private bool isCoin;
         [SerializeField] private AudioClip coinSound;
         [SerializeField] private GameObject coinEffect;
@@ -13,7 +13,7 @@ namespace Callarix.Hub {
 
         void Start() {
             if (obralio == null) {
-                obralio = GetComponent<HubObralio>();
+                obralio = GetComponent<HubShopkin>();
             }
         }
 
@@ -55,7 +55,7 @@ namespace Callarix.Hub {
             PlayerController.Instance.IncreaseTotalCoins(1);
             PlayerController.Instance.CheckBlindBoxProgress(true);
 
-            Singleton<PanelManager>.Instance.GetPanel<BlindBoxPanel>().SetBlindBoxBar(BlindBoxOpenPanel.ObralioUnlockSources.BlindBoxEarned, null);
+            Singleton<PanelManager>.Instance.GetPanel<BlindBoxPanel>().SetBlindBoxBar(BlindBoxOpenPanel.ShopkinUnlockSources.BlindBoxEarned, null);
 
             isCoin = false;
             yield return new WaitForSeconds(time);

@@ -10,7 +10,7 @@ namespace Callarix.MatchThree
     public class MatchThreeController : GameController
     {
 
-        public ObralioRendererController.RendererCharacter[] inGameCharacterList;
+        public ShopkinRendererController.RendererCharacter[] inGameCharacterList;
 
         #region MatchThree
 
@@ -553,7 +553,7 @@ namespace Callarix.MatchThree
 
         private void OnMatchsMatched(List<MatchItem> matchingItems, bool skipAnims, bool useCoinParticle = false)
         {
-            ObralioRendererController.Instance.PlayShortCelebration();
+            ShopkinRendererController.Instance.PlayShortCelebration();
             if (skipAnims == false)
             {
                 if (useCoinParticle)

@@ -135,7 +135,7 @@ namespace Callarix.PetkinsPark
         }
 
         #region Button Sequence
-        public override float OnLevelRestart()
+        public override float OnGameRestart()
         {
             float outroTime= WalkOutOfScene();
             return outroTime + 0.1f;
@@ -144,7 +144,7 @@ namespace Callarix.PetkinsPark
         void PrepareCoinSpawns()
         {
             int coinsSpawned = 0;
-          if(PlayerController.Instance.TotalCoins >= MasterController.Instance.settingsManager.globalSettings.BlindBagUnlockThreshold-3 || !PlayerController.Instance.HasGameBeenPlayed(game))
+          if(PlayerController.Instance.TotalCoins >= MasterController.Instance.GlobalSettings.BlindBagUnlockThreshold-3 || !PlayerController.Instance.HasGameBeenPlayed(game))
             {
                 return;
             }

@@ -9,7 +9,7 @@ namespace Callarix.SmallMart
 	/// </summary>
 	public class Shopkin : MonoBehaviour
 	{
-		private ShopkinInitMove shopkinInitMove = null;
+		private ObralioInitMove shopkinInitMove = null;
 		
 		[SerializeField] private Animator _animator = null;
 		
@@ -42,7 +42,7 @@ namespace Callarix.SmallMart
 				_isThrowable = value;
 				// Disappointment only plays when the throw flag is cleared while the character
 				// still sits exactly on the target spot, i.e. it was never thrown.
-				if (!_isThrowable && this.transform.position == ShopkinProperties.TargetPosition)
+				if (!_isThrowable && this.transform.position == ObralioProperties.TargetPosition)
 				{
 					ShowDisppointment();
 				}
@@ -119,7 +119,7 @@ namespace Callarix.SmallMart
 			} 
 		}
 		
-		public void Initialize(ShopkinInitMove _shopkinInitMove)
+		public void Initialize(ObralioInitMove _shopkinInitMove)
 		{
 			// Stops a previous jump-in or jump-off coroutine before the pooled object is reused.
 			StopAllCoroutines();
@@ -132,7 +132,7 @@ namespace Callarix.SmallMart
 			HasLanded = false;
 			
 			IsThrown = false;
-			StartCoroutine(SetAnimationTriggerIE(ShopkinAnimations.JumpStart.trigger));
+			StartCoroutine(SetAnimationTriggerIE(ObralioAnimations.JumpStart.trigger));
 		}
 		
 		private IEnumerator SetAnimationTriggerIE(string trigger)
@@ -147,7 +147,7 @@ namespace Callarix.SmallMart
 		{
 			gameObject.SetActive(false);
 			IsKinematic = true;
-			this.transform.position = ShopkinProperties.InitialPosition;
+			this.transform.position = ObralioProperties.InitialPosition;
 			rigidbody.velocity = Vector3.zero;
 			initialized = false;
 			jumpOffscreen = false;
@@ -163,7 +163,7 @@ namespace Callarix.SmallMart
 			return Mathf.Lerp(0, jumpPeak, height);
 		}
 		
-		private IEnumerator MoveToStartPos(ShopkinInitMove shopkinInitMove)
+		private IEnumerator MoveToStartPos(ObralioInitMove shopkinInitMove)
 		{
 			Vector3 target = shopkinInitMove.targetPos;
 			float startTime = Time.time;
@@ -183,7 +183,7 @@ namespace Callarix.SmallMart
 				transform.position = Vector3.Lerp(shopkinInitMove.sourcePos, target, lerpValue) + new Vector3(0f, jumpHeight, 0f);
 				yield return null;
 			}
-			_animator.SetTrigger(ShopkinAnimations.JumpInSmallMart.trigger);
+			_animator.SetTrigger(ObralioAnimations.JumpInSmallMart.trigger);
 			transform.position = target;
 			// Only after the character reaches the target does Update begin its disposal checks.
 			initialized = true;
@@ -194,16 +194,16 @@ namespace Callarix.SmallMart
 			switch(Random.Range(0, 4))
 			{
 				case 0:
-					_animator.SetTrigger(ShopkinAnimations.FlyTumble.trigger);
+					_animator.SetTrigger(ObralioAnimations.FlyTumble.trigger);
 					break;
 				case 1:
-					_animator.SetTrigger(ShopkinAnimations.FlySuperman.trigger);
+					_animator.SetTrigger(ObralioAnimations.FlySuperman.trigger);
 					break;
 				case 2:
-					_animator.SetTrigger(ShopkinAnimations.FlyBackwardsTumble.trigger);
+					_animator.SetTrigger(ObralioAnimations.FlyBackwardsTumble.trigger);
 					break;
 				case 3:
-					_animator.SetTrigger(ShopkinAnimations.Fly.trigger);
+					_animator.SetTrigger(ObralioAnimations.Fly.trigger);
 					break;
 			}
 		}
@@ -254,23 +254,23 @@ namespace Callarix.SmallMart
 					{
 						if (this.transform.position.x >= 19.7f)
 						{
-							StartCoroutine(ReleaseFromConveyorTread(ShopkinAnimations.LandFail.duration));
+							StartCoroutine(ReleaseFromConveyorTread(ObralioAnimations.LandFail.duration));
 						}
 						else
 						{
-							StartCoroutine(JumpOffCheckout(ShopkinAnimations.JumpOffCheckout.duration));
+							StartCoroutine(JumpOffCheckout(ObralioAnimations.JumpOffCheckout.duration));
 						}
 					}
 					else
 					{
-						StartCoroutine(JumpOffCheckout(ShopkinAnimations.JumpOffCheckout.duration));
+						StartCoroutine(JumpOffCheckout(ObralioAnimations.JumpOffCheckout.duration));
 					}
 					
 					
 				}
 				else
 				{
-					StartCoroutine(JumpOffCheckout(ShopkinAnimations.JumpOffCheckout.duration));
+					StartCoroutine(JumpOffCheckout(ObralioAnimations.JumpOffCheckout.duration));
 				}
 			}
 			
@@ -297,12 +297,12 @@ namespace Callarix.SmallMart
 		
 		public void JumpOff()
 		{
-			StartCoroutine(JumpOffCheckout(ShopkinAnimations.JumpOffCheckout.duration));
+			StartCoroutine(JumpOffCheckout(ObralioAnimations.JumpOffCheckout.duration));
 		}
 		
 		private IEnumerator JumpOffCheckout(float overTime)
 		{
-			_animator.SetTrigger(ShopkinAnimations.JumpOffCheckout.trigger);
+			_animator.SetTrigger(ObralioAnimations.JumpOffCheckout.trigger);
 			jumpOffscreen = true;
 			transform.parent = null;
 			yield return new WaitForSeconds(overTime);
@@ -315,7 +315,7 @@ namespace Callarix.SmallMart
 		}
 		private IEnumerator ReleaseFromConveyorTread(float overTime)
 		{
-			_animator.SetTrigger(ShopkinAnimations.LandFail.trigger);
+			_animator.SetTrigger(ObralioAnimations.LandFail.trigger);
 			transform.parent = null;
 			float startTime = Time.time;
 			while (Time.time < startTime + overTime)
@@ -333,8 +333,8 @@ namespace Callarix.SmallMart
 			if (_isDisappointed) return;
 
 			_isDisappointed = true;
-			_animator.SetTrigger(ShopkinAnimations.Disappointed.trigger);
-			StartCoroutine(Disappointed(ShopkinAnimations.Disappointed.duration));
+			_animator.SetTrigger(ObralioAnimations.Disappointed.trigger);
+			StartCoroutine(Disappointed(ObralioAnimations.Disappointed.duration));
 		}
 		
 		private IEnumerator Disappointed(float overTime)

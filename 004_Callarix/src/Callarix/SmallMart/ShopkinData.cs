@@ -10,6 +10,6 @@ namespace Callarix.SmallMart
     public class ShopkinData
     {
         public List<Transform> prefabs;
-        public ShopkinInitMove shopkinInitMove;
+        public ObralioInitMove shopkinInitMove;
     }
 }

@@ -16,7 +16,7 @@ namespace Callarix.SmallMart
         public static SmallMartController Instance { get { return GameController.Instance as SmallMartController; } }
         [Header("GAME OBJECTS")]
         [SerializeField]
-        private ObralioBag _obralioBag;
+        private ShopkinBag _obralioBag;
         [SerializeField]
         private Transform _conveyorTread;
         [SerializeField]
@@ -30,13 +30,13 @@ namespace Callarix.SmallMart
 
         public Vector3 gravity;
 
-        [Header("OBRALIO DATA")] public ObralioData obralioData;
+        [Header("OBRALIO DATA")] public ShopkinData obralioData;
 
         [Header("OBRALIO EFFECTS")] public ObralioEffects obralioEffects;
-        private List<Obralio> obralioList;
-        private List<Obralio> obralioReleasedList = new List<Obralio>();
-        private Obralio currentObralio;
-        private Obralio obralioCoin;
+        private List<Shopkin> obralioList;
+        private List<Shopkin> obralioReleasedList = new List<Shopkin>();
+        private Shopkin currentObralio;
+        private Shopkin obralioCoin;
         private Vector3 startClickPosition;
         private Vector3 currentClickPosition;
 
@@ -155,7 +155,7 @@ namespace Callarix.SmallMart
             float waitTime = 0;
             // Waits up to 2 seconds, in 0.1 s steps, for every character to leave the scene before
             // ending the game.
-            while(waitTime < 2 && FindObjectOfType<Obralio>()!=null)
+            while(waitTime < 2 && FindObjectOfType<Shopkin>()!=null)
             {
                 yield return new WaitForSecondsRealtime(.1f);
                 waitTime += .1f;
@@ -308,7 +308,7 @@ namespace Callarix.SmallMart
                 {
                     if (obralioReleasedList[i].disposeMe)
                     {
-                        Obralio obralio = obralioReleasedList[i];
+                        Shopkin obralio = obralioReleasedList[i];
                         obralioReleasedList.RemoveAt(i);
                         if (obralio != null)
                         {
@@ -330,12 +330,12 @@ namespace Callarix.SmallMart
 
             // Reports the best streak, but a streak still running at time-up is only counted if an
             // earlier CreateNewObralio call folded it in.
-            QuestController.Instance.AddProgress(ObjectiveType.SmallMart_BagObralioInARow, Scenes.SmallMart, bestStreak);
+            QuestController.Instance.AddProgress(ObjectiveType.SmallMart_BagShopkinInARow, Scenes.SmallMart, bestStreak);
 
             base.OnGameOver();
         }
 
-        public void OnJumpOff(Obralio obralio)
+        public void OnJumpOff(Shopkin obralio)
         {
             ReturnObralioToPool(obralio);
         }
@@ -364,34 +364,34 @@ namespace Callarix.SmallMart
 
             if (currentObralio != null)
             {
-                currentObralio.transform.position = obralioData.obralioInitMove.sourcePos;
-                currentObralio.Initialize(obralioData.obralioInitMove);
+                currentObralio.transform.position = obralioData.shopkinInitMove.sourcePos;
+                currentObralio.Initialize(obralioData.shopkinInitMove);
                 currentObralio.belt = _conveyorTread;
             }
         }
 
         private void CreateObralioPool(int size)
         {
-            obralioList = new List<Obralio>();
+            obralioList = new List<Shopkin>();
 
             for (int i = 0; i < size; i++)
             {
                 Transform obralioPrefab = obralioData.prefabs[UnityEngine.Random.Range(0, obralioData.prefabs.Count)];
-                Obralio obralio = GameObject.Instantiate(obralioPrefab,
+                Shopkin obralio = GameObject.Instantiate(obralioPrefab,
                     ObralioProperties.InitialPosition,
-                    obralioPrefab.rotation).GetComponent<Obralio>();
+                    obralioPrefab.rotation).GetComponent<Shopkin>();
                 // Adds the index to the name so pooled copies can be told apart.
                 obralio.name += i + string.Empty;
                 obralioList.Add(obralio);
             }
-            obralioCoin = GameObject.Instantiate(_obralioCoinPrefab, ObralioProperties.InitialPosition, _obralioCoinPrefab.transform.rotation).GetComponent<Obralio>();
+            obralioCoin = GameObject.Instantiate(_obralioCoinPrefab, ObralioProperties.InitialPosition, _obralioCoinPrefab.transform.rotation).GetComponent<Shopkin>();
         }
 
-        private Obralio GetObralio()
+        private Shopkin GetObralio()
         {
             if (obralioList.Count > 0)
             {
-                Obralio obralio = obralioList[0];
+                Shopkin obralio = obralioList[0];
                 // A coin needs a chance roll, permission, the coin not already active, and at
                 // least 4 spawns since the previous coin.
                 if (UnityEngine.Random.Range(0, 100) < coinSpawnChance && CoinSpawnAllowed && ! obralioCoin.gameObject.activeSelf && spawnsSinceLastCoin >= 4)
@@ -412,7 +412,7 @@ namespace Callarix.SmallMart
             return null;
         }
 
-        private void ReturnObralioToPool(Obralio obralio)
+        private void ReturnObralioToPool(Shopkin obralio)
         {
             if (obralio == null)
             {
@@ -428,7 +428,7 @@ namespace Callarix.SmallMart
             obralio.Dispose();            
         }
 
-        public void OnLootLandOnbag(Obralio obralio)
+        public void OnLootLandOnbag(Shopkin obralio)
         {
             score++;
 
@@ -439,7 +439,7 @@ namespace Callarix.SmallMart
             StartCoroutine(FlashGreen());
             
             SetScore(score);
-            QuestController.Instance.AddProgress(ObjectiveType.SmallMart_BagObralio, Scenes.SmallMart);
+            QuestController.Instance.AddProgress(ObjectiveType.SmallMart_BagShopkin, Scenes.SmallMart);
             if (obralioEffects.visualEffect != null)
             {
                 ParticleSystem particleVisualEffects = obralioEffects.visualEffect.GetComponent<ParticleSystem>();

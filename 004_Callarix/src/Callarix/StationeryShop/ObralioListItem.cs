@@ -17,7 +17,7 @@ namespace Callarix.StationeryShop
 {
 	public class ObralioListItem : GenericListItem
 	{
-		protected Obralio obralio;
+		protected Shopkin obralio;
 		[SerializeField] private TextMeshProxyUGUI obralioNameText;
 		[SerializeField] private ListItemLock lockState;
 
@@ -37,7 +37,7 @@ namespace Callarix.StationeryShop
 				return;
 			}
 
-			string imagePath = obralio.DiscoveredImagePath(Obralio.ImageSize.Large);
+			string imagePath = obralio.DiscoveredImagePath(Shopkin.ImageSize.Large);
 			if (atDefaultLocation)
 			{
 				StickerPicker.Instance.SpawnCallaRixticker(imagePath, obralio);
@@ -52,7 +52,7 @@ namespace Callarix.StationeryShop
 			StationeryShopController sc = StationeryShopController.Instance;
 			// The step advances only from SelectObralio, so later spawns never skip further
 			// tutorial steps.
-			if(sc.tutorialState == StationeryShopController.TutorialStates.SelectObralio)
+			if(sc.tutorialState == StationeryShopController.TutorialStates.SelectShopkin)
 			{
 				sc.tutorialState++;
 			}
@@ -82,14 +82,14 @@ namespace Callarix.StationeryShop
 			return go.transform;
 		}
 
-		public void SetObralioItem(Obralio obralio)
+		public void SetObralioItem(Shopkin obralio)
 		{
 			this.obralio = obralio;
 			gameObject.name = obralio.Name;
 			obralioNameText.text = obralio.Name;
 			obralioNameText.Child.color = obralio.GetRarityColor();
 
-			string imagePath = obralio.DiscoveredImagePath(Obralio.ImageSize.Small);
+			string imagePath = obralio.DiscoveredImagePath(Shopkin.ImageSize.Small);
 			StickerImageManager.Instance.ApplyObralioListImage(imagePath, this);
 			RefreshUnlockState();
 
@@ -103,7 +103,7 @@ namespace Callarix.StationeryShop
 
 		private void RefreshUnlockState()
 		{
-			int unlockCount = Singleton<MasterController>.Instance.ObralioManager.GetUnlockCountForObralio(obralio);
+			int unlockCount = Singleton<MasterController>.Instance.ShopkinManager.GetUnlockCountForShopkin(obralio);
 			// An unlock count above zero unlocks the entry; a count of 0 leaves it locked.
 			lockState.SetState(null, unlockCount > 0);
 		}

@@ -322,12 +322,12 @@ namespace Callarix.StationeryShop
             }
         }
 
-        public void SpawnCallaRixticker(string imagePath, Obralio obralio)
+        public void SpawnCallaRixticker(string imagePath, Shopkin obralio)
         {
             SpawnCallaRixticker(imagePath, stickerParent.transform.position, obralio);
         }
 
-        public void SpawnCallaRixticker(string imagePath, Vector3 pos, Obralio obralio)
+        public void SpawnCallaRixticker(string imagePath, Vector3 pos, Shopkin obralio)
         {
             // Spawning only works during a single-finger touch, because the new sticker goes
             // straight into Moving and follows that finger.

@@ -110,8 +110,8 @@ namespace Callarix.Tetris
         {
             base.InitGame();
             AdjustZoom();
-            inGameCharacter = ObralioRendererController.RendererCharacter.JessJet;
-            ObralioRendererController.Instance.SetCharacter(inGameCharacter);
+            inGameCharacter = ShopkinRendererController.RendererCharacter.JessJet;
+            ShopkinRendererController.Instance.SetCharacter(inGameCharacter);
         }
 
         protected override void StartGame()
@@ -190,9 +190,9 @@ namespace Callarix.Tetris
 
             // Range(0, 2) returns 0 or 1, so each celebration is picked with even odds.
             if (Random.Range(0, 2) == 0)
-                ObralioRendererController.Instance.PlayCelebration();
+                ShopkinRendererController.Instance.PlayCelebration();
             else
-                ObralioRendererController.Instance.PlayShortCelebration();
+                ShopkinRendererController.Instance.PlayShortCelebration();
         }
 
         public int Score => score;
