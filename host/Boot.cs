@@ -11,6 +11,7 @@ namespace Host
             StandIn.Player.Reset();
             StandIn.Player.DataPath = dataPath ?? Path.Combine(AppContext.BaseDirectory, "savedata");
             SceneTable.Register();
+            StandIn.Player.LoadScene(SceneTable.FirstScene);
         }
     }
 }

@@ -59,7 +59,7 @@ public class BlindBoxButton : BetterButton
             // The click handler runs before gems are spent, so anything it reads still sees the
             // old balance.
             if(OnClickHandler != null)
-                OnClickHandler();
+                OnClickHandler.Invoke();
 
             // The enum name is recorded as the spend reason, so renaming a member changes that
             // label.

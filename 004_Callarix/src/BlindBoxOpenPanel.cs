@@ -39,7 +39,9 @@ public class BlindBoxOpenPanel : Panel
 	{
 		None,
 		IAPUltraRare,
-		IAPLimitedEdition
+		IAPLimitedEdition,
+		IAPEverything,
+		IAPTrio
 	}
 
 	[Header("Blind Box Open Panel")]
@@ -382,9 +384,42 @@ public class BlindBoxOpenPanel : Panel
 		case StoreUnlockType.IAPLimitedEdition:
 			callarix = GetCallarixForRarityPack("Limited Edition", 1, 7);
 			break;
+
+		case StoreUnlockType.IAPEverything:
+			// One toy of every blind-bag rarity, five in all.
+			callarix = GetOneCallarixForEachRarity(Shopkin.RARITY_COMMON, Shopkin.RARITY_RARE, Shopkin.RARITY_ULTRA_RARE, Shopkin.RARITY_SPECIAL_EDITION, Shopkin.RARITY_LIMITED_EDITION);
+			break;
+
+		case StoreUnlockType.IAPTrio:
+			// One toy of each of the three rarest blind-bag rarities.
+			callarix = GetOneCallarixForEachRarity(Shopkin.RARITY_ULTRA_RARE, Shopkin.RARITY_SPECIAL_EDITION, Shopkin.RARITY_LIMITED_EDITION);
+			break;
 		}
 		
 		return callarix;
+	}
+
+	/// <summary>
+	/// Draws one toy per rarity, an unowned one when there is one; a rarity with no toys is
+	/// skipped.
+	/// </summary>
+	private List<Shopkin> GetOneCallarixForEachRarity(params string[] rarities)
+	{
+		List<Shopkin> callarixList = new List<Shopkin>();
+
+		foreach (string rarity in rarities)
+		{
+			Shopkin shopkin = MasterController.Instance.UnlockManager.GetRandomShopkinFromShopkinList(
+				Singleton<MasterController>.Instance.ShopkinManager.GetCallarixForRarity(rarity),
+				-1);
+
+			if (shopkin != null)
+			{
+				callarixList.Add(shopkin);
+			}
+		}
+
+		return callarixList;
 	}
 	
 	private List<Shopkin> GetCallarixForRarityPack(string rarity, int rarityCount, int uniqueCount)

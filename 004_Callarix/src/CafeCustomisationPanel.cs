@@ -1,5 +1,4 @@
 using Callarix;
-using Callarix.Interactables;
 using System.Collections.Generic;
 using Callarix.Hub;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using TMPro;
 using I2.Loc;
-using CallaRix.RepeatUtility.RepeatData;
 using System.Collections.Generic;
 
 using Newtonsoft.Json;

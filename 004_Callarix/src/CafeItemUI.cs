@@ -1,5 +1,4 @@
 using I2.Loc;
-using CallaRix.RepeatUtility.RepeatData;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
-using Repeat.Utilities;
 using UnityEngine;
 
-using CallaRix.RepeatUtility.RepeatData;
 
 /// <summary>
 /// A piece of cafe furniture or a character. Its owned status is saved in player prefs under the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Repeat.Utilities;
 using System.Collections;
 using System;
 using System.Collections.Generic;

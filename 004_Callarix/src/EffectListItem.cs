@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Callarix.ComicCreator;
 
 public class EffectListItem : GenericListButton
 {

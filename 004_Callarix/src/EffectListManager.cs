@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using Callarix.ComicCreator;
 
 public class EffectListManager : MonoBehaviour
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Callarix.ComicCreator;
 
 public class EmoteSticker : CallaRixticker
 {

@@ -1,4 +1,5 @@
 using TorvaRa;
+using Callarix;
 using System.Collections;
 using System.Threading.Tasks;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using ShopPopdate;
 
 /// <summary>
 /// Xml Game settings.

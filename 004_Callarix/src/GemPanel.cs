@@ -1,5 +1,4 @@
 using System.Collections;
-using Repeat.Utilities;
 
 using UnityEngine;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using Callarix.ComicCreator;
 
 public abstract class GenericListButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {

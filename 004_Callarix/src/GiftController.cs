@@ -1,5 +1,3 @@
-using Common;
-using Common.UI;
 using TorvaRa;
 using System;
 using System.Collections;

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using CallarixGames.UI;
-using CallarixGames;
 using UnityEngine;
 
 public class InGameMessage : MonoBehaviour

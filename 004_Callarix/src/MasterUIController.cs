@@ -751,7 +751,7 @@ public class MasterUIController : MonoBehaviour
         {
             HideGameUIParent();
 
-            hubUI.Show();
+            hubUI.Show(true, true);
         }
 
         // Hide the hub UI
@@ -849,7 +849,7 @@ public class MasterUIController : MonoBehaviour
 
         Instance.ShowMoreGamesButton(false);
 
-        hubUI.Show(false);
+        hubUI.Show(false, true);
     }
 
     #endregion
@@ -929,7 +929,7 @@ public class MasterUIController : MonoBehaviour
         // The VIP and fashion messages clear the callback, so hiding them invokes nothing.
         generalMessageDelegate = null;
         generalMessage.gameObject.SetActive(true);
-        generalMessage.SetVIPMessageTerm(messageTerm);
+        generalMessage.SetMessageTerm(messageTerm, UI_Generic_Message.MessageType.BuyVIP);
     }
 
     public void ShowFashionMessageTerm(string messageTerm)
@@ -937,7 +937,7 @@ public class MasterUIController : MonoBehaviour
         if (messageTerm == null) return;
         generalMessageDelegate = null;
         generalMessage.gameObject.SetActive(true);
-        generalMessage.SetFashionMessageTerm(messageTerm);
+        generalMessage.SetMessageTerm(messageTerm, UI_Generic_Message.MessageType.BuyFashion);
     }
 
     public void ShowGeneralMessageTerm(string messageTerm, GeneralMessageDelegate messageDelegate = null, int fontSize = -1, bool alignTopLeft = false)

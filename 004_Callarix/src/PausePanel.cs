@@ -4,7 +4,6 @@ using Callarix;
 using SmartLocalization;
 using I2.Loc;
 
-using TDAB;
 
 public class PausePanel : Panel
 {

@@ -12,7 +12,6 @@ using TorvaRa;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Callarix.Tagging;
 
 public class PlayerController : MonoBehaviour
 {

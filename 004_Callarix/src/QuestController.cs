@@ -8,6 +8,11 @@ using I2.Loc;
 
 public class QuestController : Singleton<QuestController> 
 {
+	/// <summary>
+	/// Quest slots shown in the quest panel; the event slot comes after them.
+	/// </summary>
+	public const int NumberOfQuestSlots = 3;
+
 	#region Private Properties
 	private ObservablePrefDictionary<ObservablePrefInt, int> questTiers = new ObservablePrefDictionary<ObservablePrefInt, int>("Q_", 0);
 	private Quests quests;
@@ -41,7 +46,7 @@ public class QuestController : Singleton<QuestController>
 	{            
 		quests = Resources.LoadAll<Quests>("QuickSheet/")[0];
 		EventController.Instance.MissedEventQuests = new ObservablePrefInt("EventController.Instance.MissedEventQuests", 0);
-		questSlots = new QuestSlot[4];
+		questSlots = new QuestSlot[NumberOfQuestSlots + 1];
 
 		lastOpenDate = new ObservablePrefDateTime("LastDateOpened", DateTime.Today.Date);
 
@@ -53,7 +58,7 @@ public class QuestController : Singleton<QuestController>
 	{
 		for(int i = 0; i < questSlots.Length - 1; i++)
 		{
-			questSlots[i] = new QuestSlot(i, i == 0 ? ObjectiveCategory.Recurring : ObjectiveCategory.Daily);
+			questSlots[i] = new QuestSlot(i, i == 0 ? ObjectiveCategory.Persistent : ObjectiveCategory.Daily);
 		}
 
 		questSlots[questSlots.Length - 1] = new QuestSlot(questSlots.Length - 1, ObjectiveCategory.Event);
@@ -391,9 +396,9 @@ public class QuestController : Singleton<QuestController>
 		if(type == ObjectiveType.None)
 			throw new ArgumentException("Type cannot be None", "type");
 
-		// Relies on enum order: values below Game_PlayCount are common types, which may have no
-		// scene.
-		bool isCommonType = type < ObjectiveType.Game_PlayCount;
+		// Relies on enum order: values below Bowling_Candy, the first minigame type, are common
+		// types, which may have no scene.
+		bool isCommonType = type < ObjectiveType.Bowling_Candy;
 		if(scene == Scenes.None && !isCommonType)
 			throw new ArgumentException("Scene cannot be None for type: " + type, "scene");	
 		

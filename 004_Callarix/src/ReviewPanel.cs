@@ -2,7 +2,6 @@
  * Review prompt panel that closes when ReviewSuccess is called.
  */
 using UnityEngine;
-using NoDuplicates.Game;
 using TorvaRa;
 
 public class ReviewPanel : Panel

@@ -30,7 +30,7 @@ public class RollingDonut : MonoBehaviour
     [SerializeField]
     bool isCoin;
     [SerializeField]
-    private FollowShadowProjector shadowProjector;
+    private IngredientShadowProjector shadowProjector;
     HitDelegate hitDelegate;
     PointDelegate pointDelegate;
     bool collectedCoin;

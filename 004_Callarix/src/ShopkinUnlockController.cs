@@ -11,7 +11,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Callarix.Constants.UI;
-using Callarix.Utilities;
 
 public class ShopkinUnlockController : MonoBehaviour
 {

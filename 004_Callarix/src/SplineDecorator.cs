@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class SplineDecorator : MonoBehaviour {
 
-	public BezierSpline spline;
+	public BezierCurve spline;
 
 	public int frequency;
 

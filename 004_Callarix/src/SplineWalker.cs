@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class SplineWalker : MonoBehaviour {
 
-	public BezierSpline spline;
+	public BezierCurve spline;
 
 	public float duration;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System;
 using UnityEngine;
 using TorvaRa;
-using CallarixEventClasses=Callarix.DataClasses.EventClasses;
 
 /// <summary>
 /// Keeps the set of shops loaded from resources and their unlock state, and unlocks shops from key

@@ -184,8 +184,8 @@ public class TrophyCell : MonoBehaviour{
     public void InformationPressed () {
         DialogPanel dialogPanel = PanelManager.Instance.GetPanel<DialogPanel>();
         dialogPanel.ShowDialog(
-            text: string.Empty,
-            infoText: trophySlot.RequirementString,
-            panelShowType: Panel.PanelShowType.Modal);
+            title: string.Empty,
+            bodyText: trophySlot.RequirementString,
+            showType: Panel.PanelShowType.Modal);
     }
 }

@@ -1,4 +1,3 @@
-using Common;
 using TorvaRa;
 using System.Collections;
 using UnityEngine;

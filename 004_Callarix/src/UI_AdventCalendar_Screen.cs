@@ -105,7 +105,7 @@ public class UI_AdventCalendar_Screen: MonoBehaviour
 		if (unlockCount >= doors.Length) {
 			gameObject.SetActive (true);
         } else if (unlockCount == 1) {
-            TutorialManager.Instance.ShowStandaloneDialogue("AdventCalendar/Message", ShopkinRendererController.RendererCharacter.Poppette);
+            PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowSingleMessage("AdventCalendar/Message", ShopkinRendererController.RendererCharacter.Poppette, null);
         }
     }
 

@@ -212,7 +212,7 @@ public class UI_BlindBagController : MonoBehaviour
 		doubleShopkinParticle.Play();
 		gameObject.SetActive(true);
 		// One extra figure is drawn; forceNew false means it may be a duplicate.
-		List<Shopkin> callarix = Singleton<MasterController>.Instance.UnlockManager.GetCallarixBasedOnBlindBoxUnlockCount(1, forceNew: false);
+		List<Shopkin> callarix = Singleton<MasterController>.Instance.UnlockManager.GetCallarixBasedOnBlindBoxUnlockCount(1, allUnique: false);
 		// Starts a new reveal with source Doubler, which skips the tap intro and keeps the
 		// original completion action.
 		OpenBlindBags(callarix, CallaRixources.Doubler, onCompleteAction);

@@ -67,7 +67,7 @@ public class UI_Buy_Shopkin : UI_View_Shopkin
     {
         // The price is taken with no balance check here.
         PlayerController.Instance.TotalGems -= shopkinCost;
-        closeButton.OnPointerClick(action:true);
+        closeButton.OnPointerClick(fakeClick:true);
     }
 
     protected void BuyShopkinFailure()

@@ -27,7 +27,7 @@ public class UI_Game_Announcement_Screen : MonoBehaviour
         Resources.UnloadAsset(image.texture);
     }
 
-    public void ShowGameAnnouncementScreen(POAnnouncement gameAnnouncement)
+    public void ShowGameAnnouncementScreen(PONotification gameAnnouncement)
     {
         moreGamesButton.websiteIOS = gameAnnouncement.AppStoreLink;
         moreGamesButton.websiteAndroid = gameAnnouncement.PlayStoreLink;

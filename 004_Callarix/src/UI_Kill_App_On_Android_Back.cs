@@ -15,7 +15,7 @@ public class UI_Kill_App_On_Android_Back : MonoBehaviour
     void Update () 
     {
 
-        if (Singleton<MasterController>.Instance.currentGame != Game.CALLARIX_MAIN)
+        if (Singleton<MasterController>.Instance.currentGame != Scenes.Shopville)
         {
             return;
         }

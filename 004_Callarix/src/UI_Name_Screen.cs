@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TorvaRa;
+using TDAB;
 using PolyAndCode.UI;
 
 public class UI_Name_Screen : MonoBehaviour 

@@ -98,13 +98,13 @@ public class UI_View_Shopkin : MonoBehaviour
 			// A first unlock shows NEW only when the caller asks for it.
 			if (count <= 1 && showNewBadge)
 			{
-				blindBagRepeatBasicText.ForceEnglish();
+				blindBagRepeatBasicText.ForceEnglish(true);
 				blindBagRepeatBasicText.SetText(LocalizationManager.GetTermTranslation("NEW"));
 				blindBagRepeatBasicText.UpdateText();
 			}
 			else
 			{   
-				blindBagRepeatBasicText.ForceEnglish();
+				blindBagRepeatBasicText.ForceEnglish(true);
 				blindBagRepeatBasicText.SetText("x" + count);
 			}
 		}

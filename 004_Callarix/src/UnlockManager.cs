@@ -5,8 +5,6 @@ using System.Xml;
 using TorvaRa;
 using Callarix;
 using Callarix.Hub;
-using CallarixGames;
-using CallarixGames.UI;
 using UnityEngine;
 
 /// <summary>

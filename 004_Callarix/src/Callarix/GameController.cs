@@ -3,7 +3,6 @@ using TorvaRa;
 using System.Collections;
 using Callarix.StationeryShop;
 using System.Collections.Generic;
-using ShopPopdate;
 
 namespace Callarix{
 

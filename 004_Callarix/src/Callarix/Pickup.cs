@@ -1,6 +1,5 @@
 using UnityEngine;
 using TorvaRa;
-using Analytics;
 
 namespace Callarix{
     /// <summary>

@@ -209,7 +209,7 @@ namespace ShelfRunner
 
                 npcUsage[family][specific] = true;
 
-                NPC npc = npcPool.GetObject();
+                NPC npc = npcPool.GetObject(0);
 
                 npc.Family = family;
                 npc.Specific = specific;
@@ -296,7 +296,7 @@ namespace ShelfRunner
                 // The slot is marked before the NPC is placed, and RequestPool frees it again.
                 npcUsage[newFamily][specific] = true;
 
-                NPC npc = npcPool.GetObject();
+                NPC npc = npcPool.GetObject(0);
 
                 npc.Family = newFamily;
                 npc.Specific = specific;
@@ -358,7 +358,7 @@ namespace ShelfRunner
         {
             if (playParticle)
             {
-                ParticleSystem system = particlePool.GetObject();
+                ParticleSystem system = particlePool.GetObject(0);
                 system.transform.position = npc.transform.position;
                 system.Play(); 
                 StartCoroutine(DisableParticle(system));

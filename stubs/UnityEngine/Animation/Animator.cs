@@ -13,7 +13,8 @@ namespace UnityEngine
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private readonly Dictionary<string, bool> triggers = new Dictionary<string, bool>();
         private readonly Dictionary<int, string> hashNames = new Dictionary<int, string>();
-        private readonly List<KeyValuePair<string, StateMachineBehaviour>> stateBehaviours =
+        // Not readonly, so an instantiated copy keeps the attached behaviours.
+        private List<KeyValuePair<string, StateMachineBehaviour>> stateBehaviours =
             new List<KeyValuePair<string, StateMachineBehaviour>>();
 
         private string currentState = "";
@@ -56,7 +57,7 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             triggers[Remember(name)] = true;
-            currentState = name;
+            EnterState(name);
         }
 
         public void SetTrigger(int id) => SetTrigger(NameOf(id));
@@ -71,7 +72,14 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => floats[Remember(name)] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
 
-        public void Play(int stateNameHash, int layer, float normalizedTime) => currentState = NameOf(stateNameHash);
+        public void Play(int stateNameHash, int layer, float normalizedTime) => EnterState(NameOf(stateNameHash));
+
+        private void EnterState(string name)
+        {
+            currentState = name;
+            if (stateBehaviours.Count > 0)
+                KeepTicking();
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(currentState);
 
@@ -96,6 +104,11 @@ namespace UnityEngine
         internal void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour)
         {
             stateBehaviours.Add(new KeyValuePair<string, StateMachineBehaviour>(stateName, behaviour));
+            KeepTicking();
+        }
+
+        private void KeepTicking()
+        {
             if (!withBehaviours.Contains(this))
                 withBehaviours.Add(this);
             // The player loop may have been reset since the last subscription; subscribe once.

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using TorvaRa;
 using UnityEngine;
 using UnityEngine.UI;
 

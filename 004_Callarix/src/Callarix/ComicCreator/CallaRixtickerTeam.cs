@@ -1,5 +1,3 @@
-using Callarix.Models.Xml;
-using Callarix.ShopSticker;
 using UnityEngine;
 
 namespace Callarix.ComicCreator

@@ -103,7 +103,7 @@ namespace Callarix.ComicCreator
 				if (!inTutorial)
                 {
                     MasterController.Instance.inGameTutorialScreen.onCompleteCallback = FinishedTutorial;
-                    MasterController.Instance.inGameTutorialScreen.ShowScreen(game, tutorialCharacter == Obralio.EARL ? endGameCharacter : tutorialCharacter, true);
+                    MasterController.Instance.inGameTutorialScreen.ShowScreen(game, tutorialCharacter == ShopkinRendererController.RendererCharacter.NONE ? endGameCharacter : tutorialCharacter, true);
                 }
 				tutorialState = TutorialStates.PickBackground;
 			}

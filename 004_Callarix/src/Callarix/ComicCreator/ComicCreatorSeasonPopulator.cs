@@ -29,13 +29,13 @@ namespace Callarix.ComicCreator
 			}
 
 			bool colourWhite = false;
-			foreach (XmlCallaRixeason season in ParseController.Instance.callaRixeasonManager.AllItems)
+			foreach (int season in Singleton<MasterController>.Instance.ShopkinManager.GetSeasons())
 			{
 				DelegateListButton item = Instantiate (seasonButtonPrefab);
 				// Assigning parent keeps world transform, so scale is reset afterward.
 				item.transform.parent = transform;
 				item.transform.localScale = Vector3.one;
-				item.name = "Season " + season.Season;
+				item.name = "Season " + season;
 				TextMeshProUGUI text = item.GetComponentInChildren<TextMeshProUGUI>();
 				text.text = item.name;
 				// Alternates text color per row; despite colourWhite's name, the odd rows turn
@@ -46,7 +46,7 @@ namespace Callarix.ComicCreator
 				colourWhite = !colourWhite;
 
 				// Local copy so each click listener captures its own season number.
-				int seasonNum = season.Season;
+				int seasonNum = season;
 				item.onClickEvent.AddListener(() => OnSeasonClick(seasonNum));
 			}
 		}

@@ -1,6 +1,4 @@
 using Callarix;
-using Callarix.Models.Xml;
-using Callarix.ShopSticker;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;

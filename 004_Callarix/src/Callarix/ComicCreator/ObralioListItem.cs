@@ -1,7 +1,5 @@
 using Callarix.ComicCreator;
 using Callarix.Constants.UI;
-using Callarix.Models.Xml;
-using Callarix.ShopSticker;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;

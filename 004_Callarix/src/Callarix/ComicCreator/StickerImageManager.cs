@@ -1,5 +1,3 @@
-using Callarix.Models.Xml;
-using Callarix.ShopSticker;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

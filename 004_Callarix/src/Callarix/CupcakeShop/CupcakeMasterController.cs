@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Callarix.ScreenControllers;
 
 namespace Callarix.CupcakeShop {
 	public class CupcakeMasterController : GameController {

@@ -6,7 +6,6 @@
  */
 using UnityEngine;
 using System.Collections;
-using Callarix.Cupcake;
 using Callarix;
 
 namespace Callarix.CupcakeShop

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Callarix.UI;
 using Random = UnityEngine.Random;
 
 namespace Callarix.HomeWares

@@ -1,17 +1,5 @@
 using DG.Tweening;
-using Gemporia.UI;
-using ModelShop;
 using TorvaRa;
-using TorvaRa.AMPromotions;
-using TorvaRa.Analytics;
-using TorvaRa.Persistence;
-using TorvaRa.Settings;
-using TorvaRa.UI;
-using Callarix.AMPromotions;
-using Callarix.MKSFactory;
-using Callarix.Store;
-using Callarix.Tutorials;
-using Callarix.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

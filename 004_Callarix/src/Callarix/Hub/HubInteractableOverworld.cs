@@ -88,7 +88,7 @@ namespace Callarix.Hub
 				}
 				else
 				{
-					questHolders[i].Initialise(null);
+					questHolders[i].Initialise((QuestSlot)null);
 				}
 			}
 		}

@@ -564,7 +564,7 @@ namespace Callarix.MatchThree
 
             // Quest progress counts every item passed in, including ones skipped below as already
             // cleared.
-            Singleton<QuestController>.Instance.AddProgress((!useCoinParticle) ? ObjectiveType.Matches : ObjectiveType.CoinMatches, Scenes.MatchThree, matchingItems.Count);
+            Singleton<QuestController>.Instance.AddProgress((!useCoinParticle) ? ObjectiveType.MatchThree_MatchShopkin : ObjectiveType.MatchThree_ScoreWithBonusCoin, Scenes.MatchThree, matchingItems.Count);
 
             foreach (MatchItem item in matchingItems)
             {

@@ -24,7 +24,7 @@ namespace Callarix.SledGame
             if (hit != null)
             {
                 hit.OnCollectGift();
-                SledGameController.Instance.OnCollectGift(this);
+                SledGameController.Instance.OnCollectPickup(transform.position);
                 this.gameObject.SetActive(false);
             }
         }

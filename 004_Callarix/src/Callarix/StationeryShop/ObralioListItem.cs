@@ -9,8 +9,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
 using I2.Loc;
-using Callarix.Web;
-using Brasavia;
 using TorvaRa;
 
 namespace Callarix.StationeryShop

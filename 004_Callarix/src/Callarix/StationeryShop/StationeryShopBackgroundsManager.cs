@@ -8,9 +8,7 @@
  * the tutorial advances once the list is built.
  */
 using I2.Loc;
-using Brasavia;
 using TorvaRa;
-using Callarix.Web;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;

@@ -10,8 +10,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using TMPro;
-using Brasavia;
-using Callarix.Web;
 using I2.Loc;
 
 namespace Callarix.StationeryShop

@@ -43,14 +43,14 @@ namespace Callarix.StationeryShop
 
             // Populate buttons with the seasons
             bool useAlt = false;
-            foreach (XmlCallaRixeason seasonFile in ParseController.Instance.callaRixeasonManager.AllItems)
+            foreach (int seasonFile in Singleton<MasterController>.Instance.ShopkinManager.GetSeasons())
             {
                 DelegateListButton season = Instantiate(seasonButtonPrefab);
                 // Assigning parent directly keeps world transforms, so the scale is reset to one
                 // on the next line.
                 season.transform.parent = transform;
                 season.transform.localScale = Vector3.one;
-                season.name = "Season " + seasonFile.Season;
+                season.name = "Season " + seasonFile;
 
                 TextMeshProUGUI seasonText = season.GetComponentInChildren<TextMeshProUGUI>();
                 seasonText.text = season.name;
@@ -63,7 +63,7 @@ namespace Callarix.StationeryShop
                 useAlt = !useAlt;
 
                 // The listener uses this local copy, so each button reports its own season number.
-                int capturedSeason = seasonFile.Season;
+                int capturedSeason = seasonFile;
                 season.onClickEvent.AddListener(delegate {
                     OnSeasonClick(capturedSeason);
                 });

@@ -232,10 +232,4 @@ namespace Callarix.TrickOrTreatController
             }
         }
 	}
-
-	public enum GridCellType
-	{
-		Good = 0,
-		Bad,
-	}
 }

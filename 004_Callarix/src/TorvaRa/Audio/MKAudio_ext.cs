@@ -10,11 +10,6 @@ using UnityEngine;
 
 namespace TorvaRa.Audio
 {
-    /// <summary>
-    /// An enum that specifies what to do after a fade is complete
-    /// </summary>
-    public enum AfterFadeAction { Stop, Pause, Nothing }
-
     // an (extension) class to add extensions to AudioSource
     public static class MKAudioExtensions
     {

@@ -11,6 +11,7 @@ namespace Callarix.Constants.UI
 		Restart,
 		ReturnToHub,
 		IAP,
-		ValentinesGift
+		ValentinesGift,
+		ChristmasGifts
 	}
 }
