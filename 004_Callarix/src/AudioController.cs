@@ -364,18 +364,18 @@ public class AudioController : MonoBehaviour
         // The pool only grows: each new source is added and kept for later reuse.
         src1.transform.parent = Singleton<MasterController>.Instance.gameObject.transform;
 
-        AudioSource src = src1.AddComponent<AudioSource>();
-        src.loop = isLooping;
-        src.clip = clip;
-        src.volume = volume;
-        src.Play();
+        AudioSource newSrc = src1.AddComponent<AudioSource>();
+        newSrc.loop = isLooping;
+        newSrc.clip = clip;
+        newSrc.volume = volume;
+        newSrc.Play();
         // Only newly created sources get the effects group assigned here; reused ones already
         // carry it.
-        src.outputAudioMixerGroup = _sfxGroup;
+        newSrc.outputAudioMixerGroup = _sfxGroup;
 
-        _sfxSources.Add(src);
+        _sfxSources.Add(newSrc);
 
-        return src;
+        return newSrc;
     }
 
     /// <summary>

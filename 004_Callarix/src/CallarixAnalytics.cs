@@ -209,4 +209,81 @@ public class CallarixAnalytics: MKAnalytics
 
 	    ReportEvent("event_furniture_used", furnitureUsedDetails);
     }
+
+    /// <summary>
+    /// The free-coins video offer: accepted is true when the player asks for the ad, false when
+    /// the offer is cancelled.
+    /// </summary>
+    public static void OfferFreeCoins(bool accepted)
+    {
+        Dictionary<string, object> offerDetails = new Dictionary<string, object>()
+        {
+            { "app_info", AnalyticsUtils.AppInfoJsonString },
+            {"accepted", accepted},
+            { "player_level",  PlayerLevelController.Instance.CurrentLevel},
+            {"session_number",  sessionManager.CurrentSessionNumber}
+        };
+
+        ReportEvent("offer_free_coins", offerDetails);
+    }
+
+    public static void MakePurchase(string itemId, string shopLayout)
+    {
+        Dictionary<string, object> purchaseDetails = new Dictionary<string, object>()
+        {
+            { "app_info", AnalyticsUtils.AppInfoJsonString },
+            {"item_id", itemId},
+            {"shop_layout", shopLayout},
+            { "player_level",  PlayerLevelController.Instance.CurrentLevel},
+            {"session_number",  sessionManager.CurrentSessionNumber}
+        };
+
+        ReportEvent("make_purchase", purchaseDetails);
+    }
+
+    public static void UnlockedAllCallarix()
+    {
+        Dictionary<string, object> unlockedAllDetails = new Dictionary<string, object>()
+        {
+            { "app_info", AnalyticsUtils.AppInfoJsonString },
+            { "player_level",  PlayerLevelController.Instance.CurrentLevel},
+            {"session_number",  sessionManager.CurrentSessionNumber}
+        };
+
+        ReportEvent("unlocked_all_callarix", unlockedAllDetails);
+    }
+
+    /// <summary>
+    /// One figure revealed from a blind bag; rarity is the figure's rarity name, e.g. "Ultra Rare".
+    /// </summary>
+    public static void UnlockCharacter(string characterName, bool vip, string rarity)
+    {
+        Dictionary<string, object> unlockDetails = new Dictionary<string, object>()
+        {
+            { "app_info", AnalyticsUtils.AppInfoJsonString },
+            {"character_name", characterName},
+            {"vip", vip},
+            {"rarity", rarity},
+            { "player_level",  PlayerLevelController.Instance.CurrentLevel},
+            {"session_number",  sessionManager.CurrentSessionNumber}
+        };
+
+        ReportEvent("unlock_character", unlockDetails);
+    }
+
+    /// <summary>
+    /// An advent calendar door claimed; day counts from 1.
+    /// </summary>
+    public static void ClaimChristmasReward(int day)
+    {
+        Dictionary<string, object> rewardDetails = new Dictionary<string, object>()
+        {
+            { "app_info", AnalyticsUtils.AppInfoJsonString },
+            {"day", day},
+            { "player_level",  PlayerLevelController.Instance.CurrentLevel},
+            {"session_number",  sessionManager.CurrentSessionNumber}
+        };
+
+        ReportEvent("claim_christmas_reward", rewardDetails);
+    }
 }

@@ -73,10 +73,11 @@ public class EmailController : Singleton<EmailController>
         set { MKPlayerPrefs.SetBool("EmailsRegistered", value); }
     }
 
-    private MKNetMessage _mkNetMessage;
+    private MKNetMessage _mkNetMessage = new MKNetMessage ();
 
     public void Initialize (bool force = false)
     {
+        StartCoroutine (InitializeEnumerator (force));
     }
 
     /// <summary>
@@ -369,7 +370,7 @@ public class EmailController : Singleton<EmailController>
 
         PanelManager.Instance.GetPanel<GiftOpenPanel> ().ShowGift (new System.Action(() =>
         {
-            PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Newsletter, null, BlindBoxOpenPanel.StoreUnlockType.None);
+            PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.Newsletter, null, 1);
         }), GiftOpenPanel.GiftType.GemAndKeys, 10, 110);
 
         IsEmailRegistered = false;
@@ -388,7 +389,7 @@ public class EmailController : Singleton<EmailController>
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {
-            Action = MKShared.RequestAction.Register,
+            Action = MKShared.RequestAction.RegisterNewUser,
             Email = email
         };
 
@@ -399,7 +400,7 @@ public class EmailController : Singleton<EmailController>
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {
-            Action = MKShared.RequestAction.Validate,
+            Action = MKShared.RequestAction.ValidateEmail,
             Email = email,
             Code = code            
         };
@@ -411,7 +412,7 @@ public class EmailController : Singleton<EmailController>
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {
-            Action = MKShared.RequestAction.ResendEmail,
+            Action = MKShared.RequestAction.SendVerificationEmail,
             Email = email            
         };
 
@@ -422,7 +423,7 @@ public class EmailController : Singleton<EmailController>
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {
-            Action = MKShared.RequestAction.Subscribe,
+            Action = MKShared.RequestAction.SubscribeUser,
             Email = email            
         };
 
@@ -433,7 +434,7 @@ public class EmailController : Singleton<EmailController>
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {
-            Action = MKShared.RequestAction.isValidated,
+            Action = MKShared.RequestAction.ValidationStatus,
             Email = email            
         };
 
@@ -444,7 +445,7 @@ public class EmailController : Singleton<EmailController>
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {
-            Action = MKShared.RequestAction.isRegisteredInMailchimp,
+            Action = MKShared.RequestAction.MailChimpRegistrationCheck,
             Email = email            
         };
 
@@ -455,7 +456,7 @@ public class EmailController : Singleton<EmailController>
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {
-            Action = MKShared.RequestAction.isRegistered,
+            Action = MKShared.RequestAction.RegistrationStatus,
             Email = email       
         };
 

@@ -24,8 +24,8 @@ public class EnterEmailPanel : Panel
     {
         string email = emailTmp.text;
         string parentEmail = parentEmailTmp.text;
-        // Saved on its own key, apart from the controller's cached child address.
-        MKPlayerPrefs.SetString("ChildEmail", email);
+        // Saved on the controller's cached child address key.
+        MKPlayerPrefs.SetString("CachedChildEmail", email);
         MKPlayerPrefs.Save(true);
 
         Singleton<EmailController>.Instance.RegisterEmail (parentEmail, email);

@@ -1,7 +1,7 @@
 /*
  * Decides at the end of each round whether to offer free coins for watching a video ad, and runs
  * that offer from prompt to payout. CheckFreeCoinOffer counts rounds down and shows the prompt
- * once an ad is ready. Accepting calls AdManager.ShowAd, whose success callback leads to the
+ * once an ad is ready. Accepting calls MKAdManager.ShowAd, whose success callback leads to the
  * reward screen, where RunCoinAnimation picks the amount and doubles it when "doubler" is
  * unlocked. OnOfferComplete then pays out and restarts the level or returns to the hub by the
  * stored endGameType, while cancelling or a failed ad goes there without payout. The shared
@@ -126,12 +126,12 @@ public class FreeCoinOffer : MonoBehaviour {
 		
 		// Returns before the decrement, so rounds in the tutorial or with ads off don't count
 		// toward the next offer.
-		if(TutorialManager.Instance.IsTutorialActive || ! AdManager.Instance.AdsEnabled) {
+		if(TutorialManager.Instance.IsTutorialActive || ! TorvaRa.MKAdManager.AdsEnabled) {
 			
 			if(TutorialManager.Instance.IsTutorialActive)
 				Debug.Log("NO offer, in tutorial");
 			
-			if(! AdManager.Instance.AdsEnabled)
+			if(! TorvaRa.MKAdManager.AdsEnabled)
 				Debug.Log("NO offer, ads disabled");
 			
 			return false;
@@ -141,9 +141,9 @@ public class FreeCoinOffer : MonoBehaviour {
 		// appears at the first round an ad is ready.
 		roundsUntilNextOffer--;
 		
-		if(!AdManager.Instance.IsAdAvailable()) { Debug.Log("No ad available"); }
+		if(!TorvaRa.MKAdManager.AdAvailable()) { Debug.Log("No ad available"); }
 		
-		if(roundsUntilNextOffer <= 0 && AdManager.Instance.IsAdAvailable()) {
+		if(roundsUntilNextOffer <= 0 && TorvaRa.MKAdManager.AdAvailable()) {
 			
 			// Start reads this in the next session.
 			PlayerPrefs.SetString("FreeCoins:LastOfferTime", DateTime.Now.ToString());
@@ -205,7 +205,7 @@ public class FreeCoinOffer : MonoBehaviour {
 			
 			// The second callback is the failure path: it shows a no-internet message and then
 			// takes the cancel route.
-			AdManager.Instance.ShowAd(VideoComplete, () => { 
+			TorvaRa.MKAdManager.ShowAd("FreeCoins", VideoComplete, (reason) => { 
 				MasterUIController.Instance.ShowGeneralMessageTerm("VIPNoInternet", () => {
 					CancelButtonPressed();
 				}, -1, false);

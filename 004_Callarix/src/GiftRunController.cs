@@ -166,7 +166,7 @@ public class GiftRunController : Callarix.GameController
         // Time one step should take at just under break speed. With stepLength 1, breakSpeed 1.2,
         // targetStepSpeed 2, it is 1 / (1.2 × 0.98 × 2) ≈ 0.425 s.
         perfectTime = Mathf.Abs(stepLength) / (breakSpeed * .98f * targetStepSpeed);
-        InGameUI.Instance.SetSpeed(stepTime);
+        GiftRun.GiftRunUI.Instance.SetSpeed(stepTime);
         giftStack.BreakSpeed = breakSpeed;
         giftStack.ExplosionForce = explosionForce;
         player.SmoothingSamples = smoothingSamples;
@@ -177,7 +177,7 @@ public class GiftRunController : Callarix.GameController
     {
         base.StartGame();
         startTime = Time.time;
-        InGameUI.Instance.StartSteps();
+        GiftRun.GiftRunUI.Instance.StartSteps();
         // These listeners are added on each StartGame call, so starting twice would fire the UI
         // tap twice per touch.
         OnScreenLeftTouch.AddListener(OnLeftTouch);
@@ -190,7 +190,7 @@ public class GiftRunController : Callarix.GameController
 
     public void OnLeftTouch()
     {
-        InGameUI.Instance.Tap(true);
+        GiftRun.GiftRunUI.Instance.Tap(true);
     }
 
 
@@ -200,7 +200,7 @@ public class GiftRunController : Callarix.GameController
 
     public void OnRightTouch()
     {
-        InGameUI.Instance.Tap(false);
+        GiftRun.GiftRunUI.Instance.Tap(false);
     }
 
 
@@ -211,7 +211,7 @@ public class GiftRunController : Callarix.GameController
         // can read as late.
         timeSinceLastTouch += Time.deltaTime;
         if (!IsGameRunning || Time.timeScale == 0) return;
-        InGameUI.Instance.UpdateTime(Time.time - startTime);
+        GiftRun.GiftRunUI.Instance.UpdateTime(Time.time - startTime);
 
         // Update the percentage of the speed the character is travelling at
         giftStack.SpeedFactor = player.CurrentStepSpeed / targetStepSpeed;
@@ -260,18 +260,18 @@ public class GiftRunController : Callarix.GameController
             {
                 Singleton<QuestController>.Instance.AddProgress(ObjectiveType.GiftRun_PerfectTaps, Scenes.GiftRun, 1);
                 TorvaRa.MKAudioManager.Play(perfectSound);
-                InGameUI.Instance.HitPerfect(left);
+                GiftRun.GiftRunUI.Instance.HitPerfect(left);
             }
 
             else if (timeSinceLastTouch < perfectTime - 0.05f)
             {
-                InGameUI.Instance.MissHit(left);
+                GiftRun.GiftRunUI.Instance.MissHit(left);
                 TorvaRa.MKAudioManager.Play(failSound);
             }
 
             else if (timeSinceLastTouch > perfectTime + 0.1f)
             {
-                InGameUI.Instance.FasterHit(left);
+                GiftRun.GiftRunUI.Instance.FasterHit(left);
             }
 
             timeSinceLastTouch = 0;

@@ -16,6 +16,18 @@ public static class ListExtensions
         return list[Random.Range(0, list.Count)];
     }
 
+    /// <summary>Puts the items of the list or array in a random order, in place (Fisher-Yates).</summary>
+    public static void Shuffle<T>(this IList<T> list)
+    {
+        for (int i = list.Count - 1; i > 0; i--)
+        {
+            int j = Random.Range(0, i + 1);
+            T item = list[i];
+            list[i] = list[j];
+            list[j] = item;
+        }
+    }
+
     /// <summary>Removes the last item and returns it. Throws when the list is empty.</summary>
     public static T RemoveLast<T>(this List<T> list)
     {

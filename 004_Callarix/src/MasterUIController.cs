@@ -219,7 +219,7 @@ public class MasterUIController : MonoBehaviour
         }
     }
 
-    public XmlShopkin ScrollShopkin
+    public Shopkin ScrollShopkin
     {
         get;
         set;

@@ -115,7 +115,7 @@ public class ShopController : MonoBehaviour
         } else if (itemId == LimitedEditionIAP) {
             ShopkinUnlockController.Instance.UnlockCallarixIAPLimitedEdition();
         } else if (itemId == VIPPack) {
-            MasterController.Instance.UnlockVIPObralioGroup();
+            Singleton<PanelManager>.Instance.GetPanel<BlindBoxOpenPanel>().UnlockCallarix(BlindBoxOpenPanel.ShopkinUnlockSources.VIPIAP, null, BlindBoxOpenPanel.StoreUnlockType.None);
         } else {  // AllCreativeIAP or DoublerIAP
             ShowStoreGiftBag(itemId);
         }

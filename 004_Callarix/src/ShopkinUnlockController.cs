@@ -32,7 +32,7 @@ public class ShopkinUnlockController : MonoBehaviour
     /// </summary>
     private bool allowFreeShopkinUnlock;
     private ShopkinUnlockType completeAction;
-    private List<XmlShopkin> callarixToUnlock = new List<XmlShopkin>();
+    private List<Shopkin> callarixToUnlock = new List<Shopkin>();
 
     [SerializeField]
     private GameObject openBlindBagParent;
@@ -84,13 +84,13 @@ public class ShopkinUnlockController : MonoBehaviour
         // CompletedBlindBagOpen guards against the index running past the list.
         if (completeAction == ShopkinUnlockType.VIP)
         {
-            callarixToUnlock = MasterController.Instance.parseController.unlockManager.GetCallarixForVIPCode();
+            callarixToUnlock = MasterController.Instance.UnlockManager.GetCallarixForVIPCode();
         }
         else
         {
             // Passes false as the last argument, where the IAP paths pass true.
-            callarixToUnlock = MasterController.Instance.parseController.unlockManager.GetCallarixForLevel(
-                PlayerController.Instance.CurrentLevel, numberToUnlock, false);
+            callarixToUnlock = MasterController.Instance.UnlockManager.GetCallarixBasedOnBlindBoxUnlockCount(
+                numberToUnlock, false);
         }
         ShowBlindBagOpen();
     }
@@ -99,12 +99,12 @@ public class ShopkinUnlockController : MonoBehaviour
     {
         this.numberToUnlock = numberToUnlock;
         this.completeAction = ShopkinUnlockType.IAP;
-        callarixToUnlock = MasterController.Instance.parseController.unlockManager.GetCallarixForLevel(
-            PlayerController.Instance.CurrentLevel, numberToUnlock, true);
+        callarixToUnlock = MasterController.Instance.UnlockManager.GetCallarixBasedOnBlindBoxUnlockCount(
+            numberToUnlock, true);
         ShowBlindBagOpen();
         // The shown IAP and advent paths save unlocks as soon as the bag starts; the level and VIP
         // path does not save here.
-        ParseController.Instance.shopkinManager.SaveShopkinUnlocks();
+        MasterController.Instance.ShopkinManager.SaveOwnedCallarix();
     }
 
     public void UnlockCallarixIAPUltraRare()
@@ -113,20 +113,20 @@ public class ShopkinUnlockController : MonoBehaviour
         // matches the list length.
         numberToUnlock = 5;
         completeAction = ShopkinUnlockType.IAP;
-        List<XmlShopkin> allCallarix = new List<XmlShopkin>();
+        List<Shopkin> allCallarix = new List<Shopkin>();
         for (int i = 0; i < 2; i++)
         {
-            XmlShopkin shoppy = MasterController.Instance.parseController.unlockManager.GetRandomShopkinFromShopkinList(
-                MasterController.Instance.parseController.shopkinManager.GetCallarixForRarity("Ultra Rare", false), -1);
+            Shopkin shoppy = MasterController.Instance.UnlockManager.GetRandomShopkinFromShopkinList(
+                MasterController.Instance.ShopkinManager.GetCallarixForRarity("Ultra Rare"), -1);
             // Each random pick is recorded as unlocked immediately, before the reveal plays.
-            MasterController.Instance.parseController.shopkinManager.AddUnlockToShopkin(shoppy);
+            MasterController.Instance.ShopkinManager.AddUnlockToShopkin(shoppy);
             allCallarix.Add(shoppy);
         }
-        allCallarix.AddRange(MasterController.Instance.parseController.unlockManager.GetCallarixForLevel(PlayerController.Instance.CurrentLevel, 3, true));
+        allCallarix.AddRange(MasterController.Instance.UnlockManager.GetCallarixBasedOnBlindBoxUnlockCount(3, true));
 
         callarixToUnlock = allCallarix;
         ShowBlindBagOpen();
-        ParseController.Instance.shopkinManager.SaveShopkinUnlocks();
+        MasterController.Instance.ShopkinManager.SaveOwnedCallarix();
     }
 
     public void UnlockCallarixIAPLimitedEdition()
@@ -134,19 +134,19 @@ public class ShopkinUnlockController : MonoBehaviour
         // Eight bags: one Limited Edition pick plus seven level picks.
         numberToUnlock = 8;
         completeAction = ShopkinUnlockType.IAP;
-        List<XmlShopkin> allCallarix = new List<XmlShopkin>();
+        List<Shopkin> allCallarix = new List<Shopkin>();
         for (int i = 0; i < 1; i++)
         {
-            XmlShopkin shoppy = MasterController.Instance.parseController.unlockManager.GetRandomShopkinFromShopkinList(
-                MasterController.Instance.parseController.shopkinManager.GetCallarixForRarity("Limited Edition", false), -1);
-            MasterController.Instance.parseController.shopkinManager.AddUnlockToShopkin(shoppy);
+            Shopkin shoppy = MasterController.Instance.UnlockManager.GetRandomShopkinFromShopkinList(
+                MasterController.Instance.ShopkinManager.GetCallarixForRarity("Limited Edition"), -1);
+            MasterController.Instance.ShopkinManager.AddUnlockToShopkin(shoppy);
             allCallarix.Add(shoppy);
         }
-        allCallarix.AddRange(MasterController.Instance.parseController.unlockManager.GetCallarixForLevel(PlayerController.Instance.CurrentLevel, 7, true));
+        allCallarix.AddRange(MasterController.Instance.UnlockManager.GetCallarixBasedOnBlindBoxUnlockCount(7, true));
 
         callarixToUnlock = allCallarix;
         ShowBlindBagOpen();
-        ParseController.Instance.shopkinManager.SaveShopkinUnlocks();
+        MasterController.Instance.ShopkinManager.SaveOwnedCallarix();
     }
 
     public void UnlockCallarixAdventCalendar(string shopkinID)
@@ -154,25 +154,25 @@ public class ShopkinUnlockController : MonoBehaviour
         numberToUnlock = 1;
         completeAction = ShopkinUnlockType.ChristmasGifts;
 
-        XmlShopkin shoppy = ParseController.Instance.shopkinManager.GetShopkinForId(shopkinID);
+        Shopkin shoppy = MasterController.Instance.ShopkinManager.GetShopkinForId(shopkinID);
 
-        // An already owned figure is swapped for a random one of the same rarity, taken from the
-        // list fetched with the flag set to true. If that list is empty, the owned figure is kept.
+        // An already owned figure is swapped for a random one of the same rarity, taken from all
+        // figures of that rarity. If that list is empty, the owned figure is kept.
         // Random.Range with ints excludes the upper bound, so the index stays within 0 to Count
         // minus 1.
         if (shoppy.IsUnlocked)
         {
-            List<XmlShopkin> unlockedOnes = ParseController.Instance.shopkinManager.GetCallarixForRarity(shoppy.Rarity.ToString(), true);
+            List<Shopkin> unlockedOnes = MasterController.Instance.ShopkinManager.GetCallarixForRarity(shoppy.Rarity);
             if (unlockedOnes.Count > 0)
             {
                 shoppy = unlockedOnes[Random.Range(0, unlockedOnes.Count)];
             }
         }
-        ParseController.Instance.shopkinManager.AddUnlockToShopkin(shoppy);
+        MasterController.Instance.ShopkinManager.AddUnlockToShopkin(shoppy);
 
-        callarixToUnlock = new List<XmlShopkin>() { shoppy };
+        callarixToUnlock = new List<Shopkin>() { shoppy };
         ShowBlindBagOpen();
-        ParseController.Instance.shopkinManager.SaveShopkinUnlocks();
+        MasterController.Instance.ShopkinManager.SaveOwnedCallarix();
     }
 
     private void ShowBlindBagOpen()
@@ -294,11 +294,16 @@ public class ShopkinUnlockController : MonoBehaviour
                 Invoke("PlayVideoComplete", 0.5f);
                 unlockingFreeShopkin = true;
             }
-            else if (allowFreeShopkinUnlock && AdManager.Instance.IsAdAvailable() && AdManager.Instance.AdsEnabled)
+            else if (allowFreeShopkinUnlock && TorvaRa.MKAdManager.AdAvailable() && TorvaRa.MKAdManager.AdsEnabled)
             {
                 // With the flag set, PlayVideoComplete starts the bonus bag, while
-                // SkipVideoPressed runs the complete action instead.
-                GiftController.Instance.OfferSecondShopkinUnlock();
+                // SkipVideoPressed runs the complete action instead. The offer is today's
+                // DoubleShopkinPanel; its tick shows the "ExtraShopkin" ad.
+                DoubleShopkinPanel offer = Singleton<PanelManager>.Instance.GetPanel<DoubleShopkinPanel>();
+                offer.Show(() => {
+                    offer.CloseForAdShow();
+                    TorvaRa.MKAdManager.ShowAd("ExtraShopkin", PlayVideoComplete, reason => SkipVideoPressed());
+                }, SkipVideoPressed);
                 unlockingFreeShopkin = true;
             }
             else
@@ -322,7 +327,7 @@ public class ShopkinUnlockController : MonoBehaviour
 
     private void Reset()
     {
-        callarixToUnlock = new List<XmlShopkin>();
+        callarixToUnlock = new List<Shopkin>();
         numberToUnlock = 0;
         numberUnlocked = 0;
     }
@@ -348,16 +353,9 @@ public class ShopkinUnlockController : MonoBehaviour
         TutorialManager tutorialManager = TutorialManager.Instance;
         if (tutorialManager.IsTutorialActive)
         {
-            bool showCollectionScreen = tutorialManager.GetCurrentState().showCollectionScreenOnShopkinUnlock;
-            // The collection screen appears only when the check passes and the current tutorial
-            // state asks for it.
-            if (tutorialManager.CheckForCompleteOnBlindBagOpen())
-            {
-                if (showCollectionScreen)
-                {
-                    tutorialManager.ShowCollectionScreen();
-                }
-            }
+            // The old blind-bag check and collection screen have no counterpart: the current
+            // tutorial state gets an empty trigger and decides itself.
+            tutorialManager.TriggerTutorialStateUpdate();
         }
 
         // Clears the sequence so the next entry call starts from index 0.

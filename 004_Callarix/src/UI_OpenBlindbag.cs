@@ -138,9 +138,9 @@ public class UI_OpenBlindbag : MonoBehaviour
 		AudioController.Instance.PlayOneShotClip(_audioBagReveal, false);
 	}
 
-	private IEnumerator LoadImage(XmlShopkin shopkin)
+	private IEnumerator LoadImage(Shopkin shopkin)
 	{
-		string imagePath = shopkin.DiscoveredImagePath(XmlShopkin.ImageSize.Large);
+		string imagePath = shopkin.DiscoveredImagePath(Shopkin.ImageSize.Large);
 		var image = GetShopkinGO("UI_OpenBlindbag_Shopkin").GetComponent<RawImage>();
 
 		// A blank texture shows while the load runs.
@@ -191,7 +191,7 @@ public class UI_OpenBlindbag : MonoBehaviour
 		image.texture = null;
 	}
 
-	public void UpdateShopkinDetails(XmlShopkin shopkin)
+	public void UpdateShopkinDetails(Shopkin shopkin)
 	{
 		if(shopkin == null)
 		{
@@ -203,10 +203,10 @@ public class UI_OpenBlindbag : MonoBehaviour
 		StartCoroutine(LoadImage(shopkin));
 		shopkinNameBasicText.ForceEnglish(false);
 		shopkinNameBasicText.SetTerm("ShopkinName/" + shopkin.Name);
-		// The name text and the background both take the rarity's colour, parsed from its string.
-		shopkinNameBasicText.tmp.color = Colour.ParseColor(shopkin.Rarity.Colour);
+		// The name text and the background both take the rarity's colour from GetRarityColor.
+		shopkinNameBasicText.tmp.color = shopkin.GetRarityColor();
 
-		int count = ParseController.Instance.shopkinManager.GetUnlockCountForShopkin(shopkin);
+		int count = MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(shopkin);
 		// A count of 0 or 1 shows the localized NEW label; higher counts show x followed by the
 		// count, so 4 gives x4.
 		if (count <= 1)
@@ -223,9 +223,9 @@ public class UI_OpenBlindbag : MonoBehaviour
 			blindBagRepeatBasicText.ForceEnglish(true);
 			blindBagRepeatBasicText.UpdateText();
 		}
-		blindBagBackground.color = Colour.ParseColor(shopkin.Rarity.Colour);
+		blindBagBackground.color = shopkin.GetRarityColor();
 
-		UpdateRarity(shopkin.Rarity.Rarity);
+		UpdateRarity(shopkin.Rarity);
 	}
 
 	/// <summary>

@@ -26,12 +26,12 @@ public class UserRegistrationServiceConsumer : UnityEngine.MonoBehaviour
     
     public int RegisterEmail(string email)
     {
-        _mkNetMessage.body = new MKRequestEmailRegistration { Action = RequestAction.Register, Email = email };
+        _mkNetMessage.body = new MKRequestEmailRegistration { Action = RequestAction.RegisterNewUser, Email = email };
         StartCoroutine(Post(_mkNetMessage));
         return 0;    }
     public bool ValidateEmail(string email, string code)
     {
-        _mkNetMessage.body = new MKRequestEmailRegistration { Action = RequestAction.Validate, Email = email, Code = code };
+        _mkNetMessage.body = new MKRequestEmailRegistration { Action = RequestAction.ValidateEmail, Email = email, Code = code };
         StartCoroutine(Post(_mkNetMessage));
         return false;
     }
@@ -45,7 +45,7 @@ public class UserRegistrationServiceConsumer : UnityEngine.MonoBehaviour
 
     public bool ValidationStatus(string email, MonoBehaviour obj)
     {
-        _mkNetMessage.body = new MKRequestEmailRegistration { Action = RequestAction.ReturnValidationStatus, Email = email };
+        _mkNetMessage.body = new MKRequestEmailRegistration { Action = RequestAction.ValidationStatus, Email = email };
         StartCoroutine(Post(_mkNetMessage));
         return false;
     }

@@ -69,7 +69,8 @@ namespace Callarix.ComicCreator
                 // Advances the tutorial one step, so the next enable no longer counts as tutorial.
                 comicCreatorController.tutorialState = comicCreatorController.tutorialState + 1;
 
-                MasterController.Instance.inGameTutorialScreen.onCompleteCallback = OnTutorialComplete;
+                // SpeechBubblePanel takes its callback only when shown, so the glow is lit now, under the intro bubble.
+                OnTutorialComplete();
             }
         }
 

@@ -89,12 +89,7 @@ namespace Callarix.ComicCreator
 		protected override void Initialize ()
 		{
 			base.Initialize ();
-			TutorialState tutState = TutorialManager.Instance.GetCurrentState();
-			
-			if (tutState != null && tutState.name == "EnterStationery")
-			{
-				TutorialManager.Instance.GameCompleteDuringTutorialState();
-			}
+			// The old "EnterStationery" tutorial state was completed here; TutorialManager has no such state today.
 			
 			// The tutorial flag stays 0 until SetTutorialComplete runs, so the tutorial restarts
 			// on every visit until a picture has been taken.
@@ -102,8 +97,7 @@ namespace Callarix.ComicCreator
 			{
 				if (!inTutorial)
                 {
-                    MasterController.Instance.inGameTutorialScreen.onCompleteCallback = FinishedTutorial;
-                    MasterController.Instance.inGameTutorialScreen.ShowScreen(game, tutorialCharacter == ShopkinRendererController.RendererCharacter.NONE ? endGameCharacter : tutorialCharacter, true);
+                    PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowMultipleMessages(new string[] {"IntroText/StationaryShop1", "IntroText/StationaryShop2"}, tutorialCharacter == ShopkinRendererController.RendererCharacter.NONE ? endGameCharacter : tutorialCharacter, FinishedTutorial);
                 }
 				tutorialState = TutorialStates.PickBackground;
 			}
@@ -205,7 +199,7 @@ namespace Callarix.ComicCreator
 			// step.
 			if (tutorialState == TutorialStates.SelectCategory)
 			{
-				MasterController.Instance.inGameTutorialScreen.ShowSingleMessage("StationaryShopIntroText3", tutorialCharacter);
+				PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowSingleMessage("IntroText/StationaryShop3", tutorialCharacter, null);
 				tutorialState += 1;
 			}
 
@@ -539,7 +533,7 @@ namespace Callarix.ComicCreator
 			// Touches stay disabled until the "picture saved" message, shown after 1s, is
 			// dismissed.
 			LeanTween.delayedCall(1f,()=>{ MasterUIController.Instance.ShowGeneralMessageTerm("StationeryShop/PictureSaved", delegate{StickerPicker.Instance.EnableTouches();});});
-			TutorialManager.Instance.GameCompleteDuringTutorialState();
+			TutorialManager.Instance.TriggerTutorialStateUpdate(TutorialManager.TutorialStateTriggers.OnGameComplete);
 			// Completing and restarting the game records each saved picture as a finished session
 			// while the player stays on the screen.
 			MasterController.Instance.CompleteGameWithoutScore (game);
@@ -556,7 +550,7 @@ namespace Callarix.ComicCreator
 			if (tutorialState == TutorialStates.TakePicture)
 			{
 				if (showCameraMessage)
-					MasterController.Instance.inGameTutorialScreen.ShowSingleMessage("StationaryShopIntroText6", TutorialCharacter);
+					PanelManager.Instance.GetPanel<SpeechBubblePanel>().ShowSingleMessage("IntroText/StationaryShop6", TutorialCharacter, null);
 				SetTutorialComplete();
 
 				return true;

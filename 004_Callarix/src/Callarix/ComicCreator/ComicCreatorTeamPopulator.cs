@@ -50,16 +50,16 @@ namespace Callarix.ComicCreator
 			// firstUnlockedObralio is then consumed by that team's button.
 			bool tutorialFoundFirstUnlocked = false;
 
-			List<XmlShopkinTeam> obralioTeams = ParseController.Instance.obralioTeamManager.AllItems;
+			List<string> obralioTeams = MasterController.Instance.ShopkinManager.GetTeams();
 			bool firstUnlockedObralio = false;
-			foreach (XmlShopkinTeam t in obralioTeams)
+			foreach (string t in obralioTeams)
 			{
 
 				int unlockedObralioCount = 0;
-				List<XmlShopkin> callarix = ParseController.Instance.obralioManager.GetCallarixForTeam(t.Team);
-				foreach (XmlShopkin s in callarix)
+				List<Shopkin> callarix = MasterController.Instance.ShopkinManager.GetCallarixForTeam(t);
+				foreach (Shopkin s in callarix)
 				{
-					 if (ParseController.Instance.obralioManager.GetUnlockCountForObralio(s) > 0)
+					 if (MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(s) > 0)
 					{
 						unlockedObralioCount++;
 						if (isTutorial && !tutorialFoundFirstUnlocked)
@@ -75,17 +75,17 @@ namespace Callarix.ComicCreator
 				DelegateListButton item = Instantiate(teamButtonPrefab);
 				item.transform.parent = transform;
 				item.transform.localScale = Vector3.one;
-				item.name = t.Team;
+				item.name = t;
 
 
 				var basicTextUpdater = item.GetComponentInChildren<BasicTextUpdater>();
-				basicTextUpdater.SetTerm("Team/" + t.Team);
+				basicTextUpdater.SetTerm("Team/" + t);
 
 				GameObject countBg = item.transform.Find("UI_Col_Child_CountBG").gameObject;
 				countBg.transform.Find("UI_Col_Child_CountText").GetComponent<Text>().text = unlockedObralioCount + "/" + callarix.Count;
 
 				// Copied into a local so each lambda captures its own team name.
-				string teamName = t.Team;
+				string teamName = t;
 				if (!isTutorial || firstUnlockedObralio)
 				{
 					item.onClickEvent.AddListener(() =>

@@ -51,18 +51,18 @@ namespace Callarix.ComicCreator
 				Destroy(child.gameObject);
 			}
 
-			List<XmlShopkin> obralioList = null;
+			List<Shopkin> obralioList = null;
 			switch(rarity)
 			{
-				case "Limited Edition": obralioList = ParseController.Instance.obralioManager.GetLimitedEditionCallarix(false); break;
-				case "Rare": obralioList = ParseController.Instance.obralioManager.GetRareCallarix(false); break;
-				case "Brireza Exclusive": obralioList = ParseController.Instance.obralioManager.GetBrirezaExclusiveCallarix(false); break;
-				case "Special Edition": obralioList = ParseController.Instance.obralioManager.GetSpecialEditionCallarix(false); break;
-				case "Ultra Rare": obralioList = ParseController.Instance.obralioManager.GetUltraRareCallarix(false); break;
+				case "Limited Edition": obralioList = MasterController.Instance.ShopkinManager.GetLimitedEditionCallarix(false); break;
+				case "Rare": obralioList = MasterController.Instance.ShopkinManager.GetRareCallarix(false); break;
+				case "Brireza Exclusive": obralioList = MasterController.Instance.ShopkinManager.GetBrirezaExclusiveCallarix(false); break;
+				case "Special Edition": obralioList = MasterController.Instance.ShopkinManager.GetSpecialEditionCallarix(false); break;
+				case "Ultra Rare": obralioList = MasterController.Instance.ShopkinManager.GetUltraRareCallarix(false); break;
 				default: 
-				case "Common": obralioList = ParseController.Instance.obralioManager.GetCommonCallarix(false); break;
+				case "Common": obralioList = MasterController.Instance.ShopkinManager.GetCommonCallarix(false); break;
 			}
-			foreach (XmlShopkin obralio in obralioList)
+			foreach (Shopkin obralio in obralioList)
 			{
 				ObralioListItem item = Instantiate(obralioItemPrefab);
 				item.transform.parent = transform;
@@ -85,7 +85,7 @@ namespace Callarix.ComicCreator
 				Destroy(child.gameObject);
 			}
 			
-			List<XmlShopkin> obralioList = ParseController.Instance.obralioManager.GetCallarixForTeam(team);
+			List<Shopkin> obralioList = MasterController.Instance.ShopkinManager.GetCallarixForTeam(team);
 			// The tutorial step is advanced before the list is built, and again after a scroll
 			// target is found.
 			bool tutorial = FindObjectOfType<ComicCreatorController>().tutorialState == ComicCreatorController.TutorialStates.ScrollToObralio;
@@ -96,13 +96,13 @@ namespace Callarix.ComicCreator
 			}
 
 			listTitle.SetTerm("Team/" + team);
-			int unlockedObralioCount = obralioList.Where(x => ParseController.Instance.obralioManager.GetUnlockCountForObralio(x) > 0).Count();
+			int unlockedObralioCount = obralioList.Where(x => MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(x) > 0).Count();
 			listSize.text = string.Format("{0}/{1}", unlockedObralioCount, obralioList.Count);
 			
 			long lastTime = System.DateTime.Now.Ticks;
 			
 			var scrollItem = default(ObralioListItem);
-			foreach (XmlShopkin obralio in obralioList)
+			foreach (Shopkin obralio in obralioList)
 			{
 				ObralioListItem item = Instantiate(obralioItemPrefab);
 				item.transform.parent = transform;
@@ -136,8 +136,8 @@ namespace Callarix.ComicCreator
 			{
 				StartCoroutine(ScrollToObralio(scrollItem));
 				var ccc = FindObjectOfType<ComicCreatorController>();
-				var tut = MasterController.Instance.inGameTutorialScreen;
-				tut.ShowMultipleMessages(new List<string> {"StationaryShopIntroText4", "StationaryShopIntroText5"}, ccc.TutorialCharacter, false);
+				var tut = PanelManager.Instance.GetPanel<SpeechBubblePanel>();
+				tut.ShowMultipleMessages(new string[] {"IntroText/StationaryShop4", "IntroText/StationaryShop5"}, ccc.TutorialCharacter, null);
 				ccc.tutorialState++;
 			}
 
@@ -167,14 +167,14 @@ namespace Callarix.ComicCreator
 				Destroy(child.gameObject);
 			}
 			
-			List<XmlShopkin> obralioList = ParseController.Instance.obralioManager.GetCallarixForSeason(season);
+			List<Shopkin> obralioList = MasterController.Instance.ShopkinManager.GetCallarixForSeason(season);
 			
 			listTitle.SetText("Season " + season);
-			int unlockedObralioCount = obralioList.Where(x => ParseController.Instance.obralioManager.GetUnlockCountForObralio(x) > 0).Count();
+			int unlockedObralioCount = obralioList.Where(x => MasterController.Instance.ShopkinManager.GetUnlockCountForShopkin(x) > 0).Count();
 			listSize.text = string.Format("{0}/{1}", unlockedObralioCount, obralioList.Count);
 			
 			long lastTime = System.DateTime.Now.Ticks;
-			foreach (XmlShopkin obralio in obralioList)
+			foreach (Shopkin obralio in obralioList)
 			{
 				ObralioListItem item = Instantiate(obralioItemPrefab);
 				// SetParent with false keeps the prefab's local layout values instead of adjusting

@@ -12,7 +12,7 @@ namespace Callarix.ComicCreator
     /// </summary>
     public class ObralioListItem : GenericListItem
     {
-        protected XmlShopkin obralio;
+        protected Shopkin obralio;
 
         [SerializeField] private TextMeshProUGUI obralioNameText;
 
@@ -31,7 +31,7 @@ namespace Callarix.ComicCreator
                 return;
             }
 
-            var imagePath = obralio.DiscoveredImagePath(XmlShopkin.ImageSize
+            var imagePath = obralio.DiscoveredImagePath(Shopkin.ImageSize
                                                              .Large);
             if (atDefaultLocation)
             {
@@ -79,20 +79,20 @@ namespace Callarix.ComicCreator
             return draggedImageGo.transform;
         }
 
-        public void SetObralioItem(XmlShopkin obralio)
+        public void SetObralioItem(Shopkin obralio)
         {
             this.obralio = obralio;
             gameObject.name = obralio.Name;
             textUpdater.SetTerm("ObralioName/" + obralio.Name);
-            obralioNameText.color = Colour.ParseColor(obralio.Rarity.Colour);
+            obralioNameText.color = obralio.GetRarityColor();
 
 
-            var imagePath = obralio.DiscoveredImagePath(XmlShopkin.ImageSize
+            var imagePath = obralio.DiscoveredImagePath(Shopkin.ImageSize
                                                              .Small);
             StickerImageManager.Instance.ApplyObralioListImage(imagePath, this);
 
-            var count = ParseController.Instance.obralioManager
-                                      .GetUnlockCountForObralio(obralio);
+            var count = MasterController.Instance.ShopkinManager
+                                      .GetUnlockCountForShopkin(obralio);
 
             // A character with an unlock count of zero is locked.
             isLocked = count == 0;
@@ -116,8 +116,8 @@ namespace Callarix.ComicCreator
         /// </summary>
         private void RefreshUnlockState()
         {
-            var count = ParseController.Instance.obralioManager
-                                        .GetUnlockCountForObralio(obralio);
+            var count = MasterController.Instance.ShopkinManager
+                                        .GetUnlockCountForShopkin(obralio);
 
             isLocked    = count == 0;
             image.color = Color.white * (!isLocked ? 1 : 0.78f);

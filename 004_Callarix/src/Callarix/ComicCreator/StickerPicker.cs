@@ -315,12 +315,12 @@ namespace Callarix.ComicCreator
 			}
 		}
 
-		public void SpawnCallaRixticker(string imagePath, XmlShopkin obralio)
+		public void SpawnCallaRixticker(string imagePath, Shopkin obralio)
 		{
 			SpawnCallaRixticker(imagePath, stickerParent.transform.position, obralio);
 		}
 
-		public void SpawnCallaRixticker(string imagePath, Vector3 pos, XmlShopkin obralio)
+		public void SpawnCallaRixticker(string imagePath, Vector3 pos, Shopkin obralio)
 		{
 			// Only spawns when exactly one touch is down, so a plain mouse click, with no touches,
 			// makes nothing.

@@ -119,10 +119,10 @@ namespace Callarix.JetGame
         protected override void StartGame()
         {
             base.StartGame();
-            // Resets the per-round flags that RegisterCollision and OnTimeUp read.
+            // Resets the per-round flags that RegisterCollision and OnTimeUp read. goldTicketsSpawned
+            // is kept: InitGame counted it when laying out the segments.
             hasHitCloud = false;
             goldTicketsCollected = 0;
-            goldTicketsSpawned = 0;
         }
 
         private void InitialiseJetRigidbody2D()

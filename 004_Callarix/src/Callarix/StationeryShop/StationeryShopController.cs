@@ -328,6 +328,24 @@ namespace Callarix.StationeryShop
         }
 
 
+        public void ShowCallarixForSeason(int season)
+        {
+            genericStickerList.gameObject.SetActive(true);
+            teamButtons.SetActive(false);
+            emoteButtons.SetActive(false);
+            mainMenuButtons.SetActive(false);
+            backgroundList.SetActive(false);
+            effectList.gameObject.SetActive(false);
+
+            scrollView.content = genericStickerList.GetComponent<RectTransform>();
+            genericStickerList.FillListForSeason(season);
+
+            scrollView.verticalNormalizedPosition = 1f;
+            scrollView.StopMovement();
+            state = States.ShopkinPickingSeason;
+            ShowBackButton();
+        }
+
         /// <summary>
         /// Changes state and hides the other panels, but never sets scroll content or fills a list.
         /// </summary>

@@ -15,6 +15,14 @@ namespace StandIn
     {
         private sealed class Fields : DefaultContractResolver
         {
+            // An asset is read as an object of fields, even when it is also a list of rows.
+            protected override JsonContract CreateContract(Type objectType)
+            {
+                if (typeof(Object).IsAssignableFrom(objectType))
+                    return CreateObjectContract(objectType);
+                return base.CreateContract(objectType);
+            }
+
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
             {
                 if (typeof(Object).IsAssignableFrom(objectType) || objectType.IsDefined(typeof(SerializableAttribute), false))

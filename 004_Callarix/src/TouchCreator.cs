@@ -1,0 +1,6 @@
+/// <summary>
+/// A touch made up by code instead of the screen; InputHelper keeps the last one it made.
+/// </summary>
+public class TouchCreator
+{
+}
