@@ -23,7 +23,11 @@ namespace Host
                     StandIn.Player.Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
                     break;
                 case "click":
-                    WithObject(words, 1, output, go => StandIn.Pointer.Click(go));
+                    WithObject(words, 1, output, go =>
+                    {
+                        if (!StandIn.Pointer.Click(go))
+                            output.WriteLine("nothing took the click on " + go.name);
+                    });
                     break;
                 case "send":
                     WithObject(words, 1, output, go =>

@@ -15,14 +15,15 @@ namespace Host
 
         static readonly Assembly game = Assembly.Load("Game");
 
-        // The persistent objects of the master scene, one root object each.
+        // The persistent objects of the master scene, one object each. A singleton that reads
+        // another in its Awake comes after it (QuestController reads EventController).
         static readonly string[] masterSingletons =
         {
             "MasterController", "PlayerController", "PlayerCurrency", "PlayerLevelController",
-            "StoreSettingsController", "TutorialManager", "QuestController", "TrophyController",
-            "GiftController", "EventController", "FurnitureManager", "IAPController",
-            "AdventCalendarController", "EmailController", "NotificationManager", "IAPSpecialsManager",
-            "CoroutineHelper",
+            "StoreSettingsController", "TutorialManager", "EventController", "QuestController",
+            "TrophyController", "GiftController", "FurnitureManager", "IAPController",
+            "AdventCalendarController", "EmailController", "NotificationManager", "CoroutineHelper",
+            "SwitchTextMeshToText",
         };
 
         public static void Register()
@@ -30,29 +31,123 @@ namespace Host
             StandIn.Player.RegisterScene(FirstScene, () =>
             {
                 Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
-                Root("StartSceneController", "StartSceneController");
+                GameObject controller = Root("StartSceneController", "StartSceneController");
                 GameObject canvas = Root("Canvas", "UnityEngine.Canvas");
-                Child(canvas, "SplashLoadingPanel", "SplashLoadingPanel");
-                Child(canvas, "AppInformationPanel", "AppInformationPanel");
-                Child(canvas, "ParentGatePanel", "ParentGatePanel");
+                GameObject splash = Child(canvas, "SplashLoadingPanel", "SplashLoadingPanel");
+                GameObject info = Child(canvas, "AppInformationPanel", "AppInformationPanel");
+                GameObject gate = Child(canvas, "ParentGatePanel", "ParentGatePanel");
+                info.SetActive(false);
+                gate.SetActive(false);
+                Set(controller, "StartSceneController", "splashScreenPanel", splash);
+                Set(controller, "StartSceneController", "infoPanel", info);
+                Set(controller, "StartSceneController", "parentGate", gate);
+                // The player accepts the information with its close button.
+                Button(info, "AppInformationCloseButton", "Close");
             });
             StandIn.Player.RegisterScene("MasterScene", () =>
             {
                 Root("MasterEventSystem", "UnityEngine.EventSystems.EventSystem");
-                foreach (string name in masterSingletons)
-                    Root(name, name);
+                // One root: MasterController keeps its whole root alive across scene loads
+                // (PersistentSingleton), so the plain singletons live on as its children.
+                GameObject master = Root("MasterController", "MasterController");
+                Master(masterSingletons.Skip(1).ToDictionary(name => name, name => Child(master, name, name)));
                 GameObject canvas = Root("PanelCanvas", "UnityEngine.Canvas", "PanelManager");
                 Type panel = game.GetType("Panel");
                 if (panel == null)
                     return;
                 foreach (Type type in game.GetTypes().Where(t => panel.IsAssignableFrom(t) && !t.IsAbstract).OrderBy(t => t.Name))
-                    Child(canvas, type.Name, type.FullName);
+                {
+                    GameObject go = Child(canvas, type.Name, type.FullName);
+                    // Panels start hidden; PanelManager.ReloadAllPanels shows the ones it should.
+                    go.SetActive(false);
+                }
+                Hud(canvas);
             });
             StandIn.Player.RegisterScene("Shopville", () =>
             {
                 Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
-                Root("OverworldHubController", "Callarix.Hub.OverworldHubController");
+                GameObject hub = Root("OverworldHubController", "Callarix.Hub.OverworldHubController");
+                // The hub's game id, as set in the scene: GameController.Start makes it currentGame.
+                Set(hub, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "Shopville"));
+                // Fetches the specials for the IAP panel, which exists once the hub has reloaded the panels.
+                Root("IAPSpecialsManager", "IAPSpecialsManager");
             });
+        }
+
+        // What the master scene's singletons need linked by hand.
+        static void Master(Dictionary<string, GameObject> roots)
+        {
+            // One language entry, the fallback for all (the array must not be empty).
+            GameObject switcher = roots["SwitchTextMeshToText"];
+            Type settingsType = game.GetType("SwitchTextMeshToText+LangaugeSettings");
+            if (settingsType != null)
+            {
+                object english = Activator.CreateInstance(settingsType);
+                Set(english, "language", "English");
+                Set(english, "useTextMesh", true);
+                Set(english, "settings", Array.CreateInstance(game.GetType("SwitchTextMeshToText+TextSettings"), 0));
+                Array languages = Array.CreateInstance(settingsType, 1);
+                languages.SetValue(english, 0);
+                Set(switcher, "SwitchTextMeshToText", "languages", languages);
+            }
+
+            // The tutorial's pointing hand: a mesh the hand measures in Awake.
+            GameObject tutorial = roots["TutorialManager"];
+            if (tutorial.GetComponent(game.GetType("TutorialManager")) != null)
+            {
+                GameObject hand = Child(tutorial, "TutorialHandHub", "UnityEngine.MeshRenderer", "TutorialHandHub");
+                Set(tutorial, "TutorialManager", "tutorialHandHub", hand);
+            }
+
+            // The event's quest holder belongs to the hub, which links its own; the master scene's
+            // stays an idle, inactive one.
+            GameObject events = roots["EventController"];
+            if (events.GetComponent(game.GetType("EventController")) != null)
+            {
+                GameObject holder = Child(events, "EventQuestHolder", "QuestHolder", "BetterButton");
+                holder.SetActive(false);
+                Set(events, "EventController", "EventQuestHolder", holder);
+            }
+        }
+
+        // The HUD's counters: gems and keys on the HUD, coins toward the next blind bag on the
+        // blind box panel, the level on the level panel. The two companions show with the HUD
+        // (HUDPanel.OnShow) and must not displace it, so they are Modal.
+        static void Hud(GameObject canvas)
+        {
+            GameObject hud = canvas.transform.Find("HUDPanel")?.gameObject;
+            GameObject box = canvas.transform.Find("BlindBoxPanel")?.gameObject;
+            GameObject level = canvas.transform.Find("PlayerLevelPanel")?.gameObject;
+            if (hud == null || box == null || level == null)
+                return;
+            Counter(hud, "GemsText", "{PlayerCurrency.Gems}");
+            Counter(hud, "KeysText", "{PlayerCurrency.Keys}");
+
+            Add(box, "UnityEngine.UI.Touchable");
+            Set(box, "BlindBoxPanel", "blindBoxCoinText", Child(box, "CoinsText", "TMPro.TextMeshProUGUI"));
+
+            GameObject bar = Child(level, "ExperienceBar", "ExperienceBar");
+            Set(bar, "ExperienceBar", "levelNumber_TMP", Child(bar, "LevelText", "TMPro.TextMeshProUGUI"));
+
+            object modal = Enum.Parse(game.GetType("Panel+PanelShowType"), "Modal");
+            Set(box, "BlindBoxPanel", "panelShowType", modal);
+            Set(level, "PlayerLevelPanel", "panelShowType", modal);
+        }
+
+        static void Counter(GameObject parent, string name, string format)
+        {
+            GameObject text = Child(parent, name, "TMPro.TextMeshProUGUI", "ObserverText");
+            Set(text, "ObserverText", "formatString", format);
+        }
+
+        // A button whose click calls the named method of the panel it sits on, as wired in the editor.
+        static void Button(GameObject panel, string name, string method)
+        {
+            GameObject go = Child(panel, name, "UnityEngine.UI.Button");
+            var button = go.GetComponent<UnityEngine.UI.Button>();
+            Component target = panel.GetComponents<Component>().First(c => c.GetType().Assembly == game);
+            MethodInfo call = target.GetType().GetMethod(method, Type.EmptyTypes);
+            button.onClick.AddListener(() => call.Invoke(target, null));
         }
 
         public static GameObject Root(string name, params string[] components)
@@ -70,12 +165,38 @@ namespace Host
             return go;
         }
 
-        // Adds the named engine or game component; a name not in the build is skipped.
-        static void Add(GameObject go, string typeName)
+        // Sets a serialized field (private ones too, declared on the named type or a base) of the
+        // named component on go. A GameObject value given for a component field is replaced by its
+        // component of the field's type.
+        public static void Set(GameObject go, string typeName, string field, object value)
         {
             Type type = game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
-            if (type != null)
-                go.AddComponent(type);
+            Component component = type == null ? null : go.GetComponent(type);
+            if (component == null)
+                return;
+            Set(component, field, value);
+        }
+
+        public static void Set(object component, string field, object value)
+        {
+            for (Type t = component.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo info = t.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (info == null)
+                    continue;
+                if (value is GameObject go && typeof(Component).IsAssignableFrom(info.FieldType))
+                    value = go.GetComponent(info.FieldType);
+                info.SetValue(component, value);
+                return;
+            }
+            throw new MissingFieldException(component.GetType().Name, field);
+        }
+
+        // Adds the named engine or game component; a name not in the build is skipped.
+        static Component Add(GameObject go, string typeName)
+        {
+            Type type = game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
+            return type != null ? go.AddComponent(type) : null;
         }
     }
 }

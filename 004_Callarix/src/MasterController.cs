@@ -151,8 +151,8 @@ public class MasterController : PersistentSingleton<MasterController>
         // With the 60 fps target this gives a physics step of 1/60, about 0.0167 seconds.
         Time.fixedDeltaTime = 1 / (float)Application.targetFrameRate;
 
-        PlayerController.Instance.LoadPreferences();
         MKPlayerPrefs.Init();
+        PlayerController.Instance.LoadPreferences();
         MKAudioManager.Init();
 
         parseController = new ParseController();
@@ -204,7 +204,7 @@ public class MasterController : PersistentSingleton<MasterController>
     /// </summary>
     IEnumerator LoadScene(string scene, Scenes game)
     {
-        OnStartSceneLoad.Invoke();
+        OnStartSceneLoad?.Invoke();
 
         if (isTransitioning)
             yield break;

@@ -119,6 +119,14 @@ public class Panel : MonoBehaviour
 			manager.RemoveActivePanel(this);
 		}
 
+		// A panel turned on directly (StartSceneController does so with the information panel)
+		// hides like a shown one, so its OnHide runs.
+		if (!isBeingPresented && removeActive && !hiding && gameObject.activeSelf
+		    && panelShowType != PanelShowType.EnabledButHidden)
+		{
+			isBeingPresented = true;
+		}
+
 		if (!isBeingPresented)
 		{
 			if (removeActive && !hiding)
