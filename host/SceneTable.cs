@@ -26,8 +26,12 @@ namespace Host
             "SwitchTextMeshToText",
         };
 
+        // The specials page, whose list of specials is emptied once the scene is built (below).
+        static Component specialsPage;
+
         public static void Register()
         {
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => AfterLoad();
             StandIn.Player.RegisterScene(FirstScene, () =>
             {
                 Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
@@ -46,11 +50,10 @@ namespace Host
             });
             StandIn.Player.RegisterScene("MasterScene", () =>
             {
-                Root("MasterEventSystem", "UnityEngine.EventSystems.EventSystem");
                 // One root: MasterController keeps its whole root alive across scene loads
                 // (PersistentSingleton), so the plain singletons live on as its children.
                 GameObject master = Root("MasterController", "MasterController");
-                Master(masterSingletons.Skip(1).ToDictionary(name => name, name => Child(master, name, name)));
+                Master(master, masterSingletons.Skip(1).ToDictionary(name => name, name => Child(master, name, name)));
                 GameObject canvas = Root("PanelCanvas", "UnityEngine.Canvas", "PanelManager");
                 Type panel = game.GetType("Panel");
                 if (panel == null)
@@ -60,6 +63,16 @@ namespace Host
                     GameObject go = Child(canvas, type.Name, type.FullName);
                     // Panels start hidden; PanelManager.ReloadAllPanels shows the ones it should.
                     go.SetActive(false);
+                }
+                // The tab pages sit under their tab panel, which finds them among its children.
+                Type page = game.GetType("TabSubPanel");
+                foreach (Type type in game.GetTypes().Where(t => page.IsAssignableFrom(t) && !t.IsAbstract && t != page).OrderBy(t => t.Name))
+                {
+                    Transform owner = canvas.transform.Find(type.Name.StartsWith("IAP") ? "IAPPanel" : "QuestPanel");
+                    if (owner != null)
+                        Child(owner.gameObject, type.Name, type.FullName);
+                    if (owner != null && type.Name == "IAPSpecialsSubPanel")
+                        specialsPage = owner.Find(type.Name).GetComponent(type);
                 }
                 Hud(canvas);
             });
@@ -74,8 +87,21 @@ namespace Host
             });
         }
 
+        // Fields the placeholders fill that the scene holds empty. The specials page has one tile per
+        // special the server lists (IAPSpecialsSubPanel.SetupSpecials); the server lists none.
+        static void AfterLoad()
+        {
+            if (specialsPage == null)
+                return;
+            FieldInfo field = specialsPage.GetType().GetField("IAPSpecials", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (Component tile in (Array)field.GetValue(specialsPage))
+                UnityEngine.Object.Destroy(tile.gameObject);
+            field.SetValue(specialsPage, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+            specialsPage = null;
+        }
+
         // What the master scene's singletons need linked by hand.
-        static void Master(Dictionary<string, GameObject> roots)
+        static void Master(GameObject master, Dictionary<string, GameObject> roots)
         {
             // One language entry, the fallback for all (the array must not be empty).
             GameObject switcher = roots["SwitchTextMeshToText"];
@@ -90,6 +116,14 @@ namespace Host
                 languages.SetValue(english, 0);
                 Set(switcher, "SwitchTextMeshToText", "languages", languages);
             }
+
+            // The event system the game keeps for every scene.
+            Set(master, "MasterController", "EventSystem", Child(master, "MasterEventSystem", "UnityEngine.EventSystems.EventSystem"));
+
+            // The in-game message screen is shown on demand.
+            GameObject message = Child(master, "InGameMessage", "InGameMessage");
+            message.SetActive(false);
+            Set(master, "MasterController", "inGameMessage", message);
 
             // The tutorial's pointing hand: a mesh the hand measures in Awake.
             GameObject tutorial = roots["TutorialManager"];
