@@ -9,7 +9,9 @@ using UnityEngine;
 
 namespace Host
 {
-    public static class SceneTable
+    // The games' and streets' scenes are in host/Scenes/, one file each: a static method of this
+    // class named Register<Name>, called by Register.
+    public static partial class SceneTable
     {
         public const string FirstScene = "StartScene";
 
@@ -85,6 +87,8 @@ namespace Host
                 // Fetches the specials for the IAP panel, which exists once the hub has reloaded the panels.
                 Root("IAPSpecialsManager", "IAPSpecialsManager");
             });
+            foreach (MethodInfo area in typeof(SceneTable).GetMethods(BindingFlags.Static | BindingFlags.NonPublic).Where(m => m.Name.StartsWith("Register")))
+                area.Invoke(null, null);
         }
 
         // Fields the placeholders fill that the scene holds empty. The specials page has one tile per

@@ -16,5 +16,15 @@ namespace Tests
             Host.Boot.Start(dataPath);
             return dataPath;
         }
+
+        // A first launch run on to the Shopville hub: the player closes the information panel.
+        public static string BootToHub()
+        {
+            string dataPath = FreshStart();
+            StandIn.Player.Frames(60);
+            StandIn.Pointer.Click(Host.Commands.Find("AppInformationCloseButton"));
+            StandIn.Player.Frames(120);
+            return dataPath;
+        }
     }
 }
