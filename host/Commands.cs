@@ -39,7 +39,12 @@ namespace Host
                     });
                     break;
                 case "hit":
-                    WithObject(words, 1, output, a => WithObject(words, 2, output, b => StandIn.Contacts.Hit(a, b)));
+                    // The contact as the physics engine reports it: entered, then one step touching.
+                    WithObject(words, 1, output, a => WithObject(words, 2, output, b =>
+                    {
+                        StandIn.Contacts.Hit(a, b);
+                        StandIn.Contacts.Stay(a, b);
+                    }));
                     break;
                 case "touch":
                     StandIn.InputFeed.Touch(Number(words[1]), Number(words[2]));
@@ -58,15 +63,33 @@ namespace Host
             return true;
         }
 
-        // An active object by name (or path), as the event system would find it on screen.
+        // A tap on the object: the event system's pointer events and, for an object with a collider,
+        // the touch at its place on screen whose ray the physics engine reports hitting it.
+        static void Tap(GameObject go)
+        {
+            StandIn.Pointer.Click(go);
+            if (go.GetComponentInChildren<Collider>() == null && go.GetComponentInChildren<Collider2D>() == null)
+                return;
+            StandIn.Contacts.ClearRayHits();
+            StandIn.Contacts.RayHit(go);
+            Camera camera = Camera.main;
+            Vector3 point = camera != null ? camera.WorldToScreenPoint(go.transform.position) : go.transform.position;
+            StandIn.InputFeed.Touch(point.x, point.y);
+        }
+
+        // An active object by name (or path); NAME#N is the N-th active object of that name, from 1.
         public static GameObject Find(string name)
         {
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int nth))
+                return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name.Substring(0, hash)).Skip(nth - 1).FirstOrDefault();
             GameObject found = GameObject.Find(name);
             if (found != null)
                 return found;
             return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
         }
 
+        // A fault in the game's handler is logged, as the engine does, and the program goes on.
         static void WithObject(string[] words, int index, TextWriter output, Action<GameObject> action)
         {
             string name = words.Length > index ? words[index].Replace('+', ' ') : "";
@@ -74,7 +97,10 @@ namespace Host
             if (go == null)
                 output.WriteLine("no active object named " + name);
             else
-                action(go);
+            {
+                try { action(go); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
         }
 
         static float Number(string word)

@@ -107,6 +107,9 @@ namespace Host
         // What the master scene's singletons need linked by hand.
         static void Master(GameObject master, Dictionary<string, GameObject> roots)
         {
+            // The three end-of-round songs CompleteGame picks from by coins earned.
+            Set(master, "MasterController", "completeMusic", new[] { new AudioClip { name = "Complete1" }, new AudioClip { name = "Complete2" }, new AudioClip { name = "Complete3" } });
+
             // One language entry, the fallback for all (the array must not be empty).
             GameObject switcher = roots["SwitchTextMeshToText"];
             Type settingsType = game.GetType("SwitchTextMeshToText+LangaugeSettings");

@@ -33,16 +33,16 @@ public class GifPanel : Panel {
 
 		ShowGif(gifName);
 
-		Wait(0.5f);
+		StartCoroutine(Wait(0.5f));
 	}
 
 	/// <summary>
-	/// This coroutine only takes effect if it is started with StartCoroutine. Otherwise canAdvance
-	/// stays true.
+	/// Keeps Close from advancing for the given seconds by holding canAdvance false; real time,
+	/// since the panel pauses the game.
 	/// </summary>
 	IEnumerator Wait(float duration){
 		canAdvance = false;
-		yield return new WaitForSeconds(duration);
+		yield return new WaitForSecondsRealtime(duration);
 		canAdvance = true;
 	}
 
@@ -67,7 +67,7 @@ public class GifPanel : Panel {
 
 		ShowGif(obralioMessageTerms[currentMessageID]);
 
-		Wait(0.5f);
+		StartCoroutine(Wait(0.5f));
 	}
 
 	private void ShowGif(string gifName) {

@@ -119,10 +119,10 @@ public class LevelUpPanel : Panel
         {
         }
 
-        // The flag is cleared only after Close, so the OnHide run that Close may trigger still
-        // sees leveledUp set.
-        Close();
+        // The flag is cleared before Close, so the OnHide run that Close triggers does not claim
+        // the same rewards again.
         leveledUp = false;
+        Close();
         
     }
 

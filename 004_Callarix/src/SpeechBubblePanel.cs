@@ -35,17 +35,17 @@ public class SpeechBubblePanel : Panel
         this.shopkinMessageTerms.Add(messageTerm);
         onCompleteCallback += callback;
         this.ShowMessage(messageTerm, character);
-        Wait(0.5f);
+        StartCoroutine(Wait(0.5f));
 
     }
 
     /// <summary>
-    /// When run as a coroutine, keeps Close from advancing for the given seconds by holding
-    /// canAdvance false.
+    /// Keeps Close from advancing for the given seconds by holding canAdvance false; real time,
+    /// since the panel pauses the game.
     /// </summary>
     IEnumerator Wait(float duration) {
         canAdvance = false;
-        yield return new WaitForSeconds(duration);
+        yield return new WaitForSecondsRealtime(duration);
         canAdvance = true;
     }
 
@@ -66,7 +66,7 @@ public class SpeechBubblePanel : Panel
         this.shopkinMessageTerms = new List<string>(terms);
         currentMessageID = 0;
         this.ShowMessage(this.shopkinMessageTerms[currentMessageID], character);
-        Wait(0.5f);
+        StartCoroutine(Wait(0.5f));
     }
 
     private void ShowMessage(string term, ShopkinRendererController.RendererCharacter character)

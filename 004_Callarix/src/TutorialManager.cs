@@ -433,7 +433,8 @@ public class TutorialManager : Singleton<TutorialManager>
 
     public void TriggerTutorialStateUpdate(TutorialStateTriggers trigger = TutorialStateTriggers.None)
     {
-        if (!IsTutorialComplete)
+        // Before the launch runs the first state (index -1) there is no state to reach.
+        if (!IsTutorialComplete && (int)currentTutorialStateIndex >= 0)
         {
             // The quest index moves forward before the state sees the claim, so the state reads
             // the next tutorial quest.

@@ -6,6 +6,7 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         private static EventSystem currentSystem;
+        private static readonly List<EventSystem> enabledSystems = new List<EventSystem>();
 
         public static EventSystem current
         {
@@ -18,12 +19,15 @@ namespace UnityEngine.EventSystems
         protected override void OnEnable()
         {
             base.OnEnable();
+            enabledSystems.Add(this);
             if (currentSystem == null) currentSystem = this;
         }
 
         protected override void OnDisable()
         {
-            if (currentSystem == this) currentSystem = null;
+            // As Unity does, another enabled event system takes over.
+            enabledSystems.Remove(this);
+            if (currentSystem == this) currentSystem = enabledSystems.Count > 0 ? enabledSystems[0] : null;
             base.OnDisable();
         }
 

@@ -192,10 +192,8 @@ namespace Callarix{
             }
             for (int i = 0; i < count; i++)
             {
-                // The int Random.Range excludes its max, so the last pickup in the array is never
-                // chosen. The loop never ends if count is greater than the number of choosable
-                // inactive pickups.
-                var pickup = pickups[Random.Range(0, (pickups.Length) - 1)];
+                // The loop never ends if count is greater than the number of inactive pickups.
+                var pickup = pickups[Random.Range(0, pickups.Length)];
                 if (pickup.activeInHierarchy)
                 {
                     // Retries until an inactive pickup is found, so the same pickup is never

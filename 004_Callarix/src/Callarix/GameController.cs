@@ -403,6 +403,12 @@ namespace Callarix{
 			}
 
 			GameObject obj = GameObject.Find("UI_InGame_PauseButton");
+			if (obj != null && obj.activeInHierarchy) {
+				UI_Navigation_Button buttonScript = obj.GetComponent<UI_Navigation_Button>();
+				if (buttonScript != null) {
+					buttonScript.OnPointerClick(true);
+				}
+			}
 		}
 
 		protected void SimulateResumeButtonPressed() {

@@ -138,12 +138,6 @@ namespace Callarix {
 
 		#endregion
 
-		protected override void OnTimeUp() {
-			base.OnTimeUp();
-			OnGameOver();
-			Singleton<PanelManager>.Instance.GetPanel<EndGamePanel>().ShowWithScore(score);
-		}
-
 		private IEnumerator DelayedSoundIE(AudioClip clip, float delay) {
 			yield return new WaitForSecondsRealtime(delay);
 			TorvaRa.MKAudioManager.Play(clip);

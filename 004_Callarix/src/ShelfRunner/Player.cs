@@ -79,10 +79,10 @@ namespace ShelfRunner
                             currentSwipe = new Vector2(endPressPosition.x - startPressPosition.x, endPressPosition.y - startPressPosition.y);
                             currentSwipe.Normalize();
 
-                            // The swipe angle is snapped to the nearest 90 degrees; Y is negated,
-                            // so an upward swipe yields -90 and sets the down flag, and a downward
-                            // swipe yields 90 and sets the up flag.
-                            float angle = Mathf.Round(Mathf.Atan2(-currentSwipe.y, currentSwipe.x) * Mathf.Rad2Deg / 90) * 90;
+                            // The swipe angle is snapped to the nearest 90 degrees, so an upward
+                            // swipe yields 90 and sets the up flag, and a downward swipe yields -90
+                            // and sets the down flag.
+                            float angle = Mathf.Round(Mathf.Atan2(currentSwipe.y, currentSwipe.x) * Mathf.Rad2Deg / 90) * 90;
                             if (System.Math.Abs(angle - 90) < 1f)
                             {
                                 isSwipeUp = true;

@@ -1,6 +1,6 @@
 // Stand-in for the physics engine's contact delivery and ray hits (Unity engine): the host says which two objects
 // touch, and this sends the messages Unity's physics would send (OnTriggerEnter/OnCollisionEnter, 2D or 3D, Stay
-// and Exit); or it queues the object the next ray cast hits.
+// and Exit), and 2D overlap queries find the pair until it exits; or it queues the object the next ray cast hits.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,6 +73,29 @@ namespace StandIn
             return false;
         }
 
+        // The 2D pairs the host says are touching (entered or staying, not yet exited), which overlap queries report.
+        private static readonly List<KeyValuePair<GameObject, GameObject>> touching2D = new List<KeyValuePair<GameObject, GameObject>>();
+
+        /// <summary>
+        /// Physics2D.OverlapCircle: of the touching pairs, the one whose nearer side sits within the circle gives the other
+        /// side's collider (active, enabled, admitted by the layer mask); else null.
+        /// </summary>
+        internal static Collider2D Overlap2D(Vector2 point, float radius, int layerMask)
+        {
+            touching2D.RemoveAll(p => p.Key == null || p.Value == null);
+            foreach (KeyValuePair<GameObject, GameObject> pair in touching2D)
+            {
+                bool keyNearer = Vector2.Distance(pair.Key.transform.position, point) <= Vector2.Distance(pair.Value.transform.position, point);
+                GameObject self = keyNearer ? pair.Key : pair.Value, other = keyNearer ? pair.Value : pair.Key;
+                if (!self.activeInHierarchy || Vector2.Distance(self.transform.position, point) > radius)
+                    continue;
+                Collider2D c = Find2D(other);
+                if (c != null && c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0)
+                    return c;
+            }
+            return null;
+        }
+
         private static bool Deliver(GameObject a, GameObject b, Phase phase)
         {
             if (a == null || b == null)
@@ -82,6 +105,10 @@ namespace StandIn
             Collider a3 = Find3D(a), b3 = Find3D(b);
             if (a2 == null && b2 == null && a3 == null && b3 == null)
                 return false;
+
+            touching2D.RemoveAll(p => (p.Key == a && p.Value == b) || (p.Key == b && p.Value == a));
+            if (a2 != null && b2 != null && phase != Phase.Exit)
+                touching2D.Add(new KeyValuePair<GameObject, GameObject>(a, b));
 
             // Each side hears about the contact in the kind (2D or 3D) its own collider declares.
             if (a2 != null) Send2D(a, a2, b, b2, phase);

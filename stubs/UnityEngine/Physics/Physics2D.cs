@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.Physics2D (Unity engine): there is no physics world, so overlaps find nothing and
-// casts find nothing, except a hit the host queued with StandIn.Contacts.RayHit.
+// Stand-in for UnityEngine.Physics2D (Unity engine): there is no physics world, so overlaps find only a contact the
+// host gave with StandIn.Contacts.Hit/Stay (until Exit), and casts find nothing, except a hit the host queued with
+// StandIn.Contacts.RayHit.
 namespace UnityEngine
 {
     public static class Physics2D
@@ -13,6 +14,6 @@ namespace UnityEngine
         }
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers)
-            => null;
+            => StandIn.Contacts.Overlap2D(point, radius, layerMask);
     }
 }

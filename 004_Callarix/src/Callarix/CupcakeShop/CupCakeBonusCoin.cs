@@ -102,7 +102,7 @@ namespace Callarix.CupcakeShop
 		{
 			PlayerController.Instance.SetPreviousProgress();
 			PlayerController.Instance.IncreaseTotalCoins(1);
-			MasterUIController.Instance.ShowBlindBagInGame(blindBagAnimName);
+			Singleton<PanelManager>.Instance.GetPanel<BlindBoxPanel>().ShowBlindBagInGame(blindBagAnimName, true);
 		}
 	}
 }

@@ -21,7 +21,9 @@ namespace Callarix.CupcakeShop {
 			Instance = this;
 		}
 
-		private void Start() {
+		protected override void Start() {
+			base.Start();
+
 			cupcakeManager.GenerateOrderCupcake();
 
 			if(!IsInTutorial()) {

@@ -73,9 +73,9 @@ namespace Callarix.DanceParty {
             musicPlayer.clip = currentTrack.Song;
 
             AndroidNativeAudio.makePool(1);
-            // Only the native Android player is played; musicPlayer.clip supplies the song length
-            // for detecting the end of the song.
-            musicId = ANAMusic.load("DanceMusic.ogg", applySoundMode: false, useMax: false, forKey: null, haltOnPause: false);
+            // Only the native Android player is played, with the track's own song file;
+            // musicPlayer.clip supplies the song length for detecting the end of the song.
+            musicId = ANAMusic.load(currentTrack.Song.name + ".ogg", applySoundMode: false, useMax: false, forKey: null, haltOnPause: false);
         }
 
         protected override void StartGame()

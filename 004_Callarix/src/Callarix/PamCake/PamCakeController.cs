@@ -65,7 +65,6 @@ namespace Callarix.PamCake
 
 		private bool isGameOver;
 		private bool missedPancake;
-		protected bool canSpawnCoin = true;
 
 		[Header("Audio")]
 		[SerializeField] protected AudioClip onCatchSound;
@@ -297,7 +296,7 @@ namespace Callarix.PamCake
 			coinPrefab.SetActive(true);
 			coinsSpawned++;
 			// Turned back on by AllowCoinSpawn after minTimeBetweenCoinSpawns.
-			canSpawnCoin = false;
+			canSpawnCoins = false;
 
 			StartCoroutine(AllowCoinSpawn());
 		}
@@ -305,7 +304,7 @@ namespace Callarix.PamCake
 		private IEnumerator AllowCoinSpawn()
 		{
 			yield return new WaitForSeconds(minTimeBetweenCoinSpawns);
-			canSpawnCoin = true;
+			canSpawnCoins = true;
 		}
 
 		/// <summary>

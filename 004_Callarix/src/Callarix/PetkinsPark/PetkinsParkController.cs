@@ -66,7 +66,7 @@ namespace Callarix.PetkinsPark
         {
             base.InitGame();
            
-            gameCanvas.worldCamera = MasterUIController.Instance.UICamera;
+            gameCanvas.worldCamera = Singleton<PanelManager>.Instance.UICamera;
             PrepareCoinSpawns();
             StartCoroutine(WalkIntoScene());
           

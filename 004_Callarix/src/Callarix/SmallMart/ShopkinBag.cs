@@ -50,6 +50,7 @@ namespace Callarix.SmallMart
         public void Init()
         {
             initialized = true;
+            startMoving = true;
         }
 
         public void DeInit()

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's internals: blank placeholders for scene content the host did not set by hand.
-// Each serialized field (public or [SerializeField], not [HideInInspector]) left null gets:
+// Each serialized field (public or [SerializeField], not [HideInInspector]: those only get empty values) left null gets:
 //   GameObject        -> a new child object named after the field;
 //   a Component type  -> a new child object named after the field holding that component (its own fields filled
 //                        the same way, up to 3 levels), or, for a project type of which the scene holds exactly
@@ -64,7 +64,11 @@ namespace StandIn
             GameObject owner = (target as Component)?.gameObject;
             foreach (FieldInfo f in UnityFields.Serialized(target.GetType()))
             {
-                if (f.IsDefined(typeof(HideInInspector), true)) continue;
+                if (f.IsDefined(typeof(HideInInspector), true))
+                {
+                    SerializerDefault(target, f);
+                    continue;
+                }
                 try
                 {
                     FillField(target, f, owner, depth, ctx, nesting);
@@ -74,6 +78,17 @@ namespace StandIn
                     Debug.LogWarning("Placeholder for " + target.GetType().Name + "." + f.Name + " failed: " + e.Message);
                 }
             }
+        }
+
+        // A hidden field is still serialized: Unity gives it an empty value, never a placeholder.
+        private static void SerializerDefault(object target, FieldInfo f)
+        {
+            Type ft = f.FieldType;
+            if (f.GetValue(target) != null || typeof(Object).IsAssignableFrom(ft)) return;
+            Type element = UnityFields.ElementType(ft);
+            if (ft == typeof(string)) f.SetValue(target, "");
+            else if (element != null) f.SetValue(target, NewList(ft, element, null));
+            else if (IsDataClass(ft)) f.SetValue(target, Activator.CreateInstance(ft, true));
         }
 
         private static void FillField(object target, FieldInfo f, GameObject owner, int depth, Context ctx, int nesting)

@@ -54,9 +54,9 @@ namespace _Callarix.MiniGames.InvitationMatch.Scripts
                 boxesLeft.Remove(randomBox);
                 renderer.sprite = randomBox;
 
-                // The mailbox sprite's index in callarixImages records which figure belongs to
-                // that box.
-                mailboxInfo.Add(Util.GetItemIndex(callarixImages, randomBox));
+                // The mailbox sprite's index in mailboxes is the index in callarixImages of the
+                // figure that belongs to that box.
+                mailboxInfo.Add(Util.GetItemIndex(mailboxes, randomBox));
             }
         }
 

@@ -1,0 +1,116 @@
+// The settings panel (music and sound toggles, help behind the parent gate, the language list),
+// the parent gate's four buttons, the dialog's buttons, and the master scene's announcement
+// manager and force-update check, as wired in the editor.
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public static partial class SceneTable
+    {
+        static void RegisterSettings()
+        {
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                if (scene.name == "MasterScene")
+                    SettingsButtons();
+            };
+        }
+
+        static void SettingsButtons()
+        {
+            GameObject master = GameObject.Find("MasterController");
+            GameObject canvas = GameObject.Find("PanelCanvas");
+            Transform hud = canvas?.transform.Find("HUDPanel");
+            Transform settings = canvas?.transform.Find("SettingsPanel");
+            Transform gate = canvas?.transform.Find("ParentGatePanel");
+            Transform dialog = canvas?.transform.Find("DialogPanel");
+            if (master == null || hud == null || settings == null || gate == null || dialog == null || settings.Find("MusicToggle") != null)
+                return;
+
+            // Asks the server about a required update on every later scene load.
+            Root("ForceUpdateController", "Callarix.ForceUpdateController");
+
+            if (hud.Find("SettingsButton") == null)
+                Button(hud.gameObject, "SettingsButton", "SettingsButtonPressed");
+
+            // The toggles, bound to the saved settings; the crossed-out sprite shows when off.
+            Toggle(settings.gameObject, "MusicToggle", "{TorvaRa.MKAudioManager.MusicEnabled}");
+            Toggle(settings.gameObject, "SoundToggle", "{TorvaRa.MKAudioManager.SoundEffectsEnabled}");
+            Button(settings.gameObject, "HelpButton", "OnClickHelp");
+            GameObject title = Child(settings.gameObject, "SettingsTitle", "TMPro.TextMeshProUGUI", "I2.Loc.Localize");
+            Set(title, "I2.Loc.Localize", "mTerm", "SettingsPanel/Settings");
+            LanguageList(settings.gameObject);
+
+            // The gate: its texts; two colours, two shapes, four buttons each answering with its index.
+            foreach (string text in new[] { "title_TMP", "message_TMP", "question_TMP" })
+                Set(gate.gameObject, "ParentGatePanel", text, Child(gate.gameObject, text, "TMPro.TextMeshProUGUI"));
+            Set(gate.gameObject, "ParentGatePanel", "colourNames", new[] { "ParentGate/Red", "ParentGate/Blue" });
+            Set(gate.gameObject, "ParentGatePanel", "colours", new[] { Color.red, Color.blue });
+            Set(gate.gameObject, "ParentGatePanel", "shapeNames", new[] { "ParentGate/Circle", "ParentGate/Square" });
+            var circle = (Sprite)Activator.CreateInstance(typeof(Sprite), true);
+            circle.name = "Circle";
+            var square = (Sprite)Activator.CreateInstance(typeof(Sprite), true);
+            square.name = "Square";
+            Set(gate.gameObject, "ParentGatePanel", "shapeImages", new[] { circle, square });
+            var images = new UnityEngine.UI.Image[4];
+            Component gatePanel = gate.GetComponent(game.GetType("ParentGatePanel"));
+            for (int i = 0; i < images.Length; i++)
+            {
+                int index = i;
+                GameObject go = Child(gate.gameObject, "ParentGateButton" + i, "UnityEngine.UI.Image", "UnityEngine.UI.Button");
+                images[i] = go.GetComponent<UnityEngine.UI.Image>();
+                go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => gatePanel.GetType().GetMethod("ButtonClicked").Invoke(gatePanel, new object[] { index }));
+            }
+            Set(gate.gameObject, "ParentGatePanel", "buttons", images);
+
+            // The dialog's tick and close buttons.
+            Button(dialog.gameObject, "DialogTickButton", "OnTickPressed");
+            Button(dialog.gameObject, "DialogCloseButton", "OnClosePressed");
+        }
+
+        static void Toggle(GameObject panel, string name, string observable)
+        {
+            GameObject go = Child(panel, name);
+            GameObject off = Child(go, name + "Off");
+            Add(go, "ObservableToggleButton");
+            Set(go, "ObservableToggleButton", "disabledSprite", off);
+            Set(go, "ObservableToggleButton", "observableTarget", observable);
+        }
+
+        // The language list: a dropdown whose entries are the table's languages; choosing one sets
+        // the I2 language (as I2's language setter does) and tells the text switcher.
+        static void LanguageList(GameObject panel)
+        {
+            GameObject go = Child(panel, "LanguageDropDown", "UnityEngine.UI.Button");
+            // The list starts open; the dropdown closes it when it preselects the language.
+            GameObject view = Child(go, "LanguageScrollView", "UnityEngine.UI.ScrollRect");
+            GameObject content = Child(view, "LanguageContent");
+            GameObject selectedTmp = Child(go, "LanguageSelected", "TMPro.TextMeshProUGUI");
+            GameObject selectedBasic = Child(go, "LanguageSelectedBasic", "UnityEngine.UI.Text");
+            Add(go, "UI_CustomDropDown");
+            Component dropDown = go.GetComponent(game.GetType("UI_CustomDropDown"));
+            Set(go, "UI_CustomDropDown", "scrollView", view);
+            Set(go, "UI_CustomDropDown", "scrollViewContent", content);
+            Set(go, "UI_CustomDropDown", "currentSelection_tmp", selectedTmp);
+            Set(go, "UI_CustomDropDown", "currentSelection_basic", selectedBasic);
+            var languages = I2.Loc.LocalizationManager.GetAllLanguages(true);
+            var callback = (UnityEngine.Events.UnityEvent<int>)Activator.CreateInstance(game.GetType("UI_CustomDropDown+IntEvent"));
+            callback.AddListener(index =>
+            {
+                I2.Loc.LocalizationManager.CurrentLanguage = languages[index];
+                game.GetType("SwitchTextMeshToText").GetMethod("OnLangauageChanged").Invoke(UnityEngine.Object.FindObjectOfType(game.GetType("SwitchTextMeshToText")), null);
+            });
+            Set(go, "UI_CustomDropDown", "callback", callback);
+            go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => dropDown.GetType().GetMethod("OnClick").Invoke(dropDown, null));
+            for (int i = 0; i < languages.Count; i++)
+            {
+                int index = i;
+                GameObject entry = Child(content, "Language" + languages[i], "TMPro.TextMeshProUGUI", "UnityEngine.UI.Button");
+                entry.GetComponent<TMPro.TextMeshProUGUI>().text = languages[i];
+                entry.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => dropDown.GetType().GetMethod("SetSelectedItem").Invoke(dropDown, new object[] { index }));
+            }
+        }
+    }
+}

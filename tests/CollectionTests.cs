@@ -1,0 +1,157 @@
+// Blind boxes and the collection: coins earned in a round fill the blind bag bar and open a box, whose
+// figure then shows in My Collection; the collection filtered by a team and by favourites; the name
+// the player enters (kept, empty, refused by the profanity filter); a VIP code the server refuses.
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+using TorvaRa;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class CollectionTests
+    {
+        // A save past the tutorial holding these ints and strings, booted to the map; the player
+        // closes the newsletter offer.
+        static void BootToMap(JObject ints, JObject strings = null)
+        {
+            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            ints["TOS"] = 1;
+            ints["TutorialStateVersioned"] = 100;
+            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints, ["strings"] = strings ?? new JObject() }.ToString());
+            Host.Boot.Start(dataPath);
+            StandIn.Player.Frames(300);
+            PanelManager.Instance.GetPanel<EnterEmailPanel>().Close();
+            StandIn.Player.Frames(60);
+        }
+
+        static void Click(string name)
+        {
+            StandIn.Pointer.Click(Host.Commands.Find(name));
+            StandIn.Player.Frames(60);
+        }
+
+        static string[] Texts(string name) => StandIn.Texts.All().Where(t => t.Item1.name == name).Select(t => t.Item2).ToArray();
+
+        // The HUD's My Callarix button.
+        static void OpenCollection()
+        {
+            Click("myCollectionButton");
+            StandIn.Player.Frames(300);
+            Assert.Equal(Scenes.MyCollection, MasterController.Instance.currentGame);
+        }
+
+        [Fact]
+        public void EarnCoinsToOpenABoxAndSeeTheFigureInTheCollection()
+        {
+            BootToMap(new JObject { ["total_coins"] = 8 });
+            // A round of Bone Toss: two bones caught.
+            MasterController.Instance.LoadGame(Scenes.BoneToss);
+            StandIn.Player.Frames(300);
+            for (int i = 0; i < 2; i++)
+            {
+                StandIn.InputFeed.Touch(10, 10);
+                StandIn.Player.Frames(2);
+                StandIn.Contacts.Hit(Object.FindObjectsOfType<Callarix.BoneToss.Bone>().Last().gameObject, GameObject.Find("Dog"));
+                StandIn.Player.Frames(2);
+            }
+            StandIn.Player.Frames(3900);
+            Click("EndGameHomeButton");
+            StandIn.Player.Frames(600);
+
+            // The coins passed the threshold (10): a box opens, the rest stays on the bar.
+            Assert.True(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
+            Assert.Equal(new[] { "1/10" }, Texts("CoinsText"));
+            Click("BlindBoxTapButton");
+            StandIn.Player.Frames(60);
+            string figure = Texts("nameText").Single();
+            Assert.Equal(new[] { "New!" }, Texts("duplicateText"));
+            Click("ShopkinDetailsCloseButton");
+            Click("DoubleShopkinCloseButton");
+            StandIn.Player.Frames(300);
+            Assert.Equal(1, MasterController.Instance.ShopkinManager.GetShopkinUnlockCount());
+
+            OpenCollection();
+            Assert.Equal(new[] { "1/20" }, Texts("TotalCollectedCount"));
+            Assert.Contains(figure, Texts("ShopkinName"));
+        }
+
+        [Fact]
+        public void FilterTheCollectionByATeamAndByFavourites()
+        {
+            BootToMap(new JObject(), new JObject { ["OwnedCallarix"] = "{\"2-011\":1}" });
+            OpenCollection();
+            Assert.Equal(20, Texts("ShopkinName").Length);
+
+            // The team wheel turned to Frozen, applied: only that team's six figures.
+            Click("FilterButton");
+            Host.Commands.Find("TeamWheel").SendMessage("ScrollToItem", "Frozen");
+            StandIn.Player.Frames(60);
+            Click("ApplyButton");
+            Assert.Equal(new[] { "Frozen" }, Texts("TeamLabel"));
+            Assert.Equal(6, Texts("ShopkinName").Length);
+
+            // The owned figure's details: the heart marks it a favourite; the favourites button
+            // shows it alone.
+            MyCollectionShopkin owned = Object.FindObjectsOfType<MyCollectionShopkin>().Single(s => s.IsUnlocked);
+            owned.ShowDetails();
+            StandIn.Player.Frames(30);
+            Click("ShopkinDetailsFavouriteButton");
+            Click("ShopkinDetailsCloseButton");
+            Click("FavouritesButton");
+            Assert.Equal(new[] { owned.GetShopkinName }, Texts("ShopkinName"));
+            Assert.Contains("2-011", MKPlayerPrefs.GetString("FavouriteCallarix", ""));
+        }
+
+        // The name typed into the name panel's field, then OK.
+        static void EnterName(string name)
+        {
+            EnterNamePanel panel = PanelManager.Instance.GetPanel<EnterNamePanel>();
+            var field = (TMPro.TMP_InputField)typeof(EnterNamePanel).GetField("nameInputField", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+            field.text = name;
+            Click("EnterNameOkButton");
+        }
+
+        [Fact]
+        public void EnterANameAnEmptyOneAndARefusedOne()
+        {
+            BootToMap(new JObject());
+            OpenCollection();
+            Assert.Equal(new[] { "My Callarix" }, Texts("MyCallarixTitle"));
+            Click("EnterNameButton");
+
+            EnterName(" alice ");
+            Assert.Equal("ALICE", PlayerController.Instance.PlayerName);
+            Assert.Equal(new[] { "ALICE's Callarix" }, Texts("MyCallarixTitle"));
+
+            EnterName("fooshit");
+            Assert.Equal("", PlayerController.Instance.PlayerName);
+            Assert.Equal(new[] { "My Callarix" }, Texts("MyCallarixTitle"));
+
+            EnterName("bob");
+            EnterName("   ");
+            Assert.Equal("", MKPlayerPrefs.GetString("player_name", "x"));
+            Assert.Equal(new[] { "My Callarix" }, Texts("MyCallarixTitle"));
+        }
+
+        [Fact]
+        public void EnterAVIPCodeTheServerRefuses()
+        {
+            BootToMap(new JObject());
+            OpenCollection();
+            Click("VIPCodeButton");
+            Host.Commands.Find("EnterVIPanel").SendMessage("EnterCode", "abc123");
+            Click("VIPCodeEnterButton");
+            StandIn.Player.Frames(200);
+
+            // The error shows; nothing is unlocked.
+            Assert.True(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
+            Assert.StartsWith("Sorry, ", Texts("panelBodyTMP").Single());
+            Assert.Equal(0, MasterController.Instance.ShopkinManager.GetShopkinUnlockCount());
+            Assert.False(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // Quests and trophies, moved by a round of Bone Toss and claimed on the quest panel.
+    public class QuestTests
+    {
+        // A returning player at level 4 (past the tutorial) with two daily quests: slot 1 "play a
+        // game" (1 needed), slot 2 "collect bonus coins" (2 needed), and 9 of the 10 games the
+        // Gamer trophy's bronze tier needs.
+        static void BootReturningPlayer()
+        {
+            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            string now = DateTime.Now.ToString("o");
+            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+                "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Q_QuestSlot_Requirement_1\": 1, \"Q_QuestSlot_Requirement_2\": 2}," +
+                " \"floats\": {\"TrophyController_TrophySlot_Progress_Gamer\": 9}," +
+                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"Q_QuestSlot_ID_1\": \"None-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_1\": \"" + now + "\"," +
+                " \"Q_QuestSlot_ID_2\": \"None-Common_BonusCoin-0\", \"Q_QuestSlot_StartDate_2\": \"" + now + "\"}}");
+            Host.Boot.Start(dataPath);
+            StandIn.Player.Frames(60);
+            GameObject info = Host.Commands.Find("AppInformationCloseButton");
+            if (info != null && info.activeInHierarchy)
+                StandIn.Pointer.Click(info);
+            StandIn.Player.Frames(120);
+            PanelManager.Instance.GetPanel<EnterEmailPanel>().Close();
+            StandIn.Player.Frames(60);
+        }
+
+        // A round of Bone Toss with one catch, to its end; then home.
+        static void PlayRound()
+        {
+            MasterController.Instance.LoadGame(Scenes.BoneToss);
+            StandIn.Player.Frames(300);
+            StandIn.InputFeed.Touch(10, 10);
+            StandIn.Player.Frames(2);
+            StandIn.Contacts.Hit(UnityEngine.Object.FindObjectOfType<Callarix.BoneToss.Bone>().gameObject, GameObject.Find("Dog"));
+            StandIn.Player.Frames(3900);
+            StandIn.Pointer.Click(Host.Commands.Find("EndGameHomeButton"));
+            StandIn.Player.Frames(300);
+            PanelManager.Instance.GetPanel<DoubleCoinsPanel>().Close();
+            StandIn.Player.Frames(60);
+        }
+
+        [Fact]
+        public void DailyQuestCompletedByARoundIsClaimed()
+        {
+            BootReturningPlayer();
+            PlayRound();
+            QuestSlot played = QuestController.Instance.GetQuestSlot(1);
+            QuestSlot bonus = QuestController.Instance.GetQuestSlot(2);
+            Assert.True(played.IsComplete);
+            // The round collected no bonus coin: that quest stays as it was.
+            Assert.Equal("None-Common_BonusCoin-0", bonus.QuestID);
+            Assert.Equal(0, (float)bonus.Progress);
+            Assert.False(bonus.IsComplete);
+
+            // The HUD's quest button opens the quests; the complete cell's claim button pays 5 gems.
+            StandIn.Pointer.Click(Host.Commands.Find("questButton"));
+            StandIn.Player.Frames(10);
+            int gems = PlayerCurrency.Instance.Gems;
+            StandIn.Pointer.Click(Host.Commands.Find("QuestClaimButton"));
+            StandIn.Player.Frames(10);
+            Assert.Equal(gems + 5, (int)PlayerCurrency.Instance.Gems);
+            Assert.Equal(QuestStatus.Claimed, played.QuestStatus);
+            Assert.Equal("None-Common_BonusCoin-0", bonus.QuestID);
+        }
+
+        [Fact]
+        public void TrophyTierMovesOnClaim()
+        {
+            BootReturningPlayer();
+            PlayRound();
+            TrophySlot gamer = TrophyController.Instance.GetTrophySlotByID("Gamer");
+            Assert.True(gamer.IsComplete);
+
+            StandIn.Pointer.Click(Host.Commands.Find("questButton"));
+            StandIn.Player.Frames(10);
+            StandIn.Pointer.Click(Host.Commands.Find("TrophyTab"));
+            StandIn.Player.Frames(10);
+            StandIn.Pointer.Click(Host.Commands.Find("TrophyClaimButton"));
+            StandIn.Player.Frames(10);
+            Assert.Equal(1, gamer.TrophyTierIndex);
+            Assert.Equal(TrophyTierType.Silver, gamer.TrophyTier.TrophyTierType);
+            Assert.Equal(0, gamer.Progress);
+        }
+    }
+}

@@ -1,0 +1,141 @@
+// The Shopville map and its streets: a street opened from the map, a shop building tapped (open,
+// locked with too few keys and with enough), a prop's hidden coin, a locket. The first-time
+// tutorial locks the map and the street to its own steps, so these start from a save whose
+// tutorial is done (TutorialManager's "TutorialStateVersioned" past the last step).
+using System;
+using System.IO;
+using System.Linq;
+using Callarix.Hub;
+using Newtonsoft.Json.Linq;
+using TorvaRa;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class StreetTests
+    {
+        // Boots a save holding these ints (and the tutorial done) to the map.
+        static void BootToMap(JObject ints = null)
+        {
+            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            ints = ints ?? new JObject();
+            ints["TOS"] = 1;
+            ints["TutorialStateVersioned"] = 100;
+            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints }.ToString());
+            Host.Boot.Start(dataPath);
+            StandIn.Player.Frames(200);
+        }
+
+        // The player taps a street icon on the map.
+        static void OpenStreet(string street)
+        {
+            StandIn.Pointer.Click(Host.Commands.Find(street + "Icon"));
+            StandIn.Player.Frames(500);
+        }
+
+        // The player taps a street object: CameraPan's ray meets its collider.
+        static void Tap(string name)
+        {
+            StandIn.Contacts.RayHit(Host.Commands.Find(name));
+            StandIn.InputFeed.Touch(100, 100);
+            StandIn.Player.Frames(3);
+        }
+
+        [Fact]
+        public void StreetIconOnTheMapOpensTheStreet()
+        {
+            BootToMap();
+            Assert.Equal(Scenes.Shopville, MasterController.Instance.currentGame);
+            OpenStreet("FoodStreet");
+            Assert.Equal(Scenes.FoodStreet, MasterController.Instance.currentGame);
+            Assert.NotNull(Host.Commands.Find("PamCakeBuilding"));
+        }
+
+        [Fact]
+        public void UnlockedShopBuildingOpensItsGame()
+        {
+            BootToMap();
+            OpenStreet("MainStreet");
+            Tap("CandyShopBuilding");
+            StandIn.Player.Frames(300);
+            Assert.Equal(Scenes.CandyShop, MasterController.Instance.currentGame);
+        }
+
+        [Fact]
+        public void LockedShopUnlocksForKeysOnlyWhenEnough()
+        {
+            BootToMap(new JObject { ["PlayerCurrency_Keys"] = 12 });
+            OpenStreet("MainStreet");
+            Tap("CupcakeShopBuilding");
+            StandIn.Player.Frames(30);
+            UnlockShopPanel panel = PanelManager.Instance.GetPanel<UnlockShopPanel>();
+            Assert.True(panel.isActiveAndEnabled);
+            Assert.Equal("15", Host.Commands.Find("storeCost").GetComponent<TMPro.TextMeshProUGUI>().text);
+
+            // 12 keys for a 15-key shop: the key store opens, nothing is spent.
+            panel.UnlockStore();
+            StandIn.Player.Frames(30);
+            Assert.Equal(12, (int)PlayerCurrency.Instance.Keys);
+            Assert.False(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.CupcakeShop));
+            Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().isActiveAndEnabled);
+
+            PlayerCurrency.Instance.AddKeys(8);
+            panel.UnlockStore();
+            StandIn.Player.Frames(30);
+            Assert.Equal(5, (int)PlayerCurrency.Instance.Keys);
+            Assert.True(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.CupcakeShop));
+            Assert.False(Host.Commands.Find("CupcakeShopBuilding").transform.Find("LockedSign").gameObject.activeSelf);
+
+            Tap("CupcakeShopBuilding");
+            StandIn.Player.Frames(300);
+            Assert.Equal(Scenes.CupcakeShop, MasterController.Instance.currentGame);
+        }
+
+        [Fact]
+        public void HiddenCoinInAPropPaysOnce()
+        {
+            BootToMap();
+            // The street hides a coin in a prop now and then (HubController.InitGame): visit until it does.
+            HubInteractableProp prop = null;
+            for (int visit = 0; visit < 40 && prop == null; visit++)
+            {
+                MasterController.Instance.LoadStreet(Scenes.MainStreet);
+                StandIn.Player.Frames(150);
+                prop = UnityEngine.Object.FindObjectsOfType<HubInteractableProp>().FirstOrDefault(p => p.HasCoin());
+            }
+            Assert.NotNull(prop);
+            int coins = PlayerController.Instance.TotalCoins;
+
+            Tap(prop.name);
+            StandIn.Player.Frames(400);
+            Assert.Equal(coins + 1, PlayerController.Instance.TotalCoins);
+            Assert.Contains(Enumerable.Range(0, 3), n => MKPlayerPrefs.HasKey("HubCoin" + n + "Collected"));
+
+            Tap(prop.name);
+            StandIn.Player.Frames(400);
+            Assert.Equal(coins + 1, PlayerController.Instance.TotalCoins);
+        }
+
+        [Fact]
+        public void LocketIsUnlockedAndShowsTheLocketPanel()
+        {
+            BootToMap(new JObject
+            {
+                ["LilSecrets_Locket_One_LocationID"] = 0,
+                ["LilSecrets_Locket_Two_LocationID"] = 5,
+                ["LilSecrets_Locket_Three_LocationID"] = 10,
+            });
+            OpenStreet("VacationStreet");
+            Tap("Locket10");
+            StandIn.Player.Frames(60);
+            Assert.True(MasterController.Instance.UnlockManager.IsLocketUnlocked(3));
+            Assert.False(MasterController.Instance.UnlockManager.IsLocketUnlocked(1));
+            Assert.True(PanelManager.Instance.GetPanel<LilSecretsLocketPanel>().isActiveAndEnabled);
+            // The panel ticks the locket just found, and not one still hidden.
+            Assert.True(Host.Commands.Find("LocketCheckBox3").GetComponent<SpriteToggle>().IsEnabled);
+            Assert.False(Host.Commands.Find("LocketCheckBox1").GetComponent<SpriteToggle>().IsEnabled);
+        }
+    }
+}

@@ -1,0 +1,153 @@
+using System.IO;
+using System.Linq;
+using Callarix.CandyShop;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class TutorialTests
+    {
+        static string Text(string name) => StandIn.Texts.All().FirstOrDefault(t => t.Item1.name == name).Item2;
+
+        static SpeechBubblePanel Bubble => PanelManager.Instance.GetPanel<SpeechBubblePanel>();
+
+        static int Step => (int)TutorialManager.Instance.currentTutorialStateIndex;
+
+        // The player reads a message and taps the bubble.
+        static string Read()
+        {
+            StandIn.Player.Frames(40);
+            string message = Text("message");
+            StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
+            StandIn.Player.Frames(2);
+            return message;
+        }
+
+        // A first launch, from the map into the Candy Shop and back to the street, up to the first
+        // tutorial quest.
+        static string WalkToTheFirstQuest()
+        {
+            string dataPath = TestSetup.BootToHub();
+            Assert.Equal("Welcome to Shopville!", Read());
+            Assert.Equal("Let's visit Main Street.", Read());
+            StandIn.Player.Frames(300);
+            // Only the street the camera moved to can be tapped.
+            Assert.True(MasterController.Instance.IsUILocked(PanelManager.Instance.GetPanel<HUDPanel>().GetQuestButton()));
+            Assert.False(MasterController.Instance.IsUILocked(Host.Commands.Find("MainStreetIcon")));
+            StandIn.Pointer.Click(Host.Commands.Find("MainStreetIcon"));
+            StandIn.Player.Frames(300);
+            Assert.Equal(Scenes.MainStreet, MasterController.Instance.currentGame);
+            Assert.Equal("This is the Candy Shop. Tap it to play!", Read());
+            StandIn.Player.Frames(60);
+            Host.Commands.Find("CandyShopBuilding").SendMessage("Interact");
+            StandIn.Player.Frames(300);
+            Assert.Equal(Scenes.CandyShop, MasterController.Instance.currentGame);
+
+            // The round: every candy but the fish into the bag.
+            GameObject bag = Host.Commands.Find("BagEntry");
+            while (CandyShopController.Instance.IsGameRunning)
+            {
+                foreach (Candy candy in Object.FindObjectsOfType<Candy>().Where(c => c.group != CandyShopUI.CandyGroup.Fish))
+                    StandIn.Contacts.Hit(candy.gameObject, bag);
+                StandIn.Player.Frames(30);
+            }
+            StandIn.Player.Frames(300);
+            PanelManager.Instance.GetPanel<EndGamePanel>().ReturnToStreet();
+            StandIn.Player.Frames(300);
+            Assert.Equal(Scenes.MainStreet, MasterController.Instance.currentGame);
+            Assert.Equal(9, Step);
+            Assert.Equal("You played your first game!", Read());
+            Assert.Equal("Here are some coins to get you started.", Read());
+
+            // The reward's blind bags, each opened and its figure looked at.
+            for (int i = 0; i < 100 && Step == 9; i++)
+            {
+                StandIn.Player.Frames(60);
+                var details = PanelManager.Instance.GetPanel<ShopkinDetailsPanel>();
+                if (details.gameObject.activeInHierarchy)
+                    details.Close();
+                else
+                    PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().TapBlindBox();
+            }
+            StandIn.Player.Frames(60);
+            Assert.Equal(11, Step);
+            return dataPath;
+        }
+
+        // A first launch walks the tutorial from the map into the first game and back to the
+        // street, where it points at the quest button: only that button can be used.
+        [Fact]
+        public void FirstLaunchWalksTheTutorialIntoTheFirstGameAndBack()
+        {
+            WalkToTheFirstQuest();
+            Assert.Equal("NewPlayerReward", PlayerPrefs.GetString("CurrentTutorialMilestone"));
+            Assert.Equal("Tap the quest button to claim your reward.", Read());
+            HUDPanel hud = PanelManager.Instance.GetPanel<HUDPanel>();
+            Assert.False(MasterController.Instance.IsUILocked(hud.GetQuestButton()));
+            Assert.True(MasterController.Instance.IsUILocked(hud.GetCafeButton()));
+        }
+
+        // A second launch goes on after the last milestone the first one reached (the reward for
+        // the first game): the step that takes the player back to the street, then the first quest.
+        [Fact]
+        public void SecondLaunchResumesWhereItStopped()
+        {
+            string dataPath = WalkToTheFirstQuest();
+
+            Host.Boot.Start(dataPath);
+            StandIn.Player.Frames(300);
+            Assert.True(TutorialManager.Instance.IsTutorialActive);
+            Assert.Equal(10, Step);
+            StandIn.Pointer.Click(Host.Commands.Find("MainStreetIcon"));
+            StandIn.Player.Frames(300);
+            Assert.Equal(Scenes.MainStreet, MasterController.Instance.currentGame);
+            Assert.Equal(11, Step);
+            Assert.Equal("Tap the quest button to claim your reward.", Text("message"));
+        }
+
+        // A game's first play shows its tutorial before the round (a tap in the bubble's first half
+        // second does nothing); once a round is played, the next play starts without it. The player
+        // has finished the first-time tutorial in an earlier session.
+        [Fact]
+        public void GameTutorialShowsOnTheFirstPlayOnly()
+        {
+            StandIn.Player.DataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", System.Guid.NewGuid().ToString("N"));
+            PlayerPrefs.SetInt("TutorialStateVersioned", 23);
+            PlayerPrefs.SetString("CurrentTutorialMilestone", "CompleteTutorial");
+            Host.Boot.Start(StandIn.Player.DataPath);
+            StandIn.Player.Frames(60);
+            StandIn.Pointer.Click(Host.Commands.Find("AppInformationCloseButton"));
+            StandIn.Player.Frames(120);
+            Assert.False(TutorialManager.Instance.IsTutorialActive);
+            Assert.False(Bubble.gameObject.activeInHierarchy);
+
+            MasterController.Instance.LoadGame(Scenes.CupcakeShop);
+            for (int i = 0; i < 300 && !Bubble.gameObject.activeInHierarchy; i++)
+                StandIn.Player.Frames(1);
+            Assert.Equal("Make the cupcake your customer ordered: pick the frosting and the topping!", Text("message"));
+            StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
+            Assert.True(Bubble.gameObject.activeInHierarchy);
+            StandIn.Player.Frames(40);
+            StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
+            Assert.False(Bubble.gameObject.activeInHierarchy);
+
+            // The round: the ordered frosting, then the ordered topping.
+            StandIn.Player.Frames(200);
+            foreach (string part in new[] { "orderedFrosting", "orderedToppings" })
+            {
+                string sprite = Host.Commands.Find(part).GetComponent<UnityEngine.UI.Image>().sprite.name;
+                StandIn.Pointer.Click(Host.Commands.Find(sprite.Substring(sprite.LastIndexOf('/') + 1)));
+                StandIn.Player.Frames(200);
+            }
+            StandIn.Player.Frames(300);
+            Assert.True(PlayerController.Instance.HasGameBeenPlayed(Scenes.CupcakeShop));
+
+            MasterController.Instance.LoadGame(Scenes.CupcakeShop);
+            for (int i = 0; i < 300 && !Bubble.gameObject.activeInHierarchy; i++)
+                StandIn.Player.Frames(1);
+            Assert.False(Bubble.gameObject.activeInHierarchy);
+            Assert.Equal(Scenes.CupcakeShop, MasterController.Instance.currentGame);
+        }
+    }
+}
