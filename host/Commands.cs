@@ -38,6 +38,9 @@ namespace Host
                             go.SendMessage(words[2], SendMessageOptions.DontRequireReceiver);
                     });
                     break;
+                case "type":
+                    WithObject(words, 1, output, go => Type(go, string.Join(" ", words.Skip(2))));
+                    break;
                 case "hit":
                     // The contact as the physics engine reports it: entered, then one step touching.
                     WithObject(words, 1, output, a => WithObject(words, 2, output, b =>
@@ -75,6 +78,23 @@ namespace Host
             Camera camera = Camera.main;
             Vector3 point = camera != null ? camera.WorldToScreenPoint(go.transform.position) : go.transform.position;
             StandIn.InputFeed.Touch(point.x, point.y);
+        }
+
+        // What the on-screen keyboard does: the field takes the text and editing ends.
+        static void Type(GameObject go, string text)
+        {
+            var field = go.GetComponent<UnityEngine.UI.InputField>();
+            var tmpField = go.GetComponent<TMPro.TMP_InputField>();
+            if (field != null)
+            {
+                field.text = text;
+                field.DeactivateInputField();
+            }
+            if (tmpField != null)
+            {
+                tmpField.text = text;
+                tmpField.DeactivateInputField();
+            }
         }
 
         // An active object by name (or path); NAME#N is the N-th active object of that name, from 1.

@@ -7,6 +7,7 @@ namespace Tests
     {
         static MasterController BootMaster()
         {
+            StandIn.ParseServer.Reset();
             TestSetup.FreshStart();
             StandIn.Player.Frames(30);
             return MasterController.Instance;
@@ -16,6 +17,7 @@ namespace Tests
         public void ManagersLoadTheSeededFiguresAndDrawByTheGlobalWeights()
         {
             MasterController master = BootMaster();
+            UnityEngine.Random.InitState(7);
             Assert.True(master.ShopkinManager.LoadedFromServer);
             Assert.Equal(20, master.ShopkinManager.GetCallarix().Count);
 

@@ -112,5 +112,110 @@ namespace Tests
             Player.Frames(300);
             Assert.Equal(0, EndScore());
         }
+
+        // A putt: the aim's ray lands on the green behind the ball, the drag is released.
+        static GolfBallShot Putt()
+        {
+            Contacts.RayHit(Host.Commands.Find("Ground"));
+            InputFeed.Drag(540, 600, 540, 300);
+            Player.Frames(20);
+            return new GolfBallShot(Object.FindObjectOfType<Callarix.MiniGolf.GolfBall>());
+        }
+
+        class GolfBallShot
+        {
+            public readonly Callarix.MiniGolf.GolfBall Ball;
+            public GolfBallShot(Callarix.MiniGolf.GolfBall ball) { Ball = ball; }
+        }
+
+        static GameObject CurrentHole()
+        {
+            return Object.FindObjectsOfType<Callarix.MiniGolf.Hole>().Single().gameObject;
+        }
+
+        // Each hole sunk is +5 and brings the next: six holes (two easy, two medium, two hard) make 30.
+        [Fact]
+        public void MiniGolfRound()
+        {
+            Play(Scenes.MiniGolf);
+            Assert.True(Callarix.MiniGolf.MiniGolfController.Instance.IsGameRunning);
+            for (int hole = 1; hole <= 6; hole++)
+            {
+                GolfBallShot shot = Putt();
+                Assert.True(shot.Ball.IsMoving);
+                Contacts.Hit(shot.Ball.gameObject, CurrentHole());
+                Assert.False(shot.Ball.gameObject.activeSelf);
+                Player.Frames(300);
+            }
+            Player.Frames(300);
+            Assert.Equal(30, EndScore());
+        }
+
+        // Out of shots: the ball comes to rest after the hole's second shot and the game ends.
+        [Fact]
+        public void MiniGolfOutOfShotsEndsTheGame()
+        {
+            Play(Scenes.MiniGolf);
+            for (int i = 0; i < 2; i++)
+            {
+                GolfBallShot shot = Putt();
+                Assert.True(shot.Ball.IsMoving);
+                shot.Ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
+                Player.Frames(5);
+            }
+            Assert.False(Callarix.MiniGolf.MiniGolfController.Instance.IsGameRunning);
+            Player.Frames(300);
+            Assert.Equal(0, EndScore());
+        }
+
+        // A ball running into a wall (the "Ground" layer) bounces back off it.
+        [Fact]
+        public void MiniGolfBallBouncesOffAWall()
+        {
+            Play(Scenes.MiniGolf);
+            GolfBallShot shot = Putt();
+            Rigidbody body = shot.Ball.GetComponent<Rigidbody>();
+            Assert.True(body.velocity.z > 0f);
+            GameObject wall = Object.FindObjectsOfType<Transform>().Single(t => t.name == "Wall" && t.gameObject.activeInHierarchy).gameObject;
+            Contacts.RayHit(wall);
+            Contacts.Hit(shot.Ball.gameObject, wall);
+            Player.Frames(3);
+            Assert.True(body.velocity.z < 0f);
+        }
+
+        // The event street, opened as the map opens a street: the camera passing into the Christmas
+        // segment shows it; its building (unlocked for 30 keys if locked) opens Gift Run.
+        [Fact]
+        public void EventStreetOpensTheEventGame()
+        {
+            string dataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "callarix-tests", System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dataPath);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dataPath, "playerprefs.json"), "{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"PlayerCurrency_Keys\":30}}");
+            Host.Boot.Start(dataPath);
+            Player.Frames(200);
+            MasterController.Instance.LoadStreet(Scenes.EventStreet);
+            Player.Frames(500);
+            Assert.Equal(Scenes.EventStreet, MasterController.Instance.currentGame);
+
+            Contacts.Hit(Host.Commands.Find("Main Camera"), Host.Commands.Find("GiftRunTrigger"));
+            Assert.True(Host.Commands.Find("GiftRunDecoration").activeSelf);
+            Assert.False(Host.Commands.Find("TrickOrTreatSegment").transform.Find("TrickOrTreatDecoration").gameObject.activeSelf);
+
+            // Unless it is the running event's store, the shop is locked: the tap offers it for keys.
+            if (!StoreSettingsController.Instance.IsStoreUnlocked(Scenes.GiftRun))
+            {
+                Contacts.RayHit(Host.Commands.Find("GiftRunBuilding"));
+                InputFeed.Touch(100, 100);
+                Player.Frames(30);
+                PanelManager.Instance.GetPanel<UnlockShopPanel>().UnlockStore();
+                Player.Frames(30);
+                Assert.True(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.GiftRun));
+            }
+
+            Contacts.RayHit(Host.Commands.Find("GiftRunBuilding"));
+            InputFeed.Touch(100, 100);
+            Player.Frames(300);
+            Assert.Equal(Scenes.GiftRun, MasterController.Instance.currentGame);
+        }
     }
 }

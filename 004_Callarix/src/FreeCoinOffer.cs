@@ -105,7 +105,7 @@ public class FreeCoinOffer : MonoBehaviour {
 		// A missing key falls back to a far-past time, so a first launch counts as long ago. The
 		// value is written with DateTime.Now.ToString and read back with DateTime.Parse, both in
 		// the current culture.
-		DateTime lastTime = DateTime.Parse(PlayerPrefs.GetString(key, new DateTime(2000, 1, 1).ToString()));
+		DateTime lastTime = DateTime.Parse(TorvaRa.MKPlayerPrefs.GetString(key, new DateTime(2000, 1, 1).ToString()));
 		// For example, a last offer 12 minutes ago exceeds 5 and sets 1 round, so an offer can
 		// come after the first round, while 2 minutes ago sets 5 rounds.
 		if((DateTime.Now - lastTime ).TotalMinutes > minTimeBetweenOffers) {
@@ -146,7 +146,7 @@ public class FreeCoinOffer : MonoBehaviour {
 		if(roundsUntilNextOffer <= 0 && TorvaRa.MKAdManager.AdAvailable()) {
 			
 			// Start reads this in the next session.
-			PlayerPrefs.SetString("FreeCoins:LastOfferTime", DateTime.Now.ToString());
+			TorvaRa.MKPlayerPrefs.SetString("FreeCoins:LastOfferTime", DateTime.Now.ToString());
 			
 			this.endGameType = endGameType;
 			roundsUntilNextOffer = gamesBetweenOffers;

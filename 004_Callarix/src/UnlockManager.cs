@@ -44,12 +44,12 @@ public class UnlockManager
 
 	/// <summary>
 	/// True means the offer cannot be shown. It is open only after the tutorial, once a lock date
-	/// has been set, before that date passes, and while the starter pack pref is still false.
+	/// has been set, before that date passes, and while the starter pack is not bought.
 	/// </summary>
 	public bool IsStarterPackOfferLocked
 	{
 		get {
-			if(Singleton<TutorialManager>.Instance.IsTutorialComplete && starterPackOfferLock > DateTime.MinValue && DateTime.Now < starterPackOfferLock && !MKPlayerPrefs.GetBool(STARTER_PACK_NAME, false))
+			if(Singleton<TutorialManager>.Instance.IsTutorialComplete && starterPackOfferLock > DateTime.MinValue && DateTime.Now < starterPackOfferLock && !MKIAPManager.HasPurchasedItem(STARTER_PACK_NAME))
 			{
 				return false;
 			} 
@@ -70,7 +70,7 @@ public class UnlockManager
         {
             if (Singleton<TutorialManager>.Instance.IsTutorialComplete && 
                 DateTime.Now < starterPackOfferLock && 
-                !MKPlayerPrefs.GetBool(STARTER_PACK_NAME, false))
+                !MKIAPManager.HasPurchasedItem(STARTER_PACK_NAME))
             {
                 return true;
             }

@@ -117,6 +117,161 @@ namespace Host
                     Set(controller, controllerType, "OnScreenRightTouch", new UnityEngine.Events.UnityEvent());
                     GameExtras();
                 });
+
+                StandIn.Player.RegisterScene("Callarix_MiniGolf", () =>
+                {
+                    // The camera sits on a pivot the game moves from hole to hole.
+                    GameObject pivot = Root("CameraPivot");
+                    GameObject camera = Child(pivot, "Main Camera", "UnityEngine.Camera");
+                    camera.tag = "MainCamera";
+                    camera.GetComponent<Camera>().orthographic = true;
+                    GameObject prefabs = Prefabs();
+
+                    // The green: a collider on the "Ground" layer, what the aim's ray lands on.
+                    GameObject ground = Root("Ground", "UnityEngine.BoxCollider");
+                    ground.layer = LayerMask.NameToLayer("Ground");
+                    ground.transform.position = new Vector3(0f, 0f, -20f);
+
+                    // Six holes, two of each difficulty, 20 units apart; two shots each.
+                    const string levelType = "Callarix.MiniGolf.Level";
+                    Type difficulty = game.GetType("Callarix.MiniGolf.Difficulty");
+                    string[] difficulties = { "Easy", "Easy", "Medium", "Medium", "Hard", "Hard" };
+                    Array levels = Array.CreateInstance(game.GetType(levelType), difficulties.Length);
+                    for (int i = 0; i < difficulties.Length; i++)
+                    {
+                        GameObject level = Root("Level" + (i + 1), levelType);
+                        level.transform.position = new Vector3(i * 20f, 0f, 0f);
+                        Set(level, levelType, "difficulty", Enum.Parse(difficulty, difficulties[i]));
+                        Set(level, levelType, "cameraTransform", Child(level, "CameraPoint").transform);
+                        Set(level, levelType, "cameraSize", 5f);
+                        GameObject tee = Child(level, "Tee");
+                        tee.transform.localPosition = new Vector3(0f, 0f, -3f);
+                        Set(level, levelType, "startTransform", tee.transform);
+                        GameObject hole = Child(level, "Hole", "UnityEngine.SphereCollider", "Callarix.MiniGolf.Hole");
+                        hole.GetComponent<Collider>().isTrigger = true;
+                        hole.transform.localPosition = new Vector3(0f, 0f, 3f);
+                        Child(level, "Wall", "UnityEngine.BoxCollider").layer = LayerMask.NameToLayer("Ground");
+                        levels.SetValue(level.GetComponent(game.GetType(levelType)), i);
+                    }
+
+                    // The ball: tagged "Player" (what the hole tests for), its front collider a trigger
+                    // (what meets the walls), its follow-canvas first.
+                    GameObject ball = Child(prefabs, "GolfBall", "UnityEngine.Rigidbody", "UnityEngine.BoxCollider", "Callarix.MiniGolf.GolfBall", "Callarix.MiniGolf.Controls");
+                    ball.tag = "Player";
+                    ball.GetComponent<Collider>().isTrigger = true;
+                    Child(ball, "BallCanvas");
+                    Child(ball, "BallModel", "UnityEngine.Animator");
+                    Set(ball, "Callarix.MiniGolf.GolfBall", "googy", Child(ball, "Googy"));
+                    Set(ball, "Callarix.MiniGolf.GolfBall", "appearParticle", Child(ball, "AppearParticle"));
+                    Set(ball, "Callarix.MiniGolf.Controls", "raycaster", Child(ball, "AimLine", "LineRaycaster"));
+
+                    // The golf screen: power bar, shots left and the panel between holes.
+                    GameObject canvas = Root("MiniGolfCanvas", "UnityEngine.Canvas");
+                    GameObject powerBar = Child(canvas, "PowerBar", "Callarix.MiniGolf.PowerBar");
+                    Set(powerBar, "Callarix.MiniGolf.PowerBar", "powerBarTransform", Child(powerBar, "PowerFill", "UnityEngine.RectTransform"));
+                    GameObject ui = Child(canvas, "MiniGolfUI", "Callarix.MiniGolf.MiniGolfUI");
+                    Set(ui, "Callarix.MiniGolf.MiniGolfUI", "shotsLeft_TMP", Child(ui, "ShotsLeftText", "TMPro.TextMeshProUGUI"));
+                    GameObject transition = Child(ui, "TransitionPanel", "MiniGolfTransitionPanel");
+                    transition.SetActive(false);
+                    Set(ui, "Callarix.MiniGolf.MiniGolfUI", "transitionPanel", transition);
+                    GameObject follow = Root("BallFollowCanvas", "FollowObject");
+
+                    const string controllerType = "Callarix.MiniGolf.MiniGolfController";
+                    GameObject controller = Root("MiniGolfController", controllerType);
+                    Set(controller, "Callarix.GameController", "game", Scene("MiniGolf"));
+                    Set(controller, controllerType, "golfBallPrefab", ball);
+                    Set(controller, controllerType, "canvasFollow", follow);
+                    Set(controller, controllerType, "levels", levels);
+                    GameExtras();
+                });
+
+                StandIn.Player.RegisterScene("Callarix_EventStreet", EventStreet);
+            }
+
+            // The event street: three segments side by side (Halloween, Christmas, Easter), each with
+            // its game's building and a trigger the camera passes to switch to it; the running
+            // event unlocks its own building.
+            static void EventStreet()
+            {
+                GameObject camera = Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Rigidbody", "UnityEngine.BoxCollider", "Callarix.Hub.CameraPan");
+                camera.tag = "MainCamera";
+                camera.transform.position = new Vector3(0f, 5f, -20f);
+                GameObject follow = Root("CameraFollow", "CamScroll");
+                follow.transform.position = camera.transform.position;
+                Set(follow, "CamScroll", "minX", -10f);
+                Set(follow, "CamScroll", "softMinX", 0f);
+                Set(follow, "CamScroll", "maxX", 70f);
+                Set(follow, "CamScroll", "softMaxX", 60f);
+                Set(camera, "Callarix.Hub.CameraPan", "followObject", follow);
+                Set(camera, "Callarix.Hub.CameraPan", "velocityScalar", 5f);
+                Root("ShopkinRendererController", "ShopkinRendererController");
+
+                GameObject prefabs = Prefabs();
+                Set(camera, "Callarix.Hub.CameraPan", "hubTouchIndicatorPrefab", Child(prefabs, "HubTouchIndicator", "HubTouchIndicator"));
+                GameObject questHolder = Child(prefabs, "QuestHolderStreet", "BetterButton", "QuestHolderStreet");
+                GameObject coin = Child(prefabs, "HubCoin", "Callarix.Hub.HubCoinParent");
+                GameObject coinBody = Child(coin, "Coin", "UnityEngine.Animator", "UnityEngine.BoxCollider", "Callarix.Hub.HubCoin");
+                Set(coin, "Callarix.Hub.HubCoinParent", "hubCoin", coinBody);
+                Set(coinBody, "Callarix.Hub.HubCoin", "tweenTarget", coinBody);
+
+                const string hubType = "Callarix.Hub.HubEventController";
+                GameObject hub = Root("HubEventController", hubType);
+                GameObject streetScene = Root("Street");
+                Set(hub, "Callarix.GameController", "game", Scene("EventStreet"));
+                Set(hub, "Callarix.GameController", "hasCountdown", false);
+                Set(hub, "Callarix.Hub.HubController", "streetScene", streetScene);
+                Set(hub, "Callarix.Hub.HubController", "questHolderPrefab", questHolder);
+                Set(hub, "Callarix.Hub.HubController", "cameraPanner", camera);
+                Set(hub, "Callarix.Hub.HubController", "camFollowObject", follow);
+                Set(hub, "Callarix.Hub.HubController", "coin", coin);
+                Set(hub, "Callarix.Hub.HubController", "shopkinCoin", coin);
+                Set(hub, "Callarix.Hub.HubController", "totalShopkinCount", 2);
+                Set(hub, "Callarix.Hub.HubController", "totalShopkinCountOldDevice", 1);
+                Set(hub, hubType, "transitionTime", 1f);
+                foreach (string moon in new[] { "halloweenMoon", "christmasMoon", "easterMoon" })
+                {
+                    GameObject body = Root(char.ToUpper(moon[0]) + moon.Substring(1));
+                    body.transform.position = new Vector3(0f, 25f, 30f);
+                    Set(hub, hubType, moon, body.transform);
+                }
+
+                string[] games = { "TrickOrTreat", "GiftRun", "MiniGolf" };
+                string[][] characters = { new[] { "AppleBlossom", "KookieCookie" }, new[] { "CheekyChocolate", "PoppyCorn" }, new[] { "AppleBlossom", "PoppyCorn" } };
+                Type segmentType = game.GetType("EventStreetSegment");
+                Array segments = Array.CreateInstance(segmentType, games.Length);
+                for (int i = 0; i < games.Length; i++)
+                {
+                    GameObject segment = Child(streetScene, games[i] + "Segment", "EventStreetSegment");
+                    segment.transform.position = new Vector3(i * 30f, 0f, 0f);
+                    Set(segment, "EventStreetSegment", "segmentName", Scene(games[i]));
+                    Set(segment, "EventStreetSegment", "callarix", characters[i]);
+                    Set(segment, "EventStreetSegment", "priorityCallarix", new string[0]);
+                    var spots = new Transform[2];
+                    for (int j = 0; j < spots.Length; j++)
+                    {
+                        spots[j] = Child(segment, "ShopkinPosition" + j).transform;
+                        spots[j].localPosition = new Vector3(j * 10f + 5f, 0f, 0f);
+                    }
+                    Set(segment, "EventStreetSegment", "shopkinPositions", spots);
+                    GameObject decoration = Child(segment, games[i] + "Decoration");
+                    decoration.SetActive(false);
+                    Set(segment, "EventStreetSegment", "miscellaneous", new[] { decoration });
+                    segments.SetValue(segment.GetComponent(segmentType), i);
+
+                    GameObject building = Child(segment, games[i] + "Building", "UnityEngine.Animator", "UnityEngine.BoxCollider", "Callarix.Hub.HubInteractableBuilding");
+                    building.transform.localPosition = new Vector3(10f, 0f, 5f);
+                    Set(building, "Callarix.Hub.HubInteractableBuilding", "game", Scene(games[i]));
+                    GameObject sign = Child(building, "LockedSign");
+                    sign.SetActive(false);
+                    Set(building, "Callarix.Hub.HubInteractableBuilding", "lockedSign", sign);
+
+                    GameObject trigger = Child(segment, games[i] + "Trigger", "UnityEngine.BoxCollider", "EventStreetTrigger");
+                    trigger.GetComponent<Collider>().isTrigger = true;
+                    Set(trigger, "EventStreetTrigger", "segment", segment);
+                }
+                Set(hub, hubType, "segments", segments);
+                Root("EventStreetEventChecker", "EventStreetEventChecker");
+                Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
             }
 
             // The game's camera, orthographic as the 2D games have it.

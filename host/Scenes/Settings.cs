@@ -65,6 +65,19 @@ namespace Host
             }
             Set(gate.gameObject, "ParentGatePanel", "buttons", images);
 
+            // The HUD's more-games button and the panel's store link for one game.
+            Transform moreGames = canvas.transform.Find("MoreGamesPanel");
+            if (moreGames != null)
+            {
+                Button(hud.gameObject, "MoreGamesButton", "MoreGamesButtonPressed");
+                GameObject link = Child(moreGames.gameObject, "MoreGamesChefClub", "MoreGamesButton", "UnityEngine.UI.Button");
+                Set(link, "MoreGamesButton", "game", "ChefClub");
+                Set(link, "MoreGamesButton", "websiteIOS", "https://apps.apple.com/chefclub");
+                Set(link, "MoreGamesButton", "websiteAndroid", "https://play.google.com/chefclub");
+                Component linkButton = link.GetComponent(game.GetType("MoreGamesButton"));
+                link.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => linkButton.GetType().GetMethod("OnClick").Invoke(linkButton, null));
+            }
+
             // The dialog's tick and close buttons.
             Button(dialog.gameObject, "DialogTickButton", "OnTickPressed");
             Button(dialog.gameObject, "DialogCloseButton", "OnClosePressed");
@@ -86,7 +99,7 @@ namespace Host
             GameObject go = Child(panel, "LanguageDropDown", "UnityEngine.UI.Button");
             // The list starts open; the dropdown closes it when it preselects the language.
             GameObject view = Child(go, "LanguageScrollView", "UnityEngine.UI.ScrollRect");
-            GameObject content = Child(view, "LanguageContent");
+            GameObject content = Child(go, "LanguageContent");
             GameObject selectedTmp = Child(go, "LanguageSelected", "TMPro.TextMeshProUGUI");
             GameObject selectedBasic = Child(go, "LanguageSelectedBasic", "UnityEngine.UI.Text");
             Add(go, "UI_CustomDropDown");

@@ -21,6 +21,8 @@ namespace Host
     public static partial class SceneTable
     {
         static readonly string[] streets = { "MainStreet", "FashionStreet", "FoodStreet", "PartyStreet", "VacationStreet", "LilSecretsStreet" };
+        // The map's icons: the streets and the event street (its scene is in EventGames.cs).
+        static readonly string[] mapStreets = streets.Concat(new[] { "EventStreet" }).ToArray();
 
         // The twelve locket locations (UnlockManager draws three of 0..11), spread over the streets
         // outside Lil Secrets Street.
@@ -70,19 +72,19 @@ namespace Host
                 Add(camera, "OverworldCameraController");
                 GameObject map = Root("Map");
                 Type iconType = game.GetType("Callarix.Hub.HubInteractableOverworld");
-                Array icons = Array.CreateInstance(iconType, streets.Length);
-                for (int i = 0; i < streets.Length; i++)
+                Array icons = Array.CreateInstance(iconType, mapStreets.Length);
+                for (int i = 0; i < mapStreets.Length; i++)
                 {
-                    string type = streets[i] == "LilSecretsStreet" ? "Callarix.Hub.HubInteractableLilSecretsOverworld" : iconType.FullName;
-                    GameObject icon = Child(map, streets[i] + "Icon", "UnityEngine.Animator", "UnityEngine.BoxCollider", type, "UnityEngine.EventSystems.EventTrigger");
+                    string type = mapStreets[i] == "LilSecretsStreet" ? "Callarix.Hub.HubInteractableLilSecretsOverworld" : iconType.FullName;
+                    GameObject icon = Child(map, mapStreets[i] + "Icon", "UnityEngine.Animator", "UnityEngine.BoxCollider", type, "UnityEngine.EventSystems.EventTrigger");
                     icon.transform.position = new Vector3(i * 10f, 0f, 10f);
-                    Set(icon, iconType.FullName, "street", Enum.Parse(game.GetType("Scenes"), streets[i]));
+                    Set(icon, iconType.FullName, "street", Enum.Parse(game.GetType("Scenes"), mapStreets[i]));
                     Component interactable = icon.GetComponent(iconType);
                     var tap = new EventTrigger.Entry { eventID = EventTriggerType.PointerClick };
                     tap.callback.AddListener(data => iconType.GetMethod("Interact").Invoke(interactable, null));
                     icon.GetComponent<EventTrigger>().triggers.Add(tap);
                     icons.SetValue(interactable, i);
-                    if (streets[i] == "LilSecretsStreet")
+                    if (mapStreets[i] == "LilSecretsStreet")
                         Set(icon, type, "lockedColor", new Color(0.5f, 0.5f, 0.5f, 1f));
                 }
                 Set(camera, "OverworldCameraRayCaster", "overworldLocations", icons);

@@ -137,6 +137,8 @@ namespace StandIn
                         if (!registered.Contains(email))
                             return "false";
                         codes[email] = random.Next(100000, 1000000).ToString();
+                        // The mail that would go out, where someone at the host can read it.
+                        Console.WriteLine("[NewsletterServer] verification code for " + email + ": " + codes[email]);
                         return "true";
                     case ValidateEmail:
                         string sent;

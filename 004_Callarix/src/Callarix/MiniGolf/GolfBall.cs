@@ -99,7 +99,7 @@ namespace Callarix.MiniGolf {
 				return Vector3.zero;
 			}
 			// Cast starts one radius behind the ball, so a wall it already overlaps is still hit.
-			if (Physics.Raycast(transform.position - normal * Radius, normal, out RaycastHit hit, 1 + Radius, LayerMask.NameToLayer("Ground"))) {
+			if (Physics.Raycast(transform.position - normal * Radius, normal, out RaycastHit hit, 1 + Radius, 1 << LayerMask.NameToLayer("Ground"))) {
 				return hit.normal;
 			} else {
 				Debug.LogError("No wall found");

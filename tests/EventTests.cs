@@ -1,0 +1,163 @@
+// The seasonal event (a day inside it, and its buy-out day) and the advent calendar (a door, the
+// last door). The event's dates are the server row's data, set here relative to today. The
+// calendar only shows before 2018-01-10 (AdventCalendarController's date check, kept), so its
+// tests open the panel as the map's pop-up chain would and claim from there.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using TorvaRa;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class EventTests
+    {
+        // Boots a save holding these ints (and the tutorial done) to the map, with the server
+        // holding only the given event row (and the player at eventLevel in it).
+        static void BootToMap(JObject ints, Dictionary<string, object> eventRow = null, int eventLevel = 0)
+        {
+            string serverData = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(serverData);
+            StandIn.ParseServer.DataFolder = serverData;
+            StandIn.ParseServer.Reset();
+            if (eventRow != null)
+                ints[StandIn.ParseServer.Insert("Events", eventRow).ObjectId + "_EVENT_LEVEL"] = eventLevel;
+
+            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            ints["TOS"] = 1;
+            ints["TutorialStateVersioned"] = 100;
+            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints }.ToString());
+            Host.Boot.Start(dataPath);
+            StandIn.Player.Frames(300);
+        }
+
+        static Dictionary<string, object> EventRow(int startDays, int endDays, int contingencyDays) => new Dictionary<string, object>
+        {
+            ["StartDate"] = DateTime.Today.AddDays(startDays),
+            ["EndDate"] = DateTime.Today.AddDays(endDays),
+            ["ContingencyDate"] = DateTime.Today.AddDays(contingencyDays),
+            ["NumEventQuests"] = 14,
+            ["EventStore"] = "GiftRun",
+        };
+
+        static void Reseed()
+        {
+            StandIn.ParseServer.DataFolder = Path.Combine(AppContext.BaseDirectory, "Parse", "data");
+            StandIn.ParseServer.Reset();
+        }
+
+        static EventSubPanel ShowEventTab()
+        {
+            PanelManager.Instance.GetPanel<QuestPanel>().ShowPanel<EventSubPanel>();
+            StandIn.Player.Frames(10);
+            return UnityEngine.Object.FindObjectOfType<EventSubPanel>();
+        }
+
+        static bool Shown(EventSubPanel tab, string part) => tab.transform.Find(part) != null
+            ? tab.transform.Find(part).gameObject.activeSelf
+            : ((GameObject)typeof(EventSubPanel).GetField(part, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tab)).activeSelf;
+
+        [Fact]
+        public void DayInsideTheEventIsActive()
+        {
+            try
+            {
+                BootToMap(new JObject(), EventRow(-5, 20, 10), 3);
+                Assert.Equal(EventState.Active, EventController.Instance.EventState);
+                Assert.False(QuestController.Instance.GetEventSlot().DisableSlot);
+                Assert.True(StoreSettingsController.Instance.GetStoreSettings(Scenes.GiftRun).Unlocked);
+                EventSubPanel tab = ShowEventTab();
+                Assert.True(Shown(tab, "ActivePanel"));
+                Assert.False(Shown(tab, "BuyOutPanel"));
+                string countdown = StandIn.Texts.All().First(t => t.Item1.name == "TimeRemainingBeforeLock").Item2;
+                Assert.StartsWith("Event ends in 19d", countdown);
+                // The reward walk shows the three quests done.
+                Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => Host.Commands.Find("RewardIcon" + i + "/Complete").GetComponent<UnityEngine.UI.Image>().enabled));
+            }
+            finally { Reseed(); }
+        }
+
+        [Fact]
+        public void BuyOutDayBuysTheRewardForGems()
+        {
+            try
+            {
+                BootToMap(new JObject { ["PlayerCurrency_Gems"] = 2000 }, EventRow(-20, 1, -5), 3);
+                Assert.Equal(EventState.BuyOut, EventController.Instance.EventState);
+                EventSubPanel tab = ShowEventTab();
+                Assert.True(Shown(tab, "BuyOutPanel"));
+                Assert.Equal("1350", StandIn.Texts.All().First(t => t.Item1.name == "BuyOutButtonText").Item2);
+
+                tab.BuyOutPressed();
+                StandIn.Player.Frames(10);
+                Assert.True(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
+                PanelManager.Instance.GetPanel<DialogPanel>().OnTickPressed();
+                StandIn.Player.Frames(10);
+                Assert.Equal(650, (int)PlayerCurrency.Instance.Gems);
+                var gift = PanelManager.Instance.GetPanel<FurnitureGiftPanel>();
+                Assert.True(gift.isActiveAndEnabled);
+                gift.TapPanel();
+                StandIn.Player.Frames(10);
+                Assert.Equal(2, MKPlayerPrefs.GetInt("Cafe_Unlockable_Table_Christmas", 1));
+                Assert.Equal(EventState.Over, EventController.Instance.EventState);
+                Assert.False(StoreSettingsController.Instance.GetStoreSettings(Scenes.GiftRun).Unlocked);
+            }
+            finally { Reseed(); }
+        }
+
+        [Fact]
+        public void BuyOutWithTooFewGemsOpensTheGemStore()
+        {
+            try
+            {
+                BootToMap(new JObject { ["PlayerCurrency_Gems"] = 1000 }, EventRow(-20, 1, -5));
+                ShowEventTab().BuyOutPressed();
+                StandIn.Player.Frames(10);
+                Assert.False(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
+                Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().isActiveAndEnabled);
+                Assert.Equal(1000, (int)PlayerCurrency.Instance.Gems);
+                Assert.Equal(EventState.BuyOut, EventController.Instance.EventState);
+            }
+            finally { Reseed(); }
+        }
+
+        static void ClaimADoor()
+        {
+            Assert.False(AdventCalendarController.Instance.CheckAventCalendar());
+            PanelManager.Instance.ShowPanel<AdventCalendarPanel>();
+            StandIn.Player.Frames(10);
+            PanelManager.Instance.GetPanel<AdventCalendarPanel>().ClaimReward();
+            StandIn.Player.Frames(120);
+            var gift = PanelManager.Instance.GetPanel<GiftOpenPanel>();
+            Assert.True(gift.isActiveAndEnabled);
+            gift.Close();
+            StandIn.Player.Frames(10);
+        }
+
+        [Fact]
+        public void AdventDoorGivesItsReward()
+        {
+            BootToMap(new JObject());
+            ClaimADoor();
+            Assert.Equal(10, (int)PlayerCurrency.Instance.Gems);
+            Assert.Equal(1, MKPlayerPrefs.GetInt(AdventCalendarController.UNLOCK_COUNT, 0));
+            Assert.Equal(DateTime.Today, MKPlayerPrefs.GetDate(AdventCalendarController.LAST_UNLOCK_DATE, DateTime.MinValue).Date);
+        }
+
+        [Fact]
+        public void LastAdventDoorGivesTheCalendarFurniture()
+        {
+            BootToMap(new JObject { [AdventCalendarController.UNLOCK_COUNT] = 23 });
+            ClaimADoor();
+            Assert.Equal(24, MKPlayerPrefs.GetInt(AdventCalendarController.UNLOCK_COUNT, 0));
+            var gift = PanelManager.Instance.GetPanel<FurnitureGiftPanel>();
+            Assert.True(gift.isActiveAndEnabled);
+            gift.TapPanel();
+            Assert.Equal(2, MKPlayerPrefs.GetInt("Cafe_Unlockable_ArtPortrait_Christmas", 1));
+        }
+    }
+}
