@@ -4,31 +4,12 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
+using static Tests.TestSetup;
+
 namespace Tests
 {
     public class EventGamesTests
     {
-        // From the hub into the game, as the event street's building does, through its countdown.
-        static void Play(Scenes game)
-        {
-            TestSetup.BootToHub();
-            UnityEngine.Random.InitState(7);
-            MasterController.Instance.LoadGame(game);
-            Player.Frames(300);
-        }
-
-        static int EndScore()
-        {
-            EndGamePanel panel = PanelManager.Instance.GetPanel<EndGamePanel>();
-            Assert.True(panel.gameObject.activeSelf);
-            return int.Parse(Texts.All().Last(t => t.Item1.name == "finalScoreText").Item2);
-        }
-
-        static int HudScore()
-        {
-            return int.Parse(Texts.All().Last(t => t.Item1.name == "scoreTextNormal").Item2);
-        }
-
         // Each turn some doors open: a costumed character tapped is +10, a plain one -5 (never below
         // 0). The first turn's plain door is tapped before anything is scored, so it stays at 0.
         [Fact]

@@ -6,37 +6,12 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
+using static Tests.TestSetup;
+
 namespace Tests
 {
     public class SledMatchJetTests
     {
-        // From the hub into the game, as a shop building does, through its countdown.
-        static void Play(Scenes game)
-        {
-            TestSetup.BootToHub();
-            UnityEngine.Random.InitState(7);
-            MasterController.Instance.LoadGame(game);
-            Player.Frames(300);
-        }
-
-        static GameObject Active(string name)
-        {
-            return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).First(g => g.name == name);
-        }
-
-        static int EndScore()
-        {
-            EndGamePanel panel = PanelManager.Instance.GetPanel<EndGamePanel>();
-            Assert.True(panel.gameObject.activeSelf);
-            return int.Parse(Texts.All().Last(t => t.Item1.name == "finalScoreText").Item2);
-        }
-
-        // The HUD's score.
-        static int HudScore()
-        {
-            return int.Parse(Texts.All().Last(t => t.Item1.name == "scoreTextNormal").Item2);
-        }
-
         // The first swap of two neighbours that does (or does not) line up three of a kind.
         static (MatchItem, MatchItem) FindSwap(bool matching)
         {

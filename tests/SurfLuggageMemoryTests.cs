@@ -4,36 +4,12 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
+using static Tests.TestSetup;
+
 namespace Tests
 {
     public class SurfLuggageMemoryTests
     {
-        // From the hub into the game, as a shop building does, through its countdown.
-        static void Play(Scenes game)
-        {
-            TestSetup.BootToHub();
-            UnityEngine.Random.InitState(7);
-            MasterController.Instance.LoadGame(game);
-            Player.Frames(300);
-        }
-
-        static GameObject Active(string name)
-        {
-            return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).First(g => g.name == name);
-        }
-
-        static int EndScore()
-        {
-            EndGamePanel panel = PanelManager.Instance.GetPanel<EndGamePanel>();
-            Assert.True(panel.gameObject.activeSelf);
-            return int.Parse(Texts.All().Last(t => t.Item1.name == "finalScoreText").Item2);
-        }
-
-        static int HudScore()
-        {
-            return int.Parse(Texts.All().Last(t => t.Item1.name == "scoreTextNormal").Item2);
-        }
-
         [Fact]
         public void SurfingRound()
         {

@@ -1,6 +1,9 @@
 // One engine for the whole process: the tests run one after another, each on fresh saved data.
 using System;
 using System.IO;
+using System.Linq;
+using StandIn;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +28,34 @@ namespace Tests
             StandIn.Pointer.Click(Host.Commands.Find("AppInformationCloseButton"));
             StandIn.Player.Frames(120);
             return dataPath;
+        }
+
+        // From the hub into the game, as a shop building does, through its countdown.
+        public static void Play(Scenes game)
+        {
+            BootToHub();
+            UnityEngine.Random.InitState(7);
+            MasterController.Instance.LoadGame(game);
+            Player.Frames(300);
+        }
+
+        public static GameObject Active(string name)
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).First(g => g.name == name);
+        }
+
+        // The score on the end-of-round panel.
+        public static int EndScore()
+        {
+            EndGamePanel panel = PanelManager.Instance.GetPanel<EndGamePanel>();
+            Assert.True(panel.gameObject.activeSelf);
+            return int.Parse(Texts.All().Last(t => t.Item1.name == "finalScoreText").Item2);
+        }
+
+        // The HUD's score.
+        public static int HudScore()
+        {
+            return int.Parse(Texts.All().Last(t => t.Item1.name == "scoreTextNormal").Item2);
         }
     }
 }
