@@ -25,7 +25,7 @@ namespace Host
                 case "click":
                     WithObject(words, 1, output, go =>
                     {
-                        if (!StandIn.Pointer.Click(go))
+                        if (!Tap(go))
                             output.WriteLine("nothing took the click on " + go.name);
                     });
                     break;
@@ -66,18 +66,20 @@ namespace Host
             return true;
         }
 
-        // A tap on the object: the event system's pointer events and, for an object with a collider,
-        // the touch at its place on screen whose ray the physics engine reports hitting it.
-        static void Tap(GameObject go)
+        // A tap on the object: the event system's pointer events or, when none takes it, for an object
+        // with a collider, the touch at its place on screen whose ray the physics engine reports hitting it.
+        static bool Tap(GameObject go)
         {
-            StandIn.Pointer.Click(go);
+            if (StandIn.Pointer.Click(go))
+                return true;
             if (go.GetComponentInChildren<Collider>() == null && go.GetComponentInChildren<Collider2D>() == null)
-                return;
+                return false;
             StandIn.Contacts.ClearRayHits();
             StandIn.Contacts.RayHit(go);
             Camera camera = Camera.main;
             Vector3 point = camera != null ? camera.WorldToScreenPoint(go.transform.position) : go.transform.position;
             StandIn.InputFeed.Touch(point.x, point.y);
+            return true;
         }
 
         // What the on-screen keyboard does: the field takes the text and editing ends.

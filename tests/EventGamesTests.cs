@@ -174,7 +174,7 @@ namespace Tests
             System.IO.File.WriteAllText(System.IO.Path.Combine(dataPath, "playerprefs.json"), "{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"PlayerCurrency_Keys\":30}}");
             Host.Boot.Start(dataPath);
             Player.Frames(200);
-            MasterController.Instance.LoadStreet(Scenes.EventStreet);
+            Pointer.Click(Host.Commands.Find("EventStreetIcon"));
             Player.Frames(500);
             Assert.Equal(Scenes.EventStreet, MasterController.Instance.currentGame);
 

@@ -13,7 +13,8 @@ using Xunit;
 
 namespace Tests
 {
-    public class EventTests
+    // Each test's server holds only its own rows; the seed files come back after it.
+    public class EventTests : IDisposable
     {
         // Boots a save holding these ints (and the tutorial done) to the map, with the server
         // holding only the given event row (and the player at eventLevel in it).
@@ -44,7 +45,7 @@ namespace Tests
             ["EventStore"] = "GiftRun",
         };
 
-        static void Reseed()
+        public void Dispose()
         {
             StandIn.ParseServer.DataFolder = Path.Combine(AppContext.BaseDirectory, "Parse", "data");
             StandIn.ParseServer.Reset();
@@ -64,65 +65,53 @@ namespace Tests
         [Fact]
         public void DayInsideTheEventIsActive()
         {
-            try
-            {
-                BootToMap(new JObject(), EventRow(-5, 20, 10), 3);
-                Assert.Equal(EventState.Active, EventController.Instance.EventState);
-                Assert.False(QuestController.Instance.GetEventSlot().DisableSlot);
-                Assert.True(StoreSettingsController.Instance.GetStoreSettings(Scenes.GiftRun).Unlocked);
-                EventSubPanel tab = ShowEventTab();
-                Assert.True(Shown(tab, "ActivePanel"));
-                Assert.False(Shown(tab, "BuyOutPanel"));
-                string countdown = StandIn.Texts.All().First(t => t.Item1.name == "TimeRemainingBeforeLock").Item2;
-                Assert.StartsWith("Event ends in 19d", countdown);
-                // The reward walk shows the three quests done.
-                Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => Host.Commands.Find("RewardIcon" + i + "/Complete").GetComponent<UnityEngine.UI.Image>().enabled));
-            }
-            finally { Reseed(); }
+            BootToMap(new JObject(), EventRow(-5, 20, 10), 3);
+            Assert.Equal(EventState.Active, EventController.Instance.EventState);
+            Assert.False(QuestController.Instance.GetEventSlot().DisableSlot);
+            Assert.True(StoreSettingsController.Instance.GetStoreSettings(Scenes.GiftRun).Unlocked);
+            EventSubPanel tab = ShowEventTab();
+            Assert.True(Shown(tab, "ActivePanel"));
+            Assert.False(Shown(tab, "BuyOutPanel"));
+            string countdown = StandIn.Texts.All().First(t => t.Item1.name == "TimeRemainingBeforeLock").Item2;
+            Assert.StartsWith("Event ends in 19d", countdown);
+            // The reward walk shows the three quests done.
+            Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => Host.Commands.Find("RewardIcon" + i + "/Complete").GetComponent<UnityEngine.UI.Image>().enabled));
         }
 
         [Fact]
         public void BuyOutDayBuysTheRewardForGems()
         {
-            try
-            {
-                BootToMap(new JObject { ["PlayerCurrency_Gems"] = 2000 }, EventRow(-20, 1, -5), 3);
-                Assert.Equal(EventState.BuyOut, EventController.Instance.EventState);
-                EventSubPanel tab = ShowEventTab();
-                Assert.True(Shown(tab, "BuyOutPanel"));
-                Assert.Equal("1350", StandIn.Texts.All().First(t => t.Item1.name == "BuyOutButtonText").Item2);
+            BootToMap(new JObject { ["PlayerCurrency_Gems"] = 2000 }, EventRow(-20, 1, -5), 3);
+            Assert.Equal(EventState.BuyOut, EventController.Instance.EventState);
+            EventSubPanel tab = ShowEventTab();
+            Assert.True(Shown(tab, "BuyOutPanel"));
+            Assert.Equal("1350", StandIn.Texts.All().First(t => t.Item1.name == "BuyOutButtonText").Item2);
 
-                tab.BuyOutPressed();
-                StandIn.Player.Frames(10);
-                Assert.True(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
-                PanelManager.Instance.GetPanel<DialogPanel>().OnTickPressed();
-                StandIn.Player.Frames(10);
-                Assert.Equal(650, (int)PlayerCurrency.Instance.Gems);
-                var gift = PanelManager.Instance.GetPanel<FurnitureGiftPanel>();
-                Assert.True(gift.isActiveAndEnabled);
-                gift.TapPanel();
-                StandIn.Player.Frames(10);
-                Assert.Equal(2, MKPlayerPrefs.GetInt("Cafe_Unlockable_Table_Christmas", 1));
-                Assert.Equal(EventState.Over, EventController.Instance.EventState);
-                Assert.False(StoreSettingsController.Instance.GetStoreSettings(Scenes.GiftRun).Unlocked);
-            }
-            finally { Reseed(); }
+            tab.BuyOutPressed();
+            StandIn.Player.Frames(10);
+            Assert.True(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
+            PanelManager.Instance.GetPanel<DialogPanel>().OnTickPressed();
+            StandIn.Player.Frames(10);
+            Assert.Equal(650, (int)PlayerCurrency.Instance.Gems);
+            var gift = PanelManager.Instance.GetPanel<FurnitureGiftPanel>();
+            Assert.True(gift.isActiveAndEnabled);
+            gift.TapPanel();
+            StandIn.Player.Frames(10);
+            Assert.Equal(2, MKPlayerPrefs.GetInt("Cafe_Unlockable_Table_Christmas", 1));
+            Assert.Equal(EventState.Over, EventController.Instance.EventState);
+            Assert.False(StoreSettingsController.Instance.GetStoreSettings(Scenes.GiftRun).Unlocked);
         }
 
         [Fact]
         public void BuyOutWithTooFewGemsOpensTheGemStore()
         {
-            try
-            {
-                BootToMap(new JObject { ["PlayerCurrency_Gems"] = 1000 }, EventRow(-20, 1, -5));
-                ShowEventTab().BuyOutPressed();
-                StandIn.Player.Frames(10);
-                Assert.False(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
-                Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().isActiveAndEnabled);
-                Assert.Equal(1000, (int)PlayerCurrency.Instance.Gems);
-                Assert.Equal(EventState.BuyOut, EventController.Instance.EventState);
-            }
-            finally { Reseed(); }
+            BootToMap(new JObject { ["PlayerCurrency_Gems"] = 1000 }, EventRow(-20, 1, -5));
+            ShowEventTab().BuyOutPressed();
+            StandIn.Player.Frames(10);
+            Assert.False(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
+            Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().isActiveAndEnabled);
+            Assert.Equal(1000, (int)PlayerCurrency.Instance.Gems);
+            Assert.Equal(EventState.BuyOut, EventController.Instance.EventState);
         }
 
         static void ClaimADoor()
