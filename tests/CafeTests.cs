@@ -19,7 +19,7 @@ namespace Tests
         {
             string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataPath);
-            var ints = new JObject { ["TOS"] = 1, ["TutorialStateVersioned"] = 100, ["PlayerCurrency_Gems"] = gems, ["askAttempts"] = 2 };
+            var ints = new JObject { ["TOS"] = 1, ["Starter_Pack_Shown"] = 1, ["TutorialStateVersioned"] = 100, ["PlayerCurrency_Gems"] = gems, ["askAttempts"] = 2 };
             var strings = new JObject { ["OwnedCallarix"] = "{\"2-011\":1}" };
             File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints, ["strings"] = strings }.ToString());
             Host.Boot.Start(dataPath);

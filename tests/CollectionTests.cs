@@ -14,7 +14,7 @@ namespace Tests
     public class CollectionTests
     {
         // A save past the tutorial holding these ints and strings, booted to the map; the player
-        // closes the newsletter offer.
+        // closes the starter-pack offer the map opens on this first visit.
         static void BootToMap(JObject ints, JObject strings = null)
         {
             string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", System.Guid.NewGuid().ToString("N"));
@@ -24,7 +24,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints, ["strings"] = strings ?? new JObject() }.ToString());
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(300);
-            PanelManager.Instance.GetPanel<EnterEmailPanel>().Close();
+            PanelManager.Instance.GetPanel<IAPPanel>().Close();
             StandIn.Player.Frames(60);
         }
 
@@ -77,6 +77,38 @@ namespace Tests
             OpenCollection();
             Assert.Equal(new[] { "1/20" }, Texts("TotalCollectedCount"));
             Assert.Contains(figure, Texts("ShopkinName"));
+        }
+
+        // The blind box beside the HUD opens the store's box page; two figures bought with gems.
+        [Fact]
+        public void BuyABoxWithGems()
+        {
+            BootToMap(new JObject { ["PlayerCurrency_Gems"] = 150 });
+            Click("BlindBagButton");
+            Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().GetPanel<IAPBlindBoxSubPanel>().isActiveAndEnabled);
+            Click("TwoCallarixBox");
+            Assert.Equal(new[] { "Buy 2 Callarix for 100 gems?" }, Texts("panelBodyTMP"));
+            Click("DialogTickButton");
+            Assert.True(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
+            Assert.Equal(50, (int)PlayerCurrency.Instance.Gems);
+            Assert.Equal(2, MasterController.Instance.ShopkinManager.GetShopkinUnlockCount());
+            StandIn.Player.Frames(60);
+            Click("BlindBoxTapButton");
+            Assert.Equal(new[] { "New!" }, Texts("duplicateText"));
+        }
+
+        // Too few gems: confirming sends the player to the gem page; nothing is spent or unlocked.
+        [Fact]
+        public void TooFewGemsForABoxOpensTheGemPage()
+        {
+            BootToMap(new JObject { ["PlayerCurrency_Gems"] = 150 });
+            Click("BlindBagButton");
+            Click("TenCallarixBox");
+            Click("DialogTickButton");
+            Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().GetPanel<IAPGemSubPanel>().isActiveAndEnabled);
+            Assert.Equal(150, (int)PlayerCurrency.Instance.Gems);
+            Assert.Equal(0, MasterController.Instance.ShopkinManager.GetShopkinUnlockCount());
+            Assert.False(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
         }
 
         [Fact]

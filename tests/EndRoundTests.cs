@@ -16,7 +16,7 @@ namespace Tests
             string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataPath);
             File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
-                "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"Q_QuestSlot_Requirement_1\": 1}, \"floats\": {}," +
+                "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"Q_QuestSlot_Requirement_1\": 1}, \"floats\": {}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"Q_QuestSlot_ID_1\": \"None-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_1\": \"" + DateTime.Now.ToString("o") + "\"}}");
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(60);

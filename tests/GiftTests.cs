@@ -19,7 +19,7 @@ namespace Tests
                 dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(dataPath);
                 File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
-                    "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"TutorialStateVersioned\": 100}, \"floats\": {}," +
+                    "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"TutorialStateVersioned\": 100}, \"floats\": {}," +
                     " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
             }
             Host.Boot.Start(dataPath);

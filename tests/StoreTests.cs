@@ -10,21 +10,28 @@ namespace Tests
     // billing stand-in, which answers unpaid unless a test says otherwise.
     public class StoreTests
     {
-        // A returning player (tutorial done) with 50 gems, on the map; extra saved strings optional.
-        static void BootReturningPlayer(string strings = "")
+        // A returning player (tutorial done) with 50 gems, on the map; launched again on the same
+        // save when given one. The map offers the starter pack (the first time) or the newsletter
+        // sign-up; the player closes it.
+        static string BootReturningPlayer(string dataPath = null)
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
-                "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"PlayerCurrency_Gems\": 50}, \"floats\": {}," +
-                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"" + strings + "}}");
+            if (dataPath == null)
+            {
+                dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dataPath);
+                File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+                    "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"PlayerCurrency_Gems\": 50}, \"floats\": {}," +
+                    " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
+            }
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(260);
-            // The map offers the newsletter sign-up; the player closes it.
             EnterEmailPanel email = PanelManager.Instance.GetPanel<EnterEmailPanel>();
             if (email.isActiveAndEnabled)
                 email.Close();
+            if (Store.isActiveAndEnabled)
+                Store.Close();
             StandIn.Player.Frames(30);
+            return dataPath;
         }
 
         static void Tap(string name)
@@ -86,24 +93,50 @@ namespace Tests
             Assert.Equal("No purchases to restore.", Text("panelBodyTMP"));
         }
 
-        // An offer window running (started on an earlier launch): the map opens the store once,
-        // and the HUD's offer button opens the specials page with the pack and its countdown.
+        // A returning player's launch starts the two-day offer window: the map opens the store
+        // once, and the HUD's offer button opens the specials page with the pack and its countdown.
         [Fact]
         public void StarterPackOffer()
         {
-            BootReturningPlayer(", \"Starter_Pack_Lock_Date\": \"" + DateTime.Now.AddDays(1).ToString("o") + "\"");
+            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"PlayerCurrency_Gems\": 50}}");
+            Host.Boot.Start(dataPath);
+            StandIn.Player.Frames(260);
             Assert.True(Store.isActiveAndEnabled);
             Store.Close();
             StandIn.Player.Frames(30);
+            Assert.StartsWith("1d 23h", Text("StarterPackTime"));
 
             Tap("StarterPackButton");
             Assert.True(Store.GetPanel<IAPSpecialsSubPanel>().isActiveAndEnabled);
             Assert.True(Host.Commands.Find("starter_pack").activeInHierarchy);
-            Assert.StartsWith("Limited Offer: 23h", Text("StarterPackOfferTime"));
+            Assert.StartsWith("Limited Offer: 1d 23h", Text("StarterPackOfferTime"));
 
             Tap("starter_pack");
             Assert.Equal("Purchase Error", Text("panelTitleTMP"));
             Assert.Equal(50, (int)PlayerCurrency.Instance.Gems);
+        }
+
+        // Paid, the pack grants its gems and keys, and the offer is gone on the next launch.
+        [Fact]
+        public void StarterPackPaidIsGoneAfterRelaunch()
+        {
+            string dataPath = BootReturningPlayer();
+            StandIn.Billing.Paid = true;
+            try
+            {
+                Tap("StarterPackButton");
+                Tap("starter_pack");
+                Assert.Equal(350, (int)PlayerCurrency.Instance.Gems);
+                Assert.Equal(60, (int)PlayerCurrency.Instance.Keys);
+            }
+            finally
+            {
+                StandIn.Billing.Paid = false;
+            }
+            BootReturningPlayer(dataPath);
+            Assert.Null(Host.Commands.Find("StarterPackButton"));
         }
     }
 }

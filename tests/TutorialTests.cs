@@ -75,8 +75,29 @@ namespace Tests
             return dataPath;
         }
 
+        // The player taps an object and waits.
+        static void Tap(string name, int frames = 60)
+        {
+            StandIn.Pointer.Click(Host.Commands.Find(name));
+            StandIn.Player.Frames(frames);
+        }
+
+        // The player opens the quests from the HUD, claims the first one (and the level it brings)
+        // and closes the panel.
+        static void ClaimQuest(bool levelUp)
+        {
+            Tap("questButton");
+            Tap("QuestClaimButton");
+            if (levelUp)
+                Tap("LevelUpClaimButton");
+            PanelManager.Instance.GetPanel<QuestPanel>().Close();
+            StandIn.Player.Frames(300);
+        }
+
         // A first launch walks the tutorial from the map into the first game and back to the
-        // street, where it points at the quest button: only that button can be used.
+        // street, where it points at the quest button (only that button can be used); then the
+        // three tutorial quests (the first game, Donutina's shop unlocked with the level-up keys,
+        // furniture bought in the cafe), the cafe's buttons and the gift, to the tutorial's end.
         [Fact]
         public void FirstLaunchWalksTheTutorialIntoTheFirstGameAndBack()
         {
@@ -86,10 +107,49 @@ namespace Tests
             HUDPanel hud = PanelManager.Instance.GetPanel<HUDPanel>();
             Assert.False(MasterController.Instance.IsUILocked(hud.GetQuestButton()));
             Assert.True(MasterController.Instance.IsUILocked(hud.GetCafeButton()));
+
+            ClaimQuest(true);
+            Assert.Equal("Use your keys to unlock Donutina's shop.", Read());
+            Host.Commands.Find("DonutinaBuilding").SendMessage("Interact");
+            StandIn.Player.Frames(60);
+            Tap("UnlockStoreButton");
+            Assert.True(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.Donutina));
+            Assert.Equal("Claim your quest reward.", Read());
+            ClaimQuest(false);
+
+            Assert.Equal("Let's go to the Cafe!", Read());
+            Tap("cafeButton", 300);
+            Assert.Equal(Scenes.Cafe, MasterController.Instance.currentGame);
+            Assert.Equal("Tap here to get items for your Cafe.", Read());
+            Tap("getItemsButton");
+            Tap("Round Table/BuyButton", 30);
+            Tap("DialogTickButton");
+            PanelManager.Instance.GetPanel<CafeItemStorePanel>().Close();
+            StandIn.Player.Frames(60);
+            Assert.Equal("Tap here to customise your Cafe.", Read());
+            Tap("customizeButton");
+            Tap("CustomiseCloseButton", 300);
+            Assert.Equal("Claim your quest reward.", Read());
+            ClaimQuest(true);
+
+            // Back on the map: the quests are done, then the gift.
+            hud.ShopvilleButtonPressed();
+            StandIn.Player.Frames(300);
+            Assert.Equal("You finished all your tutorial quests!", Read());
+            Assert.Equal("Tap the gift box to open your gift.", Read());
+            Assert.True(MasterController.Instance.IsUILocked(hud.GetQuestButton()));
+            Tap("GiftButton", 30);
+            Tap("GiftOpenTapButton", 200);
+            Tap("GiftOpenTapButton", 0);
+            Tap("DoubleGiftCloseButton", 300);
+            Assert.True(TutorialManager.Instance.IsTutorialComplete);
+            Assert.False(TutorialManager.Instance.IsTutorialActive);
+            Assert.Equal(5, PlayerPrefs.GetInt("TutorialVersionCompleted"));
         }
 
         // A second launch goes on after the last milestone the first one reached (the reward for
-        // the first game): the step that takes the player back to the street, then the first quest.
+        // the first game): the step that takes the player back to the street (from the map's
+        // start, with no tap), then the first quest.
         [Fact]
         public void SecondLaunchResumesWhereItStopped()
         {
@@ -98,9 +158,6 @@ namespace Tests
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(300);
             Assert.True(TutorialManager.Instance.IsTutorialActive);
-            Assert.Equal(10, Step);
-            StandIn.Pointer.Click(Host.Commands.Find("MainStreetIcon"));
-            StandIn.Player.Frames(300);
             Assert.Equal(Scenes.MainStreet, MasterController.Instance.currentGame);
             Assert.Equal(11, Step);
             Assert.Equal("Tap the quest button to claim your reward.", Text("message"));

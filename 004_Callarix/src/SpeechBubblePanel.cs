@@ -2,7 +2,7 @@
  * Shows localized character speech bubbles, either one term or a sequence, while the game is
  * paused, and runs a completion callback once the last message is dismissed. Each Show call builds
  * the term list and displays the first term. Each later Close call moves on to the next term. Only
- * after the last term does it invoke and clear the callback, resume the game and close the panel.
+ * after the last term does it clear the callback, resume the game, close the panel and run it.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -99,14 +99,16 @@ public class SpeechBubblePanel : Panel
         }
         else
         {
-            if (onCompleteCallback != null)
-            {
-                this.onCompleteCallback();
-                this.onCompleteCallback = null;
-            }
-
+            // The callback runs once the panel has closed and been cleared, so one that shows the
+            // next message (the next tutorial step's) keeps the panel up and its own callback.
+            OnTutorialComplete callback = this.onCompleteCallback;
+            this.onCompleteCallback = null;
             Singleton<MasterController>.Instance.ResumeGame(0.0f);
             base.Close();
+            if (callback != null)
+            {
+                callback();
+            }
         }
     }
 

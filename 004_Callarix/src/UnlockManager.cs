@@ -85,6 +85,8 @@ public class UnlockManager
 	/// </summary>
 	public void ActivateStarterPack()
 	{
+		// Called from MasterController.Start, which can run before TutorialManager's own Start.
+		Singleton<TutorialManager>.Instance.Initialise();
 		if(Singleton<TutorialManager>.Instance.IsTutorialComplete && starterPackOfferLock.Value.Date == DateTime.MinValue.Date && !MKIAPManager.HasPurchasedItem(STARTER_PACK_NAME))
 		{
 			starterPackOfferLock.Value = DateTime.Now.AddDays(2.0f);		

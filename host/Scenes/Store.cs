@@ -1,6 +1,7 @@
-// The store: the HUD's gem, key and starter-pack buttons that open the IAP panel's tabs, the
-// purchase buttons on the gem, key and specials pages, and the settings panel's restore button,
-// as wired in the editor on the master scene's panels.
+// The store: the HUD's gem, key and starter-pack buttons and the blind box that open the IAP
+// panel's tabs, the purchase buttons on the gem, key and specials pages, the boxes bought with gems
+// on the box page (TwoCallarixBox, TenCallarixBox), and the settings panel's restore button, as
+// wired in the editor on the master scene's panels.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -56,6 +57,19 @@ namespace Host
             Set(specials.gameObject, "IAPSpecialsSubPanel", "starterPackTime_TMP", Child(specials.gameObject, "StarterPackOfferTime", "TMPro.TextMeshProUGUI"));
             DestroyBlank(specials, "starterPackGO");
 
+            // The blind box beside the HUD opens the box page, whose boxes are bought with gems.
+            Transform bag = canvas.transform.Find("BlindBoxPanel");
+            GameObject bagButton = Child(bag.gameObject, "BlindBagButton", "BetterButton");
+            DestroyBlank(bag, "blindBoxButton");
+            Set(bag.gameObject, "BlindBoxPanel", "blindBoxButton", bagButton);
+            var onBag = new UnityEngine.Events.UnityEvent();
+            Set(bagButton, "BetterButton", "onClickHandler", onBag);
+            Component bagPanel = bag.GetComponent(game.GetType("BlindBoxPanel"));
+            onBag.AddListener(() => bagPanel.GetType().GetMethod("BlindBoxButtonPressed").Invoke(bagPanel, null));
+            Transform boxes = store.Find("IAPBlindBoxSubPanel");
+            GemBox(boxes, "TwoCallarixBox", "TwoCallarix", 100);
+            GemBox(boxes, "TenCallarixBox", "TenCallarix", 400);
+
             // Restore is on the settings panel, which the HUD's settings button opens.
             if (hud.Find("SettingsButton") == null)
                 Button(hud.gameObject, "SettingsButton", "SettingsButtonPressed");
@@ -74,6 +88,14 @@ namespace Host
             Set(go, "IAPButton", "giftType", Enum.Parse(game.GetType("GiftOpenPanel+GiftType"), giftType));
             Set(go, "IAPButton", "itemAmount1", amount1);
             Set(go, "IAPButton", "itemAmount2", amount2);
+        }
+
+        // A box on the box page: its kind and its price in gems.
+        static void GemBox(Transform page, string name, string kind, int cost)
+        {
+            GameObject go = Child(page.gameObject, name, "BlindBoxButton");
+            Set(go, "BlindBoxButton", "boxType", Enum.Parse(game.GetType("BlindBoxButton+BlindBoxType"), kind));
+            Set(go, "BlindBoxButton", "cost", cost);
         }
 
         // The blank the placeholders made for a field the scene now links to its own object.

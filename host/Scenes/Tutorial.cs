@@ -45,6 +45,9 @@ namespace Host
                 }
                 Button(bubble, "SpeechBubbleButton", "Close");
                 Button(canvas.Find("GifPanel").gameObject, "GifButton", "Close");
+                // The unlock offer for a locked shop (WaitForStoreUnlockOnStreet): buy it, or close.
+                Button(canvas.Find("UnlockShopPanel").gameObject, "UnlockStoreButton", "UnlockStore");
+                Button(canvas.Find("UnlockShopPanel").gameObject, "UnlockShopCloseButton", "Close");
                 // The HUD buttons a step locks onto and pulses: buttons, wired to the HUD's handlers.
                 GameObject hud = canvas.Find("HUDPanel").gameObject;
                 Component hudPanel = hud.GetComponent(game.GetType("HUDPanel"));

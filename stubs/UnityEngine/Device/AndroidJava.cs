@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public partial class AndroidJavaObject : IDisposable
     {
         // Static fields a phone on Android 9 reports.
         static readonly Dictionary<string, object> s_KnownStatics = new Dictionary<string, object>
@@ -34,8 +34,14 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args)
         {
             Log("CallStatic", methodName);
+            object device = null;
+            Device(className + "." + methodName, args, ref device);
+            if (device is T answer) return answer;
             return Answer<T>(methodName);
         }
+
+        // The answer of a device that another stand-in file beside this one plays (the camera roll).
+        static partial void Device(string member, object[] args, ref object answer);
 
         public T GetStatic<T>(string fieldName)
         {

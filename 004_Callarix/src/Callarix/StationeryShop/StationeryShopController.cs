@@ -118,7 +118,8 @@ namespace Callarix.StationeryShop
 
         protected override void Initialize()
         {
-            tutorialState = TutorialStates.None;
+            // The tutorial runs until SetTutorialComplete has saved its flag.
+            tutorialState = MKPlayerPrefs.GetInt(TUTORIAL_COMPLETE) == 0 ? TutorialStates.PickBackground : TutorialStates.None;
             ShowScenePickingMenu();
             // Registering for purchases and starting the game wait InitialDelay seconds of scaled
             // time after the screen is shown.
@@ -283,6 +284,11 @@ namespace Callarix.StationeryShop
             genericStickerList.gameObject.SetActive(false);
 
             scrollView.content = teamButtons.GetComponent<RectTransform>();
+            // Opening the team list moves the tutorial from SelectTeam on to ScrollToShopkin.
+            if(tutorialState == TutorialStates.SelectTeam)
+            {
+                tutorialState++;
+            }
 
             scrollView.verticalNormalizedPosition = 1f;
             scrollView.StopMovement();

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace StandIn
 {
-    internal enum Phase { FixedUpdate, Update, EndOfFrame }
+    internal enum Phase { Preloading, FixedUpdate, Update, EndOfFrame }
 
     internal static class Coroutines
     {
@@ -88,7 +88,7 @@ namespace StandIn
                 case WaitForFixedUpdate _: return phase == Phase.FixedUpdate;
                 case WaitForSeconds _: return phase == Phase.Update && later && Time.time >= co.m_ResumeAt;
                 case Coroutine other: return phase == Phase.Update && other.m_Done;
-                case AsyncOperation op: return phase == Phase.Update && op.isDone;
+                case AsyncOperation op: return (phase == Phase.Preloading || phase == Phase.Update) && op.isDone;
                 default: return phase == Phase.Update && later;
             }
         }

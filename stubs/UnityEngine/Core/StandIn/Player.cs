@@ -47,6 +47,9 @@ namespace StandIn
             Time.Advance();
             InputFeed.BeginFrame();
             Scenes.ProcessPending();
+            // As Unity's EarlyUpdate.UpdatePreloading: the waiters on a finished load go on before
+            // the loaded scene's Start (EarlyUpdate.ScriptRunDelayedStartupFrame).
+            Coroutines.Resume(Phase.Preloading);
             Lifecycle.RunStarts();
 
             int steps = 0;
