@@ -68,6 +68,13 @@ namespace Tests
             Assert.NotNull(Host.Commands.Find("Bakery"));
             Back();
             Assert.NotNull(Host.Commands.Find("Callarix by Team"));
+
+            // The dialog closed, the HUD is on top again: a brush stroke on the picture.
+            Pointer.Click(Host.Commands.Find("Brushes"));
+            InputFeed.Touch(540, 960);
+            Player.Frames(2);
+            Assert.Equal(1, Host.Commands.Find("EffectParent").transform.childCount);
+            Back();
             Back();
             Player.Frames(300);
             Assert.Equal(Scenes.FashionStreet, MasterController.Instance.currentGame);
