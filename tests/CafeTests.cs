@@ -17,11 +17,9 @@ namespace Tests
         // Boots a save holding these gems to the map and taps the HUD's cafe button.
         static void OpenCafe(int gems)
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
             var ints = new JObject { ["TOS"] = 1, ["Starter_Pack_Shown"] = 1, ["TutorialStateVersioned"] = 100, ["PlayerCurrency_Gems"] = gems, ["askAttempts"] = 2 };
             var strings = new JObject { ["OwnedCallarix"] = "{\"2-011\":1}" };
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints, ["strings"] = strings }.ToString());
+            string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints, ["strings"] = strings }.ToString());
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(200);
             StandIn.Pointer.Click(Host.Commands.Find("cafeButton"));

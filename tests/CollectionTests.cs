@@ -17,11 +17,9 @@ namespace Tests
         // closes the starter-pack offer the map opens on this first visit.
         static void BootToMap(JObject ints, JObject strings = null)
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
             ints["TOS"] = 1;
             ints["TutorialStateVersioned"] = 100;
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints, ["strings"] = strings ?? new JObject() }.ToString());
+            string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints, ["strings"] = strings ?? new JObject() }.ToString());
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(300);
             PanelManager.Instance.GetPanel<IAPPanel>().Close();

@@ -13,20 +13,10 @@ namespace Tests
         // experience points level 4 needs, and a daily quest in slot 1 to play one game.
         static void BootReturningPlayer()
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+            string dataPath = TestSetup.NewSave(
                 "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"Q_QuestSlot_Requirement_1\": 1}, \"floats\": {}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"Q_QuestSlot_ID_1\": \"None-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_1\": \"" + DateTime.Now.ToString("o") + "\"}}");
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(60);
-            GameObject info = Host.Commands.Find("AppInformationCloseButton");
-            if (info != null && info.activeInHierarchy)
-                StandIn.Pointer.Click(info);
-            StandIn.Player.Frames(120);
-            // The map offers the newsletter sign-up; the player closes it.
-            PanelManager.Instance.GetPanel<EnterEmailPanel>().Close();
-            StandIn.Player.Frames(60);
+            TestSetup.LaunchToMap(dataPath);
         }
 
         // The Party Street building opens the game; the countdown runs.

@@ -169,9 +169,7 @@ namespace Tests
         [Fact]
         public void EventStreetOpensTheEventGame()
         {
-            string dataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "callarix-tests", System.Guid.NewGuid().ToString("N"));
-            System.IO.Directory.CreateDirectory(dataPath);
-            System.IO.File.WriteAllText(System.IO.Path.Combine(dataPath, "playerprefs.json"), "{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"PlayerCurrency_Keys\":30}}");
+            string dataPath = TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"PlayerCurrency_Keys\":30}}");
             Host.Boot.Start(dataPath);
             Player.Frames(200);
             Pointer.Click(Host.Commands.Find("EventStreetIcon"));

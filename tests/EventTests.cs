@@ -27,11 +27,9 @@ namespace Tests
             if (eventRow != null)
                 ints[StandIn.ParseServer.Insert("Events", eventRow).ObjectId + "_EVENT_LEVEL"] = eventLevel;
 
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
             ints["TOS"] = 1;
             ints["TutorialStateVersioned"] = 100;
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints }.ToString());
+            string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints }.ToString());
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(300);
         }

@@ -14,21 +14,10 @@ namespace Tests
     {
         static string Boot(string dataPath = null)
         {
-            if (dataPath == null)
-            {
-                dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dataPath);
-                File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
-                    "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"TutorialStateVersioned\": 100}, \"floats\": {}," +
-                    " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
-            }
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(260);
-            EnterEmailPanel email = PanelManager.Instance.GetPanel<EnterEmailPanel>();
-            if (email.isActiveAndEnabled)
-                email.Close();
-            StandIn.Player.Frames(30);
-            return dataPath;
+            dataPath = dataPath ?? TestSetup.NewSave(
+                "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"TutorialStateVersioned\": 100}, \"floats\": {}," +
+                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
+            return TestSetup.LaunchToMap(dataPath);
         }
 
         static void Tap(string name, int frames = 10)

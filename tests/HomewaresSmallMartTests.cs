@@ -7,28 +7,12 @@ using Callarix.SmallMart;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Tests.TestSetup;
 
 namespace Tests
 {
     public class HomewaresSmallMartTests
     {
-        // From the hub into the game, as a shop building does, and through its countdown.
-        static void Play(Scenes game)
-        {
-            TestSetup.BootToHub();
-            UnityEngine.Random.InitState(7);
-            MasterController.Instance.LoadGame(game);
-            Player.Frames(300);
-        }
-
-        static int HudScore() => int.Parse(Texts.All().Last(t => t.Item1.name == "scoreTextNormal").Item2);
-
-        static int EndScore()
-        {
-            Assert.True(PanelManager.Instance.GetPanel<EndGamePanel>().gameObject.activeSelf);
-            return int.Parse(Texts.All().Last(t => t.Item1.name == "finalScoreText").Item2);
-        }
-
         static Vector2 OnScreen(Vector3 world) => Camera.main.WorldToScreenPoint(world);
 
         // The player drags a walking figure to a door: the touch lands on the figure (the ray hits

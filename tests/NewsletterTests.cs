@@ -16,19 +16,10 @@ namespace Tests
     {
         static void ReturningPlayer()
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+            string dataPath = TestSetup.NewSave(
                 "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30}, \"floats\": {}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(260);
-            // The map's first pop-up (the starter offer) or its chain's sign-up (Initialize(false))
-            // may be open: the player closes it.
-            foreach (Panel panel in new Panel[] { PanelManager.Instance.GetPanel<IAPPanel>(), PanelManager.Instance.GetPanel<EnterEmailPanel>() })
-                if (panel.isActiveAndEnabled)
-                    panel.Close();
-            StandIn.Player.Frames(30);
+            TestSetup.LaunchToMap(dataPath);
         }
 
         static void Tap(string name)

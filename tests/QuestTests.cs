@@ -14,22 +14,13 @@ namespace Tests
         // Gamer trophy's bronze tier needs.
         static void BootReturningPlayer()
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
             string now = DateTime.Now.ToString("o");
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+            string dataPath = TestSetup.NewSave(
                 "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Q_QuestSlot_Requirement_1\": 1, \"Q_QuestSlot_Requirement_2\": 2}," +
                 " \"floats\": {\"TrophyController_TrophySlot_Progress_Gamer\": 9}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"Q_QuestSlot_ID_1\": \"None-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_1\": \"" + now + "\"," +
                 " \"Q_QuestSlot_ID_2\": \"None-Common_BonusCoin-0\", \"Q_QuestSlot_StartDate_2\": \"" + now + "\"}}");
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(60);
-            GameObject info = Host.Commands.Find("AppInformationCloseButton");
-            if (info != null && info.activeInHierarchy)
-                StandIn.Pointer.Click(info);
-            StandIn.Player.Frames(120);
-            PanelManager.Instance.GetPanel<EnterEmailPanel>().Close();
-            StandIn.Player.Frames(60);
+            TestSetup.LaunchToMap(dataPath);
         }
 
         // A round of Bone Toss with one catch, to its end; then home.

@@ -14,25 +14,11 @@ namespace Tests
 {
     public class SettingsTests
     {
-        static void Boot(string dataPath)
-        {
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(260);
-            EnterEmailPanel email = PanelManager.Instance.GetPanel<EnterEmailPanel>();
-            if (email.isActiveAndEnabled)
-                email.Close();
-            StandIn.Player.Frames(30);
-        }
-
         static string ReturningPlayer()
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+            return TestSetup.LaunchToMap(TestSetup.NewSave(
                 "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30}, \"floats\": {}," +
-                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
-            Boot(dataPath);
-            return dataPath;
+                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}"));
         }
 
         static void Tap(string name)
@@ -53,7 +39,7 @@ namespace Tests
             Assert.True(Host.Commands.Find("MusicToggleOff").activeSelf);
 
             // A second launch on the same save keeps the music off; the toggle turns it on again.
-            Boot(dataPath);
+            TestSetup.LaunchToMap(dataPath);
             Assert.False(TorvaRa.MKAudioManager.MusicEnabled.Value);
             Tap("SettingsButton");
             Tap("MusicToggle");
@@ -127,7 +113,7 @@ namespace Tests
                 Tap("DialogCloseButton");
 
                 // Shown once: the next launch does not show it again.
-                Boot(dataPath);
+                TestSetup.LaunchToMap(dataPath);
                 Assert.False(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
             }
             finally

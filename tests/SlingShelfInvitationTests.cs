@@ -2,27 +2,14 @@ using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Tests.TestSetup;
 
 namespace Tests
 {
     // Sling, Shelf Runner and Invitation Match, each reached from the hub as a street building does.
     public class SlingShelfInvitationTests
     {
-        static void Play(Scenes game)
-        {
-            TestSetup.BootToHub();
-            UnityEngine.Random.InitState(7);
-            MasterController.Instance.LoadGame(game);
-            Player.Frames(300);
-        }
-
         static string Text(string name) => Texts.All().Last(t => t.Item1.name == name).Item2;
-
-        static int EndScore()
-        {
-            Assert.True(PanelManager.Instance.GetPanel<EndGamePanel>().gameObject.activeSelf);
-            return int.Parse(Text("finalScoreText"));
-        }
 
         // Sling: the ball is pulled from the level's start (-1, -2), 192 pixels a unit from the screen's
         // centre, down and left by one unit each way, and let go: it flies up and right.

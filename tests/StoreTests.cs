@@ -15,23 +15,10 @@ namespace Tests
         // sign-up; the player closes it.
         static string BootReturningPlayer(string dataPath = null)
         {
-            if (dataPath == null)
-            {
-                dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dataPath);
-                File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
-                    "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"PlayerCurrency_Gems\": 50}, \"floats\": {}," +
-                    " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
-            }
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(260);
-            EnterEmailPanel email = PanelManager.Instance.GetPanel<EnterEmailPanel>();
-            if (email.isActiveAndEnabled)
-                email.Close();
-            if (Store.isActiveAndEnabled)
-                Store.Close();
-            StandIn.Player.Frames(30);
-            return dataPath;
+            dataPath = dataPath ?? TestSetup.NewSave(
+                "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"PlayerCurrency_Gems\": 50}, \"floats\": {}," +
+                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
+            return TestSetup.LaunchToMap(dataPath);
         }
 
         static void Tap(string name)
@@ -98,9 +85,7 @@ namespace Tests
         [Fact]
         public void StarterPackOffer()
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"PlayerCurrency_Gems\": 50}}");
+            string dataPath = TestSetup.NewSave("{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"PlayerCurrency_Gems\": 50}}");
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(260);
             Assert.True(Store.isActiveAndEnabled);

@@ -18,12 +18,10 @@ namespace Tests
         // Boots a save holding these ints (and the tutorial done) to the map.
         static void BootToMap(JObject ints = null)
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
             ints = ints ?? new JObject();
             ints["TOS"] = 1;
             ints["TutorialStateVersioned"] = 100;
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), new JObject { ["ints"] = ints }.ToString());
+            string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints }.ToString());
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(200);
         }

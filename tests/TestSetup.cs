@@ -20,6 +20,29 @@ namespace Tests
             return dataPath;
         }
 
+        // A save folder holding these saved values (playerprefs.json, as MKPlayerPrefs keeps it), for
+        // a launch with Host.Boot.Start.
+        public static string NewSave(string prefs)
+        {
+            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"), prefs);
+            return dataPath;
+        }
+
+        // A launch on this save on to the map; the player closes what the map offers on arrival (the
+        // starter pack or the newsletter sign-up).
+        public static string LaunchToMap(string dataPath)
+        {
+            Host.Boot.Start(dataPath);
+            Player.Frames(260);
+            foreach (Panel panel in new Panel[] { PanelManager.Instance.GetPanel<IAPPanel>(), PanelManager.Instance.GetPanel<EnterEmailPanel>() })
+                if (panel.isActiveAndEnabled)
+                    panel.Close();
+            Player.Frames(30);
+            return dataPath;
+        }
+
         // A first launch run on to the Shopville hub: the player closes the information panel.
         public static string BootToHub()
         {

@@ -14,20 +14,10 @@ namespace Tests
         // collector coins.
         static void BootReturningPlayer()
         {
-            string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataPath);
-            File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+            string dataPath = TestSetup.NewSave(
                 "{\"ints\": {\"TOS\": 1, \"Player_CurrentLevel\": 4, \"PlayerCurrency_CollectorsCoinsBronze\": 4, \"PlayerCurrency_CollectorsCoinsSilver\": 2}, \"floats\": {}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(60);
-            GameObject info = Host.Commands.Find("AppInformationCloseButton");
-            if (info != null && info.activeInHierarchy)
-                StandIn.Pointer.Click(info);
-            StandIn.Player.Frames(120);
-            // The map offers the newsletter sign-up; the player closes it.
-            PanelManager.Instance.GetPanel<EnterEmailPanel>().Close();
-            StandIn.Player.Frames(60);
+            TestSetup.LaunchToMap(dataPath);
         }
 
         static string Text(string name) => StandIn.Texts.All().Last(t => t.Item1.name == name).Item2;

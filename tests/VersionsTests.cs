@@ -18,17 +18,10 @@ namespace Tests
             StandIn.ParseServer.Insert("Notification", new Dictionary<string, object> { ["type"] = "CrossPromotion", ["gameName"] = "ChefClub", ["appStoreLink"] = "https://apps.apple.com/chefclub", ["playStoreLink"] = "https://play.google.com/chefclub" });
             try
             {
-                string dataPath = Path.Combine(Path.GetTempPath(), "callarix-tests", Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dataPath);
-                File.WriteAllText(Path.Combine(dataPath, "playerprefs.json"),
+                string dataPath = TestSetup.NewSave(
                     "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30}, \"floats\": {}," +
                     " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}");
-                Host.Boot.Start(dataPath);
-                StandIn.Player.Frames(260);
-                EnterEmailPanel email = PanelManager.Instance.GetPanel<EnterEmailPanel>();
-                if (email.isActiveAndEnabled)
-                    email.Close();
-                StandIn.Player.Frames(30);
+                TestSetup.LaunchToMap(dataPath);
 
                 UI_Game_Announcement_Screen screen = (UI_Game_Announcement_Screen)typeof(AnnouncementManager).GetField("gameAnnouncementScreen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MasterController.Instance.announcementManager);
                 Assert.True(screen.gameObject.activeSelf);

@@ -274,34 +274,6 @@ namespace Host
                 Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
             }
 
-            // The game's camera, orthographic as the 2D games have it.
-            static void GameCamera()
-            {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.GetComponent<Camera>().orthographic = true;
-                camera.transform.position = new Vector3(0f, 0f, -10f);
-            }
-
-            // The holder of the objects the editor keeps as prefabs; inactive, so only their copies run.
-            static GameObject Prefabs()
-            {
-                GameObject prefabs = Root("Prefabs");
-                prefabs.SetActive(false);
-                return prefabs;
-            }
-
-            // What every game scene holds beside its controller: the layer for score effects, the
-            // character renderer, and an event system.
-            static void GameExtras()
-            {
-                Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
-                GameObject canvas = Root("InGameEffectsCanvas", "UnityEngine.Canvas");
-                Child(canvas, "UI_InGameEffects", "Callarix.UI_InGameEffects");
-                Root("ShopkinRendererController", "ShopkinRendererController");
-            }
-
-            static object Scene(string name) => Enum.Parse(game.GetType("Scenes"), name);
         }
     }
 }

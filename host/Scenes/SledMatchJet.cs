@@ -130,36 +130,6 @@ namespace Host
                 });
             }
 
-            // The game's camera, orthographic as the 2D games have it.
-            static GameObject GameCamera()
-            {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.GetComponent<Camera>().orthographic = true;
-                return camera;
-            }
-
-            // The holder of the objects the editor keeps as prefabs; inactive, so only their copies run.
-            static GameObject Prefabs()
-            {
-                GameObject prefabs = Root("Prefabs");
-                prefabs.SetActive(false);
-                return prefabs;
-            }
-
-            // What every game scene holds beside its controller: the layer for score effects (under a
-            // canvas, whose rect places them), the character renderer, and an event system (the
-            // master scene's does not become current once the start scene's is gone).
-            static void GameExtras()
-            {
-                Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
-                GameObject canvas = Root("InGameEffectsCanvas", "UnityEngine.Canvas");
-                Child(canvas, "UI_InGameEffects", "Callarix.UI_InGameEffects");
-                Root("ShopkinRendererController", "ShopkinRendererController");
-            }
-
-            static object Scene(string name) => Enum.Parse(game.GetType("Scenes"), name);
-
             // A slope piece: ground tagged "Ground", ending 60 units on.
             static GameObject Section(GameObject prefabs, string name)
             {

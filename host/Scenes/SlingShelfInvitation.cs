@@ -24,7 +24,7 @@ namespace Host
                 StandIn.Player.RegisterScene("Callarix_TorveDor", () =>
                 {
                     GameCamera();
-                    Extras();
+                    GameExtras();
 
                     GameObject player = Root("Player", "UnityEngine.CircleCollider2D", "UnityEngine.AudioSource", "TorveDor.PhysicsObject", "TorveDor.Player");
                     player.tag = "Player";
@@ -87,7 +87,7 @@ namespace Host
                 StandIn.Player.RegisterScene("Callarix_ShelfRunner", () =>
                 {
                     GameCamera();
-                    Extras();
+                    GameExtras();
                     GameObject prefabs = Prefabs();
 
                     GameObject center = Root("LaneCenter");
@@ -127,7 +127,7 @@ namespace Host
                 StandIn.Player.RegisterScene("Callarix_InvitationMatch", () =>
                 {
                     GameCamera();
-                    Extras();
+                    GameExtras();
 
                     string[] figures = { "Kooky", "Apple", "Cupcake", "Lippy" };
                     Sprite[] faces = figures.Select(n => Resources.Load<Sprite>("InvitationMatch/" + n)).ToArray();
@@ -172,34 +172,6 @@ namespace Host
                 });
             }
 
-            static GameObject GameCamera()
-            {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.transform.position = new Vector3(0f, 0f, -10f);
-                camera.GetComponent<Camera>().orthographic = true;
-                return camera;
-            }
-
-            // The holder of the objects the editor keeps as prefabs; inactive, so only their copies run.
-            static GameObject Prefabs()
-            {
-                GameObject prefabs = Root("Prefabs");
-                prefabs.SetActive(false);
-                return prefabs;
-            }
-
-            // The character renderer, the event system the game asks about pointers over the UI, and
-            // the layer for score effects.
-            static void Extras()
-            {
-                Root("ShopkinRendererController", "ShopkinRendererController");
-                Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
-                GameObject canvas = Root("InGameEffectsCanvas", "UnityEngine.Canvas");
-                Child(canvas, "UI_InGameEffects", "Callarix.UI_InGameEffects");
-            }
-
-            static object Scene(string name) => Enum.Parse(game.GetType("Scenes"), name);
         }
     }
 }

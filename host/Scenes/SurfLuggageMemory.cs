@@ -131,34 +131,6 @@ namespace Host
                 });
             }
 
-            // The game's camera, orthographic as the 2D games have it.
-            static void GameCamera()
-            {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.GetComponent<Camera>().orthographic = true;
-            }
-
-            // The holder of the objects the editor keeps as prefabs; inactive, so only their copies run.
-            static GameObject Prefabs()
-            {
-                GameObject prefabs = Root("Prefabs");
-                prefabs.SetActive(false);
-                return prefabs;
-            }
-
-            // What every game scene holds beside its controller: the layer for score effects, the
-            // character renderer, and an event system.
-            static void GameExtras()
-            {
-                Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
-                GameObject canvas = Root("InGameEffectsCanvas", "UnityEngine.Canvas");
-                Child(canvas, "UI_InGameEffects", "Callarix.UI_InGameEffects");
-                Root("ShopkinRendererController", "ShopkinRendererController");
-            }
-
-            static object Scene(string name) => Enum.Parse(game.GetType("Scenes"), name);
-
             // A luggage shape template: its squares sit at whole-unit offsets from the pivot.
             static GameObject Shape(GameObject prefabs, string name, params (int x, int y)[] squares)
             {
