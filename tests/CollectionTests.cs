@@ -179,7 +179,7 @@ namespace Tests
 
             // The error shows; nothing is unlocked.
             Assert.True(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
-            Assert.StartsWith("Sorry, ", Texts("panelBodyTMP").Single());
+            Assert.Equal("Sorry, that code is not valid.", Texts("panelBodyTMP").Single());
             Assert.Equal(0, MasterController.Instance.ShopkinManager.GetShopkinUnlockCount());
             Assert.False(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
         }

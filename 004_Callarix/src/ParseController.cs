@@ -26,8 +26,6 @@ public class ParseController
 
             query.WhereEqualTo("code", code).WhereEqualTo("used", false).FirstAsync().ContinueWith(t =>
             {
-                waiting = false;
-
                 if (t.IsFaulted || t.IsCanceled)
                 {
                     UnityEngine.Debug.Log("Faulted or cancelled " + t.Exception.ToString());
@@ -48,13 +46,15 @@ public class ParseController
                         }
 
                     }
+                    // The answer is read only once it is complete.
+                    waiting = false;
                     return;
                 }
 
                 var t1 = t.Result;
                 valid = (t1 != null);
                 error = false;
-
+                waiting = false;
             });
 
             while (waiting)
