@@ -104,6 +104,9 @@ namespace Tests
             WalkToTheFirstQuest();
             Assert.Equal("NewPlayerReward", PlayerPrefs.GetString("CurrentTutorialMilestone"));
             Assert.Equal("Tap the quest button to claim your reward.", Read());
+            // The player takes a while: the reward's bags do not open again.
+            StandIn.Player.Frames(180);
+            Assert.False(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
             HUDPanel hud = PanelManager.Instance.GetPanel<HUDPanel>();
             Assert.False(MasterController.Instance.IsUILocked(hud.GetQuestButton()));
             Assert.True(MasterController.Instance.IsUILocked(hud.GetCafeButton()));

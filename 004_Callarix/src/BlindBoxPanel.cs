@@ -455,6 +455,8 @@ public class BlindBoxPanel : Panel
         if (isBeingPresented)
         {
             OnShow_EndOfRoundCoinAnimation();
+            // As OnShow does, so the next show of the panel does not run the coins again.
+            showType = ShowType.None;
         }
         else
         {
