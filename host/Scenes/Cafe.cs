@@ -38,20 +38,7 @@ namespace Host
 
             StandIn.Player.RegisterScene("Callarix_Cafe", () =>
             {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.transform.position = new Vector3(0f, 5f, -20f);
-                Add(camera, "UnityEngine.Rigidbody");
-                Add(camera, "Callarix.Hub.CameraPan");
-                GameObject follow = Root("CameraFollow", "CamScroll");
-                follow.transform.position = camera.transform.position;
-                Set(follow, "CamScroll", "minX", -10f);
-                Set(follow, "CamScroll", "softMinX", 0f);
-                Set(follow, "CamScroll", "maxX", 30f);
-                Set(follow, "CamScroll", "softMaxX", 20f);
-                Set(camera, "Callarix.Hub.CameraPan", "followObject", follow);
-                Set(camera, "Callarix.Hub.CameraPan", "velocityScalar", 5f);
-                Root("ShopkinRendererController", "ShopkinRendererController");
+                GameObject camera = StreetCamera(30f, out GameObject follow);
 
                 // Prefabs the cafe instantiates, kept under an inactive holder (not in play).
                 GameObject prefabs = Root("Prefabs");
@@ -159,17 +146,7 @@ namespace Host
             GameObject hud = canvas.transform.Find("HUDPanel").gameObject;
             Component hudPanel = hud.GetComponent(game.GetType("HUDPanel"));
             foreach (string[] pair in new[] { new[] { "cafeButton", "CafeButtonPressed" }, new[] { "getItemsButton", "GetItemsButtonPressed" }, new[] { "customizeButton", "CustomiseButtonPressed" } })
-            {
-                var field = hudPanel.GetType().GetField(pair[0], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                GameObject button = (GameObject)field?.GetValue(hudPanel);
-                if (button == null || button.GetComponent(game.GetType("BetterButton")) != null)
-                    continue;
-                Component better = Add(button, "BetterButton");
-                var handler = new UnityEngine.Events.UnityEvent();
-                Set(better, "onClickHandler", handler);
-                System.Reflection.MethodInfo call = hudPanel.GetType().GetMethod(pair[1]);
-                handler.AddListener(() => call.Invoke(hudPanel, null));
-            }
+                HudButton(hudPanel, pair[0], pair[1]);
 
             // The furniture the game sells (FurnitureManager's list, the cafe's catalogue).
             IList furniture = TypedList(game.GetType("FurnitureItem"));

@@ -193,18 +193,8 @@ namespace Host
             // event unlocks its own building.
             static void EventStreet()
             {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Rigidbody", "UnityEngine.BoxCollider", "Callarix.Hub.CameraPan");
-                camera.tag = "MainCamera";
-                camera.transform.position = new Vector3(0f, 5f, -20f);
-                GameObject follow = Root("CameraFollow", "CamScroll");
-                follow.transform.position = camera.transform.position;
-                Set(follow, "CamScroll", "minX", -10f);
-                Set(follow, "CamScroll", "softMinX", 0f);
-                Set(follow, "CamScroll", "maxX", 70f);
-                Set(follow, "CamScroll", "softMaxX", 60f);
-                Set(camera, "Callarix.Hub.CameraPan", "followObject", follow);
-                Set(camera, "Callarix.Hub.CameraPan", "velocityScalar", 5f);
-                Root("ShopkinRendererController", "ShopkinRendererController");
+                GameObject camera = StreetCamera(70f, out GameObject follow);
+                Add(camera, "UnityEngine.BoxCollider");
 
                 GameObject prefabs = Prefabs();
                 Set(camera, "Callarix.Hub.CameraPan", "hubTouchIndicatorPrefab", Child(prefabs, "HubTouchIndicator", "HubTouchIndicator"));

@@ -97,25 +97,33 @@ namespace Host
             }
         }
 
-        static void Street(string street)
+        // A street's camera, panned by CameraPan along a CamScroll that runs from -10 to maxX (soft
+        // ends 10 inside), and the character renderer.
+        static GameObject StreetCamera(float maxX, out GameObject follow)
         {
-            object scene = Enum.Parse(game.GetType("Scenes"), street);
-            string hubType = street == "LilSecretsStreet" ? "Callarix.Hub.LilSecretsStreetHub" : "Callarix.Hub.HubController";
-
             GameObject camera = Root("Main Camera", "UnityEngine.Camera");
             camera.tag = "MainCamera";
             camera.transform.position = new Vector3(0f, 5f, -20f);
             Add(camera, "UnityEngine.Rigidbody");
             Add(camera, "Callarix.Hub.CameraPan");
-            GameObject follow = Root("CameraFollow", "CamScroll");
+            follow = Root("CameraFollow", "CamScroll");
             follow.transform.position = camera.transform.position;
             Set(follow, "CamScroll", "minX", -10f);
             Set(follow, "CamScroll", "softMinX", 0f);
-            Set(follow, "CamScroll", "maxX", 70f);
-            Set(follow, "CamScroll", "softMaxX", 60f);
+            Set(follow, "CamScroll", "maxX", maxX);
+            Set(follow, "CamScroll", "softMaxX", maxX - 10f);
             Set(camera, "Callarix.Hub.CameraPan", "followObject", follow);
             Set(camera, "Callarix.Hub.CameraPan", "velocityScalar", 5f);
             Root("ShopkinRendererController", "ShopkinRendererController");
+            return camera;
+        }
+
+        static void Street(string street)
+        {
+            object scene = Enum.Parse(game.GetType("Scenes"), street);
+            string hubType = street == "LilSecretsStreet" ? "Callarix.Hub.LilSecretsStreetHub" : "Callarix.Hub.HubController";
+
+            GameObject camera = StreetCamera(70f, out GameObject follow);
 
             // Prefabs the hub instantiates, kept under an inactive holder (not in play).
             GameObject prefabs = Root("Prefabs");

@@ -10,6 +10,19 @@ namespace Host
 {
     public static partial class SceneTable
     {
+        // The HUD button in the HUD panel's field, made a better button wired to the HUD's handler,
+        // unless it already is one.
+        static void HudButton(Component hudPanel, string field, string method)
+        {
+            GameObject button = (GameObject)hudPanel.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(hudPanel);
+            if (button == null || button.GetComponent(game.GetType("BetterButton")) != null)
+                return;
+            var handler = new UnityEngine.Events.UnityEvent();
+            Set(Add(button, "BetterButton"), "onClickHandler", handler);
+            System.Reflection.MethodInfo call = hudPanel.GetType().GetMethod(method);
+            handler.AddListener(() => call.Invoke(hudPanel, null));
+        }
+
         static void RegisterTutorial()
         {
             SceneManager.sceneLoaded += (scene, mode) =>
@@ -53,17 +66,7 @@ namespace Host
                 Component hudPanel = hud.GetComponent(game.GetType("HUDPanel"));
                 foreach (string[] pair in new[] { new[] { "questButton", "QuestsButtonPressed" }, new[] { "cafeButton", "CafeButtonPressed" },
                     new[] { "cafeHalfButton", "CafeButtonPressed" }, new[] { "getItemsButton", "GetItemsButtonPressed" }, new[] { "customizeButton", "CustomiseButtonPressed" } })
-                {
-                    var field = hudPanel.GetType().GetField(pair[0], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                    GameObject button = (GameObject)field?.GetValue(hudPanel);
-                    if (button == null || button.GetComponent(game.GetType("BetterButton")) != null)
-                        continue;
-                    Component better = Add(button, "BetterButton");
-                    var handler = new UnityEngine.Events.UnityEvent();
-                    Set(better, "onClickHandler", handler);
-                    System.Reflection.MethodInfo call = hudPanel.GetType().GetMethod(pair[1]);
-                    handler.AddListener(() => call.Invoke(hudPanel, null));
-                }
+                    HudButton(hudPanel, pair[0], pair[1]);
 
                 // Both sit over the HUD or the game's screen without displacing it.
                 object modal = Enum.Parse(game.GetType("Panel+PanelShowType"), "Modal");
