@@ -68,8 +68,14 @@ namespace Host
 
         // A tap on the object: the event system's pointer events or, when none takes it, for an object
         // with a collider, the touch at its place on screen whose ray the physics engine reports hitting it.
+        // A larger collider that encloses the object's (a wrapper over a shop) meets the ray first.
         static bool Tap(GameObject go)
         {
+            Collider own = go.GetComponent<Collider>();
+            Collider cover = own == null ? null : UnityEngine.Object.FindObjectsOfType<Collider>().FirstOrDefault(c => c != own && c.enabled
+                && c.bounds.Contains(own.bounds.min) && c.bounds.Contains(own.bounds.max) && c.bounds.size.sqrMagnitude > own.bounds.size.sqrMagnitude);
+            if (cover != null)
+                go = cover.gameObject;
             if (StandIn.Pointer.Click(go))
                 return true;
             if (go.GetComponentInChildren<Collider>() == null && go.GetComponentInChildren<Collider2D>() == null)

@@ -163,6 +163,13 @@ namespace Host
                 return;
             Counter(hud, "GemsText", "{PlayerCurrency.Gems}");
             Counter(hud, "KeysText", "{PlayerCurrency.Keys}");
+            // The map button, shown on the streets and in the cafe.
+            GameObject map = Button(hud, "ShopvilleButton", "ShopvilleButtonPressed");
+            foreach (string group in new[] { "regularButtons", "cafeButtons" })
+            {
+                DestroyBlank(hud.transform, group);
+                Set(hud, "HUDPanel", group, new[] { map });
+            }
 
             Add(box, "UnityEngine.UI.Touchable");
             Set(box, "BlindBoxPanel", "blindBoxCoinText", Child(box, "CoinsText", "TMPro.TextMeshProUGUI"));
@@ -181,14 +188,16 @@ namespace Host
             Set(text, "ObserverText", "formatString", format);
         }
 
-        // A button whose click calls the named method of the panel it sits on, as wired in the editor.
-        static void Button(GameObject panel, string name, string method)
+        // A button whose click calls the named method of the panel it sits on (under the panel or
+        // under one of its parts), as wired in the editor.
+        static GameObject Button(GameObject panel, string name, string method, GameObject parent = null)
         {
-            GameObject go = Child(panel, name, "UnityEngine.UI.Button");
+            GameObject go = Child(parent ?? panel, name, "UnityEngine.UI.Button");
             var button = go.GetComponent<UnityEngine.UI.Button>();
             Component target = panel.GetComponents<Component>().First(c => c.GetType().Assembly == game);
             MethodInfo call = target.GetType().GetMethod(method, Type.EmptyTypes);
             button.onClick.AddListener(() => call.Invoke(target, null));
+            return go;
         }
 
         // A game's camera, orthographic as the 2D games have it.

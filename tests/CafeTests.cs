@@ -42,7 +42,7 @@ namespace Tests
             Click("getItemsButton");
             GameObject entry = Host.Commands.Find("Round Table");
             Assert.NotNull(entry);
-            Click(entry.transform.Find("BuyButton").gameObject);
+            Click(entry.transform.Find("notOwned/BuyButton").gameObject);
             Click("DialogTickButton");
             return entry;
         }

@@ -22,7 +22,7 @@ namespace Tests
             string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints, ["strings"] = strings ?? new JObject() }.ToString());
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(300);
-            PanelManager.Instance.GetPanel<IAPPanel>().Close();
+            StandIn.Pointer.Click(Host.Commands.Find("IAPCloseButton"));
             StandIn.Player.Frames(60);
         }
 

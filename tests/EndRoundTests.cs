@@ -62,7 +62,7 @@ namespace Tests
             StandIn.Pointer.Click(Host.Commands.Find("EndGameHomeButton"));
             StandIn.Player.Frames(300);
             Assert.Equal(3, PlayerController.Instance.TotalCoins);
-            PanelManager.Instance.GetPanel<DoubleCoinsPanel>().Close();
+            StandIn.Pointer.Click(Host.Commands.Find("DoubleCoinsCloseButton"));
             StandIn.Player.Frames(60);
             Assert.Equal(Scenes.PartyStreet, MasterController.Instance.currentGame);
         }

@@ -186,7 +186,7 @@ namespace Tests
                 Contacts.RayHit(Host.Commands.Find("GiftRunBuilding"));
                 InputFeed.Touch(100, 100);
                 Player.Frames(30);
-                PanelManager.Instance.GetPanel<UnlockShopPanel>().UnlockStore();
+                Pointer.Click(Host.Commands.Find("UnlockStoreButton"));
                 Player.Frames(30);
                 Assert.True(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.GiftRun));
             }

@@ -29,9 +29,13 @@ namespace Tests
 
             ints["TOS"] = 1;
             ints["TutorialStateVersioned"] = 100;
-            string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints }.ToString());
-            Host.Boot.Start(dataPath);
-            StandIn.Player.Frames(300);
+            TestSetup.LaunchToMap(TestSetup.NewSave(new JObject { ["ints"] = ints }.ToString()));
+        }
+
+        static void Click(string name)
+        {
+            Assert.True(StandIn.Pointer.Click(Host.Commands.Find(name)), name);
+            StandIn.Player.Frames(10);
         }
 
         static Dictionary<string, object> EventRow(int startDays, int endDays, int contingencyDays) => new Dictionary<string, object>
@@ -49,10 +53,11 @@ namespace Tests
             StandIn.ParseServer.Reset();
         }
 
+        // The HUD's quest button, then the event's tab.
         static EventSubPanel ShowEventTab()
         {
-            PanelManager.Instance.GetPanel<QuestPanel>().ShowPanel<EventSubPanel>();
-            StandIn.Player.Frames(10);
+            Click("questButton");
+            Click("EventTab");
             return UnityEngine.Object.FindObjectOfType<EventSubPanel>();
         }
 
@@ -85,17 +90,17 @@ namespace Tests
             Assert.True(Shown(tab, "BuyOutPanel"));
             Assert.Equal("1350", StandIn.Texts.All().First(t => t.Item1.name == "BuyOutButtonText").Item2);
 
-            tab.BuyOutPressed();
-            StandIn.Player.Frames(10);
+            Click("BuyOutButton");
             Assert.True(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
-            PanelManager.Instance.GetPanel<DialogPanel>().OnTickPressed();
-            StandIn.Player.Frames(10);
+            Click("DialogTickButton");
             Assert.Equal(650, (int)PlayerCurrency.Instance.Gems);
             var gift = PanelManager.Instance.GetPanel<FurnitureGiftPanel>();
             Assert.True(gift.isActiveAndEnabled);
-            gift.TapPanel();
-            StandIn.Player.Frames(10);
+            // The first tap opens the gift, the second (after its open animation) closes it.
+            Click("FurnitureGiftTapButton");
             Assert.Equal(2, MKPlayerPrefs.GetInt("Cafe_Unlockable_Table_Christmas", 1));
+            Click("FurnitureGiftTapButton");
+            Assert.False(gift.isActiveAndEnabled);
             Assert.Equal(EventState.Over, EventController.Instance.EventState);
             Assert.False(StoreSettingsController.Instance.GetStoreSettings(Scenes.GiftRun).Unlocked);
         }
@@ -104,8 +109,8 @@ namespace Tests
         public void BuyOutWithTooFewGemsOpensTheGemStore()
         {
             BootToMap(new JObject { ["PlayerCurrency_Gems"] = 1000 }, EventRow(-20, 1, -5));
-            ShowEventTab().BuyOutPressed();
-            StandIn.Player.Frames(10);
+            ShowEventTab();
+            Click("BuyOutButton");
             Assert.False(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
             Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().isActiveAndEnabled);
             Assert.Equal(1000, (int)PlayerCurrency.Instance.Gems);
@@ -143,7 +148,7 @@ namespace Tests
             Assert.Equal(24, MKPlayerPrefs.GetInt(AdventCalendarController.UNLOCK_COUNT, 0));
             var gift = PanelManager.Instance.GetPanel<FurnitureGiftPanel>();
             Assert.True(gift.isActiveAndEnabled);
-            gift.TapPanel();
+            Click("FurnitureGiftTapButton");
             Assert.Equal(2, MKPlayerPrefs.GetInt("Cafe_Unlockable_ArtPortrait_Christmas", 1));
         }
     }

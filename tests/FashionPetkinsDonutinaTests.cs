@@ -50,7 +50,7 @@ namespace Tests
             SpeechBubblePanel bubble = PanelManager.Instance.GetPanel<SpeechBubblePanel>();
             if (!bubble.gameObject.activeSelf)
                 return false;
-            bubble.SendMessage("Close");
+            StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
             Player.Frames(30);
             return true;
         }

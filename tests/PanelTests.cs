@@ -19,7 +19,7 @@ namespace Tests
             Assert.False(gate.gameObject.activeSelf);
             Assert.Same(moreGames, panels.GetActivePanel());
 
-            moreGames.Close();
+            StandIn.Pointer.Click(Host.Commands.Find("MoreGamesCloseButton"));
             StandIn.Player.Frames(2);
             Assert.True(gate.gameObject.activeSelf);
             Assert.Same(gate, panels.GetActivePanel());

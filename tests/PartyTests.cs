@@ -29,11 +29,28 @@ namespace Tests
 
         static string FinalScore() => Texts.All().Single(t => t.Item1.name == "finalScoreText").Item2;
 
+        // Item Hunt opens only by its purchase: the wrapper over the shop takes the tap until the
+        // player buys it in the store (billing set to paid, as only a test may), then it goes.
         [Fact]
-        public void ItemHunt()
+        public void ItemHuntOpensByItsPurchase()
         {
-            TestSetup.BootToHub();
-            Play(Scenes.ItemHunt);
+            TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100}}"));
+            TestSetup.Commands("click PartyStreetIcon", "frames 500", "click ItemHuntBuilding", "frames 30");
+            Assert.False(Host.Commands.Find("ItemHuntWrapper").GetComponent<ItemHuntUnlockHelpButton>().enabled);
+            Assert.False(PanelManager.Instance.GetPanel<UnlockShopPanel>().isActiveAndEnabled);
+            Billing.Paid = true;
+            try
+            {
+                TestSetup.Commands("click GemsButton", "frames 30", "click IAPSpecialsTab", "frames 30", "click party_store", "frames 400", "click IAPCloseButton", "frames 30");
+            }
+            finally
+            {
+                Billing.Paid = false;
+            }
+            Assert.Null(Host.Commands.Find("ItemHuntWrapper"));
+            Assert.True(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.ItemHunt));
+            TestSetup.Commands("click ItemHuntBuilding", "frames 300");
+            Assert.Equal(Scenes.ItemHunt, MasterController.Instance.currentGame);
             Click("SelectCupcakeChic");
             UntilRunning();
 

@@ -34,7 +34,7 @@ namespace Tests
             StandIn.Player.Frames(3900);
             StandIn.Pointer.Click(Host.Commands.Find("EndGameHomeButton"));
             StandIn.Player.Frames(300);
-            PanelManager.Instance.GetPanel<DoubleCoinsPanel>().Close();
+            StandIn.Pointer.Click(Host.Commands.Find("DoubleCoinsCloseButton"));
             StandIn.Player.Frames(60);
         }
 

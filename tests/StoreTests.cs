@@ -45,8 +45,8 @@ namespace Tests
             Assert.Equal(50, (int)PlayerCurrency.Instance.Gems);
 
             // The key counter opens the key page.
-            PanelManager.Instance.GetPanel<DialogPanel>().Close();
-            Store.Close();
+            Tap("DialogTickButton");
+            Tap("IAPCloseButton");
             StandIn.Player.Frames(30);
             Tap("KeysButton");
             Assert.True(Store.GetPanel<IAPKeySubPanel>().isActiveAndEnabled);
@@ -89,8 +89,7 @@ namespace Tests
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(260);
             Assert.True(Store.isActiveAndEnabled);
-            Store.Close();
-            StandIn.Player.Frames(30);
+            Tap("IAPCloseButton");
             Assert.StartsWith("1d 23h", Text("StarterPackTime"));
 
             Tap("StarterPackButton");

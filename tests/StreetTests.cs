@@ -73,14 +73,17 @@ namespace Tests
             Assert.Equal("15", Host.Commands.Find("storeCost").GetComponent<TMPro.TextMeshProUGUI>().text);
 
             // 12 keys for a 15-key shop: the key store opens, nothing is spent.
-            panel.UnlockStore();
+            StandIn.Pointer.Click(Host.Commands.Find("UnlockStoreButton"));
             StandIn.Player.Frames(30);
             Assert.Equal(12, (int)PlayerCurrency.Instance.Keys);
             Assert.False(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.CupcakeShop));
             Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().isActiveAndEnabled);
 
+            // Back from the key store to the unlock panel, with enough keys.
             PlayerCurrency.Instance.AddKeys(8);
-            panel.UnlockStore();
+            StandIn.Pointer.Click(Host.Commands.Find("IAPCloseButton"));
+            StandIn.Player.Frames(30);
+            StandIn.Pointer.Click(Host.Commands.Find("UnlockStoreButton"));
             StandIn.Player.Frames(30);
             Assert.Equal(5, (int)PlayerCurrency.Instance.Keys);
             Assert.True(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.CupcakeShop));
@@ -89,6 +92,27 @@ namespace Tests
             Tap("CupcakeShopBuilding");
             StandIn.Player.Frames(300);
             Assert.Equal(Scenes.CupcakeShop, MasterController.Instance.currentGame);
+        }
+
+        // Fashion Boutique is sold only by its purchase: keys do not open it, an unpaid purchase ends
+        // in the purchase error, and the shop stays wrapped and locked after a relaunch.
+        [Fact]
+        public void ShopSoldByPurchaseStaysLockedWhileUnpaid()
+        {
+            string dataPath = TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"PlayerCurrency_Keys\":50}}"));
+            OpenStreet("FashionStreet");
+            Tap("FashionBoutiqueBuilding");
+            StandIn.Player.Frames(60);
+            Assert.False(PanelManager.Instance.GetPanel<UnlockShopPanel>().isActiveAndEnabled);
+
+            TestSetup.Commands("click GemsButton", "frames 30", "click IAPSpecialsTab", "frames 30", "click mystery_store", "frames 60");
+            Assert.Contains("panelTitleTMP: Purchase Error", TestSetup.Commands("texts"));
+            Assert.Equal(50, (int)PlayerCurrency.Instance.Keys);
+
+            TestSetup.LaunchToMap(dataPath);
+            OpenStreet("FashionStreet");
+            Assert.False(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.FashionBoutique));
+            Assert.NotNull(Host.Commands.Find("FashionBoutiqueWrapper"));
         }
 
         [Fact]

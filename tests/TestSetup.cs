@@ -36,11 +36,20 @@ namespace Tests
         {
             Host.Boot.Start(dataPath);
             Player.Frames(260);
-            foreach (Panel panel in new Panel[] { PanelManager.Instance.GetPanel<IAPPanel>(), PanelManager.Instance.GetPanel<EnterEmailPanel>() })
-                if (panel.isActiveAndEnabled)
-                    panel.Close();
+            foreach (string close in new[] { "IAPCloseButton", "EmailCloseButton" })
+                if (Host.Commands.Find(close) != null)
+                    Pointer.Click(Host.Commands.Find(close));
             Player.Frames(30);
             return dataPath;
+        }
+
+        // Host commands, as the player types them at the start; returns what they printed.
+        public static string Commands(params string[] lines)
+        {
+            var output = new StringWriter();
+            foreach (string line in lines)
+                Host.Commands.Run(line, output);
+            return output.ToString();
         }
 
         // A first launch run on to the Shopville hub: the player closes the information panel.

@@ -53,7 +53,7 @@ namespace Tests
                 StandIn.Player.Frames(30);
             }
             StandIn.Player.Frames(300);
-            PanelManager.Instance.GetPanel<EndGamePanel>().ReturnToStreet();
+            StandIn.Pointer.Click(Host.Commands.Find("EndGameHomeButton"));
             StandIn.Player.Frames(300);
             Assert.Equal(Scenes.MainStreet, MasterController.Instance.currentGame);
             Assert.Equal(9, Step);
@@ -64,11 +64,8 @@ namespace Tests
             for (int i = 0; i < 100 && Step == 9; i++)
             {
                 StandIn.Player.Frames(60);
-                var details = PanelManager.Instance.GetPanel<ShopkinDetailsPanel>();
-                if (details.gameObject.activeInHierarchy)
-                    details.Close();
-                else
-                    PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().TapBlindBox();
+                bool details = PanelManager.Instance.GetPanel<ShopkinDetailsPanel>().gameObject.activeInHierarchy;
+                StandIn.Pointer.Click(Host.Commands.Find(details ? "ShopkinDetailsCloseButton" : "BlindBoxTapButton"));
             }
             StandIn.Player.Frames(60);
             Assert.Equal(11, Step);
@@ -90,8 +87,7 @@ namespace Tests
             Tap("QuestClaimButton");
             if (levelUp)
                 Tap("LevelUpClaimButton");
-            PanelManager.Instance.GetPanel<QuestPanel>().Close();
-            StandIn.Player.Frames(300);
+            Tap("QuestCloseButton", 300);
         }
 
         // A first launch walks the tutorial from the map into the first game and back to the
@@ -125,10 +121,9 @@ namespace Tests
             Assert.Equal(Scenes.Cafe, MasterController.Instance.currentGame);
             Assert.Equal("Tap here to get items for your Cafe.", Read());
             Tap("getItemsButton");
-            Tap("Round Table/BuyButton", 30);
+            Tap("Round Table/notOwned/BuyButton", 30);
             Tap("DialogTickButton");
-            PanelManager.Instance.GetPanel<CafeItemStorePanel>().Close();
-            StandIn.Player.Frames(60);
+            Tap("CafeItemStoreCloseButton");
             Assert.Equal("Tap here to customise your Cafe.", Read());
             Tap("customizeButton");
             Tap("CustomiseCloseButton", 300);
@@ -136,8 +131,7 @@ namespace Tests
             ClaimQuest(true);
 
             // Back on the map: the quests are done, then the gift.
-            hud.ShopvilleButtonPressed();
-            StandIn.Player.Frames(300);
+            Tap("ShopvilleButton", 300);
             Assert.Equal("You finished all your tutorial quests!", Read());
             Assert.Equal("Tap the gift box to open your gift.", Read());
             Assert.True(MasterController.Instance.IsUILocked(hud.GetQuestButton()));

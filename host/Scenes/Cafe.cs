@@ -211,9 +211,10 @@ namespace Host
             foreach (string mark in new[] { "locked", "owned", "notOwned" })
                 Set(entry, "CafeItemUI", mark, Child(entry, mark));
             Set(entry, "CafeItemUI", "itemImage", Child(entry, "itemImage", "UnityEngine.UI.Image"));
-            PressedButton(entry, "BuyButton", "CafeItemUI", "PurchaseWithGems");
+            PressedButton(entry.transform.Find("notOwned").gameObject, "BuyButton", "CafeItemUI", "PurchaseWithGems");
             Set(store, "CafeItemStorePanel", "cafeItemPrefab", entry);
             entries.SetActive(false);
+            Button(store, "CafeItemStoreCloseButton", "Close");
 
             // The customisation panel: its prompt, the list of choices and a choice cell (tapped:
             // CellSelected), the camera's follow switch, and its close and back buttons.

@@ -70,12 +70,18 @@ namespace Host
             Component tab = canvas?.GetComponentInChildren(game.GetType("EventSubPanel"), true);
             if (tab != null && Get(tab, "_questCell") is Component eventCell)
                 QuestCell(eventCell.gameObject);
-            // The buy-out view's texts, which the tab fills with the price.
+            // The buy-out view: its texts, which the tab fills with the price, and its button; the
+            // active view's skip-quest button.
             if (tab != null)
             {
+                GameObject buyOut = (GameObject)Get(tab, "BuyOutPanel");
+                GameObject buyOutButton = Button(tab.gameObject, "BuyOutButton", "BuyOutPressed", buyOut);
+                foreach (string text in new[] { "BuyOutTimeRemaining", "BuyOutBodyText", "BuyOutButtonText" })
+                    ((Component)Get(tab, text)).transform.SetParent(text == "BuyOutButtonText" ? buyOutButton.transform : buyOut.transform, false);
                 ((TMPro.TMP_Text)Get(tab, "BuyOutButtonText")).text = "{0}";
                 ((TMPro.TMP_Text)Get(tab, "BuyOutBodyText")).text = "Get the final reward now for {0} gems!";
                 ProgressWalk((GameObject)Get(tab, "ActivePanel"));
+                Button(tab.gameObject, "SkipEventQuestButton", "SkipQuest", (GameObject)Get(tab, "ActivePanel"));
             }
 
             // The furniture gift shows one icon (an Image) per furniture; the icon prefab sits in
@@ -86,6 +92,10 @@ namespace Host
                 GameObject holder = Child(furnitureGift, "Prefabs");
                 holder.SetActive(false);
                 Set(furnitureGift, "FurnitureGiftPanel", "imagePrefab", Child(holder, "FurnitureIcon", "UnityEngine.UI.Image"));
+                // A tap anywhere, and the end of its open animation (an animation event).
+                Button(furnitureGift, "FurnitureGiftTapButton", "TapPanel");
+                Animator animator = furnitureGift.GetComponent<Animator>() ?? furnitureGift.AddComponent<Animator>();
+                StandIn.Animations.AddStateBehaviour(animator, "Open", new AnimationEvent { Target = furnitureGift.GetComponent(game.GetType("FurnitureGiftPanel")), Method = "OpenGiftFinished" });
             }
 
             GameObject panel = canvas?.transform.Find("AdventCalendarPanel")?.gameObject;

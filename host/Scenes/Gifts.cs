@@ -25,6 +25,7 @@ namespace Host
             Transform doubleGift = canvas?.transform.Find("DoubleGiftPanel");
             Transform doubleCoins = canvas?.transform.Find("DoubleCoinsPanel");
             Transform reward = canvas?.transform.Find("AdRewardCoinPanel");
+            Transform extra = canvas?.transform.Find("DoubleShopkinPanel");
             if (controller == null || open == null || doubleGift == null || doubleCoins == null || reward == null || open.Find("GiftOpenTapButton") != null)
                 return;
 
@@ -48,9 +49,10 @@ namespace Host
             Component openPanel = open.GetComponent(game.GetType("GiftOpenPanel"));
             StandIn.Animations.AddStateBehaviour(animator, "Open", new AnimationEvent { Target = openPanel, Method = "OpenGiftFinished" });
 
-            // The gift, its offer, the free-coin offer and its reward are pop-ups over the hub.
+            // The gift, its offer, the free-coin offer and its reward are pop-ups over the hub; the
+            // offer of a second figure, over the opened blind box.
             object modal = System.Enum.Parse(game.GetType("Panel+PanelShowType"), "Modal");
-            foreach (Transform popup in new[] { open, doubleGift, doubleCoins, reward })
+            foreach (Transform popup in new[] { open, doubleGift, doubleCoins, reward, extra })
                 Set(popup.gameObject, "Panel", "panelShowType", modal);
             // The ad offers: watch (through the parent gate) or no thanks; the reward's close.
             Button(doubleGift.gameObject, "DoubleGiftTickButton", "TickPressed");

@@ -31,6 +31,7 @@ namespace Host
 
             Button(settings.gameObject, "RegisterButton", "OnClickRegister");
             Button(email.gameObject, "EmailSubmitButton", "NameEntered");
+            Button(email.gameObject, "EmailCloseButton", "Close");
             Button(code.gameObject, "CodeSubmitButton", "VerificationCodeEntered");
             Button(code.gameObject, "CodeResendButton", "ResendVerificationEmail");
             Button(code.gameObject, "CodeResetButton", "ResetProcess");

@@ -32,20 +32,13 @@ namespace Host
             {
                 TrophyCell(trophyCell.gameObject);
                 CellButton((GameObject)Get(trophyCell, "completeButton"), "TrophyClaimButton", "ClaimPressed");
+                CellButton(trophyCell.gameObject, "TrophyInfoButton", "InformationPressed");
             }
             if (Get(panel, "questCell") is Component questCell)
                 QuestCell(questCell.gameObject);
 
-            // The quest panel's tabs, one per page in the pages' order, each switching to its page.
-            Transform quests = canvas.transform.Find("QuestPanel");
-            if (quests != null && quests.GetComponentInChildren(game.GetType("TabPanelTab"), true) == null)
-                foreach (Component tabPage in quests.GetComponentsInChildren(game.GetType("TabSubPanel"), true))
-                {
-                    GameObject tab = Child(quests.gameObject, tabPage.GetType().Name.Replace("SubPanel", "Tab"), "TabPanelTab", "BetterButton");
-                    Set(tab, "BetterButton", "onClickHandler", new UnityEngine.Events.UnityEvent());
-                    Set(tab, "TabPanelTab", "button", tab);
-                    StandIn.Placeholders.Fill(tab);
-                }
+            Tabs(canvas.transform.Find("QuestPanel"));
+            Button(canvas.transform.Find("QuestPanel").gameObject, "QuestCloseButton", "Close");
 
             // The trophy page: its cell, which the page copies once per trophy.
             Transform trophies = canvas.transform.Find("QuestPanel/TrophySubPanel");
@@ -55,6 +48,7 @@ namespace Host
                 StandIn.Placeholders.Fill(trophy);
                 TrophyCell(trophy);
                 CellButton((GameObject)Get(trophy.GetComponent(game.GetType("TrophyCell")), "completeButton"), "TrophyClaimButton", "ClaimPressed");
+                CellButton(trophy, "TrophyInfoButton", "InformationPressed");
             }
 
             // The quest page: its cell (which the page copies once per slot) and a giver sprite per
@@ -67,6 +61,19 @@ namespace Host
             QuestCell(cell);
             Set(page.gameObject, "QuestSubPanel", "questGivers", Enum.GetNames(game.GetType("ObjectiveCharacter"))
                 .Select(name => Resources.Load<Sprite>("QuestGivers/" + name)).ToArray());
+        }
+
+        // A tab panel's tabs, one per page in the pages' order, each switching to its page.
+        static void Tabs(Transform panel)
+        {
+            if (panel != null && panel.GetComponentInChildren(game.GetType("TabPanelTab"), true) == null)
+                foreach (Component tabPage in panel.GetComponentsInChildren(game.GetType("TabSubPanel"), true))
+                {
+                    GameObject tab = Child(panel.gameObject, tabPage.GetType().Name.Replace("SubPanel", "Tab"), "TabPanelTab", "BetterButton");
+                    Set(tab, "BetterButton", "onClickHandler", new UnityEngine.Events.UnityEvent());
+                    Set(tab, "TabPanelTab", "button", tab);
+                    StandIn.Placeholders.Fill(tab);
+                }
         }
 
         // A quest cell's texts (TMP_Text fields, which blanks leave empty) and its buttons, which
@@ -86,6 +93,14 @@ namespace Host
                 Set(cell, "QuestCell", text, Child(cell, text, "TMPro.TextMeshProUGUI"));
             CellButton((GameObject)Get(component, "questComplete"), "QuestClaimButton", "ClaimPressed");
             CellButton((GameObject)Get(component, "dailyButtons"), "QuestPlayButton", "PlayPressed");
+            CellButton((GameObject)Get(component, "dailyButtons"), "QuestSkipButton", "SkipPressed");
+            CellButton((GameObject)Get(component, "questInactive"), "QuestUnlimitedButton", "UnlimitedDailyQuests");
+            // The persistent quest's skip is a better button, which the tutorial turns off.
+            Component skip = (Component)Get(component, "persistentSkipButton");
+            skip.transform.SetParent(((GameObject)Get(component, "persistentButtons")).transform, false);
+            var onSkip = new UnityEngine.Events.UnityEvent();
+            onSkip.AddListener(() => StandIn.Pointer.Pressed.SendMessageUpwards("SkipPressed"));
+            Set(skip, "onClickHandler", onSkip);
         }
 
         static void CellButton(GameObject parent, string name, string method)

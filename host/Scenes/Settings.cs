@@ -1,4 +1,5 @@
-// The settings panel (music and sound toggles, help behind the parent gate, the language list),
+// The settings panel (music and sound toggles, help behind the parent gate, the language list, the
+// information panel and the close button), the more-games panel's close,
 // the parent gate's four buttons, the dialog's buttons, and the master scene's announcement
 // manager and force-update check, as wired in the editor.
 using System;
@@ -39,6 +40,14 @@ namespace Host
             Toggle(settings.gameObject, "MusicToggle", "{TorvaRa.MKAudioManager.MusicEnabled}");
             Toggle(settings.gameObject, "SoundToggle", "{TorvaRa.MKAudioManager.SoundEffectsEnabled}");
             Button(settings.gameObject, "HelpButton", "OnClickHelp");
+            Button(settings.gameObject, "SettingsCloseButton", "Close");
+            // The advertising information: the information panel, with its links behind the gate.
+            Button(settings.gameObject, "AdvertisingInformationButton", "AdvertisingInformation");
+            Transform info = canvas.transform.Find("AppInformationPanel");
+            Button(info.gameObject, "AppInformationCloseButton", "Close");
+            Button(info.gameObject, "PrivacyPolicyButton", "PrivacyPolicy");
+            Button(info.gameObject, "TermsOfServiceButton", "TermsOfService");
+            Set(info.gameObject, "AppInformationPanel", "panel", gate.gameObject);
             GameObject title = Child(settings.gameObject, "SettingsTitle", "TMPro.TextMeshProUGUI", "I2.Loc.Localize");
             Set(title, "I2.Loc.Localize", "mTerm", "SettingsPanel/Settings");
             LanguageList(settings.gameObject);
@@ -70,6 +79,7 @@ namespace Host
             if (moreGames != null)
             {
                 Button(hud.gameObject, "MoreGamesButton", "MoreGamesButtonPressed");
+                Button(moreGames.gameObject, "MoreGamesCloseButton", "Close");
                 GameObject link = Child(moreGames.gameObject, "MoreGamesChefClub", "MoreGamesButton", "UnityEngine.UI.Button");
                 Set(link, "MoreGamesButton", "game", "ChefClub");
                 Set(link, "MoreGamesButton", "websiteIOS", "https://apps.apple.com/chefclub");
@@ -78,9 +88,13 @@ namespace Host
                 link.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => linkButton.GetType().GetMethod("OnClick").Invoke(linkButton, null));
             }
 
-            // The dialog's tick and close buttons.
-            Button(dialog.gameObject, "DialogTickButton", "OnTickPressed");
-            Button(dialog.gameObject, "DialogCloseButton", "OnClosePressed");
+            // The dialog's tick and close buttons, in its button row: the ones the dialog shows or hides.
+            GameObject row = (GameObject)Get(dialog.GetComponent(game.GetType("DialogPanel")), "buttonParent");
+            foreach (string[] button in new[] { new[] { "yesButton", "DialogTickButton", "OnTickPressed" }, new[] { "noButton", "DialogCloseButton", "OnClosePressed" } })
+            {
+                DestroyBlank(dialog, button[0]);
+                Set(dialog.gameObject, "DialogPanel", button[0], Button(dialog.gameObject, button[1], button[2], row));
+            }
         }
 
         static void Toggle(GameObject panel, string name, string observable)

@@ -1,5 +1,6 @@
 // The store: the HUD's gem, key and starter-pack buttons and the blind box that open the IAP
-// panel's tabs, the purchase buttons on the gem, key and specials pages, the boxes bought with gems
+// panel's pages, the page tabs, the purchase buttons on the gem, key and specials pages (the
+// specials page also sells the Fashion Boutique and Item Hunt shops), the boxes bought with gems
 // on the box page (TwoCallarixBox, TenCallarixBox), and the settings panel's restore button, as
 // wired in the editor on the master scene's panels.
 using System;
@@ -56,6 +57,12 @@ namespace Host
             Set(specials.gameObject, "IAPSpecialsSubPanel", "starterPackGO", starter);
             Set(specials.gameObject, "IAPSpecialsSubPanel", "starterPackTime_TMP", Child(specials.gameObject, "StarterPackOfferTime", "TMPro.TextMeshProUGUI"));
             DestroyBlank(specials, "starterPackGO");
+            // The shops opened by a purchase (IAPController.MysteryStore, PartyStore): nothing to show
+            // in the gift panel, the store unlocks.
+            PackButton(specials, "mystery_store", "Gems", 0);
+            PackButton(specials, "party_store", "Gems", 0);
+            Tabs(store);
+            Button(store.gameObject, "IAPCloseButton", "Close");
 
             // The blind box beside the HUD opens the box page, whose boxes are bought with gems.
             Transform bag = canvas.transform.Find("BlindBoxPanel");

@@ -5,11 +5,13 @@
 // on an icon reaches its Interact through an EventTrigger, as wired in the editor (`click
 // MainStreetIcon`). Each street (Callarix_<Street>) holds a HubController (LilSecretsStreetHub on
 // Lil Secrets Street), the camera with CameraPan following a CamScroll, one building per store
-// that stands on the street (Resources/StoreSettings), three props that can hide a coin, the
+// that stands on the street (Resources/StoreSettings) and the wrappers over the two shops opened by
+// a purchase (Fashion Boutique, Item Hunt), three props that can hide a coin, the
 // locket locations and the spots where characters walk. A tap on a street object goes through
 // CameraPan's raycast; from the host, `send <Game>Building Interact`, `send Prop1 Interact`.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -80,9 +82,7 @@ namespace Host
                     icon.transform.position = new Vector3(i * 10f, 0f, 10f);
                     Set(icon, iconType.FullName, "street", Enum.Parse(game.GetType("Scenes"), mapStreets[i]));
                     Component interactable = icon.GetComponent(iconType);
-                    var tap = new EventTrigger.Entry { eventID = EventTriggerType.PointerClick };
-                    tap.callback.AddListener(data => iconType.GetMethod("Interact").Invoke(interactable, null));
-                    icon.GetComponent<EventTrigger>().triggers.Add(tap);
+                    OnTap(icon, interactable, "Interact");
                     icons.SetValue(interactable, i);
                     if (mapStreets[i] == "LilSecretsStreet")
                         Set(icon, type, "lockedColor", new Color(0.5f, 0.5f, 0.5f, 1f));
@@ -116,6 +116,22 @@ namespace Host
             Set(camera, "Callarix.Hub.CameraPan", "velocityScalar", 5f);
             Root("ShopkinRendererController", "ShopkinRendererController");
             return camera;
+        }
+
+        // Per shop opened by a purchase: HubController's field for its wrapper, and the help button
+        // on the wrapper with the method a tap calls.
+        static readonly Dictionary<string, string[]> wrappers = new Dictionary<string, string[]>
+        {
+            ["FashionBoutique"] = new[] { "fashionBoutiqueWrapper", "HubFashionUnlockHelpButton", "ShowHelpMessage" },
+            ["ItemHunt"] = new[] { "itemHuntWrapper", "ItemHuntUnlockHelpButton", "OnClick" },
+        };
+
+        // A tap on a scene object reaches the method through an EventTrigger, as wired in the editor.
+        static void OnTap(GameObject go, Component target, string method)
+        {
+            var tap = new EventTrigger.Entry { eventID = EventTriggerType.PointerClick };
+            tap.callback.AddListener(data => target.GetType().GetMethod(method).Invoke(target, null));
+            go.GetComponent<EventTrigger>().triggers.Add(tap);
         }
 
         static void Street(string street)
@@ -174,6 +190,17 @@ namespace Host
                 Set(building, "Callarix.Hub.HubInteractableBuilding", "game", Enum.Parse(game.GetType("Scenes"), gameName));
                 Child(building, "LockedSign").SetActive(false);
                 Set(building, "Callarix.Hub.HubInteractableBuilding", "lockedSign", building.transform.Find("LockedSign").gameObject);
+
+                // The shops opened by a purchase stand in their wrapper until it is bought; its
+                // collider encloses the shop, so a tap reaches the wrapper's help button.
+                if (wrappers.TryGetValue(gameName, out string[] wrap))
+                {
+                    GameObject wrapper = Child(streetScene, gameName + "Wrapper", "UnityEngine.BoxCollider", wrap[1], "UnityEngine.EventSystems.EventTrigger");
+                    wrapper.transform.position = building.transform.position;
+                    wrapper.GetComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+                    OnTap(wrapper, wrapper.GetComponent(game.GetType(wrap[1])), wrap[2]);
+                    Set(hub, "Callarix.Hub.HubController", wrap[0], wrapper);
+                }
             }
 
             // Props: bins, benches, planters; each may hide a coin.
