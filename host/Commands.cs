@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -23,11 +24,27 @@ namespace Host
                     StandIn.Player.Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
                     break;
                 case "click":
+                    // The event system handles the tap in a frame's Update.
+                    WithObject(words, 1, output, go => StandIn.Player.Frame(() =>
+                    {
+                        Panel cover = CoveringPanel(go);
+                        if (cover != null)
+                            output.WriteLine(cover.name + " covers " + go.name + " and takes the tap");
+                        else if (!Tap(go))
+                            output.WriteLine("nothing took the click on " + go.name);
+                    }));
+                    break;
+                case "uidrag":
+                    // A finger drawn across a UI object, in pixels.
                     WithObject(words, 1, output, go =>
                     {
-                        if (!Tap(go))
-                            output.WriteLine("nothing took the click on " + go.name);
+                        Vector2 from = go.transform.position;
+                        StandIn.Pointer.Drag(go, from, from + new Vector2(Number(words[2]), Number(words[3])));
                     });
+                    break;
+                case "tilt":
+                    // The phone tilted sideways (-1 left to 1 right), lying face up.
+                    StandIn.InputFeed.SetAcceleration(new Vector3(Number(words[1]), 0f, -1f));
                     break;
                 case "send":
                     WithObject(words, 1, output, go =>
@@ -86,6 +103,19 @@ namespace Host
             Vector3 point = camera != null ? camera.WorldToScreenPoint(go.transform.position) : go.transform.position;
             StandIn.InputFeed.Touch(point.x, point.y);
             return true;
+        }
+
+        // An open panel that fills the screen over the object (one shown after the panel the object
+        // sits in, or any for an object outside the panels), as the top of PanelManager's stack; the
+        // HUD and the widgets on the screen's edge leave the rest of the screen free.
+        static Panel CoveringPanel(GameObject go)
+        {
+            if (PanelManager.Instance == null)
+                return null;
+            var stack = (System.Collections.Generic.List<Panel>)typeof(PanelManager).GetField("activePanels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PanelManager.Instance);
+            Panel own = go.GetComponentInParent<Panel>();
+            int above = own == null ? 0 : stack.Contains(own) ? stack.IndexOf(own) + 1 : stack.Count;
+            return stack.Skip(above).LastOrDefault(p => p != null && p.isActiveAndEnabled && !SceneTable.ScreenEdgePanels.Contains(p.GetType().Name) && !go.transform.IsChildOf(p.transform));
         }
 
         // What the on-screen keyboard does: the field takes the text and editing ends.

@@ -15,6 +15,10 @@ namespace Host
     {
         public const string FirstScene = "StartScene";
 
+        // The panels that sit on the screen's edge (the HUDs, their counters and bars); every other
+        // open panel fills the screen and takes the taps on what lies beneath it.
+        public static readonly string[] ScreenEdgePanels = { "HUDPanel", "BlindBoxPanel", "PlayerLevelPanel", "InGameHUDPanel", "GemPanel", "CollectorsCoinPanel" };
+
         static readonly Assembly game = Assembly.Load("Game");
 
         // The persistent objects of the master scene, one object each. A singleton that reads

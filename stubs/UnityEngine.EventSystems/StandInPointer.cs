@@ -18,6 +18,7 @@ namespace StandIn
         }
 
         // A tap on go: pointer down (with OnMouseDown), up (with OnMouseUp/OnMouseUpAsButton), click, exit (a finger lifted leaves the object).
+        // The finger is on the screen at the object while they are delivered (Input's touch and mouse).
         // Returns whether any handler or OnMouse* method received it.
         public static bool Click(GameObject go)
         {
@@ -28,11 +29,14 @@ namespace StandIn
             Pressed = go;
             try
             {
+                InputFeed.Finger(TouchPhase.Began, position);
                 handled |= Press(go, data);
+                InputFeed.Finger(TouchPhase.Ended, position);
                 handled |= Release(go, data);
             }
             finally
             {
+                InputFeed.Lift();
                 Pressed = null;
             }
             return handled;

@@ -69,7 +69,25 @@ namespace StandIn
                 f = s_Queue[0];
                 s_Queue.RemoveAt(0);
             }
+            Apply(f);
+        }
 
+        // The finger of a tap that the event system delivers (StandIn.Pointer): on the screen at that point, in
+        // that phase, over the frame's own input until Lift.
+        internal static void Finger(TouchPhase phase, Vector2 position)
+        {
+            FrameInput frame = s_Current;
+            Apply(new FrameInput { hasTouch = true, phase = phase, position = position });
+            s_Current = frame;
+        }
+
+        internal static void Lift() => Apply(s_Current);
+
+        static FrameInput s_Current;
+
+        static void Apply(FrameInput f)
+        {
+            s_Current = f;
             Input.s_KeysDown.Clear();
             Input.s_KeysHeld.Clear();
             Input.s_MouseDown = false;

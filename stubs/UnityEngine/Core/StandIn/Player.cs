@@ -42,7 +42,11 @@ namespace StandIn
         public static void LoadScene(string name, LoadSceneMode mode) => Scenes.LoadNow(name, mode);
 
         // One frame of 1/60 s.
-        public static void Frame()
+        public static void Frame() => Frame(null);
+
+        // One frame whose Update begins with the input (the host's tap), as the EventSystem handles
+        // a touch in its Update: what it starts waits for the next frame, or for this frame's end.
+        public static void Frame(Action input)
         {
             Time.Advance();
             InputFeed.BeginFrame();
@@ -64,6 +68,11 @@ namespace StandIn
                 finally { Time.s_InFixedStep = false; }
             }
 
+            if (input != null)
+            {
+                try { input(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
             Lifecycle.RunUpdate("Update");
             Coroutines.Resume(Phase.Update);
             Invoker.Run();
