@@ -235,6 +235,9 @@ namespace Host
 
         static object Scene(string name) => Enum.Parse(game.GetType("Scenes"), name);
 
+        // What a game's HUD shows: score and timer, score only, none...
+        static object ScoreUI(string name) => Enum.Parse(game.GetType("Callarix.GameController+ScoreUI"), name);
+
         public static GameObject Root(string name, params string[] components)
         {
             var go = new GameObject(name);

@@ -116,10 +116,9 @@ namespace Tests
             OpenCollection();
             Assert.Equal(20, Texts("ShopkinName").Length);
 
-            // The team wheel turned to Frozen, applied: only that team's six figures.
+            // The team wheel dragged two teams on to Frozen, applied: only that team's six figures.
             Click("FilterButton");
-            Host.Commands.Find("TeamWheel").SendMessage("ScrollToItem", "Frozen");
-            StandIn.Player.Frames(60);
+            TestSetup.Commands("uidrag TeamWheel 0 -100", "frames 60");
             Click("ApplyButton");
             Assert.Equal(new[] { "Frozen" }, Texts("TeamLabel"));
             Assert.Equal(6, Texts("ShopkinName").Length);
@@ -127,7 +126,7 @@ namespace Tests
             // The owned figure's details: the heart marks it a favourite; the favourites button
             // shows it alone.
             MyCollectionShopkin owned = Object.FindObjectsOfType<MyCollectionShopkin>().Single(s => s.IsUnlocked);
-            owned.ShowDetails();
+            Assert.True(StandIn.Pointer.Click(owned.transform.Find("ShopkinButton").gameObject));
             StandIn.Player.Frames(30);
             Click("ShopkinDetailsFavouriteButton");
             Click("ShopkinDetailsCloseButton");

@@ -1,7 +1,7 @@
 // My Collection: the scene the HUD's My Callarix button loads (MasterController.LoadMyCollection),
 // holding MyCollectionPanel, whose Awake draws the figures by team; its filter panel with the four
-// wheels (series, rarity, team, misc: `send TeamWheel ScrollToItem <team>`, then `click ApplyButton`);
-// a figure tile (MyCollectionShopkin, `send` its SelectedDotPressed / ShowDetails); the panel's
+// wheels (series, rarity, team, misc: turned by a drag, `uidrag TeamWheel 0 50`, then `click
+// ApplyButton`); a figure tile (MyCollectionShopkin; its ShopkinButton shows the details); the panel's
 // buttons (FilterButton, FavouritesButton, NewButton, ClearButton, EnterNameButton, VIPCodeButton,
 // BackButton). In the master scene: the HUD's My Callarix button, the name panel's buttons
 // (EnterNameOkButton, EnterNameCloseButton), the VIP code panel's (VIPCodeEnterButton,
@@ -49,6 +49,8 @@ namespace Host
                 Set(team, "MyCollectionTeam", "teamUnlockCount", Child(team, "TeamUnlockCount", "TMPro.TextMeshProUGUI"));
                 Set(team, "MyCollectionTeam", "shopkinContent", tile);
                 Set(tile, "MyCollectionShopkin", "shopkinNameText", Child(tile, "ShopkinName", "TMPro.TextMeshProUGUI"));
+                // A tap on a tile shows its figure's details.
+                CellButton(tile, "ShopkinButton", "ShowDetails");
                 Set(panel, "MyCollectionPanel", "teamContainer", team);
                 // Where tiles and teams a page does not use are parked, off screen.
                 GameObject unused = Child(canvas, "UnusedShopkin");

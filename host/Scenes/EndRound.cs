@@ -76,11 +76,10 @@ namespace Host
             foreach (string text in new[] { "levelNumber_TMP", "coins_TMP", "gems_TMP", "keys_TMP", "furniture_TMP" })
                 Set(levelUp.gameObject, "LevelUpPanel", text, Child(levelUp.gameObject, text, "TMPro.TextMeshProUGUI"));
 
-            // The end screen's character message, one term, and its coin row: ten coin images
-            // (a round pays at most ten coins) that each light an earned coin, and the slider.
+            // The end screen's character message, one term, and its coin row's counter: ten coin
+            // images (a round pays at most ten coins) that each light an earned coin.
             Set(end.gameObject, "EndGamePanel", "speechScoreText", new[] { "EndGamePanel/CharacterSpeech1" });
-            GameObject reward = Child(end.gameObject, "EndGameCoinReward", "EndGameCoinReward");
-            GameObject counter = Child(reward, "EndGameCoinCounter", "EndGameCoinCounter");
+            GameObject counter = ((Component)Get(Get(end.GetComponent(game.GetType("EndGamePanel")), "coinReward"), "coinCounter")).gameObject;
             Type image = game.GetType("EndGameCoinImage");
             Array images = Array.CreateInstance(image, 10);
             for (int i = 0; i < images.Length; i++)
@@ -92,14 +91,6 @@ namespace Host
                 images.SetValue(coin.GetComponent(image), i);
             }
             Set(counter, "EndGameCoinCounter", "coinsObjects", images);
-            GameObject slider = Child(reward, "EndGameCoinSlider", "EndGameCoinSlider");
-            Set(slider, "EndGameCoinSlider", "sliderImage", Child(slider, "SliderImage").transform);
-            Set(reward, "EndGameCoinReward", "coinCounter", counter);
-            Set(reward, "EndGameCoinReward", "coinSlider", slider);
-            Set(end.gameObject, "EndGamePanel", "coinReward", reward);
-            Transform blank = end.Find("coinReward");
-            if (blank != null)
-                UnityEngine.Object.Destroy(blank.gameObject);
         }
 
         // A UI_Navigation_Button whose click actions call the named method of the panel it sits on.

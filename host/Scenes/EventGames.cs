@@ -179,6 +179,8 @@ namespace Host
                     const string controllerType = "Callarix.MiniGolf.MiniGolfController";
                     GameObject controller = Root("MiniGolfController", controllerType);
                     Set(controller, "Callarix.GameController", "game", Scene("MiniGolf"));
+                    // The game never sets the HUD's score or runs a timer; its own UI shows the shots.
+                    Set(controller, "Callarix.GameController", "scoreUI", ScoreUI("None"));
                     Set(controller, controllerType, "golfBallPrefab", ball);
                     Set(controller, controllerType, "canvasFollow", follow);
                     Set(controller, controllerType, "levels", levels);

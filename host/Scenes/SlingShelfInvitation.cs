@@ -64,7 +64,7 @@ namespace Host
                     GameObject controller = Root("TorveDorController", "TorveDor.TorveDorController");
                     Set(controller, "Callarix.GameController", "game", Scene("TorveDor"));
                     // The game never sets the HUD's score or runs a timer; its own UI shows the shots.
-                    Set(controller, "Callarix.GameController", "scoreUI", Enum.Parse(game.GetType("Callarix.GameController+ScoreUI"), "None"));
+                    Set(controller, "Callarix.GameController", "scoreUI", ScoreUI("None"));
                     // The level lists are filled from the scene's levels at Start.
                     Type levels = typeof(System.Collections.Generic.List<>).MakeGenericType(game.GetType("TorveDor.SlingLevel"));
                     foreach (string field in new[] { "easyLevels", "mediumLevels", "hardLevels" })
@@ -109,7 +109,7 @@ namespace Host
                     GameObject controller = Root("ShelfRunnerManager", "ShelfRunner.ShelfRunnerManager");
                     const string type = "ShelfRunner.ShelfRunnerManager";
                     Set(controller, "Callarix.GameController", "game", Scene("ShelfRunner"));
-                    Set(controller, "Callarix.GameController", "scoreUI", Enum.Parse(game.GetType("Callarix.GameController+ScoreUI"), "ScoreOnly"));
+                    Set(controller, "Callarix.GameController", "scoreUI", ScoreUI("ScoreOnly"));
                     Set(controller, type, "laneSeparation", 1.5f);
                     Set(controller, type, "laneCenter", center.transform);
                     Set(controller, type, "leftMarker", left.transform);

@@ -52,6 +52,8 @@ namespace Host
 
                     GameObject controller = Root("SurfGameController", "Callarix.Surfing.SurfGameController");
                     Set(controller, "Callarix.GameController", "game", Scene("Surfing"));
+                    // The round has no timer: it ends at the crash.
+                    Set(controller, "Callarix.GameController", "scoreUI", ScoreUI("ScoreOnly"));
                     Set(controller, "Callarix.GameController", "coinPrefab", coin);
                     Set(controller, "Callarix.Surfing.SurfGameController", "surfboard", board);
                     Set(controller, "Callarix.Surfing.SurfGameController", "spawner", spawner);

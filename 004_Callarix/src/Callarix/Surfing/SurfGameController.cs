@@ -2,7 +2,7 @@
  * Runs one round of the surfing game on top of GameController. InitGame lays out the opening
  * waves and holds them still through the countdown; StartGame lets the board steer and the
  * waves roll. Each wave a segment finishes counts as survived and scores, and may reveal a coin.
- * A bottle picked up scores too. The round has no timer: it ends when a moving obstacle hits the
+ * The round has no timer: it ends when a moving obstacle hits the
  * board (SurfObstacle calls EndGame), which stops the waves, reports the score quests and shows
  * the end screen after the crash.
  */
@@ -23,16 +23,11 @@ namespace Callarix.Surfing
         /// </summary>
         [SerializeField] private int startingSegments = 2;
         [SerializeField] private int scorePerWave = 1;
-        [SerializeField] private int scorePerBottle = 1;
 
         /// <summary>
         /// Seconds between the crash and the end screen, so the crash animation can play.
         /// </summary>
         [SerializeField] private float gameOverDelay = 1.5f;
-        [SerializeField] private AudioClip bottleSound;
-
-        private int wavesSurvived;
-        private int bottlesCollected;
 
         /// <summary>
         /// Casts the shared GameController singleton, so it yields null whenever that singleton is
@@ -43,10 +38,6 @@ namespace Callarix.Surfing
             get { return Singleton<GameController>.Instance as SurfGameController; }
         }
 
-        public int WavesSurvived => wavesSurvived;
-
-        public int BottlesCollected => bottlesCollected;
-
         /// <summary>
         /// The spawner must have run its Start (filling its pool) before this, so it sits before
         /// the controller in the scene. Its Update moves the first active segment every frame, so
@@ -55,8 +46,6 @@ namespace Callarix.Surfing
         protected override void InitGame()
         {
             base.InitGame();
-            wavesSurvived = 0;
-            bottlesCollected = 0;
 
             if (surfboard != null)
                 surfboard.EnableMovement = false;
@@ -94,7 +83,6 @@ namespace Callarix.Surfing
             if (!gameRunning)
                 return;
 
-            wavesSurvived++;
             score += scorePerWave;
             SetScore(score);
             Singleton<QuestController>.Instance.AddProgressCurrentGame(ObjectiveType.Surfing_SurviveWaves, 1);
@@ -107,24 +95,6 @@ namespace Callarix.Surfing
                 coinsSpawned++;
                 Singleton<QuestController>.Instance.AddProgressCurrentGame(ObjectiveType.Surfing_RevealCoins, 1);
             }
-        }
-
-        /// <summary>
-        /// A bottle picked up on the way. Nothing in the game calls this yet: the board's 2D
-        /// "PickUp" trigger only logs.
-        /// </summary>
-        public void CollectBottle()
-        {
-            if (!gameRunning)
-                return;
-
-            bottlesCollected++;
-            score += scorePerBottle;
-            SetScore(score);
-            if (bottleSound != null)
-                MKAudioManager.Play(bottleSound);
-            Singleton<QuestController>.Instance.AddProgressCurrentGame(ObjectiveType.Surfing_CollectBottles, 1);
-            Singleton<QuestController>.Instance.AddProgressCurrentGame(ObjectiveType.Surfing_CollectBottlesTotal, 1);
         }
 
         /// <summary>
