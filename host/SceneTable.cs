@@ -246,10 +246,13 @@ namespace Host
             return go;
         }
 
+        // An object under the parent; its components wake only when it is active there.
         public static GameObject Child(GameObject parent, string name, params string[] components)
         {
-            GameObject go = Root(name, components);
+            GameObject go = Root(name);
             go.transform.SetParent(parent.transform, false);
+            foreach (string component in components)
+                Add(go, component);
             return go;
         }
 

@@ -85,6 +85,9 @@ namespace Host
                     Set(figure, "CafeObject", "id", name);
                     Set(figure, "CafeObject", "name", name);
                     Set(figure, "CafeObject", "interactType", Enum.Parse(game.GetType("CafeInteractable"), "Shopkin"));
+                    // A tap makes the figure itself dance one of its three dances.
+                    Set(figure, "Callarix.Hub.HubInteractableObralio", "obralio", figure);
+                    Set(figure, "HubShopkin", "interactAnims", Enumerable.Range(1, 3).Select(i => new AnimationClip { name = "Interact" + i }).ToArray());
                     figures.Add(figure.GetComponent(cafeObject));
                 }
                 Set(cafe, "CafeController", "allCallarix", figures);

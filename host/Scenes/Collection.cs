@@ -30,58 +30,68 @@ namespace Host
                 Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
                 GameObject canvas = Root("CollectionCanvas", "UnityEngine.Canvas");
 
-                // Templates the panel copies: a figure tile and a wheel's entry (as prefabs, off screen).
-                GameObject templates = Root("Templates");
-                templates.SetActive(false);
-                GameObject tile = Child(templates, "MyCollectionShopkin", "MyCollectionShopkin");
-                GameObject entry = Child(templates, "WheelEntry", "TMPro.TextMeshProUGUI");
-
-                GameObject panel = Child(canvas, "MyCollectionPanel", "MyCollectionPanel");
-                Set(panel, "MyCollectionPanel", "myCallarixTitle", Child(panel, "MyCallarixTitle", "TMPro.TextMeshProUGUI"));
-                Set(panel, "MyCollectionPanel", "totalCollectedCount", Child(panel, "TotalCollectedCount", "TMPro.TextMeshProUGUI"));
-                GameObject scroll = Child(panel, "ScrollRect", "UnityEngine.UI.ScrollRect");
-                GameObject content = Child(scroll, "Content");
-                Set(scroll, "UnityEngine.UI.ScrollRect", "m_Content", content);
-                Set(panel, "MyCollectionPanel", "scrollRect", scroll);
-                Set(panel, "MyCollectionPanel", "content", content.transform);
-                GameObject team = Child(panel, "MyCollectionTeam", "MyCollectionTeam");
-                Set(team, "MyCollectionTeam", "teamLabel", Child(team, "TeamLabel", "TMPro.TextMeshProUGUI"));
-                Set(team, "MyCollectionTeam", "teamUnlockCount", Child(team, "TeamUnlockCount", "TMPro.TextMeshProUGUI"));
-                Set(team, "MyCollectionTeam", "shopkinContent", tile);
-                Set(tile, "MyCollectionShopkin", "shopkinNameText", Child(tile, "ShopkinName", "TMPro.TextMeshProUGUI"));
-                // A tap on a tile shows its figure's details.
-                CellButton(tile, "ShopkinButton", "ShowDetails");
-                Set(panel, "MyCollectionPanel", "teamContainer", team);
-                // Where tiles and teams a page does not use are parked, off screen.
-                GameObject unused = Child(canvas, "UnusedShopkin");
-                unused.SetActive(false);
-                Set(panel, "MyCollectionPanel", "unusedShopkinParent", unused.transform);
-                // The details of a tapped figure are the master scene's panel.
-                Set(panel, "MyCollectionPanel", "detailsPanel", GameObject.Find("PanelCanvas")?.transform.Find("ShopkinDetailsPanel")?.gameObject);
-
-                GameObject filter = Child(canvas, "MyCollectionFilterPanel", "MyCollectionFilterPanel");
-                filter.SetActive(false);
-                foreach (string wheelName in new[] { "SeriesWheel", "RarityWheel", "TeamWheel", "MiscWheel" })
-                {
-                    GameObject wheel = Child(filter, wheelName, "BetterScrollWheel");
-                    Set(wheel, "BetterScrollWheel", "elementPrefab", entry.transform);
-                    Set(wheel, "BetterScrollWheel", "viewport", Child(wheel, "Viewport"));
-                    Set(wheel, "BetterScrollWheel", "elementHeight", 50f);
-                    Set(wheel, "BetterScrollWheel", "itemScale", 0.5f);
-                    Set(filter, "MyCollectionFilterPanel", char.ToLower(wheelName[0]) + wheelName.Substring(1), wheel);
-                }
-                Button(filter, "ApplyButton", "Apply");
-                Button(filter, "ResetButton", "Reset");
-                Set(panel, "MyCollectionPanel", "filterPanel", filter);
-
-                Button(panel, "FilterButton", "FilterPressed");
-                Button(panel, "FavouritesButton", "ShowFavs");
-                Button(panel, "NewButton", "ShowNew");
-                Button(panel, "ClearButton", "Clear");
-                Button(panel, "EnterNameButton", "LoadEnterNamePanel");
-                Button(panel, "VIPCodeButton", "LoadVIPCodePanel");
-                Button(panel, "BackButton", "BacktoScene");
+                CollectionPanel(canvas, Child(canvas, "MyCollectionPanel", "MyCollectionPanel"), Child(canvas, "MyCollectionFilterPanel", "MyCollectionFilterPanel"));
             });
+        }
+
+        // My Collection: the panel and its filter panel with what they show, and their buttons; in
+        // its scene, and in the master scene, where the cafe's collection spot shows it.
+        static void CollectionPanel(GameObject canvas, GameObject panel, GameObject filter)
+        {
+            // Templates the panel copies: a figure tile and a wheel's entry (as prefabs, off screen).
+            GameObject templates = Child(canvas, "Templates");
+            templates.SetActive(false);
+            GameObject tile = Child(templates, "MyCollectionShopkin", "MyCollectionShopkin");
+            GameObject entry = Child(templates, "WheelEntry", "TMPro.TextMeshProUGUI");
+
+            // (A panel the placeholders filled first loses the blanks its fields had.)
+            foreach (string blank in new[] { "myCallarixTitle", "totalCollectedCount", "scrollRect", "content", "teamContainer", "unusedShopkinParent", "filterPanel" })
+                DestroyBlank(panel.transform, blank);
+            Set(panel, "MyCollectionPanel", "myCallarixTitle", Child(panel, "MyCallarixTitle", "TMPro.TextMeshProUGUI"));
+            Set(panel, "MyCollectionPanel", "totalCollectedCount", Child(panel, "TotalCollectedCount", "TMPro.TextMeshProUGUI"));
+            GameObject scroll = Child(panel, "ScrollRect", "UnityEngine.UI.ScrollRect");
+            GameObject content = Child(scroll, "Content");
+            Set(scroll, "UnityEngine.UI.ScrollRect", "m_Content", content);
+            Set(panel, "MyCollectionPanel", "scrollRect", scroll);
+            Set(panel, "MyCollectionPanel", "content", content.transform);
+            GameObject team = Child(panel, "MyCollectionTeam", "MyCollectionTeam");
+            Set(team, "MyCollectionTeam", "teamLabel", Child(team, "TeamLabel", "TMPro.TextMeshProUGUI"));
+            Set(team, "MyCollectionTeam", "teamUnlockCount", Child(team, "TeamUnlockCount", "TMPro.TextMeshProUGUI"));
+            Set(team, "MyCollectionTeam", "shopkinContent", tile);
+            Set(tile, "MyCollectionShopkin", "shopkinNameText", Child(tile, "ShopkinName", "TMPro.TextMeshProUGUI"));
+            // A tap on a tile shows its figure's details.
+            CellButton(tile, "ShopkinButton", "ShowDetails");
+            Set(panel, "MyCollectionPanel", "teamContainer", team);
+            // Where tiles and teams a page does not use are parked, off screen.
+            GameObject unused = Child(canvas, "UnusedShopkin");
+            unused.SetActive(false);
+            Set(panel, "MyCollectionPanel", "unusedShopkinParent", unused.transform);
+            // The details of a tapped figure are the master scene's panel.
+            Set(panel, "MyCollectionPanel", "detailsPanel", GameObject.Find("PanelCanvas")?.transform.Find("ShopkinDetailsPanel")?.gameObject);
+
+            filter.SetActive(false);
+            foreach (string wheelName in new[] { "SeriesWheel", "RarityWheel", "TeamWheel", "MiscWheel" })
+            {
+                GameObject wheel = Child(filter, wheelName, "BetterScrollWheel");
+                Set(wheel, "BetterScrollWheel", "elementPrefab", entry.transform);
+                Set(wheel, "BetterScrollWheel", "viewport", Child(wheel, "Viewport"));
+                Set(wheel, "BetterScrollWheel", "elementHeight", 50f);
+                Set(wheel, "BetterScrollWheel", "itemScale", 0.5f);
+                Set(filter, "MyCollectionFilterPanel", char.ToLower(wheelName[0]) + wheelName.Substring(1), wheel);
+            }
+            Button(filter, "ApplyButton", "Apply");
+            Button(filter, "ResetButton", "Reset");
+            Set(panel, "MyCollectionPanel", "filterPanel", filter);
+
+            Button(panel, "FilterButton", "FilterPressed");
+            Button(panel, "FavouritesButton", "ShowFavs");
+            Button(panel, "NewButton", "ShowNew");
+            Button(panel, "ClearButton", "Clear");
+            Button(panel, "EnterNameButton", "LoadEnterNamePanel");
+            Button(panel, "VIPCodeButton", "LoadVIPCodePanel");
+            Button(panel, "BackButton", "BacktoScene");
+            foreach (GameObject part in new[] { templates, panel, filter })
+                StandIn.Placeholders.Fill(part);
         }
 
         // The master scene's buttons for the collection, as wired in the editor.
@@ -110,6 +120,8 @@ namespace Host
                 System.Reflection.MethodInfo call = hudPanel.GetType().GetMethod("MyCallarixButtonPressed");
                 handler.AddListener(() => call.Invoke(hudPanel, null));
             }
+
+            CollectionPanel(canvas.gameObject, canvas.Find("MyCollectionPanel").gameObject, canvas.Find("MyCollectionFilterPanel").gameObject);
 
             // The name panel's OK and close.
             Button(name.gameObject, "EnterNameOkButton", "UpdateName");

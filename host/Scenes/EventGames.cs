@@ -216,7 +216,7 @@ namespace Host
                 Set(hub, "Callarix.Hub.HubController", "cameraPanner", camera);
                 Set(hub, "Callarix.Hub.HubController", "camFollowObject", follow);
                 Set(hub, "Callarix.Hub.HubController", "coin", coin);
-                Set(hub, "Callarix.Hub.HubController", "shopkinCoin", coin);
+                Set(hub, "Callarix.Hub.HubController", "shopkinCoin", Resources.Load<GameObject>("HubCallarix/ShopkinCoin"));
                 Set(hub, "Callarix.Hub.HubController", "totalShopkinCount", 2);
                 Set(hub, "Callarix.Hub.HubController", "totalShopkinCountOldDevice", 1);
                 Set(hub, hubType, "transitionTime", 1f);

@@ -162,8 +162,10 @@ namespace Host
             Set(hub, "Callarix.Hub.HubController", "cameraPanner", camera);
             Set(hub, "Callarix.Hub.HubController", "camFollowObject", follow);
             Set(hub, "Callarix.Hub.HubController", "coin", coin);
+            Set(hub, "Callarix.Hub.HubController", "shopkinCoin", Resources.Load<GameObject>("HubCallarix/ShopkinCoin"));
 
-            // Characters walk at four spots; their prefabs are Resources "HubCallarix/<name>".
+            // Characters walk at four spots; their prefabs are Resources "HubCallarix/<name>" (the
+            // character with a coin is "HubCallarix/ShopkinCoin").
             Transform[] spots = Enumerable.Range(0, 4).Select(i =>
             {
                 GameObject spot = Child(streetScene, "ShopkinPosition" + i);
