@@ -39,8 +39,8 @@ namespace Tests
         }
 
         // Opening the gift: the box, a tap to open and count the coins, no thanks to the double
-        // offer; the coins go to the blind box bar and the next gift waits GiftWaitMins, also
-        // after a restart.
+        // offer; the coins go to the blind box bar, and they stay and the next gift waits
+        // GiftWaitMins after a restart.
         [Fact]
         public void OpenTheGiftWhenReadyAndNotYet()
         {
@@ -58,6 +58,7 @@ namespace Tests
             Assert.False(GiftController.Instance.IsGiftReady());
 
             Boot(dataPath);
+            Assert.Equal(coins + "/10", Text("CoinsText"));
             Assert.False(GiftController.Instance.IsGiftReady());
             Assert.StartsWith("3", Text("GiftTimeText"));
             Tap("GiftButton", 30);

@@ -522,9 +522,10 @@ public class MasterController : PersistentSingleton<MasterController>
         // 30 coins against a threshold of 100 gives 0.3; values above 1 are not clamped here.
         PlayerController.Instance.Progress = (float)PlayerController.Instance.TotalCoins / (float)settingsManager.globalSettings.BlindBagUnlockThreshold;
 
-        // Saving happens only when a GameController exists and its game is not running.
+        // Saving happens only when a GameController exists and no mini-game round is running (a
+        // street or the map, whose controller always counts as running, saves).
         if (Callarix.GameController.Instance == null) return;
-        if (!Callarix.GameController.Instance.IsGameRunning)
+        if (!Callarix.GameController.Instance.IsGameRunning || !StoreSettingsController.IsGame(currentGame))
             PlayerController.Instance.SavePreferences();
     }
 
