@@ -10,11 +10,12 @@ namespace Tests
     public class EndRoundTests
     {
         // A returning player at level 4 (past the first-time tutorial) with 30 of the 40
-        // experience points level 4 needs, and a daily quest in slot 1 to play one game.
-        static void BootReturningPlayer()
+        // experience points level 4 needs, and a daily quest in slot 1 to play one game (played
+        // so many times).
+        static void BootReturningPlayer(int played = 0)
         {
             string dataPath = TestSetup.NewSave(
-                "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"Q_QuestSlot_Requirement_1\": 1}, \"floats\": {}," +
+                "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"Player_CurrentLevel\": 4, \"Player_Experience\": 30, \"Q_QuestSlot_Requirement_1\": 1}, \"floats\": {\"Q_QuestSlot_Progress_1\": " + played + "}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"Q_QuestSlot_ID_1\": \"None-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_1\": \"" + DateTime.Now.ToString("o") + "\"}}");
             TestSetup.LaunchToMap(dataPath);
         }
@@ -89,6 +90,21 @@ namespace Tests
             Assert.Equal(5, PlayerLevelController.Instance.CurrentLevel);
             Assert.Equal(15, (int)PlayerCurrency.Instance.Gems);
             Assert.Equal(5, (int)PlayerCurrency.Instance.Keys);
+        }
+
+        // Claimed on the map over the quest panel, which hides the HUD and its blind box bar, the
+        // level's 2 coins are paid all the same.
+        [Fact]
+        public void LevelUpClaimedOverTheQuestPanelPaysItsCoins()
+        {
+            BootReturningPlayer(1);
+            StandIn.Pointer.Click(Host.Commands.Find("questButton"));
+            StandIn.Player.Frames(10);
+            StandIn.Pointer.Click(Host.Commands.Find("QuestClaimButton"));
+            StandIn.Player.Frames(60);
+            StandIn.Pointer.Click(Host.Commands.Find("LevelUpClaimButton"));
+            StandIn.Player.Frames(300);
+            Assert.Equal(2, PlayerController.Instance.TotalCoins);
         }
 
         [Fact]

@@ -791,6 +791,9 @@ public class BlindBoxPanel : Panel
         }
         // Overlap is only logged, as with gifts.
         blindBoxIsAnimating = true;
+        // A level-up claimed over the quest panel finds this panel hidden with the HUD; the coins
+        // fly in on it all the same.
+        Show();
         StartCoroutine(PlayerLevelUpRewardRoutine(freeCoinsToGive, onComplete));
     }
 
