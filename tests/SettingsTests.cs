@@ -100,6 +100,29 @@ namespace Tests
             }
         }
 
+        // A language chosen in Settings clears the player's name once; a name given after it stays
+        // when Settings opens again.
+        [Fact]
+        public void NameStaysWhenSettingsOpensAfterALanguageChange()
+        {
+            ReturningPlayer();
+            Tap("SettingsButton");
+            Tap("LanguageDropDown");
+            try
+            {
+                Tap("LanguageSpanish");
+                PanelManager.Instance.GetPanel<SettingsPanel>().Close();
+                StandIn.Player.Frames(30);
+                PlayerController.Instance.PlayerName = "LUCY";
+                Tap("SettingsButton");
+                Assert.Equal("LUCY", PlayerController.Instance.PlayerName);
+            }
+            finally
+            {
+                I2.Loc.LocalizationManager.CurrentLanguage = "English";
+            }
+        }
+
         [Fact]
         public void AnnouncementFromServer()
         {

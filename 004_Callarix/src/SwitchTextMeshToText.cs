@@ -147,12 +147,13 @@ public class SwitchTextMeshToText : MonoBehaviour {
 	
 	public void OnLangauageChanged() {
 		string lang = I2.Loc.LocalizationManager.CurrentLanguage;
-        // Compares against the cached language, which is not refreshed here, so the name is
-        // cleared only when the language differs from the one last resolved.
+        // Compares against the cached language, refreshed here once the name is cleared, so a
+        // later call for the same language keeps the name.
         if(currentLanguage != lang) {
             Debug.Log ("Language Changed, name cleared");
 			PlayerController.Instance.PlayerName = string.Empty;
 			PlayerController.Instance.SavePreferences();
+			UpdateLanguage();
 		} 
 		
 		UpdateBasicTextObjects();
