@@ -16,7 +16,7 @@ namespace Tests
     public class StreetTests
     {
         // Boots a save holding these ints (and the tutorial done) to the map.
-        static void BootToMap(JObject ints = null)
+        static string BootToMap(JObject ints = null)
         {
             ints = ints ?? new JObject();
             ints["TOS"] = 1;
@@ -24,6 +24,7 @@ namespace Tests
             string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints }.ToString());
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(200);
+            return dataPath;
         }
 
         // The player taps a street icon on the map.
@@ -134,6 +135,19 @@ namespace Tests
             // The panel ticks the locket just found, and not one still hidden.
             Assert.True(Host.Commands.Find("LocketCheckBox3").GetComponent<SpriteToggle>().IsEnabled);
             Assert.False(Host.Commands.Find("LocketCheckBox1").GetComponent<SpriteToggle>().IsEnabled);
+        }
+
+        // The three lockets' places, drawn on the first launch (seed 2 draws them apart, so none is
+        // drawn again), stay where they are on the next.
+        [Fact]
+        public void LocketPlacesStayAfterARelaunch()
+        {
+            UnityEngine.Random.InitState(2);
+            string dataPath = BootToMap();
+            int[] places = Enumerable.Range(0, 12).Where(MasterController.Instance.UnlockManager.IsLocketLocationUsed).ToArray();
+            Host.Boot.Start(dataPath);
+            StandIn.Player.Frames(200);
+            Assert.Equal(places, Enumerable.Range(0, 12).Where(MasterController.Instance.UnlockManager.IsLocketLocationUsed));
         }
     }
 }

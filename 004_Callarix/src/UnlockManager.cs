@@ -28,9 +28,9 @@ public class UnlockManager
 	private Observable<bool> isLilStreetLocketTwoUnlocked;
 	private Observable<bool> isLilStreetLocketThreeUnlocked;
 
-	private Observable<int> lilStreetLocketOneLocationID;
-	private Observable<int> lilStreetLocketTwoLocationID;
-	private Observable<int> lilStreetLocketThreeLocationID;
+	private ObservablePref<int> lilStreetLocketOneLocationID;
+	private ObservablePref<int> lilStreetLocketTwoLocationID;
+	private ObservablePref<int> lilStreetLocketThreeLocationID;
 
 	#region STARTER PACK
 	public bool StarterPackOfferShown
@@ -293,8 +293,11 @@ public class UnlockManager
 			lilStreetLocketThreeLocationID.Value = UnityEngine.Random.Range(0, 12);
 		}
 
-		// Flushes new defaults and any rerolled locations, so the same layout is used next
-		// session.
+		// Writes the drawn defaults (a new ObservablePref writes nothing) and flushes them with any
+		// rerolled locations, so the same layout is used next session.
+		lilStreetLocketOneLocationID.Save();
+		lilStreetLocketTwoLocationID.Save();
+		lilStreetLocketThreeLocationID.Save();
 		MKPlayerPrefs.Save();
     }
 
