@@ -149,5 +149,37 @@ namespace Tests
             StandIn.Player.Frames(200);
             Assert.Equal(places, Enumerable.Range(0, 12).Where(MasterController.Instance.UnlockManager.IsLocketLocationUsed));
         }
+
+        // On Main Street in the tutorial, the first quest (a Candy Shop game) is claimed and its
+        // figure gets the next one, which has no shop ("unlock a shop", seed 8 picks the same
+        // figure): the figure's pin stays hidden, without a fault.
+        [Fact]
+        public void QuestPinOfAQuestWithoutAShopStaysHidden()
+        {
+            Host.Boot.Start(TestSetup.NewSave("{\"ints\": {\"TOS\": 1, \"TutorialStateVersioned\": 11, \"Q_QuestSlot_Giver_0\": 4, \"Q_QuestSlot_Requirement_0\": 1}," +
+                " \"floats\": {\"Q_QuestSlot_Progress_0\": 1}, \"strings\": {\"CurrentTutorialMilestone\": \"NewPlayerReward\"," +
+                " \"Q_QuestSlot_ID_0\": \"CandyShop-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_0\": \"" + DateTime.Now.ToString("o") + "\"}}"));
+            StandIn.Player.Frames(300);
+            GameObject pin = Host.Commands.Find("QuestHolderStreet(Clone)");
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            UnityEngine.Random.InitState(8);
+            Console.SetOut(log);
+            try
+            {
+                StandIn.Pointer.Click(Host.Commands.Find("questButton"));
+                StandIn.Player.Frames(10);
+                StandIn.Pointer.Click(Host.Commands.Find("QuestClaimButton"));
+                StandIn.Player.Frames(60);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Equal(ObjectiveCharacter.LippyLips, QuestController.Instance.GetQuestSlot(0).QuestGiver);
+            Assert.Equal(Scenes.None, QuestController.Instance.GetQuestSlot(0).Quest.Scenes);
+            Assert.False(pin.activeSelf);
+            Assert.DoesNotContain("QuestHolderStreet.Reload", log.ToString());
+        }
     }
 }
