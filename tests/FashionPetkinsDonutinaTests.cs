@@ -158,5 +158,29 @@ namespace Tests
             Assert.True(scored.Count > 10);
             Assert.Equal(scored.Count.ToString(), EndScore());
         }
+
+        // A second play in one session: its donuts roll past without a fault, as on the first.
+        [Fact]
+        public void DonutinaSecondPlay()
+        {
+            Enter(Scenes.Donutina);
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                MasterController.Instance.LoadGame(Scenes.Donutina);
+                for (int k = 0; k < 1500; k++)
+                {
+                    CloseBubble();
+                    Player.Frame();
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.DoesNotContain("RollingDonut.Update", log.ToString());
+        }
     }
 }

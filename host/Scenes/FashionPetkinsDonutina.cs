@@ -176,13 +176,11 @@ namespace Host
             return go;
         }
 
-        // A prefab: an object in no scene, copied in by the game.
+        // A prefab, copied in by the game: built with the scene under its inactive Prefabs, so a
+        // second load does not add its components again.
         static GameObject FpdTemplate(string name, params string[] components)
         {
-            GameObject go = Resources.Load<GameObject>("HostTemplates/" + name);
-            foreach (string component in components)
-                Add(go, component);
-            return go;
+            return Child(Prefabs(), name, components);
         }
 
         static T[] FpdComponents<T>(params GameObject[] objects) where T : Component
