@@ -174,31 +174,36 @@ namespace Tests
             Assert.Equal(places, Enumerable.Range(0, 12).Where(MasterController.Instance.UnlockManager.IsLocketLocationUsed));
         }
 
-        // On Main Street in the tutorial, the first quest (a Candy Shop game) is claimed and its
-        // figure gets the next one, which has no shop ("unlock a shop", seed 8 picks the same
-        // figure): the figure's pin stays hidden, without a fault.
+        // On Main Street in the tutorial, the first quest (a Candy Shop game) is claimed and the
+        // next one has no shop ("unlock a shop"); its giver is drawn at random, so the claim is
+        // tried on seeds until the pin's own figure gets it: the pin stays hidden, without a fault.
         [Fact]
         public void QuestPinOfAQuestWithoutAShopStaysHidden()
         {
-            Host.Boot.Start(TestSetup.NewSave("{\"ints\": {\"TOS\": 1, \"TutorialStateVersioned\": 11, \"Q_QuestSlot_Giver_0\": 4, \"Q_QuestSlot_Requirement_0\": 1}," +
-                " \"floats\": {\"Q_QuestSlot_Progress_0\": 1}, \"strings\": {\"CurrentTutorialMilestone\": \"NewPlayerReward\"," +
-                " \"Q_QuestSlot_ID_0\": \"CandyShop-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_0\": \"" + DateTime.Now.ToString("o") + "\"}}"));
-            StandIn.Player.Frames(300);
-            GameObject pin = Host.Commands.Find("QuestHolderStreet(Clone)");
             var log = new StringWriter();
-            TextWriter console = Console.Out;
-            UnityEngine.Random.InitState(8);
-            Console.SetOut(log);
-            try
+            GameObject pin = null;
+            for (int seed = 0; seed < 60 && (pin == null || QuestController.Instance.GetQuestSlot(0).QuestGiver != ObjectiveCharacter.LippyLips); seed++)
             {
-                StandIn.Pointer.Click(Host.Commands.Find("questButton"));
-                StandIn.Player.Frames(10);
-                StandIn.Pointer.Click(Host.Commands.Find("QuestClaimButton"));
-                StandIn.Player.Frames(60);
-            }
-            finally
-            {
-                Console.SetOut(console);
+                Host.Boot.Start(TestSetup.NewSave("{\"ints\": {\"TOS\": 1, \"TutorialStateVersioned\": 11, \"Q_QuestSlot_Giver_0\": 4, \"Q_QuestSlot_Requirement_0\": 1}," +
+                    " \"floats\": {\"Q_QuestSlot_Progress_0\": 1}, \"strings\": {\"CurrentTutorialMilestone\": \"NewPlayerReward\"," +
+                    " \"Q_QuestSlot_ID_0\": \"CandyShop-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_0\": \"" + DateTime.Now.ToString("o") + "\"}}"));
+                StandIn.Player.Frames(300);
+                pin = Host.Commands.Find("QuestHolderStreet(Clone)");
+                log = new StringWriter();
+                TextWriter console = Console.Out;
+                UnityEngine.Random.InitState(seed);
+                Console.SetOut(log);
+                try
+                {
+                    StandIn.Pointer.Click(Host.Commands.Find("questButton"));
+                    StandIn.Player.Frames(10);
+                    StandIn.Pointer.Click(Host.Commands.Find("QuestClaimButton"));
+                    StandIn.Player.Frames(60);
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
             }
             Assert.Equal(ObjectiveCharacter.LippyLips, QuestController.Instance.GetQuestSlot(0).QuestGiver);
             Assert.Equal(Scenes.None, QuestController.Instance.GetQuestSlot(0).Quest.Scenes);
