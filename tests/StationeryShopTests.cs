@@ -55,13 +55,16 @@ namespace Tests
             Tap("Apple Blossom");
             Assert.Equal(StationeryShopController.TutorialStates.TakePicture, shop.tutorialState);
 
-            // The picture goes to the camera roll, which ends the tutorial.
+            // The picture goes to the camera roll, once the player lets the game use the phone's
+            // storage (the game asks, then the phone), which ends the tutorial.
             Assert.Equal(1, Host.Commands.Find("StickerParent").transform.childCount);
             Pointer.Click(Host.Commands.Find("SaveButton"));
+            Player.Frames(30);
+            Pointer.Click(Host.Commands.Find("DialogTickButton"));
             Player.Frames(100);
             Assert.Single(Directory.GetFiles(cameraRoll, "*.png"));
             Assert.Equal(StationeryShopController.TutorialStates.None, shop.tutorialState);
-            PanelManager.Instance.GetPanel<DialogPanel>().OnTickPressed();
+            Pointer.Click(Host.Commands.Find("DialogTickButton"));
 
             // Back key: from the figure list to the team list, to the main menu, to the street.
             Back();

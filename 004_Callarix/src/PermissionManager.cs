@@ -1,10 +1,10 @@
 /*
- * Device permissions such as "WRITE_EXTERNAL_STORAGE". This build runs on no device whose system
- * withholds them, so every permission counts as granted and a request is answered granted at once.
- * Requests are saved, so HasRequestedPermission stays true after a restart.
+ * Device permissions such as "WRITE_EXTERNAL_STORAGE", asked of Android at run time. Requests are
+ * saved, so HasRequestedPermission stays true after a restart.
  */
 using System;
 using TorvaRa;
+using UnityEngine.Android;
 
 public static class PermissionManager
 {
@@ -12,7 +12,7 @@ public static class PermissionManager
 
     public static bool HasPermission(string permission)
     {
-        return true;
+        return Permission.HasUserAuthorizedPermission("android.permission." + permission);
     }
 
     public static bool HasRequestedPermission(string permission)
@@ -22,9 +22,10 @@ public static class PermissionManager
 
     public static void RequestPermission(string permission)
     {
-        MKLog.Log("Requesting permission " + permission + ": granted");
+        MKLog.Log("Requesting permission " + permission);
         MKPlayerPrefs.SetBool(RequestedKeyPrefix + permission, true);
         MKPlayerPrefs.Save(true);
+        Permission.RequestUserPermission("android.permission." + permission);
     }
 
     /// <summary>

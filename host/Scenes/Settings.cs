@@ -107,7 +107,7 @@ namespace Host
         }
 
         // The language list: a dropdown whose entries are the table's languages; choosing one sets
-        // the I2 language (as I2's language setter does) and tells the text switcher.
+        // the I2 language (I2's language list component) and tells the text switcher.
         static void LanguageList(GameObject panel)
         {
             GameObject go = Child(panel, "LanguageDropDown", "UnityEngine.UI.Button");
@@ -118,17 +118,16 @@ namespace Host
             GameObject selectedBasic = Child(go, "LanguageSelectedBasic", "UnityEngine.UI.Text");
             Add(go, "UI_CustomDropDown");
             Component dropDown = go.GetComponent(game.GetType("UI_CustomDropDown"));
+            var setLanguage = go.AddComponent<I2.Loc.SetLanguageDropdown>();
+            Component switcher = UnityEngine.Object.FindObjectOfType(game.GetType("SwitchTextMeshToText")) as Component;
             Set(go, "UI_CustomDropDown", "scrollView", view);
             Set(go, "UI_CustomDropDown", "scrollViewContent", content);
             Set(go, "UI_CustomDropDown", "currentSelection_tmp", selectedTmp);
             Set(go, "UI_CustomDropDown", "currentSelection_basic", selectedBasic);
             var languages = I2.Loc.LocalizationManager.GetAllLanguages(true);
             var callback = (UnityEngine.Events.UnityEvent<int>)Activator.CreateInstance(game.GetType("UI_CustomDropDown+IntEvent"));
-            callback.AddListener(index =>
-            {
-                I2.Loc.LocalizationManager.CurrentLanguage = languages[index];
-                game.GetType("SwitchTextMeshToText").GetMethod("OnLangauageChanged").Invoke(UnityEngine.Object.FindObjectOfType(game.GetType("SwitchTextMeshToText")), null);
-            });
+            callback.AddListener(setLanguage.OnValueChanged);
+            callback.AddListener(index => switcher.GetType().GetMethod("OnLangauageChanged").Invoke(switcher, null));
             Set(go, "UI_CustomDropDown", "callback", callback);
             go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => dropDown.GetType().GetMethod("OnClick").Invoke(dropDown, null));
             for (int i = 0; i < languages.Count; i++)
