@@ -28,12 +28,8 @@ namespace Host
             "SwitchTextMeshToText",
         };
 
-        // The specials page, whose list of specials is emptied once the scene is built (below).
-        static Component specialsPage;
-
         public static void Register()
         {
-            UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => AfterLoad();
             StandIn.Player.RegisterScene(FirstScene, () =>
             {
                 Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
@@ -74,7 +70,7 @@ namespace Host
                     if (owner != null)
                         Child(owner.gameObject, type.Name, type.FullName);
                     if (owner != null && type.Name == "IAPSpecialsSubPanel")
-                        specialsPage = owner.Find(type.Name).GetComponent(type);
+                        SpecialTiles(owner.Find(type.Name).gameObject);
                 }
                 Hud(canvas);
             });
@@ -91,17 +87,27 @@ namespace Host
                 area.Invoke(null, null);
         }
 
-        // Fields the placeholders fill that the scene holds empty. The specials page has one tile per
-        // special the server lists (IAPSpecialsSubPanel.SetupSpecials); the server lists none.
-        static void AfterLoad()
+        // The specials page's four tiles, one per special the server lists (IAPSpecialsSubPanel.SetupSpecials),
+        // hidden until IAPSpecial.Initialise shows one: its title, description and amount, and its
+        // purchase button with a price label (the placeholders give the icons and the button's item).
+        static void SpecialTiles(GameObject page)
         {
-            if (specialsPage == null)
-                return;
-            FieldInfo field = specialsPage.GetType().GetField("IAPSpecials", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (Component tile in (Array)field.GetValue(specialsPage))
-                UnityEngine.Object.Destroy(tile.gameObject);
-            field.SetValue(specialsPage, Array.CreateInstance(field.FieldType.GetElementType(), 0));
-            specialsPage = null;
+            Type tile = game.GetType("IAPSpecial");
+            Array tiles = Array.CreateInstance(tile, 4);
+            for (int i = 0; i < tiles.Length; i++)
+            {
+                string name = "Special" + (i + 1);
+                GameObject go = Child(page, name, tile.FullName);
+                go.SetActive(false);
+                foreach (string text in new[] { "Title", "Description", "Quantity" })
+                    Set(go, "IAPSpecial", text.ToLower() + "_TMP", Child(go, name + text, "TMPro.TextMeshProUGUI"));
+                GameObject button = Child(go, name + "Button");
+                Add(button, "IAPButton");
+                Set(button, "IAPButton", "priceText", Child(button, name + "Price", "TMPro.TextMeshProUGUI"));
+                Set(go, "IAPSpecial", "IAPButton", button);
+                tiles.SetValue(go.GetComponent(tile), i);
+            }
+            Set(page, "IAPSpecialsSubPanel", "IAPSpecials", tiles);
         }
 
         // What the master scene's singletons need linked by hand.

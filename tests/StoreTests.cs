@@ -80,6 +80,23 @@ namespace Tests
             Assert.Equal("No purchases to restore.", Text("panelBodyTMP"));
         }
 
+        // The server's specials fill the specials page's tiles; one bought unpaid shows the purchase
+        // error and grants nothing.
+        [Fact]
+        public void SpecialShownAndRefusedUnpaid()
+        {
+            BootReturningPlayer();
+            int keys = PlayerCurrency.Instance.Keys;
+            Tap("StarterPackButton");
+            Assert.Equal("Key Special", Text("Special2Title"));
+            Assert.Equal("40", Text("Special2Quantity"));
+
+            Tap("Special2Button");
+            Assert.Equal("Purchase Error", Text("panelTitleTMP"));
+            Assert.Equal(50, (int)PlayerCurrency.Instance.Gems);
+            Assert.Equal(keys, (int)PlayerCurrency.Instance.Keys);
+        }
+
         // A returning player's launch starts the two-day offer window: the map opens the store
         // once, and the HUD's offer button opens the specials page with the pack and its countdown.
         [Fact]
