@@ -226,6 +226,13 @@ namespace Host
             Root("ShopkinRendererController", "ShopkinRendererController");
         }
 
+        // A game's first-play how-to, as set on its controller in the editor: its IntroText terms,
+        // which GameController shows on the game's first play only.
+        static void IntroText(GameObject controller, params string[] terms)
+        {
+            Set(controller, "Callarix.GameController", "tutorialMessages", terms.Select(term => "IntroText/" + term).ToArray());
+        }
+
         static object Scene(string name) => Enum.Parse(game.GetType("Scenes"), name);
 
         public static GameObject Root(string name, params string[] components)

@@ -16,7 +16,8 @@ namespace Tests
         {
             TestSetup.BootToHub();
             MasterController.Instance.LoadGame(game);
-            StandIn.Player.Frames(300);
+            TestSetup.PastHowTo();
+            StandIn.Player.Frames(240);
         }
 
         static string Text(string name)

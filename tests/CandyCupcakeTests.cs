@@ -21,6 +21,7 @@ namespace Tests
         {
             TestSetup.BootToHub();
             MasterController.Instance.LoadGame(Scenes.CandyShop);
+            TestSetup.PastHowTo();
             StandIn.Player.Frames(250);
             Assert.True(CandyShopController.Instance.IsGameRunning);
             string requested = Picture("candyRequestImage");
@@ -57,6 +58,7 @@ namespace Tests
         {
             TestSetup.BootToHub();
             MasterController.Instance.LoadGame(Scenes.CandyShop);
+            TestSetup.PastHowTo();
             StandIn.Player.Frames(250);
             Candy fish = null;
             while (fish == null && CandyShopController.Instance.IsGameRunning)

@@ -12,7 +12,7 @@ namespace Tests
         static void Play(Scenes game)
         {
             MasterController.Instance.LoadGame(game);
-            Player.Frames(120);
+            TestSetup.PastHowTo();
         }
 
         // Runs frames until the round has started (after the first-play tutorial and the countdown).

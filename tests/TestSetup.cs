@@ -53,13 +53,27 @@ namespace Tests
             return dataPath;
         }
 
-        // From the hub into the game, as a shop building does, through its countdown.
+        // From the hub into the game, as a shop building does, past its first-play how-to and
+        // through its countdown.
         public static void Play(Scenes game)
         {
             BootToHub();
             UnityEngine.Random.InitState(7);
             MasterController.Instance.LoadGame(game);
-            Player.Frames(300);
+            PastHowTo();
+            Player.Frames(240);
+        }
+
+        // Once a game has loaded, the player taps through its first-play how-to in the speech
+        // bubble, message by message (a tap in a message's first half second does nothing).
+        public static void PastHowTo()
+        {
+            Player.Frames(60);
+            for (int i = 0; i < 10 && PanelManager.Instance.GetPanel<SpeechBubblePanel>().isActiveAndEnabled; i++)
+            {
+                Player.Frames(40);
+                Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
+            }
         }
 
         public static GameObject Active(string name)

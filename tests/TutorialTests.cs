@@ -43,6 +43,10 @@ namespace Tests
             Host.Commands.Find("CandyShopBuilding").SendMessage("Interact");
             StandIn.Player.Frames(300);
             Assert.Equal(Scenes.CandyShop, MasterController.Instance.currentGame);
+            // The game's first-play how-to.
+            Assert.Equal("Drag the bag to catch the candy your customer asks for!", Read());
+            Read();
+            StandIn.Player.Frames(250);
 
             // The round: every candy but the fish into the bag.
             GameObject bag = Host.Commands.Find("BagEntry");

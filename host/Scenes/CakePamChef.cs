@@ -26,6 +26,7 @@ namespace Host
             GameObject controller = Root("CakeDropController", "Callarix.CakeDrop.CakeDropController");
             const string type = "Callarix.CakeDrop.CakeDropController";
             Set(controller, type, "game", CpcGame("CakeDrop"));
+            IntroText(controller, "CakeDrop1", "CakeDrop2", "CakeDrop3");
             Set(controller, type, "gameCamera", camera);
             Set(controller, type, "cakeParent", Child(controller, "Cakes"));
             Set(controller, type, "gridOrigin", new Vector2(-2f, -4f));
@@ -78,6 +79,7 @@ namespace Host
             GameObject controller = Root("PamCakeController", "Callarix.PamCake.PamCakeController");
             const string type = "Callarix.PamCake.PamCakeController";
             Set(controller, type, "game", CpcGame("PamCake"));
+            IntroText(controller, "PamCake1", "PamCake2");
             Set(controller, type, "gameCamera", camera.transform);
             Set(controller, type, "pancakePlate", plate);
             Set(controller, type, "fallingPancakePrefabsBasic", CpcArray("Callarix.PamCake.FallingPancake", CpcPancake("PamCake/Pancake", false)));
@@ -135,6 +137,7 @@ namespace Host
             screen.size = new Vector3(4f, 6f, 0.1f);
             const string type = "Callarix.ChefClub.ChefClubController";
             Set(controller, type, "game", CpcGame("ChefClub"));
+            IntroText(controller, "ChefClub1", "ChefClub2", "ChefClub3");
             Set(controller, type, "gameCamera", camera);
             Set(controller, type, "screenCollider", controller);
             Set(controller, type, "stopThrowingTimeLeft", 3f);

@@ -26,6 +26,7 @@ namespace Host
                 const string controllerType = "Callarix.CandyShop.CandyShopController";
                 GameObject controller = Root("CandyShopController", controllerType);
                 Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "CandyShop"));
+                IntroText(controller, "CandyShop1", "CandyShop2");
                 Type characterType = game.GetType("ShopkinRendererController+RendererCharacter");
                 Array characters = Array.CreateInstance(characterType, 1);
                 characters.SetValue(Enum.Parse(characterType, "Poppette"), 0);
@@ -102,7 +103,7 @@ namespace Host
                 const string controllerType = "Callarix.CupcakeShop.CupcakeMasterController";
                 GameObject controller = Root("CupcakeMasterController", controllerType);
                 Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "CupcakeShop"));
-                Set(controller, "Callarix.GameController", "tutorialMessages", new[] { "IntroText/CupcakeShop" });
+                IntroText(controller, "CupcakeShop");
 
                 // The order card: its frosting and topping take the colour of the order.
                 const string managerType = "Callarix.CupcakeShop.CupcakeShopCupcakeManager";

@@ -57,6 +57,7 @@ namespace Host
                     const string controllerType = "Callarix.TrickOrTreatController.TrickOrTreatController";
                     GameObject controller = Root("TrickOrTreatController", controllerType);
                     Set(controller, "Callarix.GameController", "game", Scene("TrickOrTreat"));
+                    IntroText(controller, "TrickOrTreat1", "TrickOrTreat2", "TrickOrTreat3");
                     Set(controller, controllerType, "grid", gridObject);
                     Set(controller, controllerType, "scorePopup", popup);
                     Set(controller, controllerType, "giftCoin", coin);
@@ -103,6 +104,7 @@ namespace Host
                     const string controllerType = "GiftRunController";
                     GameObject controller = Root("GiftRunController", controllerType);
                     Set(controller, "Callarix.GameController", "game", Scene("GiftRun"));
+                    IntroText(controller, "Christmas1", "Christmas2", "Christmas3");
                     Set(controller, controllerType, "breakSpeed", 1.2f);
                     Set(controller, controllerType, "stepLength", -1f);
                     Set(controller, controllerType, "stepTime", 0.4f);

@@ -16,8 +16,7 @@ namespace Host
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 GameObject controller = Root("FashionParadeGameController", "Callarix.FashionParadeGameController");
                 FpdSetGame(controller, "FashionBoutique");
-                Set(controller, "Callarix.GameController", "tutorialMessages",
-                    new[] { "IntroText/FashionBoutique1", "IntroText/FashionBoutique2" });
+                IntroText(controller, "FashionBoutique1", "FashionBoutique2");
 
                 // The runner: a trigger collider tagged Player, as the pickups and enemies check.
                 GameObject player = Root("Player", "Callarix.FashionParadePlayer", "UnityEngine.Animator", "UnityEngine.BoxCollider");
@@ -84,8 +83,7 @@ namespace Host
                 Root("AudioController", "AudioController");
                 GameObject controller = Root("PetkinsParkController", "Callarix.PetkinsPark.PetkinsParkController");
                 FpdSetGame(controller, "PetkinsPark");
-                Set(controller, "Callarix.GameController", "tutorialMessages",
-                    new[] { "IntroText/PetkinsPark1", "IntroText/PetkinsPark2" });
+                IntroText(controller, "PetkinsPark1", "PetkinsPark2");
                 // The petkin that walks in is loaded from Resources/PetkinAnimations/<name>.
                 Set(controller, "Callarix.PetkinsPark.PetkinsParkController", "petkins", new[] { "Petkin" });
                 Set(controller, "Callarix.PetkinsPark.PetkinsParkController", "pulseTime", 0.6f);
@@ -131,8 +129,7 @@ namespace Host
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 GameObject controller = Root("DonutinaController", "Callarix.Donutina.DonutinaController");
                 FpdSetGame(controller, "Donutina");
-                Set(controller, "Callarix.GameController", "tutorialMessages",
-                    new[] { "IntroText/Donutina1", "IntroText/Donutina2", "IntroText/Donutina3" });
+                IntroText(controller, "Donutina1", "Donutina2", "Donutina3");
 
                 // The character, copied in at the start: two jump sounds, since a jump picks one
                 // other than the last.

@@ -62,6 +62,7 @@ namespace Host
                 GameObject controller = Root("HomewaresController", "HomewaresController");
                 var homewares = controller.GetComponent<HomewaresController>();
                 Set(controller, "Callarix.GameController", "game", Scenes.Homewares);
+                IntroText(controller, "Homewares1", "Homewares2");
 
                 // Two exit doors, at the belt's sides.
                 var exits = new ExitDoor[2];
@@ -191,6 +192,7 @@ namespace Host
                 GameObject controller = Root("SmallMartController", "Callarix.SmallMart.SmallMartController");
                 const string type = "Callarix.SmallMart.SmallMartController";
                 Set(controller, "Callarix.GameController", "game", Scenes.SmallMart);
+                IntroText(controller, "SmallMart1", "SmallMart2");
                 Set(controller, type, "_obralioBag", bag);
                 Set(controller, type, "_conveyorTread", tread.transform);
                 Set(controller, type, "_flingers", new[] { fling.GetComponent<Fling>() });

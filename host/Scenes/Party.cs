@@ -23,6 +23,7 @@ namespace Host
 
                 GameObject controller = Root("ItemHuntController", "Callarix.ItemHunt.ItemHuntController");
                 Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "ItemHunt"));
+                IntroText(controller, "ItemHunt1", "ItemHunt2", "ItemHunt3");
                 Set(controller, "Callarix.ItemHunt.ItemHuntController", "gameCamera", camera);
                 Set(controller, "Callarix.ItemHunt.ItemHuntController", "followCamera", camera);
 
@@ -75,6 +76,7 @@ namespace Host
 
                 GameObject controller = Root("DancePartyController", "Callarix.DanceParty.DancePartyController");
                 Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "DanceParty"));
+                IntroText(controller, "DanceParty1", "DanceParty2", "DanceParty3");
                 Set(controller, "Callarix.DanceParty.DancePartyController", "canvas", canvas.transform);
 
                 Type lane = game.GetType("Callarix.DanceParty.BeatTrack");

@@ -48,6 +48,7 @@ namespace Host
 
                     GameObject controller = Root("SledGameController", "Callarix.SledGame.SledGameController");
                     Set(controller, "Callarix.GameController", "game", Scene("SledGame"));
+                    IntroText(controller, "SledGame1", "SledGame2", "SledGame3");
                     Set(controller, "Callarix.SledGame.SledGameController", "startSection", start);
                     Set(controller, "Callarix.SledGame.SledGameController", "sections", Components(section, "Callarix.SledGame.SledGameSection"));
                     Set(controller, "Callarix.SledGame.SledGameController", "endSection", end);
@@ -72,6 +73,7 @@ namespace Host
                     GameObject controller = Root("MatchThreeController", "Callarix.MatchThree.MatchThreeController");
                     GameObject board = Child(controller, "MatchParent");
                     Set(controller, "Callarix.GameController", "game", Scene("MatchThree"));
+                    IntroText(controller, "MatchThree1", "MatchThree2");
                     Set(controller, "Callarix.MatchThree.MatchThreeController", "gameCamera", camera);
                     Set(controller, "Callarix.MatchThree.MatchThreeController", "matchParent", board);
                     Set(controller, "Callarix.MatchThree.MatchThreeController", "itemPrefabs", items);
@@ -117,6 +119,7 @@ namespace Host
 
                     GameObject controller = Root("JetGameController", "Callarix.JetGame.JetGameController");
                     Set(controller, "Callarix.GameController", "game", Scene("JetGame"));
+                    IntroText(controller, "JetGame1", "JetGame2", "JetGame3");
                     Set(controller, "Callarix.JetGame.JetGameController", "jetCharacter", jet.transform);
                     Set(controller, "Callarix.JetGame.JetGameController", "animator", jet);
                     Set(controller, "Callarix.JetGame.JetGameController", "gameCamera", camera);

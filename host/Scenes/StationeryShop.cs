@@ -40,6 +40,7 @@ namespace Host
 
                 GameObject controller = Root("StationeryShopController", controllerType);
                 Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "StationeryShop"));
+                IntroText(controller, "StationaryShop1", "StationaryShop2");
                 Component shop = controller.GetComponent(game.GetType(controllerType));
                 Set(controller, controllerType, "comicSceneView", view);
                 Set(controller, controllerType, "background", background);
