@@ -61,6 +61,7 @@ namespace Tests
             Assert.Equal(Scenes.CandyShop, MasterController.Instance.currentGame);
         }
 
+        // A locked shop's panel shows the game's title and key cost; it unlocks only for enough keys.
         [Fact]
         public void LockedShopUnlocksForKeysOnlyWhenEnough()
         {
@@ -71,6 +72,7 @@ namespace Tests
             UnlockShopPanel panel = PanelManager.Instance.GetPanel<UnlockShopPanel>();
             Assert.True(panel.isActiveAndEnabled);
             Assert.Equal("15", Host.Commands.Find("storeCost").GetComponent<TMPro.TextMeshProUGUI>().text);
+            Assert.Equal("Cupcake Shop", Host.Commands.Find("nameText").GetComponent<TMPro.TextMeshProUGUI>().text);
 
             // 12 keys for a 15-key shop: the key store opens, nothing is spent.
             panel.UnlockStore();
