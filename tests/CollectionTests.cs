@@ -73,7 +73,7 @@ namespace Tests
             Assert.Equal(1, MasterController.Instance.ShopkinManager.GetShopkinUnlockCount());
 
             OpenCollection();
-            Assert.Equal(new[] { "1/20" }, Texts("TotalCollectedCount"));
+            Assert.Equal(new[] { "1/67" }, Texts("TotalCollectedCount"));
             Assert.Contains(figure, Texts("ShopkinName"));
         }
 
@@ -114,15 +114,15 @@ namespace Tests
         {
             BootToMap(new JObject(), new JObject { ["OwnedCallarix"] = "{\"2-011\":1}" });
             OpenCollection();
-            Assert.Equal(20, Texts("ShopkinName").Length);
+            Assert.Equal(67, Texts("ShopkinName").Length);
 
-            // The team wheel turned to Frozen, applied: only that team's six figures.
+            // The team wheel turned to Frozen, applied: only that team's 21 figures.
             Click("FilterButton");
             Host.Commands.Find("TeamWheel").SendMessage("ScrollToItem", "Frozen");
             StandIn.Player.Frames(60);
             Click("ApplyButton");
             Assert.Equal(new[] { "Frozen" }, Texts("TeamLabel"));
-            Assert.Equal(6, Texts("ShopkinName").Length);
+            Assert.Equal(21, Texts("ShopkinName").Length);
 
             // The owned figure's details: the heart marks it a favourite; the favourites button
             // shows it alone.

@@ -19,7 +19,7 @@ namespace Tests
             MasterController master = BootMaster();
             UnityEngine.Random.InitState(7);
             Assert.True(master.ShopkinManager.LoadedFromServer);
-            Assert.Equal(20, master.ShopkinManager.GetCallarix().Count);
+            Assert.Equal(67, master.ShopkinManager.GetCallarix().Count);
 
             // The very first box holds a tutorial figure; later ones follow the weights.
             Shopkin first = master.UnlockManager.GetCallarixBasedOnBlindBoxUnlockCount(1)[0];
@@ -41,7 +41,7 @@ namespace Tests
             {
                 MasterController master = BootMaster();
                 Assert.False(master.ShopkinManager.LoadedFromServer);
-                Assert.Equal(20, master.ShopkinManager.GetCallarix().Count);
+                Assert.Equal(67, master.ShopkinManager.GetCallarix().Count);
                 Assert.True(master.GlobalSettings.BlindBagUnlockThreshold > 0);
             }
             finally

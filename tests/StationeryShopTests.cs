@@ -48,7 +48,7 @@ namespace Tests
             Pointer.Click(Host.Commands.Find("Callarix by Team"));
             Pointer.Click(Host.Commands.Find("Bakery"));
             Player.Frames(30);
-            Assert.Equal("1/7", Host.Commands.Find("ListSize").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("1/24", Host.Commands.Find("ListSize").GetComponent<UnityEngine.UI.Text>().text);
             Pointer.Click(Host.Commands.Find("SaveButton"));
             Player.Frames(30);
             Assert.False(Directory.Exists(cameraRoll));
