@@ -1,7 +1,8 @@
 // The cafe, reached from the HUD's cafe button: the item store (buy furniture with enough gems and
 // with too few), placing a figure in the figure slot while customising, the trophy cabinet. These
 // start from a save whose first-time tutorial is done, whose newsletter question was asked twice
-// (so the address panel stays away) and that owns one figure (so one figure slot is open).
+// (so the address panel stays away), at level 2 (the Round Table's) and that owns one figure (so
+// one figure slot is open).
 using System;
 using System.IO;
 using System.Linq;
@@ -17,7 +18,7 @@ namespace Tests
         // Boots a save holding these gems to the map and taps the HUD's cafe button.
         static void OpenCafe(int gems)
         {
-            var ints = new JObject { ["TOS"] = 1, ["Starter_Pack_Shown"] = 1, ["TutorialStateVersioned"] = 100, ["PlayerCurrency_Gems"] = gems, ["askAttempts"] = 2 };
+            var ints = new JObject { ["TOS"] = 1, ["Starter_Pack_Shown"] = 1, ["TutorialStateVersioned"] = 100, ["PlayerCurrency_Gems"] = gems, ["askAttempts"] = 2, ["Player_CurrentLevel"] = 2 };
             var strings = new JObject { ["OwnedCallarix"] = "{\"2-011\":1}" };
             string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints, ["strings"] = strings }.ToString());
             Host.Boot.Start(dataPath);

@@ -95,7 +95,15 @@ namespace Host
                 figureSlots.Add(figureSlot.GetComponent("CallaRixlot"));
                 Set(cafe, "CafeController", "callaRixlots", figureSlots);
                 Set(cafe, "CafeController", "brirezaSlots", TypedList(game.GetType("BrirezaSlot")));
-                Set(cafe, "CafeController", "allBrirezas", TypedList(cafeObject));
+                // The brireza the cafe lists (its slots open with VIP codes), with its id, added
+                // under the inactive holder as the figures are.
+                GameObject brireza = Child(prefabs, "Poppette");
+                Add(brireza, "CafeObject");
+                Set(brireza, "CafeObject", "id", "Poppette");
+                Set(brireza, "CafeObject", "name", "Poppette");
+                IList brirezas = TypedList(cafeObject);
+                brirezas.Add(brireza.GetComponent(cafeObject));
+                Set(cafe, "CafeController", "allBrirezas", brirezas);
 
                 // The hub's spots a tap opens (matched by name): the till, the collection, the trophy cabinet.
                 GameObject selection = Child(cafe, "CafeSelectionObjects");
