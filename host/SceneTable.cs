@@ -210,6 +210,22 @@ namespace Host
             return go;
         }
 
+        // A better button (added if missing) whose click calls the named method on its object or the
+        // first above it that has one: wired as in the editor, so a copy of a template calls its own.
+        static void PressMessage(GameObject go, string method)
+        {
+            Component button = go.GetComponent(game.GetType("BetterButton")) ?? Add(go, "BetterButton");
+            Set(button, "onClickHandler", new UnityEngine.Events.UnityEvent());
+            go.AddComponent<PressCall>().method = method;
+        }
+
+        public class PressCall : MonoBehaviour
+        {
+            public string method;
+
+            void Awake() => GetComponent<BetterButton>().OnClickHandler.AddListener(() => SendMessageUpwards(method));
+        }
+
         // A game's camera, orthographic as the 2D games have it.
         static GameObject GameCamera()
         {

@@ -118,6 +118,30 @@ namespace Tests
             Assert.NotNull(Host.Commands.Find("FashionBoutiqueWrapper"));
         }
 
+        // The street's characters: a quest giver's pin opens the popup of its quest (closed by its
+        // button); a character carrying a coin (one walks on half the first visits: new players
+        // until it does) pays it when tapped.
+        [Fact]
+        public void QuestPinOpensItsQuestAndTheCoinCharacterPaysACoin()
+        {
+            for (int player = 0; player < 30 && Host.Commands.Find("ShopkinCoin(Clone)") == null; player++)
+            {
+                TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"Starter_Pack_Shown\":1}}"));
+                OpenStreet("MainStreet");
+            }
+            QuestHolderStreet pin = UnityEngine.Object.FindObjectsOfType<QuestHolderStreet>().First();
+            Assert.True(StandIn.Pointer.Click(pin.gameObject));
+            StandIn.Player.Frames(200);
+            Assert.Equal(pin.QuestSlot.RequirementString, StandIn.Texts.All().Single(t => t.Item1.name == "description_TMP").Item2);
+            TestSetup.Commands("click QuestPopupCloseButton", "frames 30");
+            Assert.False(PanelManager.Instance.GetPanel<QuestPopupPanel>().isActiveAndEnabled);
+
+            int coins = PlayerController.Instance.TotalCoins;
+            TestSetup.Commands("click ShopkinCoin(Clone)", "frames 200");
+            Assert.Equal(coins + 1, PlayerController.Instance.TotalCoins);
+            Assert.Null(Host.Commands.Find("ShopkinCoin(Clone)"));
+        }
+
         [Fact]
         public void HiddenCoinInAPropPaysOnce()
         {

@@ -203,6 +203,7 @@ namespace Host
                 GameObject prefabs = Prefabs();
                 Set(camera, "Callarix.Hub.CameraPan", "hubTouchIndicatorPrefab", Child(prefabs, "HubTouchIndicator", "HubTouchIndicator"));
                 GameObject questHolder = Child(prefabs, "QuestHolderStreet", "BetterButton", "QuestHolderStreet");
+                PressMessage(questHolder, "OpenQuestPopupPanel");
                 GameObject coin = Child(prefabs, "HubCoin", "Callarix.Hub.HubCoinParent");
                 GameObject coinBody = Child(coin, "Coin", "UnityEngine.Animator", "UnityEngine.BoxCollider", "Callarix.Hub.HubCoin");
                 Set(coin, "Callarix.Hub.HubCoinParent", "hubCoin", coinBody);

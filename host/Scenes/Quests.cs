@@ -37,6 +37,7 @@ namespace Host
             if (Get(panel, "questCell") is Component questCell)
                 QuestCell(questCell.gameObject);
 
+            QuestPopup(canvas.transform.Find("QuestPopupPanel").gameObject);
             Tabs(canvas.transform.Find("QuestPanel"));
             Button(canvas.transform.Find("QuestPanel").gameObject, "QuestCloseButton", "Close");
 
@@ -61,6 +62,21 @@ namespace Host
             QuestCell(cell);
             Set(page.gameObject, "QuestSubPanel", "questGivers", Enum.GetNames(game.GetType("ObjectiveCharacter"))
                 .Select(name => Resources.Load<Sprite>("QuestGivers/" + name)).ToArray());
+        }
+
+        // The popup a quest giver's pin opens: the giver's name and the quest on the panel, the
+        // progress, reward and time left with the play button (which the popup wires) in the active
+        // quest's view, the reward and the claim button in the complete one's; the close button.
+        static void QuestPopup(GameObject popup)
+        {
+            Component panel = popup.GetComponent(game.GetType("QuestPopupPanel"));
+            GameObject active = (GameObject)Get(panel, "activeQuest"), complete = (GameObject)Get(panel, "completeQuest");
+            foreach (string[] text in new[] { new[] { "shopkinName_TMP", "" }, new[] { "description_TMP", "" }, new[] { "progress_TMP", "active" },
+                new[] { "reward_TMP", "active" }, new[] { "expireTime_TMP", "active" }, new[] { "claimReward_TMP", "complete" } })
+                Set(panel, text[0], Child(text[1] == "active" ? active : text[1] == "complete" ? complete : popup, text[0], "TMPro.TextMeshProUGUI"));
+            ((Component)Get(panel, "button")).transform.SetParent(active.transform, false);
+            Button(popup, "QuestPopupClaimButton", "CompleteQuest", complete);
+            Button(popup, "QuestPopupCloseButton", "Close");
         }
 
         // A tab panel's tabs, one per page in the pages' order, each switching to its page.
@@ -98,9 +114,7 @@ namespace Host
             // The persistent quest's skip is a better button, which the tutorial turns off.
             Component skip = (Component)Get(component, "persistentSkipButton");
             skip.transform.SetParent(((GameObject)Get(component, "persistentButtons")).transform, false);
-            var onSkip = new UnityEngine.Events.UnityEvent();
-            onSkip.AddListener(() => StandIn.Pointer.Pressed.SendMessageUpwards("SkipPressed"));
-            Set(skip, "onClickHandler", onSkip);
+            PressMessage(skip.gameObject, "SkipPressed");
         }
 
         static void CellButton(GameObject parent, string name, string method)

@@ -1,6 +1,6 @@
 // The settings panel (music and sound toggles, help behind the parent gate, the language list, the
 // information panel and the close button), the more-games panel's close,
-// the parent gate's four buttons, the dialog's buttons, and the master scene's announcement
+// the parent gate's four buttons and its back button, the dialog's buttons, and the master scene's announcement
 // manager and force-update check, as wired in the editor.
 using System;
 using UnityEngine;
@@ -73,6 +73,8 @@ namespace Host
                 go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => gatePanel.GetType().GetMethod("ButtonClicked").Invoke(gatePanel, new object[] { index }));
             }
             Set(gate.gameObject, "ParentGatePanel", "buttons", images);
+            DestroyBlank(gate, "backButton");
+            Set(gate.gameObject, "ParentGatePanel", "backButton", Button(gate.gameObject, "ParentGateBackButton", "Close"));
 
             // The HUD's more-games button and the panel's store link for one game.
             Transform moreGames = canvas.transform.Find("MoreGamesPanel");

@@ -83,6 +83,8 @@ namespace Host
                     Set(icon, iconType.FullName, "street", Enum.Parse(game.GetType("Scenes"), mapStreets[i]));
                     Component interactable = icon.GetComponent(iconType);
                     OnTap(icon, interactable, "Interact");
+                    // The pin over the icon of a street quest's giver.
+                    PressMessage(Child(icon, "QuestHolder", "QuestHolderOverworld"), "OpenQuestPopupPanel");
                     icons.SetValue(interactable, i);
                     if (mapStreets[i] == "LilSecretsStreet")
                         Set(icon, type, "lockedColor", new Color(0.5f, 0.5f, 0.5f, 1f));
@@ -152,6 +154,7 @@ namespace Host
             Set(coin, "Callarix.Hub.HubCoinParent", "hubCoin", coinBody);
             Set(coinBody, "Callarix.Hub.HubCoin", "tweenTarget", coinBody);
             GameObject questHolder = Child(prefabs, "QuestHolderStreet", "BetterButton", "QuestHolderStreet");
+            PressMessage(questHolder, "OpenQuestPopupPanel");
 
             GameObject hub = Root("HubController", hubType);
             GameObject streetScene = Root("Street");
