@@ -20,6 +20,11 @@ namespace Tests
             SurfSegment[] waves = Object.FindObjectsOfType<SurfSegment>();
             Assert.Equal(2, waves.Length);
 
+            // The phone tilted right steers the board right.
+            float x = board.transform.position.x;
+            TestSetup.Commands("tilt 0.8", "frames 30");
+            Assert.True(board.transform.position.x > x);
+
             // A wave is survived when both its rocks have passed: +1.
             Contacts.Hit(waves[0].transform.GetChild(0).gameObject, bounds);
             Player.Frames(2);
