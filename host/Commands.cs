@@ -53,6 +53,12 @@ namespace Host
                     StandIn.InputFeed.Touch(Number(words[1]), Number(words[2]));
                     break;
                 case "drag":
+                    // With an object named after the points, the press lands on its collider; the
+                    // objects named after that are the colliders the drag's rays meet on its way.
+                    for (int i = 6; i < words.Length; i++)
+                        WithObject(words, i, output, StandIn.Contacts.RayHit);
+                    if (words.Length > 5)
+                        WithObject(words, 5, output, StandIn.Pointer.PressOn);
                     StandIn.InputFeed.Drag(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4]));
                     break;
                 case "texts":

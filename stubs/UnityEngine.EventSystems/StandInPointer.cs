@@ -102,6 +102,33 @@ namespace StandIn
             return handled;
         }
 
+        // The collider the next mouse press lands on, and the one held since that press.
+        private static GameObject s_MouseTarget, s_MouseHeld;
+
+        // The next press of the mouse (the host's touch or drag) lands on go's collider: as Unity's
+        // mouse events, go gets OnMouseDown, then OnMouseDrag each frame the button stays down, and
+        // OnMouseUp when it is released.
+        public static void PressOn(GameObject go) => s_MouseTarget = go;
+
+        // Unity's SendMouseEvents, each frame before Update.
+        internal static void SendMouseEvents()
+        {
+            if (Input.GetMouseButtonDown(0) && s_MouseTarget != null)
+            {
+                s_MouseHeld = s_MouseTarget;
+                s_MouseTarget = null;
+                Message(s_MouseHeld, "OnMouseDown");
+            }
+            else if (s_MouseHeld != null && Input.GetMouseButton(0))
+                Message(s_MouseHeld, "OnMouseDrag");
+            else if (s_MouseHeld != null)
+            {
+                GameObject released = s_MouseHeld;
+                s_MouseHeld = null;
+                Message(released, "OnMouseUp");
+            }
+        }
+
         private static PointerEventData NewEventData(GameObject go, Vector2 position)
         {
             var hit = new RaycastResult { gameObject = go, screenPosition = position };

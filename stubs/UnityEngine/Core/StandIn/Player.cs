@@ -64,6 +64,7 @@ namespace StandIn
                 finally { Time.s_InFixedStep = false; }
             }
 
+            Pointer.SendMouseEvents();
             Lifecycle.RunUpdate("Update");
             Coroutines.Resume(Phase.Update);
             Invoker.Run();
