@@ -9,13 +9,6 @@ namespace Tests
     {
         static string Text(string name) => StandIn.Texts.All().First(t => t.Item1.name == name).Item2;
 
-        // The name of the picture an Image shows: the last part of its sprite's path.
-        static string Picture(string image)
-        {
-            string path = Host.Commands.Find(image).GetComponent<UnityEngine.UI.Image>().sprite.name;
-            return path.Substring(path.LastIndexOf('/') + 1);
-        }
-
         [Fact]
         public void CandyShopRound()
         {
@@ -23,7 +16,7 @@ namespace Tests
             MasterController.Instance.LoadGame(Scenes.CandyShop);
             StandIn.Player.Frames(250);
             Assert.True(CandyShopController.Instance.IsGameRunning);
-            string requested = Picture("candyRequestImage");
+            string requested = TestSetup.Picture("candyRequestImage");
             GameObject bag = Host.Commands.Find("BagEntry");
 
             // Falling candy, fish aside, goes into the bag (the requested kind +3, others +1) until
@@ -78,18 +71,17 @@ namespace Tests
             Assert.True(bag.transform.position.x > 0f);
         }
 
-        // Plays a cupcake: past the intro message, picks a frosting and a topping from the trays.
+        // A cupcake from the Main Street building (the shop unlocked), past the intro message.
         static void MakeCupcake(System.Func<string, string> frosting, System.Func<string, string> topping)
         {
-            TestSetup.BootToHub();
-            MasterController.Instance.LoadGame(Scenes.CupcakeShop);
-            StandIn.Player.Frames(120);
-            Assert.True(StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton")));
-            StandIn.Player.Frames(200);
-            Assert.True(StandIn.Pointer.Click(Host.Commands.Find(frosting(Picture("orderedFrosting")))));
-            StandIn.Player.Frames(200);
-            Assert.True(StandIn.Pointer.Click(Host.Commands.Find(topping(Picture("orderedToppings")))));
+            TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\": {\"TOS\": 1, \"TutorialStateVersioned\": 100, \"Starter_Pack_Shown\": 1, \"StoreSettings_Unlocked_CupcakeShop\": 1}}"));
+            Host.Commands.Run("click MainStreetIcon", System.IO.TextWriter.Null);
+            StandIn.Player.Frames(500);
+            Host.Commands.Run("click CupcakeShopBuilding", System.IO.TextWriter.Null);
             StandIn.Player.Frames(400);
+            Assert.True(StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton")));
+            StandIn.Player.Frames(100);
+            TestSetup.PlayCupcake(frosting, topping);
         }
 
         [Fact]
@@ -98,6 +90,13 @@ namespace Tests
             // The ordered cupcake: 1 + both parts right.
             MakeCupcake(ordered => ordered, ordered => ordered);
             Assert.Equal("3", Text("finalScoreText"));
+
+            // Retry: the free-coin offer comes first; its no-thanks starts the next cupcake.
+            StandIn.Pointer.Click(Host.Commands.Find("EndGameRestartButton"));
+            StandIn.Player.Frames(300);
+            Assert.True(StandIn.Pointer.Click(Host.Commands.Find("DoubleCoinsCloseButton")));
+            StandIn.Player.Frames(300);
+            Assert.NotNull(Host.Commands.Find("ButterStick"));
         }
 
         [Fact]

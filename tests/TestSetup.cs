@@ -67,6 +67,47 @@ namespace Tests
             return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).First(g => g.name == name);
         }
 
+        // The name of the picture an Image shows: the last part of its sprite's path.
+        public static string Picture(string image)
+        {
+            string path = Host.Commands.Find(image).GetComponent<UnityEngine.UI.Image>().sprite.name;
+            return path.Substring(path.LastIndexOf('/') + 1);
+        }
+
+        // The player presses on the object and drags it by (dx, dy) over the frames: it gets
+        // OnMouseDown, OnMouseDrag each frame and OnMouseUp; then the game goes on for `after`.
+        public static void Drag(string name, float dx, float dy, int frames, int after)
+        {
+            GameObject go = Host.Commands.Find(name);
+            Vector3 from = Camera.main.WorldToScreenPoint(go.transform.position);
+            InputFeed.DragMoveFrames = frames;
+            Pointer.PressOn(go);
+            InputFeed.Drag(from.x, from.y, from.x + dx, from.y + dy);
+            InputFeed.DragMoveFrames = 5;
+            Player.Frames(frames + 2 + after);
+        }
+
+        // A cupcake from its first step on, every step in turn: beat the butter, stir, pop the
+        // wrapper and pour the batter into the tray, turn the oven's dial, pick (by the ordered
+        // part's name) and pipe the frosting, pick the topping and brush it on (once the step's
+        // bonus coin is gone); the score shows 5 s later.
+        public static void PlayCupcake(Func<string, string> frosting, Func<string, string> topping)
+        {
+            Drag("ButterStick", 300, 0, 200, 150);
+            Drag("Spoon", 3000, 0, 110, 150);
+            Pointer.Click(Host.Commands.Find("CupcakeWrapper"));
+            Contacts.Hit(Host.Commands.Find("Batter"), Host.Commands.Find("CupcakeTray"));
+            Drag("Batter", 0, 100, 10, 200);
+            Drag("OvenDial", 0, -400, 100, 500);
+            Assert.True(Pointer.Click(Host.Commands.Find(frosting(Picture("orderedFrosting")))));
+            Drag("PipingBag", 50, 0, 200, 150);
+            Assert.True(Pointer.Click(Host.Commands.Find(topping(Picture("orderedToppings")))));
+            Player.Frames(400);
+            foreach (Callarix.CupcakeShop.CupcakeIngredientTopping spot in UnityEngine.Object.FindObjectsOfType<Callarix.CupcakeShop.CupcakeIngredientTopping>())
+                Contacts.RayHit(spot.gameObject);
+            Drag("Brush", 100, 100, 40, 400);
+        }
+
         // The score on the end-of-round panel.
         public static int EndScore()
         {

@@ -192,15 +192,9 @@ namespace Tests
             StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
             Assert.False(Bubble.gameObject.activeInHierarchy);
 
-            // The round: the ordered frosting, then the ordered topping.
-            StandIn.Player.Frames(200);
-            foreach (string part in new[] { "orderedFrosting", "orderedToppings" })
-            {
-                string sprite = Host.Commands.Find(part).GetComponent<UnityEngine.UI.Image>().sprite.name;
-                StandIn.Pointer.Click(Host.Commands.Find(sprite.Substring(sprite.LastIndexOf('/') + 1)));
-                StandIn.Player.Frames(200);
-            }
-            StandIn.Player.Frames(300);
+            // The round, every step, the ordered cupcake.
+            StandIn.Player.Frames(100);
+            TestSetup.PlayCupcake(ordered => ordered, ordered => ordered);
             Assert.True(PlayerController.Instance.HasGameBeenPlayed(Scenes.CupcakeShop));
 
             MasterController.Instance.LoadGame(Scenes.CupcakeShop);

@@ -88,10 +88,10 @@ namespace Host
                 Set(ui, "Callarix.CandyShop.CandyShopUI", "candyImages", sprites);
             });
 
-            // The cupcake is made in steps, each a state the state controller runs in turn. Here the
-            // two the player does on the trays: pick the frosting, then the topping (CupcakeUI's
-            // OnSelectDecoration, one button per choice). The score is 1 plus each part that
-            // matches the customer's order.
+            // The cupcake is made in steps, each a state the state controller runs in turn: beat
+            // the butter, stir, fill the tray, bake, pick the frosting (CupcakeUI's
+            // OnSelectDecoration, one button per choice), pipe it, pick the topping, brush it on.
+            // The score is 1 plus each part that matches the customer's order.
             StandIn.Player.RegisterScene("Callarix_CupcakeShop", () =>
             {
                 Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
@@ -121,19 +121,77 @@ namespace Host
                 Set(coin, "Callarix.CupcakeShop.CupCakeBonusCoin", "effectTransform", coin.transform);
                 Set(coin, "Callarix.CupcakeShop.CupCakeBonusCoin", "collectVFX", Resources.Load<GameObject>("CupcakeShop/CollectVFX"));
 
-                GameObject states = Root("States", "Callarix.CupcakeShop.CupcakeShopStateController");
-                GameObject frosting = Child(states, "SelectFrosting", "Callarix.CupcakeShop.CupcakeShopStateSelectFrosting");
-                GameObject topping = Child(states, "SelectTopping", "Callarix.CupcakeShop.CupcakeShopStateSelectTopping");
-                GameObject cupcake = Root("Cupcake", "Callarix.CupcakeShop.CupcakeShopCupcakeWithAnim");
+                // The steps, in the order the game plays them, each a state under the state
+                // controller with what the player works with in it: the butter to beat, the spoon
+                // to stir, the tray's wrapper to pop and the batter to pour into it, the oven's
+                // dial to turn, the frosting and topping to pick, the piping bag to frost with and
+                // the brush to drag over the topping's spots. Every step looks from one view.
+                const string ns = "Callarix.CupcakeShop.";
+                GameObject states = Root("States", ns + "CupcakeShopStateController");
+                GameObject view = Root("KitchenView");
+                view.transform.position = new Vector3(0f, 0f, -10f);
+                GameObject Step(string name)
+                {
+                    GameObject step = Child(states, name, ns + "CupcakeShopState" + name);
+                    Set(step, ns + "CupcakeShopState", "cameraPosition", view.transform);
+                    Set(step, ns + "CupcakeShopState", "coinPrefab", coin);
+                    return step;
+                }
+                GameObject Tool(GameObject step, string name, string type, params string[] components)
+                {
+                    GameObject go = Child(step, name, components.Append(ns + type).ToArray());
+                    Set(go, ns + type, "state", step);
+                    return go;
+                }
+                GameObject butter = Step("Butter"), stir = Step("Stir"), tray = Step("Tray"), oven = Step("Oven");
+                GameObject frosting = Step("SelectFrosting"), applyFrosting = Step("ApplyFrosting");
+                GameObject topping = Step("SelectTopping"), applyTopping = Step("ApplyTopping");
+                Set(butter, ns + "CupcakeShopState", "ingredients", new[] { Tool(butter, "ButterStick", "CupcakeMixingObjectButter", "UnityEngine.BoxCollider", "UnityEngine.ParticleSystem") });
+                Set(stir, ns + "CupcakeShopState", "ingredients", new[] { Tool(stir, "Spoon", "CupcakeMixingObjectSpoon", "UnityEngine.BoxCollider") });
+
+                GameObject wrapper = Tool(tray, "CupcakeWrapper", "CupcakeIngredientCupcakeWrapper", "UnityEngine.BoxCollider");
+                Set(wrapper, ns + "CupcakeIngredientCupcakeWrapper", "wrapperFlat", Child(wrapper, "WrapperFlat"));
+                Set(wrapper, ns + "CupcakeIngredientCupcakeWrapper", "wrapperPressed", Child(wrapper, "WrapperPressed"));
+                GameObject batter = Tool(tray, "Batter", "CupcakeIngredientCupcakeBatter", "UnityEngine.Rigidbody", "UnityEngine.BoxCollider");
+                Set(batter, ns + "CupcakeIngredientCupcakeBatter", "riseAnimationDelays", new[] { 0.5f });
+                GameObject cupcakeTray = Child(tray, "CupcakeTray", "UnityEngine.BoxCollider", ns + "CupcakeShopTargetObject");
+                cupcakeTray.GetComponent<BoxCollider>().isTrigger = true;
+                Set(tray, ns + "CupcakeShopState", "targetObject", cupcakeTray);
+                Set(tray, ns + "CupcakeShopState", "ingredients", new[] { wrapper, batter });
+
+                // The dial starts turned to 180 degrees; the player turns it down past 105.
+                GameObject dial = Tool(oven, "OvenDial", "CupcakeShopOven", "UnityEngine.BoxCollider");
+                dial.transform.eulerAngles = new Vector3(0f, 0f, 180f);
+                Set(oven, ns + "CupcakeShopStateOven", "camPosInternal", view.transform);
+                Set(oven, ns + "CupcakeShopState", "ingredients", new[] { dial });
+
+                GameObject cupcake = Root("Cupcake", ns + "CupcakeShopCupcakeWithAnim");
                 Child(cupcake, "CupcakeCollider", "UnityEngine.BoxCollider");
-                Set(topping, "Callarix.CupcakeShop.CupcakeShopStateSelectTopping", "cupcake", cupcake);
-                Type stateType = game.GetType("Callarix.CupcakeShop.CupcakeShopState");
-                Array steps = Array.CreateInstance(stateType, 2);
-                steps.SetValue(frosting.GetComponent(stateType), 0);
-                steps.SetValue(topping.GetComponent(stateType), 1);
-                Set(states, "Callarix.CupcakeShop.CupcakeShopStateController", "states", steps);
-                foreach (GameObject state in new[] { frosting, topping })
-                    Set(state, "Callarix.CupcakeShop.CupcakeShopState", "coinPrefab", coin);
+                Set(applyFrosting, ns + "CupcakeShopStateApplyFrosting", "cupcake", cupcake);
+                Set(applyFrosting, ns + "CupcakeShopState", "ingredients", new[] { Tool(applyFrosting, "PipingBag", "CupcakeMixingObjectPipingBag", "UnityEngine.BoxCollider") });
+                Set(topping, ns + "CupcakeShopStateSelectTopping", "cupcake", cupcake);
+
+                // The brush paints the topping on the spots its ray meets (layer 13); every
+                // topping has its own spots and brush texture, in the state's order.
+                const string applyType = ns + "CupcakeShopStateApplyTopping";
+                Set(applyTopping, applyType, "cupcake", cupcake);
+                Child(applyTopping, "Brush", "UnityEngine.Rigidbody", "UnityEngine.BoxCollider", "UnityEngine.MeshRenderer", ns + "CupcakeShopToppingBrush");
+                string[] brushes = { "Strawberries", "BlueBerries", "ChocolateChips", "WhiteChocolateChips", "BarSprinkles", "RoundSprinkles", "Glitter" };
+                Set(applyTopping, applyType, "brushTextures", brushes.Select(n => Resources.Load<Texture2D>("CupcakeShop/Brush" + n)).ToArray());
+                foreach (string field in new[] { "strawberry", "blueberry", "chocChip", "whiteChocChip", "roundSprinkles", "barSprinkles", "glitter" })
+                {
+                    GameObject[] spots = Enumerable.Range(1, 2).Select(i => Tool(applyTopping, field + "Spot" + i, "CupcakeIngredientTopping", "UnityEngine.BoxCollider", "UnityEngine.MeshRenderer")).ToArray();
+                    foreach (GameObject spot in spots)
+                        spot.layer = 13;
+                    Set(applyTopping, applyType, field + "Ingredients", spots);
+                }
+
+                Type stateType = game.GetType(ns + "CupcakeShopState");
+                GameObject[] order = { butter, stir, tray, oven, frosting, applyFrosting, topping, applyTopping };
+                Array steps = Array.CreateInstance(stateType, order.Length);
+                for (int i = 0; i < order.Length; i++)
+                    steps.SetValue(order[i].GetComponent(stateType), i);
+                Set(states, ns + "CupcakeShopStateController", "states", steps);
 
                 // The trays: one button per frosting and topping, named as OnSelectDecoration
                 // takes them; the order card's pictures are listed in the order enums' order.
