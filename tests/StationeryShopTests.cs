@@ -55,11 +55,13 @@ namespace Tests
             Tap("Apple Blossom");
             Assert.Equal(StationeryShopController.TutorialStates.TakePicture, shop.tutorialState);
 
-            // The picture goes to the camera roll, which ends the tutorial.
+            // The picture goes to the camera roll, named after the time (24-hour clock), which
+            // ends the tutorial.
             Assert.Equal(1, Host.Commands.Find("StickerParent").transform.childCount);
             Pointer.Click(Host.Commands.Find("SaveButton"));
             Player.Frames(100);
-            Assert.Single(Directory.GetFiles(cameraRoll, "*.png"));
+            string picture = Path.GetFileNameWithoutExtension(Assert.Single(Directory.GetFiles(cameraRoll, "*.png")));
+            Assert.InRange(System.DateTime.ParseExact(picture, "yyyyMMddHHmmss", null), System.DateTime.Now.AddMinutes(-1), System.DateTime.Now);
             Assert.Equal(StationeryShopController.TutorialStates.None, shop.tutorialState);
             PanelManager.Instance.GetPanel<DialogPanel>().OnTickPressed();
 
@@ -79,10 +81,16 @@ namespace Tests
             Player.Frames(300);
             Assert.Equal(Scenes.FashionStreet, MasterController.Instance.currentGame);
 
-            // The next visit starts without the tutorial.
-            MasterController.Instance.LoadGame(Scenes.StationeryShop);
-            Player.Frames(60);
+            // The next visit, from the street's building, starts without the tutorial; the brush
+            // draws from the first stroke.
+            Host.Commands.Run("click StationeryShopBuilding", TextWriter.Null);
+            Player.Frames(300);
             Assert.Equal(StationeryShopController.TutorialStates.None, StationeryShopController.Instance.tutorialState);
+            Pointer.Click(Host.Commands.Find("Park"));
+            Pointer.Click(Host.Commands.Find("Brushes"));
+            InputFeed.Touch(540, 960);
+            Player.Frames(2);
+            Assert.Equal(1, Host.Commands.Find("EffectParent").transform.childCount);
         }
     }
 }

@@ -501,9 +501,7 @@ namespace Callarix.StationeryShop
             Texture2D content = screenCaptureCamera.CaptureContent();
             byte[] bytes = content.EncodeToPNG();
             DateTime time = System.DateTime.Now;
-            // "hh" is 12-hour time with no AM/PM, so files from 01:00 and 13:00 on the same day
-            // get the same name; for example 20240105013000 for both.
-            string name = time.ToLocalTime().ToString("yyyyMMddhhmmss");
+            string name = time.ToLocalTime().ToString("yyyyMMddHHmmss");
             string path = Application.temporaryCachePath + @"/" + name + ".png";
             System.IO.File.WriteAllBytes(path, bytes);
             SaveToCameraRoll(path, gameObject.name, "OnSaveImageComplete");
@@ -560,8 +558,10 @@ namespace Callarix.StationeryShop
         {
             get
             {
-                // Touches count as disabled whenever any panel other than the game HUD is on top.
-                return PanelManager.Instance.GetActivePanel() != gameHUD;
+                // Touches count as disabled whenever any panel other than the game HUD is on top;
+                // the blind box counter that every game shows over its HUD (InitGame) does not.
+                Panel top = PanelManager.Instance.GetActivePanel();
+                return top != gameHUD && !(top is BlindBoxPanel);
             }
         }
 
@@ -604,7 +604,7 @@ namespace Callarix.StationeryShop
                 AndroidJavaObject activity = actClass.GetStatic<AndroidJavaObject>("currentActivity");
                 AndroidJavaObject contRespolver = activity.Call<AndroidJavaObject>("getContentResolver");
                 AndroidJavaClass captureUtils = new AndroidJavaClass("com.android.camera.CapturePhotoUtils");
-                string name = System.DateTime.Now.ToLocalTime().ToString("yyyyMMddhhmmss");
+                string name = System.DateTime.Now.ToLocalTime().ToString("yyyyMMddHHmmss");
                 Debug.Log("Saving with date " + name);
                 captureUtils.CallStatic<string>("insertImage", contRespolver, path, name, name);
 
