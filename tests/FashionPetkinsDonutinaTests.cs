@@ -84,6 +84,19 @@ namespace Tests
             Assert.Equal("1", EndScore());
         }
 
+        // The back key pauses the round, as in the other games.
+        [Fact]
+        public void FashionBoutiqueBackKeyPauses()
+        {
+            Enter(Scenes.FashionBoutique);
+            while (CloseBubble()) { }
+            Player.Frames(200);
+            InputFeed.KeyDown(KeyCode.Escape);
+            Player.Frames(5);
+            Assert.True(PanelManager.Instance.GetPanel<PausePanel>().gameObject.activeInHierarchy);
+            Assert.True(MasterController.Instance.GamePaused);
+        }
+
         // Five rounds of repeating the pulsed buttons: four repeated right, the fifth with a wrong
         // second tap. The score is the rounds won.
         [Fact]

@@ -96,8 +96,9 @@ namespace Callarix{
             PositionCamera(player.gameObject);
         }
 
-        void Update()
+        protected override void Update()
         {
+            base.Update();
             SetScore(score);
             UpdateTimeLeft();
         }
