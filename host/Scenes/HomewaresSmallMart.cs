@@ -115,6 +115,13 @@ namespace Host
                     point.transform.position = new Vector3(x, 0f, z);
                     return point.transform;
                 }
+                // Where the belt comes into view, across it: a figure walking through counts as on
+                // the belt (ObralioMover's "Respawn" trigger), which the no-misses count needs.
+                GameObject entry = Root("BeltEntry", "UnityEngine.BoxCollider");
+                entry.tag = "Respawn";
+                entry.transform.position = new Vector3(0f, 0f, 11f);
+                entry.GetComponent<BoxCollider>().isTrigger = true;
+                entry.GetComponent<BoxCollider>().size = new Vector3(10f, 2f, 1f);
                 Set(controller, "HomewaresController", "basePrefab", figure);
                 Set(controller, "HomewaresController", "shopkinPrefabs", models);
                 Set(controller, "HomewaresController", "doorPrefabs", doorFronts);
