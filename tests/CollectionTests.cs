@@ -86,6 +86,8 @@ namespace Tests
             Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().GetPanel<IAPBlindBoxSubPanel>().isActiveAndEnabled);
             Click("TwoCallarixBox");
             Assert.Equal(new[] { "Buy 2 Callarix for 100 gems?" }, Texts("panelBodyTMP"));
+            // Two draws that give two figures (a draw may repeat one).
+            Random.InitState(7);
             Click("DialogTickButton");
             Assert.True(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
             Assert.Equal(50, (int)PlayerCurrency.Instance.Gems);
