@@ -56,13 +56,15 @@ namespace Tests
             Assert.Equal(StationeryShopController.TutorialStates.TakePicture, shop.tutorialState);
 
             // The picture goes to the camera roll, once the player lets the game use the phone's
-            // storage (the game asks, then the phone), which ends the tutorial.
+            // storage (the game asks, then the phone), named after the time (24-hour clock), which
+            // ends the tutorial.
             Assert.Equal(1, Host.Commands.Find("StickerParent").transform.childCount);
             Pointer.Click(Host.Commands.Find("SaveButton"));
             Player.Frames(30);
             Pointer.Click(Host.Commands.Find("DialogTickButton"));
             Player.Frames(100);
-            Assert.Single(Directory.GetFiles(cameraRoll, "*.png"));
+            string picture = Path.GetFileNameWithoutExtension(Assert.Single(Directory.GetFiles(cameraRoll, "*.png")));
+            Assert.InRange(System.DateTime.ParseExact(picture, "yyyyMMddHHmmss", null), System.DateTime.Now.AddMinutes(-1), System.DateTime.Now);
             Assert.Equal(StationeryShopController.TutorialStates.None, shop.tutorialState);
             Pointer.Click(Host.Commands.Find("DialogTickButton"));
 
@@ -82,10 +84,16 @@ namespace Tests
             Player.Frames(300);
             Assert.Equal(Scenes.FashionStreet, MasterController.Instance.currentGame);
 
-            // The next visit starts without the tutorial.
-            MasterController.Instance.LoadGame(Scenes.StationeryShop);
-            Player.Frames(60);
+            // The next visit, from the street's building, starts without the tutorial; the brush
+            // draws from the first stroke.
+            Host.Commands.Run("click StationeryShopBuilding", TextWriter.Null);
+            Player.Frames(300);
             Assert.Equal(StationeryShopController.TutorialStates.None, StationeryShopController.Instance.tutorialState);
+            Pointer.Click(Host.Commands.Find("Park"));
+            Pointer.Click(Host.Commands.Find("Brushes"));
+            InputFeed.Touch(540, 960);
+            Player.Frames(2);
+            Assert.Equal(1, Host.Commands.Find("EffectParent").transform.childCount);
         }
     }
 }

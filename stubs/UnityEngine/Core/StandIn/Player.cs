@@ -68,6 +68,7 @@ namespace StandIn
                 finally { Time.s_InFixedStep = false; }
             }
 
+            Pointer.SendMouseEvents();
             if (input != null)
             {
                 try { input(); }
