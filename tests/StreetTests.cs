@@ -124,11 +124,13 @@ namespace Tests
         [Fact]
         public void QuestPinOpensItsQuestAndTheCoinCharacterPaysACoin()
         {
-            for (int player = 0; player < 30 && Host.Commands.Find("ShopkinCoin(Clone)") == null; player++)
+            int player = 0;
+            do
             {
                 TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"Starter_Pack_Shown\":1}}"));
                 OpenStreet("MainStreet");
             }
+            while (++player < 30 && Host.Commands.Find("ShopkinCoin(Clone)") == null);
             QuestHolderStreet pin = UnityEngine.Object.FindObjectsOfType<QuestHolderStreet>().First();
             Assert.True(StandIn.Pointer.Click(pin.gameObject));
             StandIn.Player.Frames(200);
