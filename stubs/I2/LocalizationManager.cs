@@ -51,15 +51,15 @@ namespace I2.Loc
             return new List<string>(languages);
         }
 
-        // The term's text in the current language; null when the term (or its text in that language) is missing.
-        // Right-to-left reshaping is not done by this stand-in, so the other arguments change nothing.
+        // The term's text in the current language, or in the table's first (main) language where that one has none;
+        // null when the term is missing. Right-to-left reshaping is not done by this stand-in, so the other arguments change nothing.
         public static string GetTermTranslation(string Term, bool FixForRTL = true, int maxLineLengthForRTL = 0, bool ignoreNumbers = true)
         {
             Load();
             if (Term == null || !terms.TryGetValue(Term, out var row)) return null;
             int column = languages.IndexOf(currentLanguage);
-            if (column < 0 || column >= row.Length || row[column].Length == 0) return null;
-            return row[column];
+            string text = column >= 0 && column < row.Length && row[column].Length > 0 ? row[column] : row.Length > 0 ? row[0] : "";
+            return text.Length > 0 ? text : null;
         }
 
         // Reads the table once, at first use (and again after a player reset, back on the first language).
