@@ -37,12 +37,6 @@ namespace DG.Tweening
             s.Add(s.LastStart, t);
             return s;
         }
-
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t)
-        {
-            s.Add(atPosition, t);
-            return s;
-        }
     }
 
     public static class TweenExtensions

@@ -5,12 +5,6 @@ namespace Parse
 {
     public class ParseFile
     {
-        public ParseFile(string name, byte[] data)
-        {
-            Name = name;
-            Data = data;
-        }
-
         public ParseFile(string name, Uri url)
         {
             Name = name;
@@ -20,7 +14,5 @@ namespace Parse
         public string Name { get; private set; }
 
         public Uri Url { get; private set; }
-
-        internal byte[] Data { get; private set; }
     }
 }

@@ -35,11 +35,6 @@ namespace Parse
 
         public DateTime? UpdatedAt { get; private set; }
 
-        public ICollection<string> Keys
-        {
-            get { return fields.Keys; }
-        }
-
         public object this[string key]
         {
             get
@@ -52,16 +47,6 @@ namespace Parse
             set { fields[key] = value; }
         }
 
-        public bool ContainsKey(string key)
-        {
-            return fields.ContainsKey(key);
-        }
-
-        public T Get<T>(string key)
-        {
-            return (T)ParseServer.ConvertTo(this[key], typeof(T));
-        }
-
         public bool TryGetValue<T>(string key, out T result)
         {
             object value;
@@ -72,18 +57,6 @@ namespace Parse
             }
             result = default(T);
             return false;
-        }
-
-        public void Add(string key, object value)
-        {
-            if (fields.ContainsKey(key))
-                throw new ArgumentException("Key '" + key + "' already exists.");
-            fields[key] = value;
-        }
-
-        public void Remove(string key)
-        {
-            fields.Remove(key);
         }
 
         /// <summary>Reads the column behind a subclass property (default when the column is empty).</summary>
@@ -103,21 +76,6 @@ namespace Parse
             this[FieldFor(propertyName)] = value;
         }
 
-        public Task SaveAsync()
-        {
-            if (ParseServer.Offline)
-                return Task.FromException(ParseServer.Unreachable());
-            try
-            {
-                ParseServer.Save(this);
-                return Task.CompletedTask;
-            }
-            catch (ParseException e)
-            {
-                return Task.FromException(e);
-            }
-        }
-
         public static void RegisterSubclass<T>() where T : ParseObject, new()
         {
             lock (subclasses)
@@ -127,11 +85,6 @@ namespace Parse
         public static ParseQuery<ParseObject> GetQuery(string className)
         {
             return new ParseQuery<ParseObject>(className);
-        }
-
-        public static T Create<T>() where T : ParseObject, new()
-        {
-            return new T();
         }
 
         public static ParseObject Create(string className)

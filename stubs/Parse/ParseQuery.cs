@@ -45,24 +45,9 @@ namespace Parse
             this.skip = skip ?? source.skip;
         }
 
-        public string ClassName
-        {
-            get { return className; }
-        }
-
         public ParseQuery<T> WhereEqualTo(string key, object value)
         {
             return new ParseQuery<T>(this, row => Matches(ValueOf(row, key), value));
-        }
-
-        public ParseQuery<T> WhereNotEqualTo(string key, object value)
-        {
-            return new ParseQuery<T>(this, row => !Matches(ValueOf(row, key), value));
-        }
-
-        public ParseQuery<T> WhereGreaterThan(string key, object value)
-        {
-            return new ParseQuery<T>(this, row => ParseServer.Compare(ValueOf(row, key), value) > 0);
         }
 
         public ParseQuery<T> WhereGreaterThanOrEqualTo(string key, object value)
@@ -70,55 +55,9 @@ namespace Parse
             return new ParseQuery<T>(this, row => ParseServer.Compare(ValueOf(row, key), value) >= 0);
         }
 
-        public ParseQuery<T> WhereLessThan(string key, object value)
-        {
-            return new ParseQuery<T>(this, row => ParseServer.Compare(ValueOf(row, key), value) < 0);
-        }
-
-        public ParseQuery<T> WhereLessThanOrEqualTo(string key, object value)
-        {
-            return new ParseQuery<T>(this, row => ParseServer.Compare(ValueOf(row, key), value) <= 0);
-        }
-
-        public ParseQuery<T> WhereContainedIn<TIn>(string key, IEnumerable<TIn> values)
-        {
-            var list = values.Cast<object>().ToList();
-            return new ParseQuery<T>(this, row => list.Any(v => Matches(ValueOf(row, key), v)));
-        }
-
-        public ParseQuery<T> WhereExists(string key)
-        {
-            return new ParseQuery<T>(this, row => ValueOf(row, key) != null);
-        }
-
-        public ParseQuery<T> OrderBy(string key)
-        {
-            return new ParseQuery<T>(this, orderBy: new KeyValuePair<string, bool>(key, false));
-        }
-
-        public ParseQuery<T> OrderByDescending(string key)
-        {
-            return new ParseQuery<T>(this, orderBy: new KeyValuePair<string, bool>(key, true));
-        }
-
-        public ParseQuery<T> ThenBy(string key)
-        {
-            return new ParseQuery<T>(this, orderBy: new KeyValuePair<string, bool>(key, false), thenBy: true);
-        }
-
-        public ParseQuery<T> ThenByDescending(string key)
-        {
-            return new ParseQuery<T>(this, orderBy: new KeyValuePair<string, bool>(key, true), thenBy: true);
-        }
-
         public ParseQuery<T> Limit(int count)
         {
             return new ParseQuery<T>(this, limit: count);
-        }
-
-        public ParseQuery<T> Skip(int count)
-        {
-            return new ParseQuery<T>(this, skip: count);
         }
 
         public Task<IEnumerable<T>> FindAsync()
@@ -136,18 +75,6 @@ namespace Parse
             if (row == null)
                 return Task.FromException<T>(new ParseException(ParseException.ErrorCode.ObjectNotFound, "No results matched the query."));
             return Task.FromResult(Materialize(row));
-        }
-
-        public Task<int> CountAsync()
-        {
-            if (ParseServer.Offline)
-                return Task.FromException<int>(ParseServer.Unreachable());
-            return Task.FromResult(Matching().Count());
-        }
-
-        public Task<T> GetAsync(string objectId)
-        {
-            return WhereEqualTo("objectId", objectId).FirstAsync();
         }
 
         // ---- evaluation ----

@@ -103,25 +103,6 @@ namespace StandIn
             }
         }
 
-        internal static void Save(ParseObject obj)
-        {
-            if (obj.ClassName == VipCodeClass)
-                throw new ParseException(ParseException.ErrorCode.ValidationFailed, "VIP codes cannot be stored.");
-            lock (gate)
-            {
-                Row row = obj.ObjectId == null ? null : RowsOf(obj.ClassName).FirstOrDefault(r => r.ObjectId == obj.ObjectId);
-                DateTime now = DateTime.UtcNow;
-                if (row == null)
-                {
-                    row = new Row { ClassName = obj.ClassName, ObjectId = obj.ObjectId ?? NewObjectId(obj.ClassName), CreatedAt = now };
-                    RowsOf(obj.ClassName).Add(row);
-                }
-                row.UpdatedAt = now;
-                row.Fields = new Dictionary<string, object>(obj.fields);
-                obj.Load(row);
-            }
-        }
-
         internal static ParseException Unreachable()
         {
             return new ParseException(ParseException.ErrorCode.ConnectionFailed, "The Parse server cannot be reached (offline).");

@@ -13,11 +13,8 @@ namespace KHD
             get { return instance; }
         }
 
-        public bool SessionStarted { get; private set; }
-
         public void StartSession(string iOSApiKey, string androidApiKey, bool sendErrorsToFlurry)
         {
-            SessionStarted = true;
             StandIn.ServiceLog.Log("[Flurry] StartSession");
         }
 

@@ -17,7 +17,6 @@ namespace TMPro
         [SerializeField] protected Color32 m_faceColor = new Color32(255, 255, 255, 255);
         [SerializeField] protected float m_outlineWidth;
         [SerializeField] protected Color32 m_outlineColor = new Color32(0, 0, 0, 255);
-        [SerializeField] protected int m_maxVisibleCharacters = 99999;
         private TMP_TextInfo m_textInfo;
 
         // Setting the text marks the vertices dirty, as TextMesh Pro does (TextMeshProxyUGUI copies its text there).
@@ -38,7 +37,6 @@ namespace TMPro
             this.text = text;
         }
 
-
         public TMP_FontAsset font { get { return m_fontAsset; } set { m_fontAsset = value; } }
 
         public virtual Material fontSharedMaterial { get { return m_sharedMaterial; } set { m_sharedMaterial = value; } }
@@ -54,7 +52,6 @@ namespace TMPro
         public Color32 faceColor { get { return m_faceColor; } set { m_faceColor = value; } }
         public float outlineWidth { get { return m_outlineWidth; } set { m_outlineWidth = value; } }
         public Color32 outlineColor { get { return m_outlineColor; } set { m_outlineColor = value; } }
-        public int maxVisibleCharacters { get { return m_maxVisibleCharacters; } set { m_maxVisibleCharacters = value; } }
 
         // The line count only (explicit line breaks; no wrapping is computed).
         public TMP_TextInfo textInfo

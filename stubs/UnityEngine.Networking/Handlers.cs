@@ -8,7 +8,6 @@ namespace UnityEngine.Networking
     {
         public byte[] data { get; protected set; }
         public string contentType { get; set; }
-        public float progress { get; internal set; }
 
         public void Dispose()
         {
@@ -27,17 +26,6 @@ namespace UnityEngine.Networking
     public abstract class DownloadHandler : IDisposable
     {
         private volatile byte[] received;
-        private volatile bool done;
-
-        public bool isDone
-        {
-            get { return done; }
-        }
-
-        public byte[] data
-        {
-            get { return received; }
-        }
 
         public string text
         {
@@ -47,7 +35,6 @@ namespace UnityEngine.Networking
         internal void Receive(byte[] bytes)
         {
             received = bytes;
-            done = true;
         }
 
         public void Dispose()

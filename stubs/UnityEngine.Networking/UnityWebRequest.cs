@@ -12,11 +12,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequest : IDisposable
     {
         public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbHEAD = "HEAD";
         public const string kHttpVerbPOST = "POST";
-        public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbCREATE = "CREATE";
-        public const string kHttpVerbDELETE = "DELETE";
 
         public enum Result
         {
@@ -30,21 +26,13 @@ namespace UnityEngine.Networking
         private static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
 
         private readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
-        private Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
         private UnityWebRequestAsyncOperation operation;
         private CancellationTokenSource cancel;
-        private volatile bool finished;
         private volatile bool aborted;
 
         public UnityWebRequest()
         {
             method = kHttpVerbGET;
-        }
-
-        public UnityWebRequest(string url)
-            : this()
-        {
-            this.url = url;
         }
 
         public UnityWebRequest(string url, string method)
@@ -68,11 +56,6 @@ namespace UnityEngine.Networking
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
 
-        public bool isDone
-        {
-            get { return finished; }
-        }
-
         public Result result { get; private set; }
         public long responseCode { get; private set; }
         public string error { get; private set; }
@@ -87,31 +70,9 @@ namespace UnityEngine.Networking
             get { return result == Result.ProtocolError; }
         }
 
-        public float downloadProgress
-        {
-            get { return finished ? 1f : 0f; }
-        }
-
-        public float uploadProgress
-        {
-            get { return finished ? 1f : 0f; }
-        }
-
-        public ulong downloadedBytes
-        {
-            get { return downloadHandler == null || downloadHandler.data == null ? 0UL : (ulong)downloadHandler.data.Length; }
-        }
-
         public static UnityWebRequest Get(string uri)
         {
             return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        }
-
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var upload = new UploadHandlerRaw(string.IsNullOrEmpty(postData) ? null : System.Text.Encoding.UTF8.GetBytes(Uri.EscapeDataString(postData)));
-            upload.contentType = "application/x-www-form-urlencoded";
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
         }
 
         public void SetRequestHeader(string name, string value)
@@ -123,17 +84,6 @@ namespace UnityEngine.Networking
         {
             string value;
             return requestHeaders.TryGetValue(name, out value) ? value : null;
-        }
-
-        public string GetResponseHeader(string name)
-        {
-            string value;
-            return responseHeaders.TryGetValue(name, out value) ? value : null;
-        }
-
-        public Dictionary<string, string> GetResponseHeaders()
-        {
-            return finished ? new Dictionary<string, string>(responseHeaders) : null;
         }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -151,15 +101,6 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation Send()
         {
             return SendWebRequest();
-        }
-
-        public void Abort()
-        {
-            if (cancel != null && !finished)
-            {
-                aborted = true;
-                cancel.Cancel();
-            }
         }
 
         public void Dispose()
@@ -192,10 +133,6 @@ namespace UnityEngine.Networking
                     using (HttpResponseMessage response = await client.SendAsync(message, token).ConfigureAwait(false))
                     {
                         byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                        var headers = new Dictionary<string, string>();
-                        foreach (var header in response.Headers.Concat(response.Content.Headers))
-                            headers[header.Key] = string.Join(", ", header.Value);
-                        responseHeaders = headers;
                         responseCode = (long)response.StatusCode;
                         if (downloadHandler != null)
                             downloadHandler.Receive(body);
@@ -224,7 +161,6 @@ namespace UnityEngine.Networking
                     || socket.SocketErrorCode == System.Net.Sockets.SocketError.TryAgain || socket.SocketErrorCode == System.Net.Sockets.SocketError.NoData));
                 error = unresolved ? "Cannot resolve destination host" : "Cannot connect to destination host";
             }
-            finished = true;
         }
     }
 
@@ -233,10 +169,7 @@ namespace UnityEngine.Networking
     {
         internal UnityWebRequestAsyncOperation(UnityWebRequest request)
         {
-            webRequest = request;
         }
-
-        public UnityWebRequest webRequest { get; private set; }
 
         internal void Complete()
         {
@@ -265,12 +198,6 @@ namespace StandIn
         {
             lock (redirects)
                 redirects[fromPrefix] = toPrefix;
-        }
-
-        public static void ClearRedirects()
-        {
-            lock (redirects)
-                redirects.Clear();
         }
 
         /// <summary>The address a request for url goes to.</summary>

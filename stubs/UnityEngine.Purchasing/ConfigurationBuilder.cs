@@ -61,11 +61,6 @@ namespace UnityEngine.Purchasing
             return new ConfigurationBuilder();
         }
 
-        public HashSet<ProductDefinition> products
-        {
-            get { return new HashSet<ProductDefinition>(definitions); }
-        }
-
         internal IEnumerable<ProductDefinition> Definitions
         {
             get { return definitions; }

@@ -10,19 +10,11 @@ namespace UnityEngine.Purchasing
         public ProductDefinition(string id, string storeSpecificId, ProductType type)
         {
             this.id = id;
-            this.storeSpecificId = storeSpecificId;
             this.type = type;
         }
 
-        public ProductDefinition(string id, ProductType type)
-            : this(id, id, type)
-        {
-        }
-
         public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
         public ProductType type { get; private set; }
-        public bool enabled { get { return true; } }
     }
 
     public class ProductMetadata
@@ -30,16 +22,10 @@ namespace UnityEngine.Purchasing
         public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
         {
             localizedPriceString = priceString;
-            localizedTitle = title;
-            localizedDescription = description;
-            isoCurrencyCode = currencyCode;
             this.localizedPrice = localizedPrice;
         }
 
         public string localizedPriceString { get; private set; }
-        public string localizedTitle { get; private set; }
-        public string localizedDescription { get; private set; }
-        public string isoCurrencyCode { get; private set; }
         public decimal localizedPrice { get; private set; }
     }
 
@@ -74,19 +60,9 @@ namespace UnityEngine.Purchasing
             get { return products; }
         }
 
-        public HashSet<Product> set
-        {
-            get { return new HashSet<Product>(products); }
-        }
-
         public Product WithID(string id)
         {
             return products.FirstOrDefault(p => p.definition.id == id);
-        }
-
-        public Product WithStoreSpecificID(string id)
-        {
-            return products.FirstOrDefault(p => p.definition.storeSpecificId == id);
         }
     }
 

@@ -20,16 +20,6 @@ namespace UnityEngine.UI
         private bool m_Focused;
         private int m_CaretPosition;
 
-        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
-        public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public bool isFocused { get { return m_Focused; } }
-
-        public int characterLimit
-        {
-            get { return m_CharacterLimit; }
-            set { m_CharacterLimit = Math.Max(0, value); text = m_Text; }
-        }
-
         public string text
         {
             get { return m_Text; }

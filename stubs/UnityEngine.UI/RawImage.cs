@@ -1,10 +1,9 @@
-// Stand-in for UnityEngine.UI.RawImage (Unity UI): texture and UV rect kept; nothing drawn.
+// Stand-in for UnityEngine.UI.RawImage (Unity UI): texture kept; nothing drawn.
 namespace UnityEngine.UI
 {
     public class RawImage : MaskableGraphic
     {
         [SerializeField] private Texture m_Texture;
-        [SerializeField] private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
         public Texture texture
         {
@@ -16,7 +15,5 @@ namespace UnityEngine.UI
                 SetVerticesDirty();
             }
         }
-
-        public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
     }
 }

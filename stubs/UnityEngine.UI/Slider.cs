@@ -1,33 +1,13 @@
-// Stand-in for UnityEngine.UI.Slider (Unity UI): value clamped to [minValue, maxValue] (whole numbers if asked); onValueChanged fires when it changes.
-using System;
-using UnityEngine.Events;
+// Stand-in for UnityEngine.UI.Slider (Unity UI): value clamped to [minValue, maxValue] (whole numbers if asked).
 
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float> { }
-
         [SerializeField] private float m_MinValue;
         [SerializeField] private float m_MaxValue = 1f;
         [SerializeField] private bool m_WholeNumbers;
         [SerializeField] private float m_Value;
-        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value); }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value); }
-        }
 
         public virtual float value
         {
@@ -39,9 +19,7 @@ namespace UnityEngine.UI
         {
             float v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
             if (m_WholeNumbers) v = Mathf.Round(v);
-            if (m_Value == v) return;
             m_Value = v;
-            m_OnValueChanged.Invoke(v);
         }
     }
 }

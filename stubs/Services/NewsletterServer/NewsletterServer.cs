@@ -36,12 +36,6 @@ namespace StandIn
         private static HttpListener listener;
         private static string baseUrl;
 
-        /// <summary>The server's address ("http://127.0.0.1:PORT"), or null before Start.</summary>
-        public static string BaseUrl
-        {
-            get { lock (gate) return baseUrl; }
-        }
-
         /// <summary>
         /// Starts the server once (later calls reuse it) and redirects each given URL (the game's
         /// EmailController.BaseUrl, ...) to it through StandIn.Web.Redirect. Returns the server's address.
@@ -55,19 +49,6 @@ namespace StandIn
                 foreach (string from in redirectFrom ?? new string[0])
                     Web.Redirect(from, baseUrl);
                 return baseUrl;
-            }
-        }
-
-        /// <summary>Stops the server. A later Start listens on a new port, so pass the URLs to redirect again.</summary>
-        public static void Stop()
-        {
-            lock (gate)
-            {
-                if (listener == null)
-                    return;
-                listener.Close();
-                listener = null;
-                baseUrl = null;
             }
         }
 
@@ -94,12 +75,7 @@ namespace StandIn
             }
         }
 
-        public static bool IsRegistered(string email) { lock (gate) return email != null && registered.Contains(email); }
-        public static bool IsValidated(string email) { lock (gate) return email != null && validated.Contains(email); }
         public static bool IsSubscribed(string email) { lock (gate) return email != null && subscribed.Contains(email); }
-
-        /// <summary>Marks an address as signed up, as if an earlier run had done it.</summary>
-        public static void Subscribe(string email) { lock (gate) subscribed.Add(email); }
 
         /// <summary>
         /// Answers one request body (the MKNetMessage JSON) with the reply text EmailController parses:

@@ -22,11 +22,5 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public AnimationClip clip { get; set; }
-
-        // Playing finishes at once.
-        public bool isPlaying => false;
-        public bool Play() => clip != null;
-        public void Stop() { }
     }
 }

@@ -25,9 +25,6 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public bool isInitialized => true;
 
-        /// <summary>Stand-in query: the current state's name ("" before any trigger or play).</summary>
-        public string currentStateName => currentState;
-
         /// <summary>Stand-in query: whether the trigger is set (nothing consumes it).</summary>
         public bool IsTriggerSet(string name) => triggers.TryGetValue(name, out bool v) && v;
 
@@ -60,7 +57,6 @@ namespace UnityEngine
             EnterState(name);
         }
 
-        public void SetTrigger(int id) => SetTrigger(NameOf(id));
         public void ResetTrigger(string name) => triggers[Remember(name)] = false;
 
         public void SetBool(string name, bool value) => bools[Remember(name)] = value;
@@ -70,7 +66,6 @@ namespace UnityEngine
         public int GetInteger(string name) => ints.TryGetValue(name, out int v) ? v : 0;
 
         public void SetFloat(string name, float value) => floats[Remember(name)] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
 
         public void Play(int stateNameHash, int layer, float normalizedTime) => EnterState(NameOf(stateNameHash));
 
@@ -157,18 +152,6 @@ namespace StandIn
 
     public static class Animations
     {
-        /// <summary>
-        /// Attaches a StateMachineBehaviour to the animator's state of that name (the state a trigger of the same
-        /// name or a play enters): OnStateEnter/OnStateExit on the frame the state is entered/left, OnStateUpdate
-        /// every frame while it is current and the animator is enabled and active (normalizedTime is always 1).
-        /// </summary>
-        public static T AddStateBehaviour<T>(Animator animator, string stateName) where T : StateMachineBehaviour
-        {
-            T behaviour = ScriptableObject.CreateInstance<T>();
-            animator.AddStateBehaviour(stateName, behaviour);
-            return behaviour;
-        }
-
         public static void AddStateBehaviour(Animator animator, string stateName, StateMachineBehaviour behaviour)
             => animator.AddStateBehaviour(stateName, behaviour);
     }

@@ -29,7 +29,6 @@ namespace UnityEngine
         }
 
         public AnimationClip clip { get; }
-        public float weight => 1f;
 
         public override string ToString() => "AnimatorClipInfo(" + (clip != null ? clip.name : "") + ")";
     }

@@ -15,8 +15,6 @@ namespace UnityEngine.Audio
             return true;
         }
 
-        public bool GetFloat(string name, out float value) => parameters.TryGetValue(name, out value);
-
         // The blank mixer has one group for any path asked for, named after it.
         public AudioMixerGroup[] FindMatchingGroups(string subPath)
         {

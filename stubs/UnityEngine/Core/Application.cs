@@ -12,14 +12,11 @@ namespace UnityEngine
         public static bool isPlaying => true;
         public static string version => Player.Version;
         public static string identifier => Player.Identifier;
-        public static string bundleIdentifier => Player.Identifier;
         public static NetworkReachability internetReachability => Player.Reachability;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public static string persistentDataPath => Folder(Player.DataPath);
         public static string temporaryCachePath => Folder(Path.Combine(Player.DataPath, "Cache"));
-        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
@@ -35,9 +32,6 @@ namespace UnityEngine
 
         [Obsolete("Use SceneManager.LoadScene")]
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
-
-        [Obsolete("Use SceneManager.LoadScene")]
-        public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
 
         private static string Folder(string path)
         {

@@ -17,11 +17,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, World.SceneForNewObject) { }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, SceneData scene)
         {
             this.name = name;
@@ -107,19 +102,9 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => Cast<T>(Collect(typeof(T), false, false, true));
 
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
-
-        public Component[] GetComponents(Type type) => Collect(type, false, false, true).ToArray();
-
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
@@ -131,15 +116,11 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Cast<T>(Collect(typeof(T), true, includeInactive, true));
 
-        public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
-
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
         {
             results.Clear();
             results.AddRange(GetComponentsInChildren<T>(includeInactive));
         }
-
-        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) => Collect(type, true, includeInactive, true).ToArray();
 
@@ -154,10 +135,6 @@ namespace UnityEngine
             Component[] all = GetComponentsInParent(type, includeInactive);
             return all.Length > 0 ? all[0] : null;
         }
-
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-
-        public T[] GetComponentsInParent<T>(bool includeInactive) => Cast<T>(new List<Component>(GetComponentsInParent(typeof(T), includeInactive)));
 
         public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
         {
@@ -211,35 +188,19 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) => Messages.Send(this, methodName, null, false, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => Messages.Send(this, methodName, value, true, options);
 
-        public void BroadcastMessage(string methodName) => Messages.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => Messages.Broadcast(this, methodName, parameter, true, SendMessageOptions.RequireReceiver);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => Messages.Broadcast(this, methodName, null, false, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Messages.Broadcast(this, methodName, parameter, true, options);
 
         public void SendMessageUpwards(string methodName) => Messages.Upwards(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value) => Messages.Upwards(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => Messages.Upwards(this, methodName, null, false, options);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Messages.Upwards(this, methodName, value, true, options);
 
         // --- Find ----------------------------------------------------------
 
         public static GameObject Find(string name) => World.FindByName(name);
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in World.AllInScenes())
                 if (go.activeInHierarchy && go.tag == tag) return go;
             return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var result = new List<GameObject>();
-            foreach (GameObject go in World.AllInScenes())
-                if (go.activeInHierarchy && go.tag == tag) result.Add(go);
-            return result.ToArray();
         }
     }
 

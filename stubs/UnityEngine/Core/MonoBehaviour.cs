@@ -10,32 +10,16 @@ namespace UnityEngine
 
         // --- Coroutines ----------------------------------------------------
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine, null);
-
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-
-        public Coroutine StartCoroutine(string methodName, object value) => Coroutines.StartByName(this, methodName, value);
+        public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
 
         public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
 
         public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
-
-        public void StopCoroutine(string methodName) => Coroutines.Stop(this, methodName);
 
         public void StopAllCoroutines() => Coroutines.StopAll(this);
 
         // --- Invoke --------------------------------------------------------
 
         public void Invoke(string methodName, float time) => Invoker.Add(this, methodName, time, -1f);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invoker.Add(this, methodName, time, repeatRate);
-
-        public void CancelInvoke() => Invoker.Cancel(this, null);
-
-        public void CancelInvoke(string methodName) => Invoker.Cancel(this, methodName);
-
-        public bool IsInvoking() => Invoker.IsInvoking(this, null);
-
-        public bool IsInvoking(string methodName) => Invoker.IsInvoking(this, methodName);
     }
 }

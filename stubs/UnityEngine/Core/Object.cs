@@ -33,8 +33,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID() => m_InstanceID;
-
         public override int GetHashCode() => m_InstanceID;
 
         public override bool Equals(object other)
@@ -70,8 +68,6 @@ namespace UnityEngine
         }
 
         public static void DestroyImmediate(Object obj) => World.DestroyNow(obj);
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => World.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target) => World.DontDestroyOnLoad(target);
 

@@ -94,8 +94,6 @@ namespace UnityEngine
             return result;
         }
 
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-
         // The files of that folder (and below) that give the asked type: text files, prefabs, or ScriptableObject
         // JSON files whose "$type" names the asked type (or a subclass).
         public static Object[] LoadAll(string path, Type systemTypeInstance)
@@ -131,8 +129,6 @@ namespace UnityEngine
 
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
 
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-
         public static ResourceRequest LoadAsync(string path, Type type)
         {
             var request = new ResourceRequest { asset = Load(path, type) };
@@ -147,15 +143,6 @@ namespace UnityEngine
             var op = new AsyncOperation();
             op.Finish();
             return op;
-        }
-
-        // Every object, inactive ones and loaded assets too.
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object
-        {
-            Object[] all = FindObjectsOfTypeAll(typeof(T));
-            T[] result = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-            return result;
         }
 
         public static Object[] FindObjectsOfTypeAll(Type type)

@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         internal const float FrameSeconds = 1f / 60f;
 
-        private static float s_Time, s_DeltaTime, s_UnscaledTime, s_UnscaledDeltaTime, s_FixedTime, s_LevelLoadTime;
+        private static float s_Time, s_DeltaTime, s_UnscaledTime, s_UnscaledDeltaTime, s_FixedTime;
         private static int s_FrameCount;
         private static float s_TimeScale = 1f;
         internal static bool s_InFixedStep;
@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount => s_FrameCount;
         public static float realtimeSinceStartup => s_UnscaledTime;
-        public static float timeSinceLevelLoad => s_Time - s_LevelLoadTime;
 
         public static float timeScale
         {
@@ -47,11 +46,9 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void LevelLoaded() => s_LevelLoadTime = s_Time;
-
         internal static void Reset()
         {
-            s_Time = s_DeltaTime = s_UnscaledTime = s_UnscaledDeltaTime = s_FixedTime = s_LevelLoadTime = 0f;
+            s_Time = s_DeltaTime = s_UnscaledTime = s_UnscaledDeltaTime = s_FixedTime = 0f;
             s_FrameCount = 0;
             s_TimeScale = 1f;
             s_InFixedStep = false;

@@ -51,8 +51,7 @@ namespace StandIn
             s_Queue[0].keysDown.Add(key);
         }
 
-        // Held values that stay until changed: a named axis (e.g. "Horizontal") and the tilt sensor.
-        public static void SetAxis(string axisName, float value) => Input.s_Axes[axisName] = value;
+        // A held value that stays until changed: the tilt sensor.
         public static void SetAcceleration(Vector3 acceleration) => Input.s_Acceleration = acceleration;
 
         static void Enqueue(TouchPhase phase, Vector2 position)

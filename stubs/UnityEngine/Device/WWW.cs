@@ -19,11 +19,8 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             _task = Task.Run(() => Fetch(url));
         }
-
-        public string url { get; }
 
         public bool isDone => _task.IsCompleted;
 
@@ -32,11 +29,6 @@ namespace UnityEngine
         public string error
         {
             get { Wait(); return _error; }
-        }
-
-        public byte[] bytes
-        {
-            get { Wait(); return _bytes ?? new byte[0]; }
         }
 
         public string text

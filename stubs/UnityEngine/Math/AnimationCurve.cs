@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AnimationCurve and Keyframe (Unity engine): keys sorted by time; Evaluate interpolates linearly.
+// Stand-in for UnityEngine.AnimationCurve and Keyframe (Unity engine): keys sorted by time.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,7 +17,6 @@ namespace UnityEngine
         readonly List<Keyframe> _keys = new List<Keyframe>();
 
         public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
         // A copy of the keys, as Unity gives.
         public Keyframe[] keys
@@ -29,9 +28,6 @@ namespace UnityEngine
                 if (value != null) foreach (Keyframe k in value) AddKey(k);
             }
         }
-
-        public int length => _keys.Count;
-        public Keyframe this[int index] => _keys[index];
 
         public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
 
@@ -46,17 +42,5 @@ namespace UnityEngine
         }
 
         public void RemoveKey(int index) => _keys.RemoveAt(index);
-
-        public float Evaluate(float time)
-        {
-            if (_keys.Count == 0) return 0f;
-            if (time <= _keys[0].time) return _keys[0].value;
-            Keyframe last = _keys[_keys.Count - 1];
-            if (time >= last.time) return last.value;
-            int i = 1;
-            while (_keys[i].time < time) i++;
-            Keyframe a = _keys[i - 1], b = _keys[i];
-            return a.value + (b.value - a.value) * (time - a.time) / (b.time - a.time);
-        }
     }
 }

@@ -18,11 +18,6 @@ namespace UnityEngine
             _distance = d;
         }
 
-        public Vector3 normal { get => _normal; set => _normal = value; }
-        public float distance { get => _distance; set => _distance = value; }
-
-        public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(_normal, point) + _distance;
-
         // True when the ray meets the plane ahead of its origin; enter is the distance along the ray
         // (negative when the plane is behind, 0 when the ray runs parallel).
         public bool Raycast(Ray ray, out float enter)

@@ -33,7 +33,6 @@ namespace UnityEngine
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
         public float distance { get; set; }
-        public Transform transform => collider != null ? collider.transform : null;
 
         // A hit is true when it found a collider.
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;

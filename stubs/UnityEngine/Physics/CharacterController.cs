@@ -3,9 +3,6 @@ namespace UnityEngine
 {
     public class CharacterController : Collider
     {
-        // Nothing is under the controller unless the host says so.
-        public bool isGrounded { get; set; }
-
         public CollisionFlags Move(Vector3 motion)
         {
             transform.position += motion;

@@ -7,7 +7,6 @@ namespace UnityEngine
         public Rigidbody rigidbody { get; internal set; }
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject != null ? gameObject.transform : null;
-        public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
 
         [System.Obsolete("Use Collision.gameObject instead.")]
@@ -16,21 +15,13 @@ namespace UnityEngine
 
     public struct ContactPoint
     {
-        public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
     }
 
     public class Collision2D
     {
-        public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody { get; internal set; }
-        public Rigidbody2D otherRigidbody { get; internal set; }
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject != null ? gameObject.transform : null;
-        public Vector2 relativeVelocity { get; internal set; }
         public ContactPoint2D[] contacts { get; internal set; } = new ContactPoint2D[0];
     }
 
@@ -38,10 +29,5 @@ namespace UnityEngine
     {
         public Vector2 point { get; internal set; }
         public Vector2 normal { get; internal set; }
-        public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody { get; internal set; }
-        public Rigidbody2D otherRigidbody { get; internal set; }
-        public Vector2 relativeVelocity { get; internal set; }
     }
 }

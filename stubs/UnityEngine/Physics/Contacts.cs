@@ -1,6 +1,6 @@
 // Stand-in for the physics engine's contact delivery and ray hits (Unity engine): the host says which two objects
-// touch, and this sends the messages Unity's physics would send (OnTriggerEnter/OnCollisionEnter, 2D or 3D, Stay
-// and Exit), and 2D overlap queries find the pair until it exits; or it queues the object the next ray cast hits.
+// touch, and this sends the messages Unity's physics would send (OnTriggerEnter/OnCollisionEnter, 2D or 3D, and
+// Stay), and 2D overlap queries find the pair; or it queues the object the next ray cast hits.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,16 +11,13 @@ namespace StandIn
 {
     public static class Contacts
     {
-        private enum Phase { Enter, Stay, Exit }
+        private enum Phase { Enter, Stay }
 
         /// <summary>A and B start touching. Returns whether either side had a collider.</summary>
         public static bool Hit(GameObject a, GameObject b) => Deliver(a, b, Phase.Enter);
 
         /// <summary>A and B keep touching (one physics step).</summary>
         public static bool Stay(GameObject a, GameObject b) => Deliver(a, b, Phase.Stay);
-
-        /// <summary>A and B stop touching.</summary>
-        public static bool Exit(GameObject a, GameObject b) => Deliver(a, b, Phase.Exit);
 
         private static readonly List<GameObject> rayHits = new List<GameObject>();
 
@@ -73,7 +70,7 @@ namespace StandIn
             return false;
         }
 
-        // The 2D pairs the host says are touching (entered or staying, not yet exited), which overlap queries report.
+        // The 2D pairs the host says are touching (entered or staying), which overlap queries report.
         private static readonly List<KeyValuePair<GameObject, GameObject>> touching2D = new List<KeyValuePair<GameObject, GameObject>>();
 
         /// <summary>
@@ -107,7 +104,7 @@ namespace StandIn
                 return false;
 
             touching2D.RemoveAll(p => (p.Key == a && p.Value == b) || (p.Key == b && p.Value == a));
-            if (a2 != null && b2 != null && phase != Phase.Exit)
+            if (a2 != null && b2 != null)
                 touching2D.Add(new KeyValuePair<GameObject, GameObject>(a, b));
 
             // Each side hears about the contact in the kind (2D or 3D) its own collider declares.
@@ -145,22 +142,16 @@ namespace StandIn
 
             Rigidbody otherBody = otherCol != null ? otherCol.attachedRigidbody : other.GetComponent<Rigidbody>();
             Vector3 selfPos = self.transform.position, otherPos = other.transform.position;
-            Vector3 selfVel = selfBody != null ? selfBody.velocity : Vector3.zero;
-            Vector3 otherVel = otherBody != null ? otherBody.velocity : Vector3.zero;
             var collision = new Collision
             {
                 collider = otherCol,
                 rigidbody = otherBody,
                 gameObject = otherCol != null ? otherCol.gameObject : other,
-                relativeVelocity = otherVel - selfVel,
                 contacts = new[]
                 {
                     new ContactPoint
                     {
-                        point = (selfPos + otherPos) * 0.5f,
-                        normal = (selfPos - otherPos).normalized,
-                        thisCollider = selfCol,
-                        otherCollider = otherCol
+                        normal = (selfPos - otherPos).normalized
                     }
                 }
             };
@@ -181,27 +172,16 @@ namespace StandIn
 
             Rigidbody2D otherBody = otherCol != null ? otherCol.attachedRigidbody : other.GetComponent<Rigidbody2D>();
             Vector2 selfPos = self.transform.position, otherPos = other.transform.position;
-            Vector2 selfVel = selfBody != null ? selfBody.velocity : Vector2.zero;
-            Vector2 otherVel = otherBody != null ? otherBody.velocity : Vector2.zero;
             var collision = new Collision2D
             {
-                collider = otherCol,
-                otherCollider = selfCol,
                 rigidbody = otherBody,
-                otherRigidbody = selfBody,
                 gameObject = otherCol != null ? otherCol.gameObject : other,
-                relativeVelocity = otherVel - selfVel,
                 contacts = new[]
                 {
                     new ContactPoint2D
                     {
                         point = (selfPos + otherPos) * 0.5f,
-                        normal = (selfPos - otherPos).normalized,
-                        collider = otherCol,
-                        otherCollider = selfCol,
-                        rigidbody = otherBody,
-                        otherRigidbody = selfBody,
-                        relativeVelocity = otherVel - selfVel
+                        normal = (selfPos - otherPos).normalized
                     }
                 }
             };

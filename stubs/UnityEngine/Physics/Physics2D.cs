@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Physics2D (Unity engine): there is no physics world, so overlaps find only a contact the
-// host gave with StandIn.Contacts.Hit/Stay (until Exit), and casts find nothing, except a hit the host queued with
+// host gave with StandIn.Contacts.Hit/Stay, and casts find nothing, except a hit the host queued with
 // StandIn.Contacts.RayHit.
 namespace UnityEngine
 {

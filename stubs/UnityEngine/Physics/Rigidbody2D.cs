@@ -9,13 +9,7 @@ namespace UnityEngine
         public float drag { get; set; }
         public float gravityScale { get; set; } = 1f;
         public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
-        public bool isKinematic
-        {
-            get => bodyType == RigidbodyType2D.Kinematic;
-            set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
-        }
         public bool simulated { get; set; } = true;
-        public bool freezeRotation { get; set; }
         public RigidbodyConstraints2D constraints { get; set; }
 
         public Vector2 position
@@ -35,7 +29,6 @@ namespace UnityEngine
         public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force / (mass > 0f ? mass : 1f);
 
         public void AddForceAtPosition(Vector2 force, Vector2 position) => AddForce(force);
-        public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode) => AddForce(force, mode);
 
         public void AddTorque(float torque) => AddTorque(torque, ForceMode2D.Force);
         public void AddTorque(float torque, ForceMode2D mode) => angularVelocity += torque / (mass > 0f ? mass : 1f);

@@ -30,8 +30,6 @@ namespace UnityEngine
             pixels = new Color32[width * height];
         }
 
-        internal Color32[] Pixels => pixels;
-
         public void SetPixel(int x, int y, Color color)
         {
             if (x < 0 || y < 0 || x >= width || y >= height) return;

@@ -13,7 +13,7 @@ namespace StandIn
     {
         private static readonly List<Coroutine> s_Running = new List<Coroutine>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
             GameObject go = owner.gameObject;
@@ -22,24 +22,11 @@ namespace StandIn
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + (go != null ? go.name : "") + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = methodName };
+            var co = new Coroutine { m_Owner = owner, m_Root = routine };
             co.m_Stack.Push(routine);
             s_Running.Add(co);
             Step(co);
             return co;
-        }
-
-        internal static Coroutine StartByName(MonoBehaviour owner, string methodName, object value)
-        {
-            MethodInfo m = Messages.FindMethod(owner.GetType(), methodName, value != null);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
-            var routine = Lifecycle.Invoke(owner, m, args) as IEnumerator;
-            return routine == null ? null : Start(owner, routine, methodName);
         }
 
         internal static void Stop(MonoBehaviour owner, IEnumerator routine)
@@ -51,12 +38,6 @@ namespace StandIn
         internal static void Stop(MonoBehaviour owner, Coroutine routine)
         {
             if ((object)routine != null) routine.m_Done = true;
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in s_Running)
-                if (co.m_Owner == (object)owner && co.m_MethodName == methodName) co.m_Done = true;
         }
 
         internal static void StopAll(MonoBehaviour owner)

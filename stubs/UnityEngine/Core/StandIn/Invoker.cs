@@ -32,11 +32,6 @@ namespace StandIn
             s_Entries.RemoveAll(e => e.owner == (object)owner && (name == null || e.name == name));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            return s_Entries.Exists(e => e.owner == (object)owner && (name == null || e.name == name));
-        }
-
         // Calls what is due; repeating timers are set to their next time.
         internal static void Run()
         {

@@ -26,15 +26,13 @@ namespace StandIn
             return found;
         }
 
-        internal static bool Has(Behaviour b, string name) => Find(b.GetType(), name) != null;
-
         // Calls the method if the script has it; a fault is logged as Unity does and the frame goes on.
         internal static void Call(Behaviour b, string name)
         {
             MethodInfo m = Find(b.GetType(), name);
             if (m == null) return;
             object result = Invoke(b, m, null);
-            if (result is IEnumerator routine && b is MonoBehaviour mb && !b.m_Destroyed) Coroutines.Start(mb, routine, null);
+            if (result is IEnumerator routine && b is MonoBehaviour mb && !b.m_Destroyed) Coroutines.Start(mb, routine);
         }
 
         // For objects that are not Behaviours (ScriptableObject.Awake/OnEnable).

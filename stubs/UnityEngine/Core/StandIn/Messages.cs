@@ -60,7 +60,7 @@ namespace StandIn
                     args = new[] { arg };
                 }
                 object result = Lifecycle.Invoke(mb, m, args);
-                if (result is IEnumerator routine && !mb.m_Destroyed) Coroutines.Start(mb, routine, name);
+                if (result is IEnumerator routine && !mb.m_Destroyed) Coroutines.Start(mb, routine);
             }
             return received;
         }

@@ -58,9 +58,6 @@ namespace StandIn
             s_Builders[name] = build;
         }
 
-        internal static string NameOf(int buildIndex) =>
-            buildIndex >= 0 && buildIndex < s_BuildOrder.Count ? s_BuildOrder[buildIndex] : null;
-
         private static string Clean(string name) =>
             name != null && (name.Contains("/") || name.EndsWith(".unity")) ? Path.GetFileNameWithoutExtension(name) : name;
 
@@ -99,10 +96,7 @@ namespace StandIn
             foreach (Pending p in s_Pending.ToArray())
             {
                 if (p.op != null && !p.op.allowSceneActivation)
-                {
-                    p.op.progress = 0.9f;
                     continue;
-                }
                 s_Pending.Remove(p);
                 if (p.unload != null) Unload(p.unload);
                 else LoadNow(p.name, p.mode);
@@ -121,7 +115,6 @@ namespace StandIn
             Loaded.Add(data);
             SceneData previous = s_Active;
             if (mode == LoadSceneMode.Single || s_Active == null) s_Active = data;
-            Time.LevelLoaded();
             Build(data, build);
             if (s_Active == data) SceneManager.RaiseActiveSceneChanged(new Scene(previous), new Scene(data));
             SceneManager.RaiseSceneLoaded(new Scene(data), mode);
@@ -165,13 +158,6 @@ namespace StandIn
             Loaded.Remove(data);
             if (s_Active == data) s_Active = Loaded.Count > 0 ? Loaded[0] : null;
             if (data.name != "" || data.buildIndex >= 0) SceneManager.RaiseSceneUnloaded(new Scene(data));
-        }
-
-        internal static SceneData ByName(string name)
-        {
-            name = Clean(name);
-            foreach (SceneData s in Loaded) if (s.name == name) return s;
-            return null;
         }
 
         // Destroys everything, DontDestroyOnLoad objects too; the registered builders stay.
