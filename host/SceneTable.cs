@@ -312,11 +312,20 @@ namespace Host
             throw new MissingFieldException(component.GetType().Name, field);
         }
 
-        // Adds the named engine or game component; a name not in the build is skipped.
+        // Adds the named engine or game component; a name not in the build is skipped. A panel
+        // comes with the animator controller its prefab has: an Animator on the panel whose "Hide"
+        // state runs PanelHideBehaviour, which ends the hide once the state has played.
         static Component Add(GameObject go, string typeName)
         {
             Type type = game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
-            return type != null ? go.AddComponent(type) : null;
+            Component component = type != null ? go.AddComponent(type) : null;
+            if (component is Panel)
+            {
+                Animator animator = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
+                StandIn.Animations.AddStateBehaviour(animator, "Hide", ScriptableObject.CreateInstance<PanelHideBehaviour>());
+                Set(component, "panelAnimator", animator);
+            }
+            return component;
         }
     }
 }

@@ -188,6 +188,7 @@ namespace Tests
             Assert.True(Bubble.gameObject.activeInHierarchy);
             StandIn.Player.Frames(40);
             StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
+            StandIn.Player.Frames(1);
             Assert.False(Bubble.gameObject.activeInHierarchy);
 
             // The round: the ordered frosting, then the ordered topping.

@@ -142,17 +142,18 @@ public class Panel : MonoBehaviour
 		hiding = true;
 		closing = removeActive;
 
+		// The hide state's PanelHideBehaviour calls DidHide when the animation ends; with no
+		// animator running, nothing is played and the hide ends here.
 		FindAnimator();
 		if (panelAnimator != null && panelAnimator.isActiveAndEnabled)
 		{
 			panelAnimator.ResetTrigger("Show");
 			panelAnimator.SetTrigger("Hide");
 		}
-
-		// The hide state's PanelHideBehaviour calls DidHide when the animation ends. The stand-in
-		// Animator has no timeline (its states report themselves finished at once), so the hide
-		// finishes here; the behaviour's later calls find no hide under way and do nothing.
-		DidHide();
+		else
+		{
+			DidHide();
+		}
 	}
 
 	/// <summary>
@@ -179,7 +180,8 @@ public class Panel : MonoBehaviour
 
 	/// <summary>
 	/// Ends the hide under way. Called at the end of the hide animation (PanelHideBehaviour, on
-	/// every update of that state) and by Hide; only the first call after a Hide does anything.
+	/// every update of that state) or by Hide when no animator runs; only the first call after a
+	/// Hide does anything.
 	/// </summary>
 	public void DidHide()
 	{

@@ -94,7 +94,7 @@ namespace Host
                 Set(furnitureGift, "FurnitureGiftPanel", "imagePrefab", Child(holder, "FurnitureIcon", "UnityEngine.UI.Image"));
                 // A tap anywhere, and the end of its open animation (an animation event).
                 Button(furnitureGift, "FurnitureGiftTapButton", "TapPanel");
-                Animator animator = furnitureGift.GetComponent<Animator>() ?? furnitureGift.AddComponent<Animator>();
+                Animator animator = furnitureGift.GetComponent<Animator>();
                 StandIn.Animations.AddStateBehaviour(animator, "Open", new AnimationEvent { Target = furnitureGift.GetComponent(game.GetType("FurnitureGiftPanel")), Method = "OpenGiftFinished" });
             }
 

@@ -44,8 +44,7 @@ namespace Host
             // (an animation event in the editor) that starts the count-up.
             Button(open.gameObject, "GiftOpenTapButton", "TapPanel");
             Set(open.gameObject, "GiftOpenPanel", "giftCoinText", Child(open.gameObject, "GiftCoinText", "TMPro.TextMeshProUGUI"));
-            Animator animator = open.GetComponent<Animator>() ?? open.gameObject.AddComponent<Animator>();
-            Set(open.gameObject, "Panel", "panelAnimator", animator);
+            Animator animator = open.GetComponent<Animator>();
             Component openPanel = open.GetComponent(game.GetType("GiftOpenPanel"));
             StandIn.Animations.AddStateBehaviour(animator, "Open", new AnimationEvent { Target = openPanel, Method = "OpenGiftFinished" });
 
