@@ -172,7 +172,7 @@ namespace Tests
             BootToMap(new JObject());
             OpenCollection();
             Click("VIPCodeButton");
-            Host.Commands.Find("EnterVIPanel").SendMessage("EnterCode", "abc123");
+            TestSetup.Commands("type VIPCodeInputField abc123");
             Click("VIPCodeEnterButton");
             StandIn.Player.Frames(200);
 

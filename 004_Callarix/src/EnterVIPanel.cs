@@ -89,14 +89,6 @@ public class EnterVIPanel : Panel
 	}
 
 	/// <summary>
-	/// Types the code into the field, as the keyboard does.
-	/// </summary>
-	public void EnterCode(string code)
-	{
-		codeInputField.text = code;
-	}
-
-	/// <summary>
 	/// The submit button. An empty field is ignored.
 	/// </summary>
 	public void ValidateCode()

@@ -4,8 +4,8 @@
 // ApplyButton`); a figure tile (MyCollectionShopkin; its ShopkinButton shows the details); the panel's
 // buttons (FilterButton, FavouritesButton, NewButton, ClearButton, EnterNameButton, VIPCodeButton,
 // BackButton). In the master scene: the HUD's My Callarix button, the name panel's buttons
-// (EnterNameOkButton, EnterNameCloseButton), the VIP code panel's (VIPCodeEnterButton,
-// VIPCodeCloseButton: the code is typed with `send EnterVIPanel EnterCode <code>`) and the blind
+// (EnterNameOkButton, EnterNameCloseButton), the VIP code panel's field and buttons
+// (`type VIPCodeInputField <code>`, VIPCodeEnterButton, VIPCodeCloseButton) and the blind
 // bag's tap (BlindBoxTapButton), the details' close and heart
 // (ShopkinDetailsCloseButton, ShopkinDetailsFavouriteButton) and the offer of a
 // second figure for an ad (DoubleShopkinTickButton, DoubleShopkinCloseButton).
@@ -127,7 +127,9 @@ namespace Host
             Button(name.gameObject, "EnterNameOkButton", "UpdateName");
             Button(name.gameObject, "EnterNameCloseButton", "Close");
 
-            // The VIP code panel's enter and close.
+            // The VIP code panel's field, enter and close.
+            DestroyBlank(vip, "codeInputField");
+            Set(vip.gameObject, "EnterVIPanel", "codeInputField", Child(vip.gameObject, "VIPCodeInputField", "UnityEngine.UI.InputField"));
             Button(vip.gameObject, "VIPCodeEnterButton", "ValidateCode");
             Button(vip.gameObject, "VIPCodeCloseButton", "Close");
 
