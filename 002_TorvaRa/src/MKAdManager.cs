@@ -1,11 +1,9 @@
 /*
- * Rewarded video ads. The player's ads setting is saved; with ads off no ad is available. This
- * build has no ad network behind it: an ad asked for is logged with its placement and reported
- * watched to the end on the next frame, as an ad shown to the end would be.
+ * Rewarded video ads, shown through the ad network (AdNetwork). The player's ads setting is saved;
+ * with ads off no ad is available. An ad asked for is logged with its placement, and onComplete
+ * runs once the network reports it watched to the end.
  */
 using System;
-using System.Collections;
-using UnityEngine;
 
 namespace TorvaRa
 {
@@ -32,7 +30,7 @@ namespace TorvaRa
         /// </summary>
         public static bool AdProviderAvailable ()
         {
-            return true;
+            return AdNetwork.Available;
         }
 
         /// <summary>
@@ -59,15 +57,12 @@ namespace TorvaRa
             }
 
             MKLog.Log("Showing ad for placement " + placement);
-            CoroutineHelper.Instance.StartCoroutine(FinishAd(placement, onComplete));
-        }
-
-        private static IEnumerator FinishAd (string placement, Action onComplete)
-        {
-            yield return null;
-            MKLog.Log("Ad for placement " + placement + " watched to the end");
-            if (onComplete != null)
-                onComplete();
+            AdNetwork.Show(placement, () =>
+            {
+                MKLog.Log("Ad for placement " + placement + " watched to the end");
+                if (onComplete != null)
+                    onComplete();
+            });
         }
     }
 }

@@ -1,11 +1,10 @@
 /*
  * Local notifications: the gift-box reminder when the next gift is due and the daily quest
- * reminder. There is no device to show them here, so each scheduled notice is kept (one per id, a
- * new one replacing the old) and logged. Registering asks the device once for permission to notify
- * and remembers the answer.
+ * reminder, handed to the phone's scheduler (LocalNotifications), where a new one replaces the
+ * pending one of its id. Registering asks the device once for permission to notify and remembers
+ * that it was asked.
  */
 using System;
-using System.Collections.Generic;
 using TorvaRa;
 using UnityEngine;
 
@@ -19,19 +18,9 @@ public class NotificationManager : Singleton<NotificationManager>
     [SerializeField]
     private int dailyQuestHour = 9;
 
-    private readonly Dictionary<NotificationId, DateTime> scheduled = new Dictionary<NotificationId, DateTime>();
-
     public bool IsRegistered
     {
         get { return MKPlayerPrefs.GetBool(RegisteredKey, false); }
-    }
-
-    /// <summary>
-    /// When each pending notification is due.
-    /// </summary>
-    public IDictionary<NotificationId, DateTime> Scheduled
-    {
-        get { return scheduled; }
     }
 
     /// <summary>
@@ -44,7 +33,7 @@ public class NotificationManager : Singleton<NotificationManager>
             return;
         }
 
-        Debug.Log("[Notifications] registering for local notifications");
+        LocalNotifications.RequestPermission();
         MKPlayerPrefs.SetBool(RegisteredKey, true);
         MKPlayerPrefs.Save();
     }
@@ -67,15 +56,11 @@ public class NotificationManager : Singleton<NotificationManager>
                 break;
         }
 
-        scheduled[id] = due;
-        Debug.Log("[Notifications] " + id + " scheduled for " + due.ToString("yyyy-MM-dd HH:mm"));
+        LocalNotifications.Schedule(id.ToString(), due);
     }
 
     public void CancelNotification(NotificationId id)
     {
-        if (scheduled.Remove(id))
-        {
-            Debug.Log("[Notifications] " + id + " cancelled");
-        }
+        LocalNotifications.Cancel(id.ToString());
     }
 }
