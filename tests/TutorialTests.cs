@@ -133,6 +133,9 @@ namespace Tests
             Tap("CustomiseCloseButton", 300);
             Assert.Equal("Claim your quest reward.", Read());
             ClaimQuest(true);
+            // The level's coins may fill the blind bag: the player opens the box and closes its figure.
+            for (int i = 0; i < 10 && PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled; i++)
+                Tap(PanelManager.Instance.GetPanel<ShopkinDetailsPanel>().isActiveAndEnabled ? "ShopkinDetailsCloseButton" : "BlindBoxTapButton");
 
             // Back on the map: the quests are done, then the gift.
             Tap("ShopvilleButton", 300);
