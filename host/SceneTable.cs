@@ -78,15 +78,6 @@ namespace Host
                 }
                 Hud(canvas);
             });
-            StandIn.Player.RegisterScene("Shopville", () =>
-            {
-                Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
-                GameObject hub = Root("OverworldHubController", "Callarix.Hub.OverworldHubController");
-                // The hub's game id, as set in the scene: GameController.Start makes it currentGame.
-                Set(hub, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "Shopville"));
-                // Fetches the specials for the IAP panel, which exists once the hub has reloaded the panels.
-                Root("IAPSpecialsManager", "IAPSpecialsManager");
-            });
             foreach (MethodInfo area in typeof(SceneTable).GetMethods(BindingFlags.Static | BindingFlags.NonPublic).Where(m => m.Name.StartsWith("Register")))
                 area.Invoke(null, null);
         }
@@ -137,7 +128,8 @@ namespace Host
             // The event system the game keeps for every scene.
             Set(master, "MasterController", "EventSystem", Child(master, "MasterEventSystem", "UnityEngine.EventSystems.EventSystem"));
 
-            // The in-game message screen is shown on demand.
+            // MasterController links the in-game message screen; nothing in today's program opens it,
+            // so it stays off.
             GameObject message = Child(master, "InGameMessage", "InGameMessage");
             message.SetActive(false);
             Set(master, "MasterController", "inGameMessage", message);

@@ -60,11 +60,12 @@ namespace Host
 
             StandIn.Player.RegisterScene("Shopville", () =>
             {
-                // As in host/SceneTable.cs.
                 GameObject camera = Root("Main Camera", "UnityEngine.Camera");
                 camera.tag = "MainCamera";
                 GameObject hub = Root("OverworldHubController", "Callarix.Hub.OverworldHubController");
+                // The hub's game id, as set in the scene: GameController.Start makes it currentGame.
                 Set(hub, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "Shopville"));
+                // Fetches the specials for the IAP panel, which exists once the hub has reloaded the panels.
                 Root("IAPSpecialsManager", "IAPSpecialsManager");
                 // A hub has no round countdown (GameController.Countdown needs a game HUD).
                 Set(hub, "Callarix.GameController", "hasCountdown", false);
