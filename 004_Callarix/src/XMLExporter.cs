@@ -128,7 +128,7 @@ public class XMLExporter : MonoBehaviour
         {
 			xml += "    <XmlUnlock>" + System.Environment.NewLine;
             xml += "        <ObjectId>" + unlock.ObjectId + "</ObjectId>" + System.Environment.NewLine;
-            xml += "        <UpdatedAt>" + unlock.UpdatedAt?.ToString("yyyy-MM-ddThh:mm:ss.fff") + "</UpdatedAt>" + System.Environment.NewLine;
+            xml += "        <UpdatedAt>" + unlock.UpdatedAt?.ToString(timeStyle) + "</UpdatedAt>" + System.Environment.NewLine;
             xml += "        <LevelID>" + unlock.LevelID + "</LevelID>" + System.Environment.NewLine;
             xml += "        <Common>" + unlock.Common + "</Common>" + System.Environment.NewLine;
             xml += "        <Rare>" + unlock.Rare + "</Rare>" + System.Environment.NewLine;
