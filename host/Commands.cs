@@ -118,21 +118,12 @@ namespace Host
             return stack.Skip(above).LastOrDefault(p => p != null && p.isActiveAndEnabled && !SceneTable.ScreenEdgePanels.Contains(p.GetType().Name) && !go.transform.IsChildOf(p.transform));
         }
 
-        // What the on-screen keyboard does: the field takes the text and editing ends.
+        // What the on-screen keyboard does: the field takes the text.
         static void Type(GameObject go, string text)
         {
-            var field = go.GetComponent<UnityEngine.UI.InputField>();
-            var tmpField = go.GetComponent<TMPro.TMP_InputField>();
+            var field = go.GetComponent<StandIn.TextField>();
             if (field != null)
-            {
                 field.text = text;
-                field.DeactivateInputField();
-            }
-            if (tmpField != null)
-            {
-                tmpField.text = text;
-                tmpField.DeactivateInputField();
-            }
         }
 
         // An active object by name (or path); NAME#N is the N-th active object of that name, from 1.

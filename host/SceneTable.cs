@@ -236,6 +236,57 @@ namespace Host
             return prefabs;
         }
 
+        // A prefab asset: the blank template Resources gives for the path (in no scene, kept between
+        // loads), with the named components (added once).
+        static GameObject Template(string path, params string[] components)
+        {
+            GameObject template = Resources.Load<GameObject>(path);
+            foreach (string component in components)
+            {
+                Type type = game.GetType(component) ?? typeof(GameObject).Assembly.GetType(component);
+                if (type != null && template.GetComponent(type) == null)
+                    template.AddComponent(type);
+            }
+            return template;
+        }
+
+        // An array of the component type, one from each object.
+        static Array Components(Type type, params GameObject[] objects)
+        {
+            Array array = Array.CreateInstance(type, objects.Length);
+            for (int i = 0; i < objects.Length; i++)
+                array.SetValue(objects[i].GetComponent(type), i);
+            return array;
+        }
+
+        // A street's hub, as the editor wires it: the camera's touch indicator, the hidden coin (a
+        // board whose child coin drops out; HubCoinParent relays Finish) and the quest holder are
+        // prefabs the hub instantiates, kept under an inactive holder; the hub's game, street scene,
+        // camera and those prefabs are its fields.
+        static GameObject StreetHub(string name, string hubType, object scene, GameObject camera, GameObject follow, out GameObject streetScene)
+        {
+            GameObject prefabs = Prefabs();
+            Set(camera, "Callarix.Hub.CameraPan", "hubTouchIndicatorPrefab", Child(prefabs, "HubTouchIndicator", "HubTouchIndicator"));
+            GameObject coin = Child(prefabs, "HubCoin", "Callarix.Hub.HubCoinParent");
+            GameObject coinBody = Child(coin, "Coin", "UnityEngine.Animator", "UnityEngine.BoxCollider", "Callarix.Hub.HubCoin");
+            Set(coin, "Callarix.Hub.HubCoinParent", "hubCoin", coinBody);
+            Set(coinBody, "Callarix.Hub.HubCoin", "tweenTarget", coinBody);
+            GameObject questHolder = Child(prefabs, "QuestHolderStreet", "BetterButton", "QuestHolderStreet");
+            PressMessage(questHolder, "OpenQuestPopupPanel");
+
+            GameObject hub = Root(name, hubType);
+            streetScene = Root("Street");
+            Set(hub, "Callarix.GameController", "game", scene);
+            Set(hub, "Callarix.GameController", "hasCountdown", false);
+            Set(hub, "Callarix.Hub.HubController", "streetScene", streetScene);
+            Set(hub, "Callarix.Hub.HubController", "questHolderPrefab", questHolder);
+            Set(hub, "Callarix.Hub.HubController", "cameraPanner", camera);
+            Set(hub, "Callarix.Hub.HubController", "camFollowObject", follow);
+            Set(hub, "Callarix.Hub.HubController", "coin", coin);
+            Set(hub, "Callarix.Hub.HubController", "shopkinCoin", Resources.Load<GameObject>("HubCallarix/ShopkinCoin"));
+            return hub;
+        }
+
         // What every game scene holds beside its controller: the layer for score effects (under a
         // canvas, whose rect places them), the character renderer, and an event system (the master
         // scene's does not become current once the start scene's is gone).

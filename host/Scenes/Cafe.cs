@@ -47,7 +47,7 @@ namespace Host
 
                 // The hub in cafe mode: no street characters, no hidden coins.
                 GameObject hub = Root("HubController", "Callarix.Hub.HubController");
-                Set(hub, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "Cafe"));
+                Set(hub, "Callarix.GameController", "game", Scene("Cafe"));
                 Set(hub, "Callarix.GameController", "hasCountdown", false);
                 Set(hub, "Callarix.Hub.HubController", "cafeOverride", true);
                 Set(hub, "Callarix.Hub.HubController", "streetScene", Root("CafeRoom"));

@@ -21,11 +21,11 @@ namespace Host
         // 1080x1920 screen, so a tap, a swipe (under half a column) and a drag read apart.
         static void CakeDropScene()
         {
-            GameObject camera = CpcCamera(true);
+            GameObject camera = GameCamera();
             CpcCommon();
             GameObject controller = Root("CakeDropController", "Callarix.CakeDrop.CakeDropController");
             const string type = "Callarix.CakeDrop.CakeDropController";
-            Set(controller, type, "game", CpcGame("CakeDrop"));
+            Set(controller, type, "game", Scene("CakeDrop"));
             IntroText(controller, "CakeDrop1", "CakeDrop2", "CakeDrop3");
             Set(controller, type, "gameCamera", camera);
             Set(controller, type, "cakeParent", Child(controller, "Cakes"));
@@ -40,18 +40,18 @@ namespace Host
 
             // One cake prefab per colour, in CakeColors order; the match puff is a prefab too.
             Type colors = game.GetType(type + "+CakeColors");
-            GameObject puff = CpcPrefab("CakeDrop/CakeMatchParticle");
+            GameObject puff = Template("CakeDrop/CakeMatchParticle");
             string[] names = Enum.GetNames(colors);
             var cakes = new GameObject[names.Length];
             for (int i = 0; i < names.Length; i++)
             {
-                GameObject cake = CpcPrefab("CakeDrop/Cake" + names[i], "Callarix.CakeDrop.FallingCake", "UnityEngine.Animator");
+                GameObject cake = Template("CakeDrop/Cake" + names[i], "Callarix.CakeDrop.FallingCake", "UnityEngine.Animator");
                 Set(cake, "Callarix.CakeDrop.FallingCake", "CakeColor", Enum.Parse(colors, names[i]));
                 Set(cake, "Callarix.CakeDrop.FallingCake", "onMatchParticle", puff);
                 Set(cake, "Callarix.CakeDrop.FallingCake", "wildCardGlow", cake.transform.Find("WildCardGlow")?.gameObject ?? CpcPart(cake, "WildCardGlow"));
                 cakes[i] = cake;
             }
-            Set(controller, type, "cakePrefabs", CpcArray("Callarix.CakeDrop.FallingCake", cakes));
+            Set(controller, type, "cakePrefabs", Components(game.GetType("Callarix.CakeDrop.FallingCake"), cakes));
 
             // The coin is a scene object the controller moves to a matched cake and drops.
             GameObject coin = Child(controller, "CakeDropCoin", "Callarix.CakeDrop.CakeDropCoin", "UnityEngine.Animator");
@@ -67,7 +67,7 @@ namespace Host
         // camera and are missed 6 units below it.
         static void PamCakeScene()
         {
-            GameObject camera = CpcCamera(true);
+            GameObject camera = GameCamera();
             CpcCommon();
             GameObject plate = Root("PancakePlate", "Callarix.PamCake.PancakePlate", "UnityEngine.Rigidbody2D", "UnityEngine.BoxCollider2D");
             plate.transform.position = new Vector3(0f, -3f, 0f);
@@ -78,12 +78,12 @@ namespace Host
 
             GameObject controller = Root("PamCakeController", "Callarix.PamCake.PamCakeController");
             const string type = "Callarix.PamCake.PamCakeController";
-            Set(controller, type, "game", CpcGame("PamCake"));
+            Set(controller, type, "game", Scene("PamCake"));
             IntroText(controller, "PamCake1", "PamCake2");
             Set(controller, type, "gameCamera", camera.transform);
             Set(controller, type, "pancakePlate", plate);
-            Set(controller, type, "fallingPancakePrefabsBasic", CpcArray("Callarix.PamCake.FallingPancake", CpcPancake("PamCake/Pancake", false)));
-            Set(controller, type, "fallingPancakePrefabsSpecial", CpcArray("Callarix.PamCake.FallingPancake", CpcPancake("PamCake/SpecialPancake", true)));
+            Set(controller, type, "fallingPancakePrefabsBasic", Components(game.GetType("Callarix.PamCake.FallingPancake"), CpcPancake("PamCake/Pancake", false)));
+            Set(controller, type, "fallingPancakePrefabsSpecial", Components(game.GetType("Callarix.PamCake.FallingPancake"), CpcPancake("PamCake/SpecialPancake", true)));
             Set(controller, type, "spawnHeight", 6f);
             Set(controller, type, "despawnHeight", 6f);
             Set(controller, type, "minSpawnX", -2f);
@@ -116,7 +116,7 @@ namespace Host
         // A pancake prefab: it falls by its own script and is caught on contact.
         static GameObject CpcPancake(string path, bool special)
         {
-            GameObject pancake = CpcPrefab(path, "Callarix.PamCake.FallingPancake", "UnityEngine.Rigidbody2D", "UnityEngine.BoxCollider2D", "UnityEngine.Animator");
+            GameObject pancake = Template(path, "Callarix.PamCake.FallingPancake", "UnityEngine.Rigidbody2D", "UnityEngine.BoxCollider2D", "UnityEngine.Animator");
             pancake.GetComponent<BoxCollider2D>().isTrigger = true;
             Set(pancake, "Callarix.PamCake.FallingPancake", "pancakeAnimator", pancake);
             Set(pancake, "Callarix.PamCake.FallingPancake", "Special", special);
@@ -128,7 +128,8 @@ namespace Host
         // hand is 4.5 units from the screen, inside the tap range (10) and in the green band.
         static void ChefClubScene()
         {
-            GameObject camera = CpcCamera(false);
+            GameObject camera = Root("Main Camera", "UnityEngine.Camera");
+            camera.tag = "MainCamera";
             CpcCommon();
             GameObject controller = Root("ChefClubController", "Callarix.ChefClub.ChefClubController", "UnityEngine.BoxCollider");
             var screen = controller.GetComponent<BoxCollider>();
@@ -136,7 +137,7 @@ namespace Host
             screen.center = new Vector3(0f, 0f, 1f);
             screen.size = new Vector3(4f, 6f, 0.1f);
             const string type = "Callarix.ChefClub.ChefClubController";
-            Set(controller, type, "game", CpcGame("ChefClub"));
+            Set(controller, type, "game", Scene("ChefClub"));
             IntroText(controller, "ChefClub1", "ChefClub2", "ChefClub3");
             Set(controller, type, "gameCamera", camera);
             Set(controller, type, "screenCollider", controller);
@@ -154,24 +155,24 @@ namespace Host
             Set(controller, type, "tapCircleRed", Color.red);
 
             // Three pies, each with its tap circle, and the coin thrown like a pie.
-            GameObject splat = CpcPrefab("ChefClub/PieSplat", "PieSplat");
+            GameObject splat = Template("ChefClub/PieSplat", "PieSplat");
             foreach (string part in new[] { "mainSplat", "slidingSplat", "iceCream" })
                 Set(splat, "PieSplat", part, splat.transform.Find(part)?.gameObject ?? CpcPart(splat, part, "UnityEngine.SpriteRenderer"));
             GameObject[] pies = new[] { 1, 2, 3 }.Select(i => CpcPie(controller, "Pie" + i, splat)).ToArray();
-            Set(controller, type, "thrownPies", CpcArray("Callarix.ChefClub.ThrownPie", pies));
+            Set(controller, type, "thrownPies", Components(game.GetType("Callarix.ChefClub.ThrownPie"), pies));
             Set(controller, type, "thrownCoin", CpcPie(controller, "CoinPie", splat));
-            Set(controller, type, "tapCircles", CpcArray("TapCircle", new[] { 1, 2, 3 }.Select(i => Child(controller, "TapCircle" + i, "TapCircle")).ToArray()));
+            Set(controller, type, "tapCircles", Components(game.GetType("TapCircle"), new[] { 1, 2, 3 }.Select(i => Child(controller, "TapCircle" + i, "TapCircle")).ToArray()));
 
             // The floating "+1", "+2", "+3" texts, indexed by the score earned less one.
-            Set(controller, type, "scorePrefabs", CpcArray("ChefClubScore", new[] { 1, 2, 3 }.Select(i =>
+            Set(controller, type, "scorePrefabs", Components(game.GetType("ChefClubScore"), new[] { 1, 2, 3 }.Select(i =>
             {
-                GameObject text = CpcPrefab("ChefClub/Score" + i, "TMPro.TextMeshProUGUI", "ChefClubScore");
+                GameObject text = Template("ChefClub/Score" + i, "TMPro.TextMeshProUGUI", "ChefClubScore");
                 text.GetComponent<TMPro.TextMeshProUGUI>().text = "+" + i;
                 return text;
             }).ToArray()));
 
             // Two chefs, each able to show either of two characters (one each, picked at random).
-            Set(controller, type, "spawnPoints", CpcArray("Callarix.ChefClub.ChefClubObralio",
+            Set(controller, type, "spawnPoints", Components(game.GetType("Callarix.ChefClub.ChefClubObralio"),
                 CpcChef("ChefLeft", new Vector3(-1f, -1f, 5.5f), true),
                 CpcChef("ChefRight", new Vector3(1f, -1f, 5.5f), false)));
 
@@ -218,49 +219,12 @@ namespace Host
             Root("ShopkinRendererController", "ShopkinRendererController");
         }
 
-        static GameObject CpcCamera(bool orthographic)
-        {
-            GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-            camera.tag = "MainCamera";
-            camera.GetComponent<Camera>().orthographic = orthographic;
-            camera.transform.position = orthographic ? new Vector3(0f, 0f, -10f) : Vector3.zero;
-            return camera;
-        }
-
-        static object CpcGame(string name)
-        {
-            return Enum.Parse(game.GetType("Scenes"), name);
-        }
-
-        // A prefab asset (a template in no scene, loaded once per run) holding the named components.
-        static GameObject CpcPrefab(string path, params string[] components)
-        {
-            GameObject prefab = Resources.Load<GameObject>(path);
-            foreach (string component in components)
-            {
-                Type type = game.GetType(component) ?? typeof(GameObject).Assembly.GetType(component);
-                if (type != null && prefab.GetComponent(type) == null)
-                    prefab.AddComponent(type);
-            }
-            return prefab;
-        }
-
         // A part of a prefab: a child of the template, so it stays out of the scene.
         static GameObject CpcPart(GameObject prefab, string name, params string[] components)
         {
-            GameObject part = CpcPrefab(prefab.name + "/" + name, components);
+            GameObject part = Template(prefab.name + "/" + name, components);
             part.transform.SetParent(prefab.transform, false);
             return part;
-        }
-
-        // An array of the named component type, one from each object.
-        static Array CpcArray(string typeName, params GameObject[] objects)
-        {
-            Type type = game.GetType(typeName);
-            Array array = Array.CreateInstance(type, objects.Length);
-            for (int i = 0; i < objects.Length; i++)
-                array.SetValue(objects[i].GetComponent(type), i);
-            return array;
         }
     }
 }

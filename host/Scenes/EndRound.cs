@@ -25,7 +25,7 @@ namespace Host
                 Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 GameObject controller = Root("BoneTossController", "Callarix.BoneToss.BoneTossController");
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "BoneToss"));
+                Set(controller, "Callarix.GameController", "game", Scene("BoneToss"));
 
                 GameObject platform = Root("Platform");
                 GameObject dog = Child(platform, "Dog", "UnityEngine.Animator", "UnityEngine.BoxCollider", "BoneTossCharacterJump");

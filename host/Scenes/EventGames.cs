@@ -200,26 +200,8 @@ namespace Host
                 GameObject camera = StreetCamera(70f, out GameObject follow);
                 Add(camera, "UnityEngine.BoxCollider");
 
-                GameObject prefabs = Prefabs();
-                Set(camera, "Callarix.Hub.CameraPan", "hubTouchIndicatorPrefab", Child(prefabs, "HubTouchIndicator", "HubTouchIndicator"));
-                GameObject questHolder = Child(prefabs, "QuestHolderStreet", "BetterButton", "QuestHolderStreet");
-                PressMessage(questHolder, "OpenQuestPopupPanel");
-                GameObject coin = Child(prefabs, "HubCoin", "Callarix.Hub.HubCoinParent");
-                GameObject coinBody = Child(coin, "Coin", "UnityEngine.Animator", "UnityEngine.BoxCollider", "Callarix.Hub.HubCoin");
-                Set(coin, "Callarix.Hub.HubCoinParent", "hubCoin", coinBody);
-                Set(coinBody, "Callarix.Hub.HubCoin", "tweenTarget", coinBody);
-
                 const string hubType = "Callarix.Hub.HubEventController";
-                GameObject hub = Root("HubEventController", hubType);
-                GameObject streetScene = Root("Street");
-                Set(hub, "Callarix.GameController", "game", Scene("EventStreet"));
-                Set(hub, "Callarix.GameController", "hasCountdown", false);
-                Set(hub, "Callarix.Hub.HubController", "streetScene", streetScene);
-                Set(hub, "Callarix.Hub.HubController", "questHolderPrefab", questHolder);
-                Set(hub, "Callarix.Hub.HubController", "cameraPanner", camera);
-                Set(hub, "Callarix.Hub.HubController", "camFollowObject", follow);
-                Set(hub, "Callarix.Hub.HubController", "coin", coin);
-                Set(hub, "Callarix.Hub.HubController", "shopkinCoin", Resources.Load<GameObject>("HubCallarix/ShopkinCoin"));
+                GameObject hub = StreetHub("HubEventController", hubType, Scene("EventStreet"), camera, follow, out GameObject streetScene);
                 Set(hub, "Callarix.Hub.HubController", "totalShopkinCount", 2);
                 Set(hub, "Callarix.Hub.HubController", "totalShopkinCountOldDevice", 1);
                 Set(hub, hubType, "transitionTime", 1f);

@@ -15,7 +15,7 @@ namespace Host
                 Root("Main Camera", "UnityEngine.Camera", "CameraController").tag = "MainCamera";
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 GameObject controller = Root("FashionParadeGameController", "Callarix.FashionParadeGameController");
-                FpdSetGame(controller, "FashionBoutique");
+                Set(controller, "Callarix.GameController", "game", Scene("FashionBoutique"));
                 IntroText(controller, "FashionBoutique1", "FashionBoutique2");
 
                 // The runner: a trigger collider tagged Player, as the pickups and enemies check.
@@ -42,14 +42,14 @@ namespace Host
                 GameObject enemy = Root("Enemy", "Callarix.Enemy", "UnityEngine.Animator", "UnityEngine.AI.NavMeshAgent", "UnityEngine.BoxCollider");
                 enemy.GetComponent<BoxCollider>().isTrigger = true;
                 enemy.transform.position = new Vector3(0, 1, -10);
-                Set(enemy, "Callarix.Enemy", "goals", FpdComponents<Transform>(FpdPoint("EnemyGoalA", -20, 1, -10), FpdPoint("EnemyGoalB", 20, 1, -10)));
+                Set(enemy, "Callarix.Enemy", "goals", Components(typeof(Transform), FpdPoint("EnemyGoalA", -20, 1, -10), FpdPoint("EnemyGoalB", 20, 1, -10)));
                 GameObject[] corners = new GameObject[4];
                 for (int i = 0; i < 4; i++)
                 {
                     corners[i] = Root("FloorCorner" + i, "UnityEngine.SpriteRenderer");
                     corners[i].transform.position = new Vector3(i % 2 == 0 ? -50 : 50, 0, i < 2 ? 50 : -50);
                 }
-                Set(controller, "Callarix.FashionParadeGameController", "floorCorners", FpdComponents<Transform>(corners));
+                Set(controller, "Callarix.FashionParadeGameController", "floorCorners", Components(typeof(Transform), corners));
 
                 // The gift coin shows itself where a pickup was taken.
                 GameObject coin = Root("GiftCoin", "Callarix.FashionBoutiqueCoin", "UnityEngine.Animator");
@@ -73,7 +73,7 @@ namespace Host
                     images[i] = Child(bubbles[i], "BubbleImage" + i, "UnityEngine.UI.Image");
                 }
                 Set(ui, "Callarix.FashionParadeUI", "speechBubbles", bubbles);
-                Set(ui, "Callarix.FashionParadeUI", "bubbleImages", FpdComponents<UnityEngine.UI.Image>(images));
+                Set(ui, "Callarix.FashionParadeUI", "bubbleImages", Components(typeof(UnityEngine.UI.Image), images));
             });
 
             StandIn.Player.RegisterScene("Callarix_PetkinsPark", () =>
@@ -82,7 +82,7 @@ namespace Host
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 Root("AudioController", "AudioController");
                 GameObject controller = Root("PetkinsParkController", "Callarix.PetkinsPark.PetkinsParkController");
-                FpdSetGame(controller, "PetkinsPark");
+                Set(controller, "Callarix.GameController", "game", Scene("PetkinsPark"));
                 IntroText(controller, "PetkinsPark1", "PetkinsPark2");
                 // The petkin that walks in is loaded from Resources/PetkinAnimations/<name>.
                 Set(controller, "Callarix.PetkinsPark.PetkinsParkController", "petkins", new[] { "Petkin" });
@@ -92,7 +92,7 @@ namespace Host
                 Set(controller, "Callarix.PetkinsPark.PetkinsParkController", "numDisappointAnimsForTier", new[] { 1, 1, 1, 1, 1 });
 
                 // The bonus coin copied in on the rounds picked for a coin (from the second play on).
-                GameObject bonusCoin = FpdTemplate("PetkinsBonusCoin", "UnityEngine.Animator", "Callarix.CupcakeShop.CupCakeBonusCoin");
+                GameObject bonusCoin = Child(Prefabs(), "PetkinsBonusCoin", "UnityEngine.Animator", "Callarix.CupcakeShop.CupCakeBonusCoin");
                 Set(bonusCoin, "Callarix.CupcakeShop.CupCakeBonusCoin", "rootAnimator", bonusCoin);
                 GameObject coinEffect = Child(bonusCoin, "CoinEffect", "UnityEngine.BoxCollider");
                 Set(bonusCoin, "Callarix.CupcakeShop.CupCakeBonusCoin", "collectVFX", coinEffect);
@@ -111,7 +111,7 @@ namespace Host
                     Component rhythm = buttons[i].GetComponent(game.GetType("RhythmButton"));
                     buttons[i].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => rhythm.SendMessage("ButtonTouched"));
                 }
-                Set(controller, "Callarix.PetkinsPark.PetkinsParkController", "buttons", FpdComponents(game.GetType("RhythmButton"), buttons));
+                Set(controller, "Callarix.PetkinsPark.PetkinsParkController", "buttons", Components(game.GetType("RhythmButton"), buttons));
                 GameObject hand = Child(canvas, "PetkinsTutorialHand", "UnityEngine.UI.Image", "PetkinsTutorialHand");
                 Set(controller, "Callarix.PetkinsPark.PetkinsParkController", "tutorialHand", hand);
 
@@ -120,7 +120,7 @@ namespace Host
                 GameObject[] counters = new GameObject[5];
                 for (int i = 0; i < 5; i++)
                     counters[i] = Child(ui, "RoundResult" + i, "UnityEngine.Animator", "UI_Bag_Counter");
-                Set(ui, "Callarix.PetkinsPark.PetkinsParkUI", "bagCounters", FpdComponents(game.GetType("UI_Bag_Counter"), counters));
+                Set(ui, "Callarix.PetkinsPark.PetkinsParkUI", "bagCounters", Components(game.GetType("UI_Bag_Counter"), counters));
             });
 
             StandIn.Player.RegisterScene("Callarix_Donutina", () =>
@@ -128,25 +128,25 @@ namespace Host
                 Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 GameObject controller = Root("DonutinaController", "Callarix.Donutina.DonutinaController");
-                FpdSetGame(controller, "Donutina");
+                Set(controller, "Callarix.GameController", "game", Scene("Donutina"));
                 IntroText(controller, "Donutina1", "Donutina2", "Donutina3");
 
                 // The character, copied in at the start: two jump sounds, since a jump picks one
                 // other than the last.
-                GameObject character = FpdTemplate("DonutinaCharacter", "UnityEngine.Animator", "UnityEngine.Rigidbody", "UnityEngine.BoxCollider", "DonutinaCharacter");
+                GameObject character = Child(Prefabs(), "DonutinaCharacter", "UnityEngine.Animator", "UnityEngine.Rigidbody", "UnityEngine.BoxCollider", "DonutinaCharacter");
                 Set(character, "DonutinaCharacter", "jumpSounds", new[] { new AudioClip(), new AudioClip() });
                 Set(character, "DonutinaCharacter", "hitSounds", new[] { new AudioClip() });
                 Set(controller, "Callarix.Donutina.DonutinaController", "characterPrefabs", new[] { character });
 
                 // The donut: rolls in from x = 10, scores past x = 0 and is gone past x = -5. Its
                 // body is the child the character collides with.
-                GameObject donut = FpdTemplate("RollingDonut", "RollingDonut");
+                GameObject donut = Child(Prefabs(), "RollingDonut", "RollingDonut");
                 Set(donut, "RollingDonut", "pointX", 0f);
                 Set(donut, "RollingDonut", "minX", -5f);
                 Set(donut, "RollingDonut", "minZ", -10f);
                 Child(donut, "DonutBody", "UnityEngine.SphereCollider");
                 Set(controller, "Callarix.Donutina.DonutinaController", "rollingDonutPrefabs", new[] { donut });
-                Set(controller, "Callarix.Donutina.DonutinaController", "donutSpawnPoints", FpdComponents<Transform>(FpdPoint("DonutSpawn", 10, 0, 0)));
+                Set(controller, "Callarix.Donutina.DonutinaController", "donutSpawnPoints", Components(typeof(Transform), FpdPoint("DonutSpawn", 10, 0, 0)));
 
                 // The coin donut is one object in the scene, reused.
                 GameObject coin = Root("RollingCoin", "RollingDonut");
@@ -161,11 +161,6 @@ namespace Host
             });
         }
 
-        static void FpdSetGame(GameObject controller, string name)
-        {
-            Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), name));
-        }
-
         static GameObject FpdPoint(string name, float x, float y, float z)
         {
             GameObject go = Root(name);
@@ -173,24 +168,5 @@ namespace Host
             return go;
         }
 
-        // A prefab, copied in by the game: built with the scene under its inactive Prefabs, so a
-        // second load does not add its components again.
-        static GameObject FpdTemplate(string name, params string[] components)
-        {
-            return Child(Prefabs(), name, components);
-        }
-
-        static T[] FpdComponents<T>(params GameObject[] objects) where T : Component
-        {
-            return (T[])FpdComponents(typeof(T), objects);
-        }
-
-        static Array FpdComponents(Type type, params GameObject[] objects)
-        {
-            Array array = Array.CreateInstance(type, objects.Length);
-            for (int i = 0; i < objects.Length; i++)
-                array.SetValue(objects[i].GetComponent(type), i);
-            return array;
-        }
     }
 }

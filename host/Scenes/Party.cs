@@ -22,7 +22,7 @@ namespace Host
                 Root("EventSystem", "UnityEngine.EventSystems.EventSystem");
 
                 GameObject controller = Root("ItemHuntController", "Callarix.ItemHunt.ItemHuntController");
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "ItemHunt"));
+                Set(controller, "Callarix.GameController", "game", Scene("ItemHunt"));
                 IntroText(controller, "ItemHunt1", "ItemHunt2", "ItemHunt3");
                 Set(controller, "Callarix.ItemHunt.ItemHuntController", "gameCamera", camera);
                 Set(controller, "Callarix.ItemHunt.ItemHuntController", "followCamera", camera);
@@ -75,7 +75,7 @@ namespace Host
                 GameObject canvas = Root("DanceCanvas", "UnityEngine.Canvas");
 
                 GameObject controller = Root("DancePartyController", "Callarix.DanceParty.DancePartyController");
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "DanceParty"));
+                Set(controller, "Callarix.GameController", "game", Scene("DanceParty"));
                 IntroText(controller, "DanceParty1", "DanceParty2", "DanceParty3");
                 Set(controller, "Callarix.DanceParty.DancePartyController", "canvas", canvas.transform);
 
@@ -92,7 +92,7 @@ namespace Host
 
                 // The note prefab: an image with one sprite per lane, made above the lane (the notes
                 // start falling from 1500 units up, and the stand-in moves them no further).
-                GameObject beat = PartyTemplate("DanceParty/Beat", "Callarix.DanceParty.Beat", "UnityEngine.UI.Image", "UnityEngine.Rigidbody2D");
+                GameObject beat = Template("DanceParty/Beat", "Callarix.DanceParty.Beat", "UnityEngine.UI.Image", "UnityEngine.Rigidbody2D");
                 beat.transform.localPosition = new Vector3(0, 2000, 0);
                 Set(beat, "Callarix.DanceParty.Beat", "image", beat);
                 Set(beat, "Callarix.DanceParty.Beat", "body", beat);
@@ -133,7 +133,7 @@ namespace Host
                 Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 GameObject controller = Root("BumperCarsController", "Callarix.BumperCars.BumperCarsController");
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "BumperCars"));
+                Set(controller, "Callarix.GameController", "game", Scene("BumperCars"));
 
                 string[] cars = { "PlayerCar", "RivalCar1", "RivalCar2" };
                 Type carType = game.GetType("Callarix.BumperCars.BumperCarsCarMovement");
@@ -149,7 +149,7 @@ namespace Host
                     GameObject[] balloons = new GameObject[3];
                     for (int b = 0; b < balloons.Length; b++)
                     {
-                        balloons[b] = PartyTemplate("BumperCars/" + cars[i] + "Balloon" + (b + 1), "UnityEngine.MeshRenderer", "UnityEngine.SphereCollider",
+                        balloons[b] = Template("BumperCars/" + cars[i] + "Balloon" + (b + 1), "UnityEngine.MeshRenderer", "UnityEngine.SphereCollider",
                             "Callarix.BumperCars.BumperCarsBalloonFollow", "Callarix.BumperCars.BumperCarsBalloonCollisions");
                         balloons[b].GetComponent<SphereCollider>().isTrigger = true;
                     }
@@ -162,20 +162,6 @@ namespace Host
                 }
                 Set(controller, "Callarix.BumperCars.BumperCarsController", "cars", all);
             });
-        }
-
-        // A prefab: the blank template Resources gives for the path, with the named components
-        // (added once; the template is kept between loads).
-        static GameObject PartyTemplate(string path, params string[] components)
-        {
-            GameObject template = Resources.Load<GameObject>(path);
-            foreach (string component in components)
-            {
-                Type type = game.GetType(component) ?? typeof(GameObject).Assembly.GetType(component);
-                if (type != null && template.GetComponent(type) == null)
-                    template.AddComponent(type);
-            }
-            return template;
         }
     }
 }

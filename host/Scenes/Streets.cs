@@ -64,7 +64,7 @@ namespace Host
                 camera.tag = "MainCamera";
                 GameObject hub = Root("OverworldHubController", "Callarix.Hub.OverworldHubController");
                 // The hub's game id, as set in the scene: GameController.Start makes it currentGame.
-                Set(hub, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "Shopville"));
+                Set(hub, "Callarix.GameController", "game", Scene("Shopville"));
                 // Fetches the specials for the IAP panel, which exists once the hub has reloaded the panels.
                 Root("IAPSpecialsManager", "IAPSpecialsManager");
                 // A hub has no round countdown (GameController.Countdown needs a game HUD).
@@ -81,7 +81,7 @@ namespace Host
                     string type = mapStreets[i] == "LilSecretsStreet" ? "Callarix.Hub.HubInteractableLilSecretsOverworld" : iconType.FullName;
                     GameObject icon = Child(map, mapStreets[i] + "Icon", "UnityEngine.Animator", "UnityEngine.BoxCollider", type, "UnityEngine.EventSystems.EventTrigger");
                     icon.transform.position = new Vector3(i * 10f, 0f, 10f);
-                    Set(icon, iconType.FullName, "street", Enum.Parse(game.GetType("Scenes"), mapStreets[i]));
+                    Set(icon, iconType.FullName, "street", Scene(mapStreets[i]));
                     Component interactable = icon.GetComponent(iconType);
                     OnTap(icon, interactable, "Interact");
                     // The pin over the icon of a street quest's giver.
@@ -139,34 +139,11 @@ namespace Host
 
         static void Street(string street)
         {
-            object scene = Enum.Parse(game.GetType("Scenes"), street);
             string hubType = street == "LilSecretsStreet" ? "Callarix.Hub.LilSecretsStreetHub" : "Callarix.Hub.HubController";
 
             GameObject camera = StreetCamera(70f, out GameObject follow);
 
-            // Prefabs the hub instantiates, kept under an inactive holder (not in play).
-            GameObject prefabs = Root("Prefabs");
-            prefabs.SetActive(false);
-            GameObject indicator = Child(prefabs, "HubTouchIndicator", "HubTouchIndicator");
-            Set(camera, "Callarix.Hub.CameraPan", "hubTouchIndicatorPrefab", indicator);
-            // The hidden coin: a board whose child coin drops out (HubCoinParent relays Finish).
-            GameObject coin = Child(prefabs, "HubCoin", "Callarix.Hub.HubCoinParent");
-            GameObject coinBody = Child(coin, "Coin", "UnityEngine.Animator", "UnityEngine.BoxCollider", "Callarix.Hub.HubCoin");
-            Set(coin, "Callarix.Hub.HubCoinParent", "hubCoin", coinBody);
-            Set(coinBody, "Callarix.Hub.HubCoin", "tweenTarget", coinBody);
-            GameObject questHolder = Child(prefabs, "QuestHolderStreet", "BetterButton", "QuestHolderStreet");
-            PressMessage(questHolder, "OpenQuestPopupPanel");
-
-            GameObject hub = Root("HubController", hubType);
-            GameObject streetScene = Root("Street");
-            Set(hub, "Callarix.GameController", "game", scene);
-            Set(hub, "Callarix.GameController", "hasCountdown", false);
-            Set(hub, "Callarix.Hub.HubController", "streetScene", streetScene);
-            Set(hub, "Callarix.Hub.HubController", "questHolderPrefab", questHolder);
-            Set(hub, "Callarix.Hub.HubController", "cameraPanner", camera);
-            Set(hub, "Callarix.Hub.HubController", "camFollowObject", follow);
-            Set(hub, "Callarix.Hub.HubController", "coin", coin);
-            Set(hub, "Callarix.Hub.HubController", "shopkinCoin", Resources.Load<GameObject>("HubCallarix/ShopkinCoin"));
+            GameObject hub = StreetHub("HubController", hubType, Scene(street), camera, follow, out GameObject streetScene);
 
             // Characters walk at four spots; their prefabs are Resources "HubCallarix/<name>" (the
             // character with a coin is "HubCallarix/ShopkinCoin").
@@ -193,7 +170,7 @@ namespace Host
                 string gameName = (string)store["Game"];
                 GameObject building = Child(streetScene, gameName + "Building", "UnityEngine.Animator", "UnityEngine.BoxCollider", "Callarix.Hub.HubInteractableBuilding");
                 building.transform.position = new Vector3(n++ * 10f, 0f, 5f);
-                Set(building, "Callarix.Hub.HubInteractableBuilding", "game", Enum.Parse(game.GetType("Scenes"), gameName));
+                Set(building, "Callarix.Hub.HubInteractableBuilding", "game", Scene(gameName));
                 Child(building, "LockedSign").SetActive(false);
                 Set(building, "Callarix.Hub.HubInteractableBuilding", "lockedSign", building.transform.Find("LockedSign").gameObject);
 

@@ -28,7 +28,7 @@ namespace Host
                 Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 GameObject controller = Root("TrolleyStackController", "Callarix.TrolleyStack.TrolleyStackController");
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "TrolleyStack"));
+                Set(controller, "Callarix.GameController", "game", Scene("TrolleyStack"));
                 // The bonus coin, moved under a tapped food when it turns up.
                 GameObject coin = Root("TrolleyCoin", "UICoin");
                 coin.SetActive(false);
