@@ -133,6 +133,9 @@ namespace Tests
             Tap("CustomiseCloseButton", 300);
             Assert.Equal("Claim your quest reward.", Read());
             ClaimQuest(true);
+            // The level's coins may fill the blind bag: the player opens the box and closes its figure.
+            for (int i = 0; i < 10 && PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled; i++)
+                Tap(PanelManager.Instance.GetPanel<ShopkinDetailsPanel>().isActiveAndEnabled ? "ShopkinDetailsCloseButton" : "BlindBoxTapButton");
 
             // Back on the map: the quests are done, then the gift.
             Tap("ShopvilleButton", 300);
@@ -188,6 +191,7 @@ namespace Tests
             Assert.True(Bubble.gameObject.activeInHierarchy);
             StandIn.Player.Frames(40);
             StandIn.Pointer.Click(Host.Commands.Find("SpeechBubbleButton"));
+            StandIn.Player.Frames(1);
             Assert.False(Bubble.gameObject.activeInHierarchy);
 
             // The round, every step, the ordered cupcake.
