@@ -16,16 +16,13 @@ namespace Host
             // reaching the floor is dropped (DespawnCandy). The contacts come from the host's hit.
             StandIn.Player.RegisterScene("Callarix_CandyShop", () =>
             {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.GetComponent<Camera>().orthographic = true;
-                camera.transform.position = new Vector3(0f, 0f, -10f);
+                GameCamera();
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 Root("TutorialHand", "UnityEngine.MeshRenderer", "TutorialHand");
 
                 const string controllerType = "Callarix.CandyShop.CandyShopController";
                 GameObject controller = Root("CandyShopController", controllerType);
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "CandyShop"));
+                Set(controller, "Callarix.GameController", "game", Scene("CandyShop"));
                 IntroText(controller, "CandyShop1", "CandyShop2");
                 Type characterType = game.GetType("ShopkinRendererController+RendererCharacter");
                 Array characters = Array.CreateInstance(characterType, 1);
@@ -102,7 +99,7 @@ namespace Host
 
                 const string controllerType = "Callarix.CupcakeShop.CupcakeMasterController";
                 GameObject controller = Root("CupcakeMasterController", controllerType);
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "CupcakeShop"));
+                Set(controller, "Callarix.GameController", "game", Scene("CupcakeShop"));
                 IntroText(controller, "CupcakeShop");
 
                 // The order card: its frosting and topping take the colour of the order.
@@ -112,12 +109,7 @@ namespace Host
                 Set(manager, managerType, "ocToppings", Child(manager, "OrderToppings", "UnityEngine.MeshRenderer"));
 
                 // A bonus coin may come out in each step; it pays itself out after a while.
-                GameObject coin = Resources.Load<GameObject>("CupcakeShop/BonusCoin");
-                if (coin.GetComponent(game.GetType("Callarix.CupcakeShop.CupCakeBonusCoin")) == null)
-                {
-                    Add(coin, "UnityEngine.Animator");
-                    Add(coin, "Callarix.CupcakeShop.CupCakeBonusCoin");
-                }
+                GameObject coin = Template("CupcakeShop/BonusCoin", "UnityEngine.Animator", "Callarix.CupcakeShop.CupCakeBonusCoin");
                 Set(coin, "Callarix.CupcakeShop.CupCakeBonusCoin", "rootAnimator", coin);
                 Set(coin, "Callarix.CupcakeShop.CupCakeBonusCoin", "effectTransform", coin.transform);
                 Set(coin, "Callarix.CupcakeShop.CupCakeBonusCoin", "collectVFX", Resources.Load<GameObject>("CupcakeShop/CollectVFX"));
@@ -189,10 +181,7 @@ namespace Host
 
                 Type stateType = game.GetType(ns + "CupcakeShopState");
                 GameObject[] order = { butter, stir, tray, oven, frosting, applyFrosting, topping, applyTopping };
-                Array steps = Array.CreateInstance(stateType, order.Length);
-                for (int i = 0; i < order.Length; i++)
-                    steps.SetValue(order[i].GetComponent(stateType), i);
-                Set(states, ns + "CupcakeShopStateController", "states", steps);
+                Set(states, ns + "CupcakeShopStateController", "states", Components(stateType, order));
 
                 // The trays: one button per frosting and topping, named as OnSelectDecoration
                 // takes them; the order card's pictures are listed in the order enums' order.

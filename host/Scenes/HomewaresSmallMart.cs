@@ -19,17 +19,14 @@ namespace Host
             // (OnHitExit). Both are trigger contacts, from the host's hit.
             StandIn.Player.RegisterScene("Callarix_Homewares", () =>
             {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.GetComponent<Camera>().orthographic = true;
+                GameObject camera = GameCamera();
                 camera.GetComponent<Camera>().orthographicSize = 16f;
                 camera.transform.position = new Vector3(0f, 20f, 0f);
                 camera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
                 Root("RaycastController", "Callarix.HomeWares.RaycastController");
                 Root("ShopkinRendererController", "ShopkinRendererController");
 
-                GameObject prefabs = Root("Prefabs");
-                prefabs.SetActive(false);
+                GameObject prefabs = Prefabs();
 
                 // The walking base: body (tagged Player for the door triggers), the riser the
                 // model stands on, and the dragger the touch ray hits.
@@ -146,15 +143,11 @@ namespace Host
             // figure is collected by touch. The contacts come from the host's hit.
             StandIn.Player.RegisterScene("Callarix_SmallMart", () =>
             {
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.GetComponent<Camera>().orthographic = true;
-                camera.transform.position = new Vector3(8f, 0f, -10f);
+                GameCamera().transform.position = new Vector3(8f, 0f, -10f);
                 Root("ShopkinRendererController", "ShopkinRendererController");
 
                 // Figure prefabs are switched off: the pool switches each copy on as it jumps in.
-                GameObject prefabs = Root("Prefabs");
-                prefabs.SetActive(false);
+                GameObject prefabs = Prefabs();
                 GameObject MartFigure(string name)
                 {
                     GameObject go = Child(prefabs, name, "UnityEngine.Rigidbody", "UnityEngine.BoxCollider", "UnityEngine.Animator", "Callarix.SmallMart.Shopkin");

@@ -18,15 +18,12 @@ namespace Host
             {
                 const string ns = "Callarix.StationeryShop.";
                 const string controllerType = ns + "StationeryShopController";
-                GameObject camera = Root("Main Camera", "UnityEngine.Camera");
-                camera.tag = "MainCamera";
-                camera.GetComponent<Camera>().orthographic = true;
+                GameCamera();
                 Root("ShopkinRendererController", "ShopkinRendererController");
                 Root("StickerImageManager", ns + "StickerImageManager");
                 Root("UndoStack", ns + "UndoStack");
                 Root("StationerySceneParticleBounds", ns + "StationerySceneParticleBounds");
-                GameObject prefabs = Root("Prefabs");
-                prefabs.SetActive(false);
+                GameObject prefabs = Prefabs();
 
                 // The picture, a screen-sized rectangle in the middle of the screen.
                 GameObject canvas = Root("Canvas", "UnityEngine.Canvas");
@@ -39,7 +36,7 @@ namespace Host
                 ((RectTransform)effects.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
 
                 GameObject controller = Root("StationeryShopController", controllerType);
-                Set(controller, "Callarix.GameController", "game", Enum.Parse(game.GetType("Scenes"), "StationeryShop"));
+                Set(controller, "Callarix.GameController", "game", Scene("StationeryShop"));
                 IntroText(controller, "StationaryShop1", "StationaryShop2");
                 Component shop = controller.GetComponent(game.GetType(controllerType));
                 Set(controller, controllerType, "comicSceneView", view);
