@@ -98,12 +98,7 @@ namespace Tests
         public void LevelUpClaimedOverTheQuestPanelPaysItsCoins()
         {
             BootReturningPlayer(1);
-            StandIn.Pointer.Click(Host.Commands.Find("questButton"));
-            StandIn.Player.Frames(10);
-            StandIn.Pointer.Click(Host.Commands.Find("QuestClaimButton"));
-            StandIn.Player.Frames(60);
-            StandIn.Pointer.Click(Host.Commands.Find("LevelUpClaimButton"));
-            StandIn.Player.Frames(300);
+            TestSetup.Commands("click questButton", "frames 10", "click QuestClaimButton", "frames 60", "click LevelUpClaimButton", "frames 300");
             Assert.Equal(2, PlayerController.Instance.TotalCoins);
         }
 

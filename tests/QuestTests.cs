@@ -70,12 +70,7 @@ namespace Tests
             TrophySlot gamer = TrophyController.Instance.GetTrophySlotByID("Gamer");
             Assert.True(gamer.IsComplete);
 
-            StandIn.Pointer.Click(Host.Commands.Find("questButton"));
-            StandIn.Player.Frames(10);
-            StandIn.Pointer.Click(Host.Commands.Find("TrophyTab"));
-            StandIn.Player.Frames(10);
-            StandIn.Pointer.Click(Host.Commands.Find("TrophyClaimButton"));
-            StandIn.Player.Frames(10);
+            TestSetup.Commands("click questButton", "frames 10", "click TrophyTab", "frames 10", "click TrophyClaimButton", "frames 10");
             Assert.Equal(1, gamer.TrophyTierIndex);
             Assert.Equal(TrophyTierType.Silver, gamer.TrophyTier.TrophyTierType);
             Assert.Equal(0, gamer.Progress);
