@@ -30,11 +30,12 @@ namespace Tests
         static string FinalScore() => Texts.All().Single(t => t.Item1.name == "finalScoreText").Item2;
 
         // Item Hunt opens only by its purchase: the wrapper over the shop takes the tap until the
-        // player buys it in the store (billing set to paid, as only a test may), then it goes.
+        // player buys it in the store (billing set to paid, as only a test may), then it goes, and
+        // stays gone after a relaunch.
         [Fact]
         public void ItemHuntOpensByItsPurchase()
         {
-            TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100}}"));
+            string dataPath = TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100}}"));
             TestSetup.Commands("click PartyStreetIcon", "frames 500", "click ItemHuntBuilding", "frames 30");
             Assert.False(Host.Commands.Find("ItemHuntWrapper").GetComponent<ItemHuntUnlockHelpButton>().enabled);
             Assert.False(PanelManager.Instance.GetPanel<UnlockShopPanel>().isActiveAndEnabled);
@@ -49,6 +50,9 @@ namespace Tests
             }
             Assert.Null(Host.Commands.Find("ItemHuntWrapper"));
             Assert.True(StoreSettingsController.Instance.IsStoreUnlocked(Scenes.ItemHunt));
+            TestSetup.LaunchToMap(dataPath);
+            TestSetup.Commands("click PartyStreetIcon", "frames 500");
+            Assert.Null(Host.Commands.Find("ItemHuntWrapper"));
             TestSetup.Commands("click ItemHuntBuilding", "frames 300");
             Assert.Equal(Scenes.ItemHunt, MasterController.Instance.currentGame);
             Click("SelectCupcakeChic");

@@ -198,6 +198,15 @@ namespace Callarix.Hub
 
             // Update the store unlocks.
             Singleton<StoreSettingsController>.Instance.ValidateUnlockedStores();
+            // A store bought before this visit stands unwrapped.
+            if (fashionBoutiqueWrapper != null && PlayerController.Instance.GameUnlockFasionBoutique)
+            {
+                fashionBoutiqueWrapper.SetActive(false);
+            }
+            if (itemHuntWrapper != null && PlayerController.Instance.GameUnlockItemHunt)
+            {
+                itemHuntWrapper.SetActive(false);
+            }
             Singleton<MasterController>.Instance.firstRunHub = false;
         }
 
