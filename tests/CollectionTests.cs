@@ -140,9 +140,7 @@ namespace Tests
         // The name typed into the name panel's field, then OK.
         static void EnterName(string name)
         {
-            EnterNamePanel panel = PanelManager.Instance.GetPanel<EnterNamePanel>();
-            var field = (TMPro.TMP_InputField)typeof(EnterNamePanel).GetField("nameInputField", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
-            field.text = name;
+            TestSetup.Commands("type nameInputField " + name);
             Click("EnterNameOkButton");
         }
 
