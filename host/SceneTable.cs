@@ -242,11 +242,8 @@ namespace Host
         {
             GameObject template = Resources.Load<GameObject>(path);
             foreach (string component in components)
-            {
-                Type type = game.GetType(component) ?? typeof(GameObject).Assembly.GetType(component);
-                if (type != null && template.GetComponent(type) == null)
-                    template.AddComponent(type);
-            }
+                if (TypeOf(component) != null && template.GetComponent(TypeOf(component)) == null)
+                    Add(template, component);
             return template;
         }
 
@@ -333,7 +330,7 @@ namespace Host
         // component of the field's type.
         public static void Set(GameObject go, string typeName, string field, object value)
         {
-            Type type = game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
+            Type type = TypeOf(typeName);
             Component component = type == null ? null : go.GetComponent(type);
             if (component == null)
                 return;
@@ -355,12 +352,15 @@ namespace Host
             throw new MissingFieldException(component.GetType().Name, field);
         }
 
+        // The game or engine type of that full name; null for a name not in the build.
+        static Type TypeOf(string typeName) => game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
+
         // Adds the named engine or game component; a name not in the build is skipped. A panel
         // comes with the animator controller its prefab has: an Animator on the panel whose "Hide"
         // state runs PanelHideBehaviour, which ends the hide once the state has played.
         static Component Add(GameObject go, string typeName)
         {
-            Type type = game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
+            Type type = TypeOf(typeName);
             Component component = type != null ? go.AddComponent(type) : null;
             if (component is Panel)
             {

@@ -222,7 +222,7 @@ namespace Host
             foreach (string mark in new[] { "locked", "owned", "notOwned" })
                 Set(entry, "CafeItemUI", mark, Child(entry, mark));
             Set(entry, "CafeItemUI", "itemImage", Child(entry, "itemImage", "UnityEngine.UI.Image"));
-            PressedButton(entry.transform.Find("notOwned").gameObject, "BuyButton", "CafeItemUI", "PurchaseWithGems");
+            CellButton(entry.transform.Find("notOwned").gameObject, "BuyButton", "PurchaseWithGems");
             Set(store, "CafeItemStorePanel", "cafeItemPrefab", entry);
             entries.SetActive(false);
             Button(store, "CafeItemStoreCloseButton", "Close");
@@ -237,44 +237,12 @@ namespace Host
             Set(cell, "CustomiseCell", "selectedItem", Child(cell, "Selected"));
             Set(cell, "CustomiseCell", "lockedItem", Child(cell, "Locked"));
             Set(cell, "CustomiseCell", "image", cell);
-            PressedButton(cell, "CellButton", "CustomiseCell", "CellSelected");
+            CellButton(cell, "CellButton", "CellSelected");
             Set(customise, "CafeCustomisationPanel", "customiseCell", cell);
             cells.SetActive(false);
             Set(customise, "CafeCustomisationPanel", "cameraFollow", Child(customise, "CameraFollowSwitch"));
             Button(customise, "CustomiseCloseButton", "CloseButtonPressed");
             Button(customise, "CustomiseBackButton", "BackButtonPressed");
-        }
-
-        // A button on a template that is copied (a store entry, a choice cell): its click calls the
-        // method of the copy it sits on. A copy's button gets the same listener when it appears
-        // (listeners added at run time are not copied, and the editor's wiring would be).
-        static readonly System.Collections.Generic.Dictionary<string, Action> cafeCopyButtons = new System.Collections.Generic.Dictionary<string, Action>();
-        static bool cafeWiring;
-        static readonly System.Collections.Generic.HashSet<UnityEngine.UI.Button> cafeWired = new System.Collections.Generic.HashSet<UnityEngine.UI.Button>();
-
-        static void PressedButton(GameObject owner, string name, string type, string method)
-        {
-            GameObject go = Child(owner, name, "UnityEngine.UI.Button");
-            Type t = game.GetType(type);
-            System.Reflection.MethodInfo call = t.GetMethod(method, Type.EmptyTypes);
-            cafeCopyButtons[name] = () =>
-            {
-                GameObject pressed = StandIn.Pointer.Pressed;
-                Component target = pressed != null ? pressed.GetComponentInParent(t) : null;
-                if (target != null)
-                    call.Invoke(target, null);
-            };
-            if (!cafeWiring)
-            {
-                cafeWiring = true;
-                StandIn.Player.OnReset += cafeWired.Clear;
-                StandIn.Player.OnUpdate += () =>
-                {
-                    foreach (UnityEngine.UI.Button button in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>())
-                        if (cafeCopyButtons.TryGetValue(button.name, out Action action) && cafeWired.Add(button))
-                            button.onClick.AddListener(() => action());
-                };
-            }
         }
     }
 }

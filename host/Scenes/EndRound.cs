@@ -39,10 +39,7 @@ namespace Host
                 Root("Floor", "UnityEngine.BoxCollider");
 
                 // The bone prefab: the blank template Resources gives, with the parts a bone has.
-                GameObject bone = Resources.Load<GameObject>("BoneToss/Bone");
-                foreach (string type in new[] { "Callarix.BoneToss.Bone", "UnityEngine.Rigidbody", "UnityEngine.SphereCollider" })
-                    if (bone.GetComponent(game.GetType(type) ?? typeof(GameObject).Assembly.GetType(type)) == null)
-                        Add(bone, type);
+                GameObject bone = Template("BoneToss/Bone", "Callarix.BoneToss.Bone", "UnityEngine.Rigidbody", "UnityEngine.SphereCollider");
 
                 Set(controller, "Callarix.BoneToss.BoneTossController", "platform", platform.transform);
                 Set(controller, "Callarix.BoneToss.BoneTossController", "platformMoveTargetA", targetA.transform);

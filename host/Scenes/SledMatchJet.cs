@@ -40,7 +40,7 @@ namespace Host
                     Set(grounded, "Callarix.SledGame.IsGroundedTrigger", "sled", sled);
                     Trigger(Child(sled, "UpsideDown", "Callarix.SledGame.UpsideDown"));
                     GameObject rider = Child(sled, "Rider", "UnityEngine.Animator");
-                    Set(sled, "Callarix.SledGame.Sled", "obralioAnimators", Components(rider, "UnityEngine.Animator"));
+                    Set(sled, "Callarix.SledGame.Sled", "obralioAnimators", SceneTable.Components(typeof(Animator), rider));
 
                     // The coin a candy may reveal; it pays out when shown.
                     GameObject coin = Root("GiftCoin", "UnityEngine.Animator", "Callarix.SledGame.SledGameCoin");
@@ -50,7 +50,7 @@ namespace Host
                     Set(controller, "Callarix.GameController", "game", Scene("SledGame"));
                     IntroText(controller, "SledGame1", "SledGame2", "SledGame3");
                     Set(controller, "Callarix.SledGame.SledGameController", "startSection", start);
-                    Set(controller, "Callarix.SledGame.SledGameController", "sections", Components(section, "Callarix.SledGame.SledGameSection"));
+                    Set(controller, "Callarix.SledGame.SledGameController", "sections", SceneTable.Components(TypeOf("Callarix.SledGame.SledGameSection"), section));
                     Set(controller, "Callarix.SledGame.SledGameController", "endSection", end);
                     Set(controller, "Callarix.SledGame.SledGameController", "sled", sled);
                     Set(controller, "Callarix.SledGame.SledGameController", "giftCoin", coin);
@@ -170,15 +170,6 @@ namespace Host
             static void Trigger(GameObject go)
             {
                 go.AddComponent<BoxCollider2D>().isTrigger = true;
-            }
-
-            // A one-element array of the object's component of the named type.
-            static Array Components(GameObject go, string typeName)
-            {
-                Type type = game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
-                Array array = Array.CreateInstance(type, 1);
-                array.SetValue(go.GetComponent(type), 0);
-                return array;
             }
         }
     }
