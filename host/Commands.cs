@@ -24,15 +24,7 @@ namespace Host
                     StandIn.Player.Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
                     break;
                 case "click":
-                    // The event system handles the tap in a frame's Update.
-                    WithObject(words, 1, output, go => StandIn.Player.Frame(() =>
-                    {
-                        Panel cover = CoveringPanel(go);
-                        if (cover != null)
-                            output.WriteLine(cover.name + " covers " + go.name + " and takes the tap");
-                        else if (!Tap(go))
-                            output.WriteLine("nothing took the click on " + go.name);
-                    }));
+                    WithObject(words, 1, output, go => Click(go, output));
                     break;
                 case "uidrag":
                     // A finger drawn across a UI object, in pixels.
@@ -89,6 +81,17 @@ namespace Host
             return true;
         }
 
+        // A tap on the object, which the event system handles in a frame's Update; what covers it
+        // or leaves it untaken is written to the output.
+        public static void Click(GameObject go, TextWriter output) => StandIn.Player.Frame(() =>
+        {
+            Panel cover = CoveringPanel(go);
+            if (cover != null)
+                output.WriteLine(cover.name + " covers " + go.name + " and takes the tap");
+            else if (!Tap(go))
+                output.WriteLine("nothing took the click on " + go.name);
+        });
+
         // A tap on the object: the event system's pointer events or, when none takes it, for an object
         // with a collider, the touch at its place on screen whose ray the physics engine reports hitting it.
         // A larger collider that encloses the object's (a wrapper over a shop) meets the ray first.
@@ -111,17 +114,19 @@ namespace Host
             return true;
         }
 
-        // An open panel that fills the screen over the object (one shown after the panel the object
-        // sits in, or any for an object outside the panels), as the top of PanelManager's stack; the
-        // HUD and the widgets on the screen's edge leave the rest of the screen free.
+        // An open panel that fills the screen over the object (one after the panel the object sits in,
+        // in the canvas's hierarchy order, which is the order Unity draws and hit-tests them in; or
+        // any for an object outside the panels); the HUD and the widgets on the screen's edge leave
+        // the rest of the screen free.
         static Panel CoveringPanel(GameObject go)
         {
             if (PanelManager.Instance == null)
                 return null;
-            var stack = (System.Collections.Generic.List<Panel>)typeof(PanelManager).GetField("activePanels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PanelManager.Instance);
+            var shown = (System.Collections.Generic.List<Panel>)typeof(PanelManager).GetField("activePanels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PanelManager.Instance);
+            Panel[] panels = PanelManager.Instance.GetComponentsInChildren<Panel>();
             Panel own = go.GetComponentInParent<Panel>();
-            int above = own == null ? 0 : stack.Contains(own) ? stack.IndexOf(own) + 1 : stack.Count;
-            return stack.Skip(above).LastOrDefault(p => p != null && p.isActiveAndEnabled && !SceneTable.ScreenEdgePanels.Contains(p.GetType().Name) && !go.transform.IsChildOf(p.transform));
+            int above = own == null ? 0 : panels.Contains(own) ? Array.IndexOf(panels, own) + 1 : panels.Length;
+            return panels.Skip(above).LastOrDefault(p => shown.Contains(p) && !SceneTable.ScreenEdgePanels.Contains(p.GetType().Name) && !go.transform.IsChildOf(p.transform));
         }
 
         // What the on-screen keyboard does: the field takes the text.

@@ -15,9 +15,10 @@ namespace Host
     {
         public const string FirstScene = "StartScene";
 
-        // The panels that sit on the screen's edge (the HUDs, their counters and bars); every other
-        // open panel fills the screen and takes the taps on what lies beneath it.
-        public static readonly string[] ScreenEdgePanels = { "HUDPanel", "BlindBoxPanel", "PlayerLevelPanel", "InGameHUDPanel", "GemPanel", "CollectorsCoinPanel" };
+        // The panels that sit on the screen's edge (the HUDs, their counters and bars, the cafe's
+        // customising strip, which leaves the cafe's slots free to tap); every other open panel
+        // fills the screen and takes the taps on what lies beneath it.
+        public static readonly string[] ScreenEdgePanels = { "HUDPanel", "BlindBoxPanel", "PlayerLevelPanel", "InGameHUDPanel", "GemPanel", "CollectorsCoinPanel", "CafeCustomisationPanel" };
 
         static readonly Assembly game = Assembly.Load("Game");
 
@@ -80,6 +81,20 @@ namespace Host
             });
             foreach (MethodInfo area in typeof(SceneTable).GetMethods(BindingFlags.Static | BindingFlags.NonPublic).Where(m => m.Name.StartsWith("Register")))
                 area.Invoke(null, null);
+            // The master canvas in the editor's order, the order Unity draws and hit-tests its panels
+            // in: the screens, the pop-ups over them (Modal, as the areas above set them), then the
+            // panels opened over pop-ups, bottom to top: the gift's double offer over the gift, the
+            // parent gate over the ad offers, the dialog over all.
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                Transform canvas = scene.name == "MasterScene" ? GameObject.Find("PanelCanvas")?.transform : null;
+                if (canvas == null)
+                    return;
+                foreach (Panel panel in canvas.Cast<Transform>().Select(t => t.GetComponent<Panel>()).Where(p => p != null && p.panelShowType == Panel.PanelShowType.Modal).ToArray())
+                    panel.transform.SetAsLastSibling();
+                foreach (string panel in new[] { "GiftOpenPanel", "DoubleGiftPanel", "ParentGatePanel", "DialogPanel" })
+                    canvas.Find(panel).SetAsLastSibling();
+            };
         }
 
         // The specials page's four tiles, one per special the server lists (IAPSpecialsSubPanel.SetupSpecials),
@@ -176,8 +191,9 @@ namespace Host
             Add(box, "UnityEngine.UI.Touchable");
             Set(box, "BlindBoxPanel", "blindBoxCoinText", Child(box, "CoinsText", "TMPro.TextMeshProUGUI"));
 
-            GameObject bar = Child(level, "ExperienceBar", "ExperienceBar");
-            Set(bar, "ExperienceBar", "levelNumber_TMP", Child(bar, "LevelText", "TMPro.TextMeshProUGUI"));
+            // The level bar is the panel's own object: it shows the panel when it finds itself hidden.
+            Add(level, "ExperienceBar");
+            Set(level, "ExperienceBar", "levelNumber_TMP", Child(level, "LevelText", "TMPro.TextMeshProUGUI"));
 
             object modal = Enum.Parse(game.GetType("Panel+PanelShowType"), "Modal");
             Set(box, "BlindBoxPanel", "panelShowType", modal);

@@ -15,15 +15,22 @@ namespace Tests
 {
     public class CafeTests
     {
-        // Boots a save holding these gems to the map and taps the HUD's cafe button.
-        static void OpenCafe(int gems)
+        // Boots a save holding these gems to the map and taps the HUD's cafe button (Launch: the
+        // same on a saved game).
+        static string OpenCafe(int gems)
         {
             var ints = new JObject { ["TOS"] = 1, ["Starter_Pack_Shown"] = 1, ["TutorialStateVersioned"] = 100, ["PlayerCurrency_Gems"] = gems, ["askAttempts"] = 2, ["Player_CurrentLevel"] = 2 };
             var strings = new JObject { ["OwnedCallarix"] = "{\"2-011\":1}" };
             string dataPath = TestSetup.NewSave(new JObject { ["ints"] = ints, ["strings"] = strings }.ToString());
+            Launch(dataPath);
+            return dataPath;
+        }
+
+        static void Launch(string dataPath)
+        {
             Host.Boot.Start(dataPath);
             StandIn.Player.Frames(200);
-            StandIn.Pointer.Click(Host.Commands.Find("cafeButton"));
+            TestSetup.Tap(Host.Commands.Find("cafeButton"));
             StandIn.Player.Frames(200);
             Assert.Equal(Scenes.Cafe, MasterController.Instance.currentGame);
         }
@@ -32,7 +39,7 @@ namespace Tests
 
         static void Click(GameObject go)
         {
-            Assert.True(StandIn.Pointer.Click(go), go?.name);
+            TestSetup.Tap(go);
             StandIn.Player.Frames(30);
         }
 
@@ -72,7 +79,7 @@ namespace Tests
         [Fact]
         public void PlaceFigure()
         {
-            OpenCafe(0);
+            string dataPath = OpenCafe(0);
             Click("customizeButton");
             // While customising, a tap on the figure in the slot lists the figures not placed.
             Click("RainbowBite(Clone)");
@@ -84,6 +91,9 @@ namespace Tests
             Assert.Contains(placed, new[] { "AppleBlossom", "KookieCookie" });
             Assert.Equal(1, slot.childCount);
             Assert.Equal(placed + "(Clone)", slot.GetChild(0).name);
+            // It stands there after a relaunch.
+            Launch(dataPath);
+            Assert.Equal(placed + "(Clone)", Host.Commands.Find("ShopkinSlot0").transform.GetChild(0).name);
         }
 
         [Fact]

@@ -181,6 +181,11 @@ namespace Tests
             Assert.Equal("Sorry, that code is not valid.", Texts("panelBodyTMP").Single());
             Assert.Equal(0, MasterController.Instance.ShopkinManager.GetShopkinUnlockCount());
             Assert.False(PanelManager.Instance.GetPanel<BlindBoxOpenPanel>().isActiveAndEnabled);
+            // The dialog's tick closes it over the code panel, which is there again.
+            TestSetup.Tap(Host.Commands.Find("DialogTickButton"));
+            StandIn.Player.Frames(60);
+            Assert.False(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
+            Assert.True(PanelManager.Instance.GetPanel<EnterVIPanel>().isActiveAndEnabled);
         }
     }
 }

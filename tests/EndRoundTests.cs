@@ -93,12 +93,17 @@ namespace Tests
         }
 
         // Claimed on the map over the quest panel, which hides the HUD and its blind box bar, the
-        // level's 2 coins are paid all the same.
+        // level's 2 coins are paid all the same; the level bar, hidden with the HUD (and closed
+        // by itself once it showed the quest's experience), shows itself and turns to the new level.
         [Fact]
         public void LevelUpClaimedOverTheQuestPanelPaysItsCoins()
         {
             BootReturningPlayer(1);
-            TestSetup.Commands("click questButton", "frames 10", "click QuestClaimButton", "frames 60", "click LevelUpClaimButton", "frames 300");
+            TestSetup.Commands("click questButton", "frames 10", "click QuestClaimButton", "frames 300", "click LevelUpClaimButton", "frames 100");
+            PlayerLevelPanel bar = PanelManager.Instance.GetPanel<PlayerLevelPanel>();
+            Assert.True(bar.isActiveAndEnabled);
+            Assert.Equal("5", bar.GetComponentsInChildren<TMPro.TMP_Text>().Single(t => t.name == "LevelText").text);
+            StandIn.Player.Frames(200);
             Assert.Equal(2, PlayerController.Instance.TotalCoins);
         }
 

@@ -24,7 +24,7 @@ namespace Tests
 
         static void Tap(string name)
         {
-            StandIn.Pointer.Click(Host.Commands.Find(name));
+            TestSetup.Tap(Host.Commands.Find(name));
             StandIn.Player.Frames(10);
         }
 
@@ -101,6 +101,10 @@ namespace Tests
             Assert.Equal("That code is not right. Please try again.", Text("panelBodyTMP"));
             Assert.Equal(0, Singleton<PlayerCurrency>.Instance.Gems.Value);
             Assert.False(StandIn.NewsletterServer.IsSubscribed("kid2@example.com"));
+            // The dialog's tick closes it over the code panel, which is there again.
+            Tap("DialogTickButton");
+            Assert.False(PanelManager.Instance.GetPanel<DialogPanel>().isActiveAndEnabled);
+            Assert.True(PanelManager.Instance.GetPanel<EnterVerificationCodePanel>().isActiveAndEnabled);
         }
     }
 }

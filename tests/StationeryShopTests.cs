@@ -54,6 +54,10 @@ namespace Tests
             Assert.False(Directory.Exists(cameraRoll));
             Tap("Apple Blossom");
             Assert.Equal(StationeryShopController.TutorialStates.TakePicture, shop.tutorialState);
+            // The figure's sticker, drawn across the picture, ends where the finger lifts.
+            InputFeed.Drag(540, 960, 800, 1400);
+            Player.Frames(30);
+            Assert.Equal(new Vector2(260, 440), (Vector2)Host.Commands.Find("StickerParent").transform.GetChild(0).localPosition);
 
             // The picture goes to the camera roll, once the player lets the game use the phone's
             // storage (the game asks, then the phone), named after the time (24-hour clock), which

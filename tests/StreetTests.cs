@@ -189,6 +189,26 @@ namespace Tests
             Assert.False(Host.Commands.Find("LocketCheckBox1").GetComponent<SpriteToggle>().IsEnabled);
         }
 
+        // The third locket found: the panel closes by its button, which takes the player to the map,
+        // where the street is unlocked and opened.
+        [Fact]
+        public void ThreeLocketsUnlockLilSecretsStreet()
+        {
+            BootToMap(new JObject
+            {
+                ["LilSecrets_Locket_One"] = 1,
+                ["LilSecrets_Locket_Two"] = 1,
+                ["LilSecrets_Locket_One_LocationID"] = 0,
+                ["LilSecrets_Locket_Two_LocationID"] = 5,
+                ["LilSecrets_Locket_Three_LocationID"] = 10,
+            });
+            OpenStreet("VacationStreet");
+            Tap("Locket10");
+            Assert.Equal("", TestSetup.Commands("frames 60", "click LocketSubmitButton", "frames 600"));
+            Assert.True(MasterController.Instance.UnlockManager.LilSecretsStreetIsUnlocked);
+            Assert.Equal(Scenes.LilSecretsStreet, MasterController.Instance.currentGame);
+        }
+
         // The three lockets' places, drawn on the first launch (seed 2 draws them apart, so none is
         // drawn again), stay where they are on the next.
         [Fact]

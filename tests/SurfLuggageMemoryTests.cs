@@ -25,9 +25,13 @@ namespace Tests
             TestSetup.Commands("tilt 0.8", "frames 30");
             Assert.True(board.transform.position.x > x);
 
-            // A wave is survived when both its rocks have passed: +1.
-            Contacts.Hit(waves[0].transform.GetChild(0).gameObject, bounds);
-            Player.Frames(2);
+            // A wave is survived when both its rocks have passed: +1 (a rock spent at the bounds has
+            // its collider off, and meets them no more).
+            for (int i = 0; i < 2; i++)
+            {
+                Contacts.Hit(waves[0].transform.GetChild(0).gameObject, bounds);
+                Player.Frames(2);
+            }
             Assert.Equal(0, HudScore());
             Contacts.Hit(waves[0].transform.GetChild(1).gameObject, bounds);
             Player.Frames(2);

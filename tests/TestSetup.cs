@@ -52,6 +52,15 @@ namespace Tests
             return output.ToString();
         }
 
+        // A tap as the host's click gives it: it fails when an open panel covers the object or
+        // nothing takes the tap.
+        public static void Tap(GameObject go)
+        {
+            var output = new StringWriter();
+            Host.Commands.Click(go, output);
+            Assert.Equal("", output.ToString());
+        }
+
         // A first launch run on to the Shopville hub: the player closes the information panel.
         public static string BootToHub()
         {

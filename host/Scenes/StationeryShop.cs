@@ -33,7 +33,8 @@ namespace Host
                 GameObject background = Child(view, "Background", "UnityEngine.UI.RawImage");
                 GameObject stickers = Child(view, "StickerParent", "UnityEngine.RectTransform");
                 GameObject effects = Child(view, "EffectParent", "UnityEngine.RectTransform");
-                ((RectTransform)effects.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+                foreach (GameObject layer in new[] { stickers, effects })
+                    ((RectTransform)layer.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
 
                 GameObject controller = Root("StationeryShopController", controllerType);
                 Set(controller, "Callarix.GameController", "game", Scene("StationeryShop"));

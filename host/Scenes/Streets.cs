@@ -8,7 +8,7 @@
 // that stands on the street (Resources/StoreSettings) and the wrappers over the two shops opened by
 // a purchase (Fashion Boutique, Item Hunt), three props that can hide a coin, the
 // locket locations and the spots where characters walk. A tap on a street object goes through
-// CameraPan's raycast; from the host, `send <Game>Building Interact`, `send Prop1 Interact`.
+// CameraPan's raycast; from the host, `click <Game>Building`, `send Prop1 Interact`.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,7 +33,7 @@ namespace Host
         static void RegisterStreets()
         {
             // The locket panel (master scene) shows the three lockets, each with its check box and
-            // its picture (one of LocketSprites).
+            // its picture (one of LocketSprites), and its submit button (LocketSubmitButton).
             UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) =>
             {
                 GameObject panel = loaded.name == "MasterScene" ? GameObject.Find("PanelCanvas")?.transform.Find("LilSecretsLocketPanel")?.gameObject : null;
@@ -56,6 +56,11 @@ namespace Host
                 Set(panel, "LilSecretsLocketPanel", "CheckBoxes", boxes);
                 Set(panel, "LilSecretsLocketPanel", "LocketImages", images);
                 Set(panel, "LilSecretsLocketPanel", "LocketSprites", Enumerable.Range(1, 3).Select(i => Resources.Load<Sprite>("LilSecrets/Locket" + i)).ToArray());
+                // Its submit button closes it.
+                DestroyBlank(panel.transform, "submitButton");
+                GameObject submit = Child(panel, "LocketSubmitButton");
+                PressMessage(submit, "Close");
+                Set(panel, "LilSecretsLocketPanel", "submitButton", submit);
             };
 
             StandIn.Player.RegisterScene("Shopville", () =>

@@ -102,6 +102,9 @@ namespace StandIn
             Collider a3 = Find3D(a), b3 = Find3D(b);
             if (a2 == null && b2 == null && a3 == null && b3 == null)
                 return false;
+            // A switched-off collider touches nothing: the physics engine reports no contact with it.
+            if ((a2 != null && !a2.enabled) || (a3 != null && !a3.enabled) || (b2 != null && !b2.enabled) || (b3 != null && !b3.enabled))
+                return false;
 
             touching2D.RemoveAll(p => (p.Key == a && p.Value == b) || (p.Key == b && p.Value == a));
             if (a2 != null && b2 != null)
