@@ -11,13 +11,17 @@ namespace Tests
 {
     public class CakePamChefTests
     {
-        // Boots to the hub and opens the game as a street building does, then waits for its start.
-        static void Open(Scenes game)
+        // Boots to the hub and opens the game as a street building does, then waits for its start;
+        // returns the first how-to message.
+        static string Open(Scenes game)
         {
             TestSetup.BootToHub();
             MasterController.Instance.LoadGame(game);
+            StandIn.Player.Frames(60);
+            string howTo = Text("message");
             TestSetup.PastHowTo();
             StandIn.Player.Frames(240);
+            return howTo;
         }
 
         static string Text(string name)
@@ -37,14 +41,15 @@ namespace Tests
             return 540f + 192f * (column - 2);
         }
 
-        // Cakes of the first colour go to the left column, where the third one on top of two
+        // The first how-to message names the controls (a swipe or drag moves the cake, a tap drops
+        // it). Cakes of the first colour go to the left column, where the third one on top of two
         // clears the three (+10 each); the others are spread over the four other columns. After
         // that match every cake is dropped in the middle until the stack there overflows and ends
         // the round.
         [Fact]
         public void CakeDrop()
         {
-            Open(Scenes.CakeDrop);
+            Assert.Equal("Swipe or drag to move the cake. Tap to drop it!", Open(Scenes.CakeDrop));
             var seen = new List<FallingCake>();
             CakeDropController.CakeColors first = (CakeDropController.CakeColors)(-1);
             int others = 0;

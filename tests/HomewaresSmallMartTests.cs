@@ -73,20 +73,22 @@ namespace Tests
         }
 
         // A figure for a door that walked onto the belt (through its entry) and was let pass is a
-        // miss: the round does not count for the no-misses quest.
+        // miss: the round does not count for the no-misses quest, whose text the end panel shows.
         [Fact]
         public void HomewaresMissNoMissesQuest()
         {
             LaunchToMap(NewSave("{\"ints\": {\"TOS\": 1, \"TutorialStateVersioned\": 100, \"Starter_Pack_Shown\": 1, \"StoreSettings_Unlocked_Homewares\": 1, \"Q_QuestSlot_Requirement_1\": 1}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"Q_QuestSlot_ID_1\": \"Homewares-Homewares_NoMisses-0\", \"Q_QuestSlot_StartDate_1\": \"" + DateTime.Now.ToString("o") + "\"}}"));
             MasterController.Instance.LoadGame(Scenes.Homewares);
-            Player.Frames(300);
+            PastHowTo();
+            Player.Frames(240);
             ExitDoor door = UnityEngine.Object.FindObjectsOfType<ExitDoor>().First();
             Contacts.Hit(Walking(o => o.group == door.group).gameObject, GameObject.Find("BeltEntry"));
             for (int i = 0; i < 4000 && !PanelManager.Instance.GetPanel<EndGamePanel>().gameObject.activeSelf; i++)
                 Player.Frames(1);
             QuestSlot slot = QuestController.Instance.GetQuestSlot(1);
             Assert.Equal(ObjectiveType.Homewares_NoMisses, slot.Quest.ObjectiveType);
+            Assert.Contains(Texts.All(), t => t.text == "Finish 1 rounds with no misses in Homewares");
             Assert.Equal(0, (float)slot.Progress);
         }
 

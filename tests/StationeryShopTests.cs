@@ -61,6 +61,7 @@ namespace Tests
             Assert.Equal(1, Host.Commands.Find("StickerParent").transform.childCount);
             Pointer.Click(Host.Commands.Find("SaveButton"));
             Player.Frames(30);
+            Assert.Contains(Texts.All(), t => t.text == "To save your picture to your photos, the game needs your OK. Tap Allow on the next screen.");
             Pointer.Click(Host.Commands.Find("DialogTickButton"));
             Player.Frames(100);
             string picture = Path.GetFileNameWithoutExtension(Assert.Single(Directory.GetFiles(cameraRoll, "*.png")));

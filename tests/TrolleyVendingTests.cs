@@ -57,7 +57,8 @@ namespace Tests
         }
 
         // 3 of the player's 4 bronze coins buy a season 1 mini pack; its two figures join the
-        // collection and are revealed one at a time. 2 silver coins are too few to buy anything.
+        // collection and are revealed one at a time (seed 2 draws a Bakery pack holding the team's
+        // last season 1 figure). 2 silver coins are too few to buy anything.
         [Fact]
         public void VendingMachine()
         {
@@ -72,6 +73,7 @@ namespace Tests
             Assert.Equal(2, PlayerCurrency.Instance.CollectorsCoinsSilver.Value);
             Assert.False(PanelManager.Instance.GetPanel<MiniPackOpenPanel>().gameObject.activeInHierarchy);
 
+            UnityEngine.Random.InitState(2);
             Tap("VendingBronzeButton");
             StandIn.Player.Frames(200);
             Assert.Equal(1, PlayerCurrency.Instance.CollectorsCoinsBronze.Value);
@@ -79,6 +81,7 @@ namespace Tests
             Shopkin[] owned = collection.GetCallarixForTeamSeasonRarity("", 0, "").Where(k => collection.GetUnlockCountForShopkin(k) > 0).ToArray();
             Assert.Equal(2, owned.Length);
             Assert.All(owned, k => Assert.Equal(1, k.Season));
+            Assert.Equal(collection.GetCallarixForTeamSeasonRarity("Bakery", 1, "").Last(), owned[1]);
 
             Tap("MiniPackTapButton");
             StandIn.Player.Frames(120);

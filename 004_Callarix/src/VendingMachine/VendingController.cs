@@ -119,9 +119,9 @@ namespace VendingMachine
                 
             if (unlockCallarix.Count > 2)
             {
-                // Keeps two neighbouring entries. The start is at most Count minus 3, so the last
-                // entry is never included.
-                unlockCallarix = unlockCallarix.GetRange(UnityEngine.Random.Range(0, unlockCallarix.Count - 2), 2);
+                // Keeps two neighbouring entries. The start is at most Count minus 2, so the last
+                // entry can be included.
+                unlockCallarix = unlockCallarix.GetRange(UnityEngine.Random.Range(0, unlockCallarix.Count - 1), 2);
             }
 
             lastPack = pack;
