@@ -104,7 +104,7 @@ namespace Tests
         {
             string dataPath = TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\":{\"TOS\":1,\"TutorialStateVersioned\":100,\"PlayerCurrency_Keys\":50}}"));
             OpenStreet("FashionStreet");
-            Tap("FashionBoutiqueBuilding");
+            TestSetup.Commands("click FashionBoutiqueBuilding");
             StandIn.Player.Frames(60);
             Assert.False(PanelManager.Instance.GetPanel<UnlockShopPanel>().isActiveAndEnabled);
 

@@ -97,7 +97,9 @@ public class QuestHolderStreet : QuestHolder
 
         // Visible only while the slot's giver is still the character captured in Initialise and
         // the quest has a shop (none for the cafe or no scene) on the street of the current game.
-        gameObject.SetActive(QuestSlot.QuestGiver == character && QuestSlot.Quest.Scenes != Scenes.None && QuestSlot.Quest.Scenes != Scenes.Cafe && StoreSettingsController.Instance.GetStreetStoreIsOn(QuestSlot.Quest.Scenes) == MasterController.Instance.currentGame);
+        gameObject.SetActive(QuestSlot.QuestGiver == character &&
+            QuestSlot.Quest.Scenes != Scenes.None && QuestSlot.Quest.Scenes != Scenes.Cafe &&
+            StoreSettingsController.Instance.GetStreetStoreIsOn(QuestSlot.Quest.Scenes) == MasterController.Instance.currentGame);
     }
 
     protected override void OnDestroy()

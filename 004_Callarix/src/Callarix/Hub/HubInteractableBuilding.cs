@@ -7,8 +7,7 @@ namespace Callarix.Hub
     /// <summary>
     /// A shop on a street that leads into its mini-game. Tapping an unlocked shop pans the camera to
     /// it and loads the game (straight away while panning is locked); tapping a locked one offers
-    /// the unlock for keys in the UnlockShopPanel, except for Fashion Boutique and Item Hunt, which
-    /// open only by their purchases (StoreSettingsController.OnPurchaseSuccess). The lock sign follows the store settings each
+    /// the unlock for keys in the UnlockShopPanel. The lock sign follows the store settings each
     /// time StoreSettingsController.UpdateLockStatus tells its listeners. SquashObject and
     /// LoopSquashObject squash the shop to draw the player's eye (tutorial, quests); a tap stops
     /// them.
@@ -88,10 +87,7 @@ namespace Callarix.Hub
 
             if (locked)
             {
-                if (game != Scenes.FashionBoutique && game != Scenes.ItemHunt)
-                {
-                    OfferUnlock();
-                }
+                OfferUnlock();
             }
             else
             {

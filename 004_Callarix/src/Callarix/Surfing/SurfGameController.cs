@@ -1,10 +1,9 @@
 /*
  * Runs one round of the surfing game on top of GameController. InitGame lays out the opening
- * waves and holds them still through the countdown; StartGame lets the board steer and the
- * waves roll. Each wave a segment finishes counts as survived and scores, and may reveal a coin.
- * The round has no timer: it ends when a moving obstacle hits the
- * board (SurfObstacle calls EndGame), which stops the waves, reports the score quests and shows
- * the end screen after the crash.
+ * waves and holds them still through the countdown; StartGame lets the board steer and the waves
+ * roll. Each wave a segment finishes counts as survived and scores, and may reveal a coin. The
+ * round has no timer: it ends when a moving obstacle hits the board (SurfObstacle calls EndGame),
+ * which stops the waves, reports the score quests and shows the end screen after the crash.
  */
 using System.Collections;
 using TorvaRa;
