@@ -169,17 +169,22 @@ namespace Tests
             Assert.Equal(coins + 1, PlayerController.Instance.TotalCoins);
         }
 
+        // Boots a save holding these ints, with the lockets placed at 0, 5 and 10, and taps the third
+        // locket on Vacation Street.
+        static void FindThirdLocket(JObject ints)
+        {
+            ints["LilSecrets_Locket_One_LocationID"] = 0;
+            ints["LilSecrets_Locket_Two_LocationID"] = 5;
+            ints["LilSecrets_Locket_Three_LocationID"] = 10;
+            BootToMap(ints);
+            OpenStreet("VacationStreet");
+            Tap("Locket10");
+        }
+
         [Fact]
         public void LocketIsUnlockedAndShowsTheLocketPanel()
         {
-            BootToMap(new JObject
-            {
-                ["LilSecrets_Locket_One_LocationID"] = 0,
-                ["LilSecrets_Locket_Two_LocationID"] = 5,
-                ["LilSecrets_Locket_Three_LocationID"] = 10,
-            });
-            OpenStreet("VacationStreet");
-            Tap("Locket10");
+            FindThirdLocket(new JObject());
             StandIn.Player.Frames(60);
             Assert.True(MasterController.Instance.UnlockManager.IsLocketUnlocked(3));
             Assert.False(MasterController.Instance.UnlockManager.IsLocketUnlocked(1));
@@ -194,16 +199,7 @@ namespace Tests
         [Fact]
         public void ThreeLocketsUnlockLilSecretsStreet()
         {
-            BootToMap(new JObject
-            {
-                ["LilSecrets_Locket_One"] = 1,
-                ["LilSecrets_Locket_Two"] = 1,
-                ["LilSecrets_Locket_One_LocationID"] = 0,
-                ["LilSecrets_Locket_Two_LocationID"] = 5,
-                ["LilSecrets_Locket_Three_LocationID"] = 10,
-            });
-            OpenStreet("VacationStreet");
-            Tap("Locket10");
+            FindThirdLocket(new JObject { ["LilSecrets_Locket_One"] = 1, ["LilSecrets_Locket_Two"] = 1 });
             Assert.Equal("", TestSetup.Commands("frames 60", "click LocketSubmitButton", "frames 600"));
             Assert.True(MasterController.Instance.UnlockManager.LilSecretsStreetIsUnlocked);
             Assert.Equal(Scenes.LilSecretsStreet, MasterController.Instance.currentGame);
