@@ -74,11 +74,13 @@ namespace Tests
 
         // A figure for a door that walked onto the belt (through its entry) and was let pass is a
         // miss: the round does not count for the no-misses quest, whose text the end panel shows.
+        // The quest starts anew at the first tier, as a daily draw starts it.
         [Fact]
         public void HomewaresMissNoMissesQuest()
         {
             LaunchToMap(NewSave("{\"ints\": {\"TOS\": 1, \"TutorialStateVersioned\": 100, \"Starter_Pack_Shown\": 1, \"StoreSettings_Unlocked_Homewares\": 1, \"Q_QuestSlot_Requirement_1\": 1}," +
                 " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"Q_QuestSlot_ID_1\": \"Homewares-Homewares_NoMisses-0\", \"Q_QuestSlot_StartDate_1\": \"" + DateTime.Now.ToString("o") + "\"}}"));
+            QuestController.Instance.StartQuest(QuestController.Instance.GetQuestSlot(1), QuestController.Instance.GetQuestSlot(1).Quest);
             MasterController.Instance.LoadGame(Scenes.Homewares);
             PastHowTo();
             Player.Frames(240);
@@ -88,7 +90,7 @@ namespace Tests
                 Player.Frames(1);
             QuestSlot slot = QuestController.Instance.GetQuestSlot(1);
             Assert.Equal(ObjectiveType.Homewares_NoMisses, slot.Quest.ObjectiveType);
-            Assert.Contains(Texts.All(), t => t.text == "Finish 1 rounds with no misses in Homewares");
+            Assert.Contains(Texts.All(), t => t.text == "Finish 2 rounds with no misses in Homewares");
             Assert.Equal(0, (float)slot.Progress);
         }
 
