@@ -195,7 +195,10 @@ public class AudioController : MonoBehaviour
 
             if (!_isPaused && _currSource != null)
             {
-                _currSource.time = 0;
+                if (!matchTime)
+                {
+                    _currSource.time = 0;
+                }
                 _currSource.Play();
             }
 
