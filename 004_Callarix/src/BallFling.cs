@@ -89,6 +89,9 @@ public class BallFling : MonoBehaviour
 
 			if (InputHelper.GetTouches()[0].phase == TouchPhase.Began)
 			{
+				if (currentObralio == null)
+					return;
+
 				touchEnded = false;
 
                 // reset position for flinging
@@ -103,7 +106,7 @@ public class BallFling : MonoBehaviour
 				currentObralio.useGravity = false;
 
             }
-            if (InputHelper.GetTouches()[0].phase == TouchPhase.Moved)
+            if (InputHelper.GetTouches()[0].phase == TouchPhase.Moved || InputHelper.GetTouches()[0].phase == TouchPhase.Stationary)
 			{
 				if (touchEnded)
 					return;
@@ -127,7 +130,7 @@ public class BallFling : MonoBehaviour
 				}
             }
 
-            if (InputHelper.GetTouches()[0].phase == TouchPhase.Ended)
+            if (InputHelper.GetTouches()[0].phase == TouchPhase.Ended && !touchEnded)
 			{
 				TouchEnded();
 			}
