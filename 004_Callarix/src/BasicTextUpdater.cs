@@ -176,9 +176,14 @@ public class BasicTextUpdater : MonoBehaviour
             this.tmp = this.GetComponent<TextMeshProUGUI>();
         }
 
-        // Ignores the per-language useTextMesh override that UpdateTextP1 applies, so this can
-        // return the other renderer's rect for a language with its own setting.
-        if (forceEnglish || SwitchTextMeshToText.Instance.UseTextMeshPro())
+        // Applies the same per-language useTextMesh override that UpdateTextP1 applies.
+        UpdateLanaguage();
+        var useTextMesh = SwitchTextMeshToText.Instance.UseTextMeshPro();
+        if (hasLocalLanguageSetting)
+        {
+            useTextMesh = this.localLanguageSetting.useTextMesh;
+        }
+        if (forceEnglish || useTextMesh)
         {
 			return this.tmp.GetComponent<RectTransform>();
         }
@@ -401,9 +406,13 @@ public class BasicTextUpdater : MonoBehaviour
             case TextAlignmentOptions.TopLeft:
                 this.text.alignment = TextAnchor.UpperLeft;
                 break;
-            case TextAlignmentOptions.Center:
             case TextAlignmentOptions.Top:
+                this.text.alignment = TextAnchor.UpperCenter;
+                break;
             case TextAlignmentOptions.Bottom:
+                this.text.alignment = TextAnchor.LowerCenter;
+                break;
+            case TextAlignmentOptions.Center:
             case TextAlignmentOptions.Baseline:
 					this.text.alignment = TextAnchor.MiddleCenter;
 					break;
