@@ -89,6 +89,8 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 
 	private int selectedIndex;
 
+	private Coroutine lerpRoutine;
+
 	public bool Initialised { get; private set; }
 
 	private int SelectedIndex
@@ -106,7 +108,7 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 
 	public float SclaingModifier { get; set; }
 
-	public float Sensitivity { get; set; }
+	public float Sensitivity { get { return sensitivity; } set { sensitivity = value; } }
 
 	public string SelectedOption
 	{
@@ -234,7 +236,11 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 
 	private void LerpToItem(Item item, float time)
 	{
-		StartCoroutine(LerpToItemIE(item, time));
+		if (lerpRoutine != null)
+		{
+			StopCoroutine(lerpRoutine);
+		}
+		lerpRoutine = StartCoroutine(LerpToItemIE(item, time));
 	}
 
 	private IEnumerator LerpToItemIE(Item item, float time)
@@ -247,7 +253,16 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 			for (int i = 0; i < items.Count; i++)
 			{
 				RectTransform rect = items[i].rect;
-				rect.localPosition += new Vector3(0f, step);
+				Vector3 p = rect.localPosition + new Vector3(0f, step);
+				if (p.y > maxY + elementHeight / 2f)
+				{
+					p.y -= maxY - minY + elementHeight;
+				}
+				else if (p.y < minY - elementHeight / 2f)
+				{
+					p.y += maxY - minY + elementHeight;
+				}
+				rect.localPosition = p;
 				ScaleItem(i);
 			}
 			yield return null;
