@@ -344,6 +344,10 @@ public class BlindBoxPanel : Panel
                 {
                     yield return wait; //wait could make it faster on the first loop by like  tiny bit. oh well
                 }
+                else
+                {
+                    yield return null;
+                }
             }
 
             Debug.Log("Runs: " + runs);
