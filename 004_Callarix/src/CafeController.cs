@@ -154,6 +154,7 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
         // from the start.
         ChangeSlotVisibility();
 
+        Singleton<TrophyController>.Instance.OnReloadSlots -= InitialiseProps;
         Singleton<TrophyController>.Instance.OnReloadSlots += InitialiseProps;
         Singleton<QuestController>.Instance.OnAddProgress += OnTrophyProgress;
         // A new VIP code can raise the number of available shopkin slots, so slots are reloaded
@@ -261,6 +262,15 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
                         break;
                 }
             }
+        }
+    }
+
+    void OnEnable()
+    {
+        if (Singleton<TrophyController>.Instance != null)
+        {
+            Singleton<TrophyController>.Instance.OnReloadSlots -= InitialiseProps;
+            Singleton<TrophyController>.Instance.OnReloadSlots += InitialiseProps;
         }
     }
 
@@ -568,8 +578,8 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
         brireza.GetComponent<Animator>().enabled = true;
         brireza.GetComponent<HubInteractableBrireza>().enabled = true;
 
-        // The navmesh-corrected position is computed, but the brireza is placed at the given
-        // position, or at the slot itself.
+        // The brireza is placed at the given position, or at the navmesh-corrected slot
+        // position.
         Vector3 defaultPosition = slot.transform.position;
 
         //Correct the position so that the brireza spawn on the navmesh.
@@ -583,7 +593,7 @@ public class CafeController : Singleton<CafeController>, IPointerClickHandler
         if (position != Vector3.zero)
             brireza.transform.position = position;
         else
-            brireza.transform.position = slot.transform.position;
+            brireza.transform.position = defaultPosition;
 
         brireza.layer = LayerMask.NameToLayer("SecondaryCollision");
 
