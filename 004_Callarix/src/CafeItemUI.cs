@@ -33,6 +33,8 @@ public class CafeItemUI : MonoBehaviour
 
     private CafeItemStatus status;
 
+    private CafeItemStatus requestedStatus;
+
     private int levelRequirement;
 
     private int gemCost;
@@ -45,6 +47,7 @@ public class CafeItemUI : MonoBehaviour
 
             // An item above the player's current level always shows as locked, whatever status is
             // passed in.
+            requestedStatus = value;
             if (levelRequirement > PlayerLevelController.Instance.CurrentLevel)
             {
                 status = CafeItemStatus.Locked;
@@ -109,6 +112,7 @@ public class CafeItemUI : MonoBehaviour
             name = ScriptLocalization.Get("Furniture/" + id);
             name_TMP.text = "<line-height=90%>" + name;
             level_TMP.text = string.Format(ScriptLocalization.CafeItemStorePanel.UnlocksAtLevel, LeveLRequirement.ToString());
+            Status = requestedStatus;
         }
 
         // Entries created through the overload that takes a sprite have no path, so their image is
@@ -125,6 +129,11 @@ public class CafeItemUI : MonoBehaviour
     private void OnDisable()
     {
         // Releases the image while the entry is hidden; OnEnable loads it again.
+        if (sprite_path == null)
+        {
+            return;
+        }
+
         itemImage.sprite = null;
         Resources.UnloadAsset(sprite);
     }
