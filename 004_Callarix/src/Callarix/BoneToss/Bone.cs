@@ -23,7 +23,7 @@ namespace Callarix.BoneToss
 			{
 				BoneTossController.Instance.BoneCaught(gameObject);
 			}
-			else
+			else if (!hasHitFloor)
 			{
 				hasHitFloor = true;
 				BoneTossController.Instance.RemoveActiveBone(gameObject, false);
