@@ -56,12 +56,14 @@ namespace Callarix.BoneToss
 			resetTweens = true;
 
 			// shorten the platform move time each time until it reaches its limit
-			if (platformMoveTime > platformMoveTimeMinimum - platformMoveTimeIncrementer)
-				platformMoveTime -= platformMoveTimeIncrementer;
+			if (platformMoveTime > platformMoveTimeMinimum)
+				platformMoveTime = Mathf.Max(platformMoveTime - platformMoveTimeIncrementer, platformMoveTimeMinimum);
 		}
 
 		[SerializeField]
 		private GameObject particleEffect;
+
+		private Coroutine boneDisableRoutine = null;
 
 		private bool resetTweens = false;
 		private bool successfulThrow = false;
@@ -156,7 +158,9 @@ namespace Callarix.BoneToss
 		{
 			particleEffect.SetActive(true);
 
-			StartCoroutine(BoneDisable());
+			if (boneDisableRoutine != null)
+				StopCoroutine(boneDisableRoutine);
+			boneDisableRoutine = StartCoroutine(BoneDisable());
 
 			score += scoreIncrementer;
 
