@@ -46,7 +46,7 @@ namespace Callarix.BumperCars
             else
             {
                 // Rotate towards next position
-                float dist = Vector3.Distance(transform.position, targetPosition);
+                float dist = Vector3.Distance(transform.position, new Vector3(targetPosition.x, transform.position.y, targetPosition.z));
                 // Within one unit of the point counts as arrived; without this the car would
                 // circle the point until the timer expired.
                 if (dist < 1f)
