@@ -24,6 +24,14 @@ namespace Callarix.BumperCars
             carMovement.OnThisBalloonPopped += BalloonUp;
         }
 
+        private void OnDestroy()
+        {
+            if (carMovement != null)
+            {
+                carMovement.OnThisBalloonPopped -= BalloonUp;
+            }
+        }
+
         private void FixedUpdate()
         {
             MoveTowardsTarget();
