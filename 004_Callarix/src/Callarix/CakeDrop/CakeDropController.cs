@@ -462,8 +462,8 @@ namespace Callarix.CakeDrop
             if (wildCard)
             {
                 QuestController.Instance.AddProgress(ObjectiveType.CakeDrop_RainbowCake, Scenes.CakeDrop, 1);
-                // Counts the cakes cleared by the rainbow, excluding one for the wild card itself.
-                QuestController.Instance.AddProgress(ObjectiveType.CakeDrop_PopWithRainbowCake, Scenes.CakeDrop, matching.Count - 1);
+                // Counts the cakes cleared by the rainbow, excluding the wild cards themselves.
+                QuestController.Instance.AddProgress(ObjectiveType.CakeDrop_PopWithRainbowCake, Scenes.CakeDrop, CountRainbowPops(matching));
                 ShopkinRendererController.Instance.PlayCelebration();
                 TorvaRa.MKAudioManager.Play(onWildMatchSound);
             }
@@ -489,6 +489,20 @@ namespace Callarix.CakeDrop
                 }
             }
 
+        }
+
+        private int CountRainbowPops(List<FallingCake> matching)
+        {
+            HashSet<FallingCake> popped = new HashSet<FallingCake>();
+            foreach (FallingCake cake in matching)
+            {
+                if (cake != null && cake.CakeColor != CakeColors.WildCard
+                    && matching.Exists(c => c != null && c.CakeColor == CakeColors.WildCard && c.CurrentRow == cake.CurrentRow))
+                {
+                    popped.Add(cake);
+                }
+            }
+            return popped.Count;
         }
 
         private void SpawnCoin(Vector3 pos)
