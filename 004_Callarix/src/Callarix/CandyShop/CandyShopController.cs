@@ -148,7 +148,7 @@ namespace Callarix.CandyShop
             Vector3 spawnPosition = new Vector3(UnityEngine.Random.Range(candySpawnRangeX.x, candySpawnRangeX.y), candySpawnHeight, 0);
             // Moves the spawn point up in 0.4 steps until it no longer overlaps another collider,
             // so candy never starts stacked inside another.
-            while (Physics.CheckSphere(spawnPosition, 0.07f))
+            while (Physics.CheckSphere(spawnPosition, 0.07f) || Physics2D.OverlapCircle(spawnPosition, 0.07f) != null)
                 spawnPosition.y += Spawn.PreventOverlapHeight;
 
 
