@@ -402,11 +402,11 @@ namespace Callarix.CandyShop
             // jumble list
             for (int i = 0; i < linearDrags.Length * 2; i++)
             {
-                int index1 = UnityEngine.Random.Range(0, linearDragGroups.Length);
-                int index2 = UnityEngine.Random.Range(0, linearDragGroups.Length);
-                float oldDrag = linearDragGroups[index1];
-                linearDragGroups[index1] = linearDragGroups[index2];
-                linearDragGroups[index2] = oldDrag;
+                int index1 = UnityEngine.Random.Range(0, linearDrags.Length);
+                int index2 = UnityEngine.Random.Range(0, linearDrags.Length);
+                float oldDrag = linearDrags[index1];
+                linearDrags[index1] = linearDrags[index2];
+                linearDrags[index2] = oldDrag;
             }
 
             int dragIndex = 0;
