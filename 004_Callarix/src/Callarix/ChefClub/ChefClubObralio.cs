@@ -123,7 +123,7 @@ namespace Callarix.ChefClub
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(targetRotation), turnSpeed * Time.deltaTime);
             }
 
-            if (!stationary && ChefClubController.Instance.IsGameRunning)
+            if (!stationary && !jumping && ChefClubController.Instance.IsGameRunning)
             {
                 CheckWalk();
             }
