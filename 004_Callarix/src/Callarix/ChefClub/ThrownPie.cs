@@ -88,6 +88,12 @@ namespace Callarix.ChefClub
                 }
             }
 
+            // The exact factor that lands the arc on the target height, outside the searched range.
+            if (time > 0.0f)
+            {
+                difPercent = 2.0f / time;
+            }
+
             yVel = (time * gravity) - (difPercent * heightReq);
             fallTime = yVel / 2.0f;
 
