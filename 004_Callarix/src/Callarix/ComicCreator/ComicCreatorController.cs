@@ -495,6 +495,7 @@ namespace Callarix.ComicCreator
 				takingPicture = true;
 				// Short delay before capture so that ClearSelectedSticker's deselection can take
 				// effect first.
+				StickerPicker.Instance.ClearSelectedSticker ();
 				Invoke ("CompleteSaveImage", .2f);
 			}
 		}
@@ -593,6 +594,10 @@ namespace Callarix.ComicCreator
 				string name = System.DateTime.Now.ToLocalTime().ToString("yyyyMMddhhmmss");
 				Debug.Log("Saving with date " + name);
 				MediaStoreImageMedia.CallStatic<string>("insertImage", contentResolver, path, name, name);
+				MediaStoreImageMedia.Dispose();
+				contentResolver.Dispose();
+				jo.Dispose();
+				jc.Dispose();
 				Debug.Log("Saving complete calling " + callback_function_name);
 				// The callback runs synchronously here; the object and method name parameters are
 				// only logged.
