@@ -25,10 +25,11 @@ namespace Callarix.ComicCreator
 		}
 
 		/// <summary>
-		/// Season and rarity lists always rebuild, since currentListType is left unchanged.
+		/// Season and rarity lists always rebuild, and clear currentListType so the next team or pack request rebuilds.
 		/// </summary>
 		public void FillListForSeason (int season)
 		{
+			currentListType = null;
 			obralioPopulator.FillListForSeason (season);
 			listItemCount.gameObject.SetActive (true);
 			listTitle.fontSharedMaterial = teamNameTitleMaterial;
@@ -36,6 +37,7 @@ namespace Callarix.ComicCreator
 
 		public void FillListForRarity (string rarity)
 		{
+			currentListType = null;
 			obralioPopulator.FillListForRarity (rarity);
 			listItemCount.gameObject.SetActive (true);
 			listTitle.fontSharedMaterial = teamNameTitleMaterial;
