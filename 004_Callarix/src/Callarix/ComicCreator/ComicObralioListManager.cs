@@ -20,6 +20,7 @@ namespace Callarix.ComicCreator
 			LayoutElement layoutElement = obralioItemPrefab.GetComponent<LayoutElement>();
 			gridLayout.cellSize = new Vector2(layoutElement.preferredWidth, layoutElement.preferredHeight);
 			
+			StopAllCoroutines();
 			StartCoroutine(FillListTeamIE(team));
 		}
 
@@ -36,11 +37,13 @@ namespace Callarix.ComicCreator
 				GetComponent<GridLayoutGroup>().cellSize = Vector2.one * 245;
 			}
 
+			StopAllCoroutines();
 			StartCoroutine(FillListRarityIE(rarity));
 		}
 		
 		public void FillListForSeason(int season)
 		{		
+			StopAllCoroutines();
 			StartCoroutine(FillListSeasonIE(season));
 		}
 
