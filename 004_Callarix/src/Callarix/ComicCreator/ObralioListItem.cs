@@ -99,7 +99,7 @@ namespace Callarix.ComicCreator
             if (isLocked)
             {
                 // Dims a locked picture to 78% grey.
-                image.color = Color.white * 0.78f;
+                image.color = new Color(0.78f, 0.78f, 0.78f, 1f);
                 lockIcon.gameObject.SetActive(true);
 
                 // Until the comic game has been played once, locked items ignore every touch.
@@ -120,7 +120,7 @@ namespace Callarix.ComicCreator
                                         .GetUnlockCountForShopkin(obralio);
 
             isLocked    = count == 0;
-            image.color = Color.white * (!isLocked ? 1 : 0.78f);
+            image.color = isLocked ? new Color(0.78f, 0.78f, 0.78f, 1f) : Color.white;
             lockIcon.gameObject.SetActive(isLocked);
         }
     }
