@@ -34,8 +34,7 @@ namespace Callarix.ComicCreator
             if (!emoteStickers.ContainsKey(path))
             {
                 var tex = Resources.Load<Texture2D>(path);
-                // A failed load is not cached, so the dictionary lookup below throws for that
-                // path.
+                // A failed load is not cached, so that path is tried again on the next call.
                 if (tex != null)
                 {
                     emoteStickers.Add(path, tex);
@@ -46,7 +45,7 @@ namespace Callarix.ComicCreator
                 }
             }
 
-            listItem.SetImage(emoteStickers[path]);
+            listItem.SetImage(emoteStickers.TryGetValue(path, out var emoteTex) ? emoteTex : null);
         }
 
         public void ApplyObralioListImage(string          path,
@@ -71,7 +70,7 @@ namespace Callarix.ComicCreator
                 }
             }
 
-            sticker.SetImage(callaRixtickers[path]);
+            sticker.SetImage(callaRixtickers.TryGetValue(path, out var listTex) ? listTex : null);
         }
 
         public void ApplyCallaRixticker(string path, CallaRixticker sticker)
@@ -90,7 +89,7 @@ namespace Callarix.ComicCreator
                 }
             }
 
-            sticker.SetImage(callaRixtickers[path]);
+            sticker.SetImage(callaRixtickers.TryGetValue(path, out var stickerTex) ? stickerTex : null);
         }
 
         private void OnDestroy()
