@@ -8,6 +8,7 @@ namespace Callarix.CupcakeShop
 	
         float timer;
 		bool started;
+		bool finishing;
 
 		public float timeUntilAuto = 5.0f;
 
@@ -81,6 +82,10 @@ namespace Callarix.CupcakeShop
 
 		IEnumerator Finish()
 		{
+			if (finishing)
+				yield break;
+			finishing = true;
+
 			rootAnimator.enabled = false;
 
 			iTween.ScaleTo(this.gameObject, Vector3.zero, 0.4f);
