@@ -20,6 +20,10 @@ namespace Callarix.CupcakeShop {
 		protected override void OnMouseDown() {
 			base.OnMouseDown();
 
+			if(MasterController.Instance.GamePaused) {
+				return;
+			}
+
 			animator.speed = 0f;
 			animator.enabled = true;
 			animator.SetTrigger("Use");
