@@ -100,6 +100,8 @@ namespace Callarix.CupcakeShop
 
         private bool canAnimate = false;
 
+        private bool frostingStopped = false;
+
         private bool hasStartedAnimation = false;
 
         private Transform topingsTrans;
@@ -126,6 +128,7 @@ namespace Callarix.CupcakeShop
         public void SetState(CupcakeState newState)
         {
             currentState = newState;
+            frostingStopped = false;
         }
 
         public void OnObjectClicked()
@@ -146,6 +149,7 @@ namespace Callarix.CupcakeShop
         public void StopFrosting()
         {
             canAnimate = false;
+            frostingStopped = true;
             StartCoroutine(StopAnimation());
         }
         
@@ -159,7 +163,7 @@ namespace Callarix.CupcakeShop
 
         public void Update()
         {
-            if (currentState == CupcakeState.FROST_CAKE || currentState == CupcakeState.ADD_TOPPINGS)
+            if (!frostingStopped && (currentState == CupcakeState.FROST_CAKE || currentState == CupcakeState.ADD_TOPPINGS))
             {
                 canAnimate = true;
             }
