@@ -62,7 +62,10 @@ namespace Callarix.CupcakeShop
 
             inNoDragZone = false;
             state.IngredientReleased();
-            audioSource.Pause();
+            if (!complete)
+            {
+                audioSource.Pause();
+            }
             
         }
 
