@@ -43,7 +43,8 @@ namespace Callarix.CupcakeShop
 				timeLeft -= Time.deltaTime;
 				if( timeLeft <= 0 )
 				{
-					animator.speed = 0;
+					if( animator != null )
+						animator.speed = 0;
 					timeLeft = 0;
 				}
 			}
