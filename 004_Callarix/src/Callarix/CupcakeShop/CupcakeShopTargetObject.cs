@@ -36,7 +36,7 @@ namespace Callarix.CupcakeShop
 			}
 		}
 		
-		private void Update()
+		protected virtual void Update()
 		{
 			if( timeLeft > 0 )
 			{

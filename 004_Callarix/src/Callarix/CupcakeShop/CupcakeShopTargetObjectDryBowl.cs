@@ -14,8 +14,9 @@ namespace Callarix.CupcakeShop
 		
 		private float settleTime = 1;
 		
-		private void Update()
+		protected override void Update()
 		{
+			base.Update();
 			if (settling)
 			{
 				if (settleTime > 0)
