@@ -214,11 +214,12 @@ namespace Callarix.DanceParty {
             }
 
             // Misses are removed after the loop, since removing while iterating beats would throw.
-            // The missed note's GameObject is not destroyed here.
+            // The missed note's GameObject is destroyed here as well.
             foreach (Beat beat in destroyBeats)
             {
                 OnBeatMiss(beat, beat.Track);
                 beats.Remove(beat);
+                Destroy(beat.gameObject);
             }
         }
 
@@ -243,8 +244,12 @@ namespace Callarix.DanceParty {
                 Singleton<QuestController>.Instance.AddProgress(ObjectiveType.DanceParty_NoMiss, Scenes.DanceParty, 1);
             }
 
-            // bestStreak is updated only when a streak breaks, so a streak still running at the
-            // end does not count here.
+            // bestStreak is updated when a streak breaks, so a streak still running at the
+            // end is folded in here.
+            if (perfectStreak > bestStreak)
+            {
+                bestStreak = perfectStreak;
+            }
             Singleton<QuestController>.Instance.AddProgress(ObjectiveType.DanceParty_PerfectInARow, Scenes.DanceParty, bestStreak);
         }
 
@@ -332,6 +337,12 @@ namespace Callarix.DanceParty {
         protected void OnBeatMiss(Beat beat, BeatTrack track)
         {
             notesMissed++;
+            allGreatOrPerfect = false;
+            if (perfectStreak > bestStreak)
+            {
+                bestStreak = perfectStreak;
+            }
+            perfectStreak = 0;
             danceAnimator.SetTrigger("Stumble");
             comboCounter = 0;
             score -= missPenalty;
