@@ -31,8 +31,8 @@ namespace Callarix{
         void Start(){
             animator = GetComponent<Animator>();
             agent = GetComponent<NavMeshAgent>();
-            // With no goals, currentGoal stays null until the controller sets one, and Update
-            // would throw before then.
+            // With no goals, currentGoal stays null until the controller sets one, and SetPath
+            // would index an empty array.
             if (goals.Length > 0)
             {
                 SetPath();
@@ -51,12 +51,17 @@ namespace Callarix{
         void Update(){
             // 2.1 is the arrival radius; the next goal is set while still in range, which also
             // retriggers the Run animation.
+            if(currentGoal == null){
+                return;
+            }
             if(Vector3.Distance(currentGoal.position, transform.position) < 2.1f){
                 animator.SetTrigger("DestinationReached");
                 if(goalIndex >= goals.Length){
                     goalIndex = 0;
                 }
-                SetPath();
+                if(goals.Length > 0){
+                    SetPath();
+                }
             }
         }
 
