@@ -18,7 +18,7 @@ namespace Callarix.FashionBoutique
 
 		void Awake()
 		{
-			_child = GetComponentInChildren<Transform>().gameObject;
+			_child = this.transform.GetChild(0).gameObject;
 		}
 
 		public void ShowHide( bool willShow, float time )
@@ -26,6 +26,7 @@ namespace Callarix.FashionBoutique
 			_child.active = true;
 
 			Vector3 newPos = this.transform.position;
+			newPos.y = willShow ? TARGET_HEIGHT : TARGET_ORIGIN;
 			
 			Action showHideAnonFunction = null;
 			
