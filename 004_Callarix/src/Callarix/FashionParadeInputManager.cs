@@ -73,6 +73,7 @@ namespace Callarix
                 _endPressPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                 _currentSwipe = new Vector2(_endPressPosition.x - _startPressPosition.x, _endPressPosition.y - _startPressPosition.y);
                 _currentSwipe.Normalize();
+                if (_currentSwipe == Vector2.zero) return;
                 // Atan2 of the flipped y gives screen-up as -90 and down as 90; rounding to a
                 // multiple of 90 snaps to 0, ±90 or ±180. A swipe of (0.7, 0.71) gives about
                 // -45.3, which rounds to -90.
@@ -107,6 +108,7 @@ namespace Callarix
                     _endPressPosition = new Vector2(touch.position.x, touch.position.y);
                     _currentSwipe = new Vector2(_endPressPosition.x - _startPressPosition.x, _endPressPosition.y - _startPressPosition.y);
                     _currentSwipe.Normalize();
+                    if (_currentSwipe == Vector2.zero) continue;
                     var angle = Mathf.Round((Mathf.Atan2(-_currentSwipe.y, _currentSwipe.x) * Mathf.Rad2Deg) / 90) * 90;
                     player.MovePlayer(angle);
                 }
