@@ -72,9 +72,11 @@ namespace Callarix{
                     
                     if (viewPos.z < 0)
                     {
-                        // Points behind the camera project mirrored; flipping the sign points the
-                        // bubble toward the correct side.
-                        viewPos *= -1;
+                        // Points behind the camera project mirrored; reflecting about the viewport
+                        // centre points the bubble toward the correct side.
+                        viewPos.x = 1f - viewPos.x;
+                        viewPos.y = 1f - viewPos.y;
+                        viewPos.z *= -1;
                     }
 
                     Vector2 worldPos;
