@@ -113,6 +113,7 @@ namespace Callarix.HomeWares
         int _obralioLayer;
 
         [Header("Sound Effects")]
+        [SerializeField]
         AudioClip _wrongDoorSfx;
         [SerializeField]
         AudioClip _rightDoorSfx;
@@ -806,7 +807,10 @@ namespace Callarix.HomeWares
         private void ReturnObralioToPool(Obralio obralio)
         {
             obralio.gameObject.SetActive(false);
-            _obralioList.Add(obralio);
+            if (!obralio.IsCoin)
+            {
+                _obralioList.Add(obralio);
+            }
         }
 
         /// <summary>
