@@ -671,7 +671,8 @@ namespace Callarix.HomeWares
 		void ReturnShopkinToPool(Obralio shopkin)
 		{
 			shopkin.gameObject.SetActive (false);
-			_shopkinList.Add (shopkin);
+			if (shopkin != _shopkinCoin)
+				_shopkinList.Add (shopkin);
 		}
 
 		public void OnLeaveDoor(ExitDoor exit, Obralio shopkin)
