@@ -40,6 +40,7 @@ namespace Callarix.HomeWares
         public Obralio obralio;
 
         bool _hasBeenGrabbed;
+        bool _coinCollected;
 
         [Header("Sound Effects")]
         AudioSource _sfxSource;
@@ -76,6 +77,12 @@ namespace Callarix.HomeWares
         /// Must run after the Obralio's visual object is assigned, since the animator lookups use
         /// it. Drag stays disabled until spawning enables it.
         /// </summary>
+        void OnEnable()
+        {
+            // A coin shown again can be collected again.
+            _coinCollected = false;
+        }
+
         public void Init()
         {
             _state = State.NotSelected;
@@ -96,6 +103,7 @@ namespace Callarix.HomeWares
             _riseAnimator = obralio.riserObject.GetComponent<Animator>();
 
             isDragEnabled = false;
+            _coinCollected = false;
         }
 
         [SerializeField]
@@ -110,6 +118,11 @@ namespace Callarix.HomeWares
             // CHECK IF COIN
             if (obralio.IsCoin && !Singleton<MasterController>.Instance.GamePaused)
             {
+                if (_coinCollected)
+                {
+                    return;
+                }
+                _coinCollected = true;
                 Singleton<GameController>.Instance.IncreaseCoins(1, string.Empty);
                 obralio.CoinDissapear();
 
