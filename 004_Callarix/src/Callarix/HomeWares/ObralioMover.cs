@@ -241,7 +241,7 @@ namespace Callarix.HomeWares
 				facing.z *= -1;
 			}
 			// If moving away in x, flip
-			if (Mathf.Sign(facing.x) == Mathf.Sign(end.x - start.x))
+			if (Mathf.Sign(facing.x) != Mathf.Sign(end.x - start.x))
 			{
 				facing.x *= -1;
 			}
@@ -508,9 +508,9 @@ namespace Callarix.HomeWares
 			}
 
 
-			// This starts at MaxValue and only a larger distance replaces it, so the straight
-			// direction is kept and the wait branch below is never taken.
-			float longestNoObstableDistance = float.MaxValue;
+			// Keeps the direction with the longest free distance; if none reaches the walk stop
+			// distance the wait branch below is taken.
+			float longestNoObstableDistance = 0f;
 			bool done = false;
 			for (int raycastIdx = 0; !done && raycastIdx < ObralioMovement.MaxSearchRaycasts; raycastIdx++)
 			{
@@ -523,15 +523,15 @@ namespace Callarix.HomeWares
 				RaycastHit hit;
 				RaycastController.Instance.RegisterRaycast();
 				bool isHit = Physics.Raycast(start, offsetDir, out hit, ObralioMovement.RaycastDist, _obralioLayer);
+				float distance = isHit ? hit.distance : ObralioMovement.RaycastDist;
 				if (!isHit)
 				{
 					done = true;
-					float distance = Vector3.Distance(start, hit.point);
-					if (distance > longestNoObstableDistance)
-					{
-						direction = offsetDir;
-						longestNoObstableDistance = distance;
-					}
+				}
+				if (distance > longestNoObstableDistance)
+				{
+					direction = offsetDir;
+					longestNoObstableDistance = distance;
 				}
 			}
 
@@ -550,7 +550,7 @@ namespace Callarix.HomeWares
 			float lookAhead = UnityEngine.Random.Range(ObralioMovement.MinLookAhead, ObralioMovement.MaxLookAhead);
 
 			Vector3 finalEnd = transform.position + direction * lookAhead;
-			// Only the end point is clamped to the x range; anchors can fall outside it.
+			// The end point is clamped to the x range here; anchors are pulled back further down.
 			finalEnd.x = Mathf.Clamp(finalEnd.x, objectXMin, objectXMax);
 
 			Vector3 facing = transform.rotation * Vector3.forward;
@@ -564,7 +564,7 @@ namespace Callarix.HomeWares
 			{
 				float oXWidth = Mathf.Abs(anchor.x - start.x);
 				float percent = (oXWidth - xExceeded) / oXWidth;
-				Vector3.Lerp(start, anchor, percent);
+				anchor = Vector3.Lerp(start, anchor, percent);
 			}
 
 			// Mirrors facing in z so the second control sits on the opposite side of the end
@@ -578,7 +578,7 @@ namespace Callarix.HomeWares
 			{
 				float oXWidth2 = Mathf.Abs(anchor2.x - finalEnd.x);
 				float percent2 = (oXWidth2 - xExceeded2) / oXWidth2;
-				Vector3.Lerp(finalEnd, anchor2, percent2);
+				anchor2 = Vector3.Lerp(finalEnd, anchor2, percent2);
 			}
 			return new Vector3[] { start, anchor2, anchor, finalEnd };
 		}
