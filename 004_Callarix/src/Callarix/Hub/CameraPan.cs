@@ -209,6 +209,11 @@ namespace Callarix.Hub
             }
 
             var target = GetShopForGame(game);
+            if (target == null)
+            {
+                return;
+            }
+
             // The follow target is moved too, otherwise Update would pull the camera back toward
             // its old position after the tween.
             followObject.transform.position = new Vector3(target.position.x, transform.position.y, transform.position.z);
