@@ -43,6 +43,7 @@ namespace Callarix.Hub
                 // Resetting to -5 means the next automatic Interact comes ten seconds later, and
                 // by then coinName is empty, so that call returns early.
                 timeAlive = -5f;
+                canTouch = true;
                 Interact();
             }
         }
@@ -75,6 +76,8 @@ namespace Callarix.Hub
         {
             if (canTouch)
                 Debug.Log("Coin: " + coinName);
+            else
+                return;
             
             if (coinName == string.Empty)
                 return;
