@@ -373,7 +373,11 @@ namespace Callarix.Hub
             }
             else if (MKPlayerPrefs.HasKey(HUB_COIN_WALK))
             {
-                DateTime outTime = System.DateTime.Parse(MKPlayerPrefs.GetString(HUB_COIN_WALK, string.Empty));
+                DateTime outTime;
+                if (!System.DateTime.TryParse(MKPlayerPrefs.GetString(HUB_COIN_WALK, string.Empty), out outTime))
+                {
+                    outTime = DateTime.MinValue;
+                }
                 double diff = System.DateTime.Now.Subtract(outTime).TotalMinutes;
                 if (coinWalkCount >= coinWalkMax)
                 {
@@ -401,6 +405,7 @@ namespace Callarix.Hub
             for (int i = 0; i < totalShopkinCount; i++)
             {
                 GameObject prefab = null;
+                bool questMissing = false;
                 while (prefab == null)
                 {
                     if (callarixList.Count == 0 || callarixPosList.Count == 0)
@@ -413,7 +418,7 @@ namespace Callarix.Hub
                         prefab = shopkinCoin;
 
                     }
-                    else if (quests.Length > 0 && (i - coinsSpawnedWalk) < quests.Length
+                    else if (!questMissing && quests.Length > 0 && (i - coinsSpawnedWalk) < quests.Length
                         && game != Scenes.LilSecretsStreet)
                     {
                     string character = Regex.Replace(quests[(i - coinsSpawnedWalk)].QuestGiver.ToString(), " ", string.Empty);
@@ -424,7 +429,7 @@ namespace Callarix.Hub
                                 prefab = Resources.Load("HubCallarix/QuestGiverCallarix/" + name) as GameObject;
                                 if (prefab == null)
                                 {
-                                    --i;
+                                    questMissing = true;
                                     break;
                                 }
                                 callarixListPriority.Remove(name);
@@ -506,6 +511,11 @@ namespace Callarix.Hub
             bool validProp = false;
 
             if(props.Length == 0)
+            {
+                return;
+            }
+
+            if (Array.TrueForAll(props, p => p.HasCoin() || p.GetType() != typeof(HubInteractableProp)))
             {
                 return;
             }
