@@ -75,10 +75,12 @@ namespace Callarix.Hub
             easterTarget = easterMoon.position.y;
             halloweenMoon.gameObject.SetActive(false);
             christmasMoon.gameObject.SetActive(false);
+            easterMoon.gameObject.SetActive(false);
             // Shifts each moon down by its own height plus 40, leaving it at y = -40. For example,
             // a moon at y 25 moves by -65.
             halloweenMoon.position += new Vector3(0, -halloweenTarget - 40);
             christmasMoon.position += new Vector3(0, -christmasTarget - 40);
+            easterMoon.position += new Vector3(0, -easterTarget - 40);
 
             PanelManager.Instance.ReloadAllPanels();
             PanelManager.Instance.ShowPanel<HUDPanel>();
@@ -221,12 +223,11 @@ namespace Callarix.Hub
                             {
                                 Debug.Log("HubCallarix/QuestGiverCallarix/" + name);
                                 shopkinObject = Resources.Load<GameObject>("HubCallarix/QuestGiverCallarix/" + name);
-                                Debug.Log(shopkinObject.name);
                                 if (shopkinObject == null)
                                 {
-                                    i--;
                                     break;
                                 }
+                                Debug.Log(shopkinObject.name);
                                 // Removing the name from both pools keeps this character from also
                                 // spawning as a priority or regular shopkin.
                                 priorityCallarix.Remove(name);
@@ -240,7 +241,8 @@ namespace Callarix.Hub
                             }
                         }
                     }
-                    else if (priorityCallarix.Count > 0)
+                    // A quest giver with no prefab leaves the spot to a priority or regular shopkin.
+                    if (shopkinObject == null && priorityCallarix.Count > 0)
                     {
                         // add priority shopkin into scene
                         string pw = priorityCallarix[UnityEngine.Random.Range(0, priorityCallarix.Count)];
@@ -248,7 +250,7 @@ namespace Callarix.Hub
                         priorityCallarix.Remove(pw);
                         callarix.Remove(pw);
                     }
-                    else
+                    else if (shopkinObject == null)
                     {
                         // add regular shopkin into scene
                         string sw = callarix[UnityEngine.Random.Range(0, callarix.Count)];
