@@ -51,7 +51,9 @@ namespace Callarix.Hub {
             // While interacting, the cafe object is used once the agent is within 2 units. The
             // autoAction flag stops it from being used again each frame.
             if (navAgent != null && navAgent.enabled) {
-                if (interacting) {
+                if (interacting && interactObject == null) {
+                    // A tap routine is running; it starts wandering again itself when done.
+                } else if (interacting) {
                     if (navAgent.remainingDistance < 2 && !autoAction) {
                         navAgent.ResetPath();
                         UseCafeObject();
@@ -91,6 +93,8 @@ namespace Callarix.Hub {
                 return; //Fixes weird spam bug by adding one extra check. Without this interaction stacks?
             }
             interacting = true;
+            idling = false;
+            interactObject = null;
             StartCoroutine(InteractRoutine());
         }
 
