@@ -63,16 +63,13 @@ namespace Callarix.Hub
             openSequence.Append(lockedSpriteGO.transform.DOScale(0, 0.2f));
             openSequence.OnComplete(() =>
             {
+                lockedSpriteGO.SetActive(false);
                 OverworldCameraRayCaster.Instance.PanToStreetAndOpen(Street);
             });
             openSequence.Play();
 
 
             unlockParticleGO.SetActive(true);
-
-            // This runs straight away, before the sequence plays, so the scale tweens act on an
-            // inactive object.
-            lockedSpriteGO.SetActive(false);
         }
     }
 }
