@@ -8,6 +8,8 @@ namespace Callarix.Hub
         [SerializeField]
         private int locketLocationID;
 
+        private bool isInteracting;
+
         private void Start()
         {
             // Hidden when its location is unused, already unlocked, or during the tutorial.
@@ -22,6 +24,12 @@ namespace Callarix.Hub
 
         public override void Interact()
         {
+            if (isInteracting)
+            {
+                return;
+            }
+            isInteracting = true;
+
             base.Interact();
 
             // Unlocked before the animation, so the reward is kept even if the sequence is cut
