@@ -98,7 +98,7 @@ namespace Callarix.MatchThree
 
         public void OnMouseDown()
         {            
-            if (!MatchThreeController.Instance.IsGameRunning)
+            if (Destroyed || !MatchThreeController.Instance.IsGameRunning)
                 return;
 
             clicked = true;
@@ -146,6 +146,7 @@ namespace Callarix.MatchThree
         {
             // Selects only when the press never became a swipe.
             if (clicked) {
+                clicked = false;
                 MatchThreeController.Instance.SelectItem(this);
             }            
         }
@@ -159,9 +160,10 @@ namespace Callarix.MatchThree
                 animator = GetComponent<Animator>();
 
             animator.SetTrigger("matched");
-            Destroy(this.gameObject);
 
             yield return new WaitForSeconds(animTime);
+
+            Destroy(this.gameObject);
         }
 
         public void Update()
