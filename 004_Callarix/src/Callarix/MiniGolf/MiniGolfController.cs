@@ -98,9 +98,9 @@ namespace Callarix.MiniGolf
             Singleton<QuestController>.Instance.AddProgressCurrentGame(ObjectiveType.MiniGolf_ScorePointsSingle, score);
             Singleton<QuestController>.Instance.AddProgressCurrentGame(ObjectiveType.MiniGolf_ScorePointsCumulative, score);
 
-            // 25 equals scorePerHole 5 times the default 6 holes (2+2+2), so this credits
-            // finishing every hole only with those defaults.
-            if (score == 25)
+            // Each sunk hole adds scorePerHole, so this credits finishing every hole of the
+            // course.
+            if (score == scorePerHole * (easyLevelsTotal + mediumLevelsTotal + hardLevelsTotal))
                 Singleton<QuestController>.Instance.AddProgressCurrentGame(ObjectiveType.MiniGolf_FinishedHoles, 1);
 
             OnGameOver();
