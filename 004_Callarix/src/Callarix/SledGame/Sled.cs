@@ -439,7 +439,7 @@ namespace Callarix.SledGame
 			{
 				this.StartStopping();
 			}
-			else if (col.name == "SkiRockTop" && !grounded && snowBallTimeLeft == 0)
+			else if (col.name == "SkiRockTop" && !grounded && snowBallTimeLeft <= 0)
 			{
 				Jump();
 			}
