@@ -42,9 +42,8 @@ namespace Callarix.SledGame
 
             foreach (var point in (groundCollider).points)
             {
-                // A point must be both further left and higher than the current pick, so the
-                // result depends on point order and is not a true leftmost-top search.
-                if (point.x < farLeftTop.x && point.y > farLeftTop.y)
+                // Picks the leftmost point; among points at the same x, the highest one wins.
+                if (point.x < farLeftTop.x || (point.x == farLeftTop.x && point.y > farLeftTop.y))
                 {
                     farLeftTop = point;
                 }
