@@ -123,6 +123,7 @@ namespace Callarix.SmallMart
 		{
 			// Stops a previous jump-in or jump-off coroutine before the pooled object is reused.
 			StopAllCoroutines();
+			_isDisappointed = false;
 
 			rigidbody = GetComponent<Rigidbody>();
 			this.disposeMe = false;
@@ -173,6 +174,7 @@ namespace Callarix.SmallMart
 				// snapping to the target.
 				if (IsThrown)
 				{
+					initialized = true;
 					yield break;
 				}
 
