@@ -56,14 +56,14 @@ namespace Callarix.StationeryShop
 		}
 
 		/// <summary>
-		/// Removing the iTween component and stopping coroutines keeps a pending DestroyRoutine
+		/// Stopping the iTween animations and coroutines keeps a pending DestroyRoutine
 		/// from deactivating the sticker after it has been revived.
 		/// </summary>
 		public void SetAlive()
 		{
 			dead = false;
 			SetValid(true);
-			Destroy (GetComponent<iTween>());
+			iTween.Stop (gameObject);
 			StopAllCoroutines();
 		}
 		
