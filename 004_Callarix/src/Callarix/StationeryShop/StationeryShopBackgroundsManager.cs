@@ -160,6 +160,7 @@ namespace Callarix.StationeryShop
 			Button button2 = listItem.GetComponent<Button>();
 			backgroundImage.texture = cameraRollPicker.loadedImage;
 
+			button2.onClick.RemoveAllListeners();
 			button2.onClick.AddListener(() => SetBackground(backgroundImage.texture));
 
 			// Kept, so that later loads update this same entry instead of creating new ones.
