@@ -134,6 +134,7 @@ namespace Callarix.StationeryShop
 			Button button2 = listItem.GetComponent<Button>();
 			backgroundImage.texture = cameraRollPicker.loadedImage;
 
+			button2.onClick.RemoveAllListeners();
 			button2.onClick.AddListener(() => OnBackgroundClick(backgroundImage.texture));
 			cameraRollPickerListItemInstance = listItem;
 		}
