@@ -445,9 +445,6 @@ namespace Callarix.StationeryShop
 
         public void SaveImage()
         {
-            // Quest progress is added before any of the guards, so blocked or permission-denied
-            // attempts still count.
-            QuestController.Instance.AddProgress(ObjectiveType.StationeryShop_SavePicture, Scenes.StationeryShop, 1);
             // && binds tighter than ||, so this reads: mid-tutorial before TakePicture, or a
             // capture already pending.
             if(tutorialState != TutorialStates.None && tutorialState < TutorialStates.TakePicture || takingPicture)
@@ -516,6 +513,8 @@ namespace Callarix.StationeryShop
                 takingPicture = false;
                 return;
             }
+            // Quest progress is added only once the picture has been saved.
+            QuestController.Instance.AddProgress(ObjectiveType.StationeryShop_SavePicture, Scenes.StationeryShop, 1);
             cameraFlash.PlayFlash();
             MKAudioManager.Play(cameraShutterSFX);
             // Touches stay off until the "picture saved" dialog is confirmed, which opens 1 s
@@ -607,6 +606,10 @@ namespace Callarix.StationeryShop
                 string name = System.DateTime.Now.ToLocalTime().ToString("yyyyMMddHHmmss");
                 Debug.Log("Saving with date " + name);
                 captureUtils.CallStatic<string>("insertImage", contRespolver, path, name, name);
+                captureUtils.Dispose();
+                contRespolver.Dispose();
+                activity.Dispose();
+                actClass.Dispose();
 
                 Debug.Log("Saving complete calling " + callback_function_name);
                 OnSaveImageComplete("true");
