@@ -2,7 +2,7 @@
  * Routes list choices to either the character populator or the emoji populator, shows or hides the
  * item count, and for season and rarity lists sets the title material. Team and emote requests
  * share currentListType and are ignored when it matches the request. Season and rarity requests
- * always refill and leave currentListType unchanged.
+ * always refill and clear currentListType.
  */
 using UnityEngine;
 using I2.Loc;
@@ -32,6 +32,7 @@ namespace Callarix.StationeryShop
 
 		public void FillListForSeason(int season)
 		{
+			currentListType = null;
 			obralioPopulator.FillListForSeason(season);
 			listItemCount.gameObject.SetActive(true);
 			// Season and rarity lists use the team-name title material; team and emote lists leave
@@ -41,6 +42,7 @@ namespace Callarix.StationeryShop
 
 		public void FillListForRarity(string rarity)
 		{
+			currentListType = null;
 			obralioPopulator.FillListForRarity(rarity);
 			listItemCount.gameObject.SetActive(true);
 			listTitle.fontSharedMaterial = teamNameTitleMaterial;
