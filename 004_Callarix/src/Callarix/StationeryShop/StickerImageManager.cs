@@ -41,6 +41,7 @@ namespace Callarix.StationeryShop
 				else
 				{
 					Debug.LogError("Null texture for " + path);
+					return;
 				}
 			}
 			listItem.SetImage(emoteStickers[path]);
@@ -61,6 +62,7 @@ namespace Callarix.StationeryShop
 				else
 				{
 					Debug.LogError("Null texture for " + path);
+					return;
 				}
 			}
 			sticker.SetImage(callaRixtickers[path]);
@@ -78,6 +80,7 @@ namespace Callarix.StationeryShop
 				else
 				{
 					Debug.LogError("Null texture for " + path);
+					return;
 				}
 			}
 			sticker.SetImage(callaRixtickers[path]);
