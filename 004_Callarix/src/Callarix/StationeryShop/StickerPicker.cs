@@ -298,8 +298,8 @@ namespace Callarix.StationeryShop
                 }
                 else if (state == States.Adjusting)
                 {
-                    var t1 = TouchToLocalPoint(InputHelper.GetTouch(touch1index).position);
-                    var t2 = TouchToLocalPoint(InputHelper.GetTouch(touch2index).position);
+                    var t1 = TouchToLocalPoint(GetTouchPositionByFingerId(touch1index));
+                    var t2 = TouchToLocalPoint(GetTouchPositionByFingerId(touch2index));
 
                     var dis = Vector2.Distance(t1, t2);
                     float newDis = dis - startDis;
@@ -475,6 +475,18 @@ namespace Callarix.StationeryShop
             // Pausing input also drops the selection, which hides the outline and, on the next
             // active frame, the delete button.
             SetCurrentSticker(null);
+        }
+
+        private Vector2 GetTouchPositionByFingerId(int fingerId)
+        {
+            foreach (var t in InputHelper.touches)
+            {
+                if (t.fingerId == fingerId)
+                {
+                    return t.position;
+                }
+            }
+            return InputHelper.GetTouch(0).position;
         }
 
         private bool TouchIsValid(Touch touch)
