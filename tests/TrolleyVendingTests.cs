@@ -49,11 +49,15 @@ namespace Tests
             picks = Picks();
             Assert.Equal(4, picks.Length);
             Tap(picks[0]);
+            int rounds = PlayerController.Instance.TotalRounds;
             Tap(picks[2]);
             Assert.True(Host.Commands.Find(picks[2]).transform.Find("Wrong").gameObject.activeSelf);
+            // A tap while the failure plays ends the round no second time.
+            Tap(picks[3]);
             StandIn.Player.Frames(300);
             Assert.True(PanelManager.Instance.GetPanel<EndGamePanel>().gameObject.activeInHierarchy);
             Assert.Equal("8", Text("finalScoreText"));
+            Assert.Equal(rounds + 1, PlayerController.Instance.TotalRounds);
         }
 
         // 3 of the player's 4 bronze coins buy a season 1 mini pack; its two figures join the

@@ -67,6 +67,7 @@ namespace Callarix.TrolleyStack
         [HideInInspector]
         public bool playing;
         private bool aiCurrentlyChosing;
+        private bool collectionFailed;
 
         [SerializeField]
         private AudioClip wrongInputSound;
@@ -110,6 +111,7 @@ namespace Callarix.TrolleyStack
 
         public void StartGame()
         {
+            collectionFailed = false;
             StartCoroutine(ChooseFoodCollectionIE());
         }
 
@@ -266,15 +268,15 @@ namespace Callarix.TrolleyStack
             MKAudioManager.Play(throwSound);
 
             Vector3 spawnOffset = new Vector3(-0.6f, 0, 0);
-            var foodObj = ObjectPool.LoadPrefab(foodPrefab, foodSpawnDirection.position+ spawnOffset );
+            var foodObj = ObjectPool.LoadPrefab(foodPrefab, foodSpawnDirection.position+ spawnOffset + position );
             foodObj.transform.localScale = foodSpawnScale;
 
             var foodRigidbody = foodObj.GetComponent<Rigidbody>();
 
             if (correctFood)
-                foodRigidbody.AddForce(foodSpawnDirection.eulerAngles.normalized * foodThrowForce, ForceMode.Impulse);
+                foodRigidbody.AddForce(foodSpawnDirection.forward * foodThrowForce, ForceMode.Impulse);
             else
-                foodRigidbody.AddForce(foodSpawnDirection.eulerAngles.normalized * (foodThrowForce * 0.85f), ForceMode.Impulse);
+                foodRigidbody.AddForce(foodSpawnDirection.forward * (foodThrowForce * 0.85f), ForceMode.Impulse);
             
             foodRigidbody.AddTorque(Vector3.forward, ForceMode.Impulse);
             foodPrefabs.Add(foodObj);
@@ -290,8 +292,12 @@ namespace Callarix.TrolleyStack
         /// </summary>
         public bool CompareCollections()
         {
+            if (collectionFailed || currentFoodCollectionIndex >= currentAiCollection.Count)
+                return false;
+
             if (currentAiCollection[currentFoodCollectionIndex].FoodType != TrolleyStackController.currentPlayerCollection[currentFoodCollectionIndex].FoodType)
             {
+                collectionFailed = true;
                 StartCoroutine(FailedCollectionIE());
                 return false;
             }
