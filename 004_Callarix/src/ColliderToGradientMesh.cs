@@ -23,6 +23,10 @@ public class ColliderToGradientMesh : ColliderToMesh
             polyCollider = gameObject.GetComponent<PolygonCollider2D>();
         }
         MeshFilter filter = GetComponent<MeshFilter>();
+        if (mesh != null)
+        {
+            if (Application.isPlaying) Destroy(mesh); else DestroyImmediate(mesh);
+        }
         mesh = new Mesh();
 
         var points2d = new List<Vector2>();
@@ -54,26 +58,28 @@ public class ColliderToGradientMesh : ColliderToMesh
 
         for (int layer = 0; layer < numberOfLayers; layer++)
         {
+            int k = -1;
             for (var i = 0; i < polyCollider.points.Length; i++)
             {
                 var point = polyCollider.points[i];
                 if (point.y >= ignorePointsBetween.x && point.y <= ignorePointsBetween.y)
                 {
-                    if (i > 0)
+                    k++;
+                    if (k > 0)
                     {
 
                         if (layer < numberOfLayers - 1)
                         {
-                            // Two triangles join edge i-1..i to the layer below; indices assume
-                            // every point passed the filter, because i is the raw collider index.
-                            tris.Add((i + layer * numberOfPointsPerLayer));
-                            tris.Add((i - 1 + (layer + 1) * numberOfPointsPerLayer));
-                            tris.Add((i - 1 + layer * numberOfPointsPerLayer));
-                            debugString += i + layer * numberOfPointsPerLayer + "," + (i - 1 +  (layer + 1) * numberOfPointsPerLayer) + "," + (i - 1 + layer * numberOfPointsPerLayer) + "\n";
-                            tris.Add((i + layer * numberOfPointsPerLayer));
-                            tris.Add((i + (layer + 1) * numberOfPointsPerLayer));
-                            tris.Add((i - 1 + (layer + 1) * numberOfPointsPerLayer));
-                            debugString += (i - 1 + (layer + 1) * numberOfPointsPerLayer) + "," + (i - 1 + layer * numberOfPointsPerLayer) + "," + (i + layer * numberOfPointsPerLayer) + "\n";
+                            // Two triangles join edge k-1..k to the layer below; k counts only
+                            // the points that passed the filter within this layer.
+                            tris.Add((k + layer * numberOfPointsPerLayer));
+                            tris.Add((k - 1 + (layer + 1) * numberOfPointsPerLayer));
+                            tris.Add((k - 1 + layer * numberOfPointsPerLayer));
+                            debugString += k + layer * numberOfPointsPerLayer + "," + (k - 1 +  (layer + 1) * numberOfPointsPerLayer) + "," + (k - 1 + layer * numberOfPointsPerLayer) + "\n";
+                            tris.Add((k + layer * numberOfPointsPerLayer));
+                            tris.Add((k + (layer + 1) * numberOfPointsPerLayer));
+                            tris.Add((k - 1 + (layer + 1) * numberOfPointsPerLayer));
+                            debugString += (k - 1 + (layer + 1) * numberOfPointsPerLayer) + "," + (k - 1 + layer * numberOfPointsPerLayer) + "," + (k + layer * numberOfPointsPerLayer) + "\n";
                         }
                     }
 
