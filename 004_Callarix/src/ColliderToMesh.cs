@@ -46,7 +46,7 @@ public class ColliderToMesh : MonoBehaviour
             polyCollider = gameObject.GetComponent<PolygonCollider2D>();
         }
 
-        n = polyCollider.GetTotalPointCount();
+        n = polyCollider.points.Length;
 
         var filter = GetComponent<MeshFilter>();
         Mesh m = new Mesh();
@@ -97,7 +97,7 @@ public class ColliderToMesh : MonoBehaviour
             uv[i] = new Vector2(u, v);
         }
 
-        // Triangles come from the collider's first path only, while n counts points in all paths.
+        // Triangles come from the collider's first path only, as do the vertices.
         Triangulator tr = new Triangulator(points);
         int[] triangles = tr.Triangulate();
         m.vertices = vertices;
