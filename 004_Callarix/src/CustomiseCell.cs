@@ -86,8 +86,19 @@ public class CustomiseCell : MonoBehaviour
 		if (unlocked)
 		{
 			UpdateStatus();
-			// Unlocked picks always go to the furniture slot, even for characters.
-			controller.ChangeSlot(furnitureSlot, item);
+			// Unlocked picks go to whichever slot this cell belongs to.
+			if (brirezaSlot != null)
+			{
+				controller.ChangeSlot(brirezaSlot, item);
+			}
+			else if (callaRixlot != null)
+			{
+				controller.ChangeSlot(callaRixlot, item);
+			}
+			else
+			{
+				controller.ChangeSlot(furnitureSlot, item);
+			}
 		    Selected = true;
 		}
 		else
