@@ -11,6 +11,11 @@ public class DelayedEventTrigger : MonoBehaviour
 
     Coroutine currentEvent;
 
+    void OnDisable()
+    {
+        currentEvent = null;
+    }
+
     public void Invoke()
     {
         // Calls made while a delay is running are dropped, not queued.
