@@ -80,16 +80,18 @@ public class DialogPanel : Panel
 
 	public void OnTickPressed ()
 	{
-		if (onTickAction != null)
-		{
-			onTickAction();
-		}
+		Action tickAction = onTickAction;
 
-		// These lines run after the callback, so if the callback reopens this dialog with new
-		// actions, those actions are cleared and the dialog is hidden again.
+		// These lines run before the callback, so if the callback reopens this dialog with new
+		// actions, those actions are kept and the dialog stays shown.
 		onTickAction = null;
 		onCloseAction = null;
 		Hide();
+
+		if (tickAction != null)
+		{
+			tickAction();
+		}
 	}
 
 	public void OnClosePressed ()
