@@ -69,14 +69,13 @@ public class DonutinaCharacter : MonoBehaviour
                 characterAnimator.SetTrigger("Jump");
             }
             int index = Random.Range(0, jumpSounds.Length);
-            // Avoids repeating the previous jump sound; with a single clip this loop never ends
-            // once that clip has played.
-            while (index == lastJumpIndex)
+            // Avoids repeating the previous jump sound when more than one clip is available.
+            while (jumpSounds.Length > 1 && index == lastJumpIndex)
             {
                 index = Random.Range(0, jumpSounds.Length);
             }
             lastJumpIndex = index;
-            MKAudioManager.Play(jumpSounds[index]);
+            if (jumpSounds.Length > 0) MKAudioManager.Play(jumpSounds[index]);
             characterAnimator.SetBool("Airborne", airborne);
             jumpCount++;
         }
