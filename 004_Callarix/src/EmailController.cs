@@ -108,6 +108,11 @@ public class EmailController : Singleton<EmailController>
                     MKLog.Log ("Failed to send verification email.");
                     SendAttempts++;
                 }
+                else
+                {
+                    EmailSent = true;
+                    IsEmailRegistered = true;
+                }
             }
             else
             {
@@ -488,6 +493,7 @@ public class EmailController : Singleton<EmailController>
         yield return request.Send ();
 
         string response = request.downloadHandler.text;
+        request.Dispose ();
         if (!int.TryParse (response, out result))
         {
             bool c;
