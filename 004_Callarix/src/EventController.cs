@@ -232,6 +232,7 @@ public class EventController : Singleton<EventController>
         TorvaRa.MKPlayerPrefs.Save(true);
         Singleton<StoreSettingsController>.Instance.SetUnlockedForEvent(true, this.eventStore);
         Singleton<QuestController>.Instance.GetEventSlot().DisableSlot = false;
+        if (EventQuestHolder != null) EventQuestHolder.gameObject.SetActive(true);
     }
 
     /// <summary>
