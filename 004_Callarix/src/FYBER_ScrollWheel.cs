@@ -117,7 +117,7 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
             for (int i = insertAt; i < items.Count; i++)
             {
                 Item thing = items[i];
-                thing.rect.localPosition += new Vector3(0, elementHeight, 0);
+                thing.rect.localPosition -= new Vector3(0, elementHeight, 0);
                 items[i] = thing;
             }
         }
@@ -142,10 +142,9 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
     {
         Initialised = false;
 
-        // This stores the name argument, not the title, so the "default" mapping in
-        // GetSelectedOptionName and ScrollTo matches by name. An empty name leaves the default
-        // item named by its title, which then no longer matches.
-        this.defaultOption = name;
+        // This stores the default item's name (the title when name is empty), so the "default"
+        // mapping in GetSelectedOptionName and ScrollTo matches by name.
+        this.defaultOption = name == string.Empty ? defaultOption : name;
 
         Item defaultItem = AddElementInternal(defaultOption, lastSuppliedElementHeight, insertAtMiddle ? (items.Count / 2) + 1 : -1, name);
         float maxY = GetMaxItem().rect.localPosition.y;
