@@ -97,6 +97,7 @@ public class FurnitureGiftPanel : Panel
 
     private void OpenGift()
     {
+        this.giftState = GiftState.Opened;
 
         if (this.animator != null)
         {
