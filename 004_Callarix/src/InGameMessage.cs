@@ -73,13 +73,14 @@ public class InGameMessage : MonoBehaviour
 
 		if (touched == true)
 		{
-			if (onCompleteCallback != null)
-			{
-				onCompleteCallback();
-				// Cleared before hiding, so the callback fires only once.
-				onCompleteCallback = null;
-			}
+			var callback = onCompleteCallback;
+			// Cleared before hiding, so the callback fires only once.
+			onCompleteCallback = null;
 			gameObject.SetActive(false);
+			if (callback != null)
+			{
+				callback();
+			}
 		}
 	}
 
