@@ -148,6 +148,7 @@ public class InGameTutorial : MonoBehaviour
 
 	void OnEnable()
 	{
+		CancelInvoke("HideScreen");
 		StartCoroutine(BlockTouchOnShow());
 	}
 
@@ -273,15 +274,16 @@ public class InGameTutorial : MonoBehaviour
             {
                 GetComponent<UI_Canvas_Controller>().CloseAll();  
                 // Hiding waits 0.26 s after CloseAll, while the callback runs at once, before the
-                // object is hidden.
+                // object is hidden; a step that the callback shows cancels the hide.
                 Invoke("HideScreen", 0.26f );
 
-                if (onCompleteCallback != null)
+                // Cleared before it runs, so a step that the callback chains keeps its own callback.
+                OnTutorialComplete callback = onCompleteCallback;
+                onCompleteCallback = null;
+                if (callback != null)
                 {
                     // call the callback function after closing the tutorial
-                    onCompleteCallback();
-                    // reset the callback
-                    onCompleteCallback = null;
+                    callback();
                 }
 
             }

@@ -21,5 +21,7 @@ namespace UnityEngine
         // --- Invoke --------------------------------------------------------
 
         public void Invoke(string methodName, float time) => Invoker.Add(this, methodName, time, -1f);
+
+        public void CancelInvoke(string methodName) => Invoker.Cancel(this, methodName);
     }
 }
