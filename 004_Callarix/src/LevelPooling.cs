@@ -74,9 +74,14 @@ public class LevelPooling : MonoBehaviour
 		    this.currentSpawns++;
         }
 
-		// Fills up to maximumSpawns; this relies on NextSegment raising currentSpawns.
+		// Fills up to maximumSpawns; stops early once NextSegment no longer raises currentSpawns.
 		while (this.currentSpawns <= this.maximumSpawns)
+		{
+			int spawnsBefore = this.currentSpawns;
             this.NextSegment();
+			if (this.currentSpawns == spawnsBefore)
+				break;
+		}
     }
 
 	public void Reset() { }
