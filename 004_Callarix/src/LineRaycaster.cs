@@ -31,7 +31,8 @@ public class LineRaycaster : MonoBehaviour {
 	}
 
 	private void AddRenderer() {
-		GameObject newRenderer = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity, transform);
+		GameObject newRenderer = new GameObject();
+		newRenderer.transform.SetParent(transform);
 		LineRenderer renderer = newRenderer.AddComponent<LineRenderer>();
 		renderer.startWidth = lineWidth;
 		renderer.endWidth = lineWidth;
@@ -52,7 +53,7 @@ public class LineRaycaster : MonoBehaviour {
 		float maxDistance = Mathf.Clamp01(power) * this.maxDistance;
 
 		int renderIndex = 0;
-		while (maxDistance > 0 && Physics.Raycast(position, direction, out hit, maxDistance, LayerMask.NameToLayer("Ground"))) {
+		while (maxDistance > 0 && Physics.Raycast(position, direction, out hit, maxDistance, LayerMask.GetMask("Ground"))) {
 			// The preview stops at the hole instead of bouncing off it.
 			if (hit.transform.name == "Hole") {
 				maxDistance = Vector3.Distance(position, hit.point);
