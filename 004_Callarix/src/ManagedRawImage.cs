@@ -27,12 +27,12 @@ public class ManagedRawImage : MonoBehaviour {
 			return;
 		}
 		
-		// When set, the unload is skipped if any RawImage returned by the scene search still shows
+		// When set, the unload is skipped if any other RawImage returned by the scene search still shows
 		// the same texture.
 		if(checkForOtherUses) {
 			RawImage []allImages = FindObjectsOfType<RawImage>();
 			foreach(RawImage curImage in allImages) {
-				if(curImage == this)
+				if(curImage == image)
 					continue;
 				
 				if(curImage.texture == image.texture) {
