@@ -964,13 +964,14 @@ public class MasterUIController : MonoBehaviour
         // Hides first, then invokes the stored callback once, so a callback that shows a new
         // message is not hidden by this call.
         generalMessage.gameObject.SetActive(false);
-        if (generalMessageDelegate != null)
-        {
-            generalMessageDelegate();
-        }
+        GeneralMessageDelegate okDelegate = generalMessageDelegate;
         generalMessageDelegate = null;
         // The cancel callback is cleared here without being called.
         cancelMessageDelegate = null;
+        if (okDelegate != null)
+        {
+            okDelegate();
+        }
     }
 
     #endregion
