@@ -45,9 +45,8 @@ public class MiniPackDispenser : MonoBehaviour
         Singleton<VendingController>.Instance.isDispensing = true;
         float scale = startScale;
         dynamic_image.gameObject.SetActive(true);
-        // The shake lasts for about the number of frames the growth loop will take at the current
-        // frame time.
-        dynamic_image.rectTransform.DOShakeRotation((endScale - startScale) / (speed * 0.5f * Time.deltaTime), new Vector3(0f, 0f, 10f), 1, 90, true);
+        // The shake lasts for about the number of seconds the growth loop will take.
+        dynamic_image.rectTransform.DOShakeRotation((endScale - startScale) / speed, new Vector3(0f, 0f, 10f), 1, 90, true);
         while (scale < endScale)
         {
 
