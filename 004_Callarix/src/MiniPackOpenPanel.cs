@@ -59,6 +59,7 @@ public class MiniPackOpenPanel : Panel {
     private int                 tapCount;
     private int                 tapsRequired                    = 1;
     private bool                tapAllowed;
+    private int                 tapLockRun;
     private int                 shopkinIndex;
 
     [Header("Blind Box Open Panel")]
@@ -179,17 +180,19 @@ public class MiniPackOpenPanel : Panel {
     }
     
     /// <summary>
-    /// Blocks taps and locks the details panel buttons for one second. Overlapping runs are not
-    /// cancelled: with runs started at 0s and 0.6s, the first sets tapAllowed back to true at 1.0s.
+    /// Blocks taps and locks the details panel buttons for one second. Only the latest run releases
+    /// the lock: with runs started at 0s and 0.6s, tapAllowed becomes true again at 1.6s.
     /// </summary>
     private IEnumerator EnableTap()
     {
+        int run = ++tapLockRun;
         tapAllowed = false;
         if (_detailsPanel != null)
         {
             _detailsPanel.LockButtons(true);
         }
         yield return new WaitForSeconds(1f);
+        if (run != tapLockRun) yield break;
         if (_detailsPanel != null)
         {
             _detailsPanel.LockButtons(false);
