@@ -125,8 +125,6 @@ public class MyCollectionFilterPanel : Panel
             miscWheel.AddElement("Discovered", ScriptLocalization.FilterPanel.Discovered);
             miscWheel.AddElement("Undiscovered", ScriptLocalization.FilterPanel.Undiscovered);
             miscWheel.AddElement("Favorites", ScriptLocalization.FilterPanel.Favorites);
-            miscWheel.AddElement("New", ScriptLocalization.MyCollectionPanel.New);
-            miscWheel.AddElement("Seen", ScriptLocalization.FilterPanel.Seen);
             miscWheel.Initialise("default", ScriptLocalization.MyCollectionFilterPanel.AllMisc, false);
         }
     }
