@@ -139,7 +139,7 @@ public class MyCollectionPanel : Panel
             // A team is never split: a new page starts when the team would push the page past 75
             // figures. A team of more than 75 still goes whole onto one page, e.g. 60 on the page
             // plus a team of 20 opens a new page.
-            if (countCheck + team.Callarix.Count > 75)
+            if (countCheck > 0 && countCheck + team.Callarix.Count > 75)
             {
                 this.pages.Add(new CollectionPage());
                 countCheck = 0;
@@ -478,8 +478,8 @@ public class MyCollectionPanel : Panel
 
     private float GetScrollRectHeight()
     {
-        // Distance the content can scroll; zero when content fits the viewport, which makes the
-        // division below non-finite.
+        // Distance the content can scroll; zero or less when content fits the viewport, in which
+        // case there is nothing to scroll.
         return scrollRect.content.rect.height - scrollRect.viewport.rect.height;
     }
 
@@ -497,7 +497,7 @@ public class MyCollectionPanel : Panel
 
         // Normalised position 1 is the top, so an item y pixels below the top becomes 1 −
         // |y|/height, e.g. y = −300 with height 1200 gives 0.75.
-        float scrollTarget = 1.0f - Mathf.Abs(y / scrollHeight);
+        float scrollTarget = scrollHeight > 0f ? 1.0f - Mathf.Abs(y / scrollHeight) : 1.0f;
         var tween = DOTween.To(()=> scrollRect.verticalNormalizedPosition, x => scrollRect.verticalNormalizedPosition = x, scrollTarget, 0.25f);
         yield return tween.WaitForCompletion();
         // Stops leftover inertia so the list stays where the tween left it.
