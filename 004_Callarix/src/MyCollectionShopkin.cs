@@ -112,7 +112,9 @@ public class MyCollectionShopkin : MonoBehaviour {
   }
 
   public float GetYPosition() {
-    return rectTransform.rect.y;
+    // Offset inside the scroll content (tile, team, content), as MyCollectionTeam.GetYPosition gives.
+    RectTransform team = transform.parent as RectTransform;
+    return rectTransform.localPosition.y + (team != null ? team.anchoredPosition.y : 0f);
   }
 
   /// <summary>
@@ -173,6 +175,14 @@ public class MyCollectionShopkin : MonoBehaviour {
 
     ResourceRequest request = Resources.LoadAsync<Texture2D>(imagePath);
     yield return request;
+
+    // A tile hidden while the load was pending does not keep the loaded texture.
+    if (!isShowing) {
+      if (request.asset != null) {
+        Resources.UnloadAsset(request.asset);
+      }
+      yield break;
+    }
 
     // If the path does not resolve, the asset is null and the image is left without a texture.
     imageTexture = request.asset as Texture2D;
