@@ -131,6 +131,11 @@ public class MyObralioListRowItem : MonoBehaviour {
         ResourceRequest request = Resources.LoadAsync<Texture2D>(imagePath);
         yield return request;
 
+        if (!onScreen) {
+            Resources.UnloadAsset(request.asset);
+            yield break;
+        }
+
         imageTexture = request.asset as Texture2D;
         // A failed load leaves asset null, so the image gets no texture.
         image.texture = imageTexture;
