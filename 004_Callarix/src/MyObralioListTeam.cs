@@ -50,7 +50,7 @@ public class MyObralioListTeam : MonoBehaviour
 
         // Hiding on disable clears flags and textures, so Update restarts the rows once the object
         // is enabled again.
-        if(showing) { StopCheckingItems(); }
+        if(showing) { StopCheckingItems(); showing = false; }
     }
 
     private void Update() {
@@ -115,7 +115,7 @@ public class MyObralioListTeam : MonoBehaviour
         underlineObject.SetActive(false);
         teamTitle.gameObject.SetActive(false);
         countObject.SetActive(false);
-        foreach (MyObralioListRow row in rows) {
+        foreach (MyObralioListRow row in rows ?? new List<MyObralioListRow>()) {
             row.StopCheckingForShow();
             row.gameObject.SetActive(false);
         }
