@@ -103,10 +103,11 @@ public class MyShopkinListManager : MonoBehaviour
             currentTeam = Instantiate(teamPrefab);
             List<Shopkin> teamShopkinList = Singleton<MasterController>.Instance.ShopkinManager.GetCallarixForTeam(team);
 
-            // The team object was already instantiated, so empty teams are left with no parent and
+            // The team object was already instantiated, so empty teams are destroyed here as they
             // are not tracked.
             if (teamShopkinList.Count == 0)
             {
+                Destroy(currentTeam.gameObject);
                 continue;
             }
             teams.Add(currentTeam);
