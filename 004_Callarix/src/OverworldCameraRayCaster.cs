@@ -113,8 +113,7 @@ public class OverworldCameraRayCaster : Singleton<OverworldCameraRayCaster>
             return;
         }
 
-        // The lock is never released when the pan ends, so any later pan is refused until
-        // DisableCameraPanning(false).
+        // The lock is released when the pan ends.
         lockCameraPanning = true;
 
         Transform location = GetStreetLocationInOverworld(street);
@@ -127,6 +126,7 @@ public class OverworldCameraRayCaster : Singleton<OverworldCameraRayCaster>
         // Speed-based at 20 units per second, so the duration grows with distance; OutBack
         // overshoots and settles.
         transform.DOMove(locationPosition, 20f).SetSpeedBased().SetEase(Ease.OutBack).OnComplete(() => {
+            lockCameraPanning = false;
             Singleton<MasterController>.Instance.UnlockUI();
             if (callback != null)
                 callback();
