@@ -239,7 +239,7 @@ public class POGlobalSettings : ParseObject  {
         {
             ParseQuery<POGlobalSettings> parseQuery = new ParseQuery<POGlobalSettings>();
 
-            globalSettings = parseQuery.WhereGreaterThanOrEqualTo("updatedAt", syncDate).FirstAsync();
+            globalSettings = parseQuery.WhereGreaterThanOrEqualTo("updatedAt", syncDate).FirstOrDefaultAsync();
         }
         catch (Exception e)
         {

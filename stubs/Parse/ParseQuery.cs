@@ -77,6 +77,14 @@ namespace Parse
             return Task.FromResult(Materialize(row));
         }
 
+        public Task<T> FirstOrDefaultAsync()
+        {
+            if (ParseServer.Offline)
+                return Task.FromException<T>(ParseServer.Unreachable());
+            ParseServer.Row row = Run().FirstOrDefault();
+            return Task.FromResult(row == null ? null : Materialize(row));
+        }
+
         // ---- evaluation ----
 
         private IEnumerable<ParseServer.Row> Matching()
