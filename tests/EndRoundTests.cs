@@ -92,6 +92,16 @@ namespace Tests
             Assert.Equal(5, (int)PlayerCurrency.Instance.Keys);
         }
 
+        // Experience past the level's 40 is carried into the next level: 50 at level 4 is 10 at 5.
+        [Fact]
+        public void LevelUpCarriesTheSurplusExperience()
+        {
+            TestSetup.LaunchToMap(TestSetup.NewSave("{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"TutorialStateVersioned\": 100, \"Player_CurrentLevel\": 4, \"Player_Experience\": 50}," +
+                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}"));
+            Assert.Equal(5, PlayerLevelController.Instance.CurrentLevel);
+            Assert.Equal(10, PlayerPrefs.GetInt("Player_Experience"));
+        }
+
         // Claimed on the map over the quest panel, which hides the HUD and its blind box bar, the
         // level's 2 coins are paid all the same; the level bar, hidden with the HUD (and closed
         // by itself once it showed the quest's experience), shows itself and turns to the new level.

@@ -174,16 +174,17 @@ public class PlayerLevelController : PersistentSingleton<PlayerLevelController>
         if (this.DidPlayerLevelUp)
         {
             this.currentLevel.Value++;
-            this.currentExperience.Value = this.playerLevels[this.currentLevel.Value - 1].ExperienceRequired - this.currentExperience.Value;
+            this.currentExperience.Value = this.currentExperience.Value - this.playerLevels[this.currentLevel.Value - 1].ExperienceRequired;
 
             // Analytics receives the previous level and the new level.
             CallarixAnalytics.OnLevelUp(this.currentLevel - 1, this.currentLevel);
 
             // These rewards are read from the row at the new level's index, and furniture is not
             // granted on this path.
-            int coins =  this.playerLevels[this.currentLevel.Value].CoinReward;
-            int gems = this.playerLevels[this.currentLevel.Value].GemsReward;
-            int keys = this.playerLevels[this.currentLevel.Value].KeyReward;
+            int rewardIndex = Math.Min(this.currentLevel.Value, this.playerLevels.Count - 1);
+            int coins =  this.playerLevels[rewardIndex].CoinReward;
+            int gems = this.playerLevels[rewardIndex].GemsReward;
+            int keys = this.playerLevels[rewardIndex].KeyReward;
 
             // Level 2 always takes its key count from the tutorial manager here, whether or not
             // the tutorial is active.
@@ -228,7 +229,7 @@ public class PlayerLevelController : PersistentSingleton<PlayerLevelController>
             // values in order.
             int prevLevel = this.currentLevel.Value;
             this.currentLevel.Value++;
-            this.currentExperience.Value = this.playerLevels[this.currentLevel.Value - 1].ExperienceRequired - this.currentExperience.Value;
+            this.currentExperience.Value = this.currentExperience.Value - this.playerLevels[this.currentLevel.Value - 1].ExperienceRequired;
 
 			CallarixAnalytics.OnLevelUp(prevLevel, this.currentLevel);
 
