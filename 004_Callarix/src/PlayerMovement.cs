@@ -92,9 +92,9 @@ public class PlayerMovement : MonoBehaviour
     private void MoveForward()
     {
         Vector3 pos = transform.position;
-        // Uses fixedDeltaTime inside Update, so forward distance per frame is constant regardless
-        // of frame length: at speed 10 and a 0.02 step, 0.2 units per frame.
-        pos.x -= speed * Time.fixedDeltaTime;
+        // Uses deltaTime, so forward distance scales with frame length: at speed 10, 10 units
+        // per second regardless of frame rate.
+        pos.x -= speed * Time.deltaTime;
         transform.position = pos;
     }
 
