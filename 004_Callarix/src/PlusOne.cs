@@ -14,9 +14,9 @@ public class PlusOne : MonoBehaviour
     void Start()
     {
         renderer = GetComponent<MeshRenderer>();
-        // The int overload of Random.Range excludes the max, so randomX is only -1 or 0 and the
-        // marker drifts left or not at all.
-        randomX = UnityEngine.Random.Range(-1, 1);
+        // The float overload of Random.Range gives randomX anywhere from -1 to 1, so the
+        // marker drifts left or right.
+        randomX = UnityEngine.Random.Range(-1f, 1f);
     }
 
     void Update()
