@@ -31,6 +31,8 @@ public class ProgressWalkManager : Singleton<ProgressWalkManager>
 
     private Animator characterAnim;
 
+    private Coroutine stepsRoutine;
+
     /// <summary>
     /// Icons are gathered in hierarchy order, so child order must match milestone order.
     /// </summary>
@@ -48,11 +50,10 @@ public class ProgressWalkManager : Singleton<ProgressWalkManager>
     /// <returns>Null (yield), introducing a new frame.</returns>
     IEnumerator StopWalkingAnim()
     {
-        yield return new WaitForSeconds(1);
+        yield return new WaitForSeconds(2);
         characterAnim.SetBool("Walking", false);
-        // Passing a fresh enumerator does not match the running loop, so the footprint coroutine
-        // keeps going.
-        StopCoroutine(UpdateStepsDuringWalk());
+        // Stops the footprint loop started by the latest LevelChanged call.
+        if (stepsRoutine != null) StopCoroutine(stepsRoutine);
     }
 
     IEnumerator UpdateStepsDuringWalk()
@@ -153,8 +154,9 @@ public class ProgressWalkManager : Singleton<ProgressWalkManager>
 
             StartCoroutine(AfterLock());
         }
-        // Each call starts another footprint loop; the earlier ones keep running.
-        StartCoroutine(UpdateStepsDuringWalk());
+        // A new footprint loop replaces the one started by an earlier call.
+        if (stepsRoutine != null) StopCoroutine(stepsRoutine);
+        stepsRoutine = StartCoroutine(UpdateStepsDuringWalk());
 
     }
 
