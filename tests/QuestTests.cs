@@ -38,6 +38,23 @@ namespace Tests
             StandIn.Player.Frames(60);
         }
 
+        // "Play on days in a row" keeps its 3 days on a second launch the same day, and when a daily
+        // quest starts in another slot.
+        [Fact]
+        public void DaysInARowQuestKeepsItsProgressThatDay()
+        {
+            string now = DateTime.Now.ToString("o");
+            TestSetup.LaunchToMap(TestSetup.NewSave(
+                "{\"ints\": {\"TOS\": 1, \"Starter_Pack_Shown\": 1, \"TutorialStateVersioned\": 100, \"Q_QuestSlot_Requirement_0\": 7, \"Q_QuestSlot_Requirement_1\": 1}," +
+                " \"floats\": {\"Q_QuestSlot_Progress_0\": 3}," +
+                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\", \"LastDateOpened\": \"" + DateTime.Today.ToString("o") + "\"," +
+                " \"Q_QuestSlot_ID_0\": \"None-Common_NewDay-2\", \"Q_QuestSlot_StartDate_0\": \"" + now + "\"," +
+                " \"Q_QuestSlot_ID_1\": \"None-Common_PlayGame-0\", \"Q_QuestSlot_StartDate_1\": \"" + now + "\"}}"));
+            Assert.Equal(3, QuestController.Instance.GetQuestSlot(0).Progress);
+            QuestController.Instance.StartQuest(QuestController.Instance.GetQuestSlot(1), QuestController.Instance.GetQuestSlot(1).Quest);
+            Assert.Equal(3, QuestController.Instance.GetQuestSlot(0).Progress);
+        }
+
         [Fact]
         public void DailyQuestCompletedByARoundIsClaimed()
         {

@@ -84,13 +84,13 @@ public class QuestController : Singleton<QuestController>
 	{
 		questSlots[slot] = new QuestSlot(slot, questSlots[slot].ObjectiveCategory);
 		ReloadSlots();
-		OnReloadSlots();
+		if(OnReloadSlots != null) OnReloadSlots();
 	}
 
 	/// <summary>
 	/// Runs one second after Start so the streak check happens once per launch. A stored date
-	/// exactly one day before today adds NewDay progress; any other gap, including a same-day
-	/// reopen, resets consecutive-day quests.
+	/// exactly one day before today adds NewDay progress; a same-day reopen changes nothing, and
+	/// any other gap resets consecutive-day quests.
 	/// </summary>
 	private IEnumerator UpdateStreaks()
 	{
@@ -101,7 +101,7 @@ public class QuestController : Singleton<QuestController>
 		if(diff == DateTime.Today.Date){
 			Debug.Log("Streak incremented!");
 			QuestController.Instance.AddProgress(ObjectiveType.Common_NewDay, Scenes.None);
-		}else{
+		}else if(lastOpenDate.Value.Date != DateTime.Today.Date){
 			Debug.Log("Streak broken!");
 			QuestController.Instance.ResetProgress(ObjectiveResetType.ConsecutiveDays);
 		}
@@ -238,7 +238,7 @@ public class QuestController : Singleton<QuestController>
 		switch(quest.ObjectiveCondition)
 		{
 			case ObjectiveCondition.GameUnplayed:
-				return PlayerController.Instance.HasGameBeenPlayed(quest.Scenes);
+				return !PlayerController.Instance.HasGameBeenPlayed(quest.Scenes);
 			case ObjectiveCondition.None:
 				return true;
 			case ObjectiveCondition.GamesLockedLeft:
@@ -339,7 +339,8 @@ public class QuestController : Singleton<QuestController>
 
 		slot.StartQuest(quest, result, GetAvailableQuestGiver(slot.ObjectiveCategory));
 		slot.StartQuest(quest, result, GetAvailableQuestGiver(quest.ObjectiveCategory));
-		ResetProgress(ObjectiveResetType.ConsecutiveDays);
+		if(!slot.IsEmpty && !slot.IsComplete && quest.ObjectiveResetType == ObjectiveResetType.ConsecutiveDays)
+			slot.Progress = 1;
 	}
 
 	private ObjectiveCharacter GetAvailableQuestGiver(ObjectiveCategory category)
