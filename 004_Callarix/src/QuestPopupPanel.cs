@@ -69,6 +69,7 @@ public class QuestPopupPanel : Panel
         if (isActiveAndEnabled)
         {
             HideThenDo(() => { Show(); });
+            return;
         }
 
         Show();
