@@ -156,8 +156,10 @@ public class RollingDonut : MonoBehaviour
 
     IEnumerator DelayedCoinDeactivate(float seconds){
         yield return new WaitForSeconds(seconds);
-        // Assumes collectParticle is set; the null check above does not cover this line.
-        collectParticle.SetActive(false);
+        // collectParticle is optional, matching the null check above.
+        if(collectParticle != null){
+            collectParticle.SetActive(false);
+        }
         gameObject.SetActive(false);
     }
 
