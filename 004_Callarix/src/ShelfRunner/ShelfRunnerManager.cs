@@ -72,7 +72,7 @@ namespace ShelfRunner
             score += 10;
 
             QuestController.Instance.AddProgressCurrentGame(ObjectiveType.ShelfRunner_CollectFamily, 1);
-            if (score >= 30)
+            if (score == 30)
                 QuestController.Instance.AddProgressCurrentGame(ObjectiveType.ShelfRunner_3OrMore, 1);
 
             // Exactly 50 awards the all-members objectives and ends the round through OnTimeUp.
