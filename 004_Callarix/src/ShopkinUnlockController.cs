@@ -371,6 +371,7 @@ public class ShopkinUnlockController : MonoBehaviour
 
     public void SkipVideoPressed()
     {
+        unlockingFreeShopkin = false;
         RunCompleteAction();
     }
 }
