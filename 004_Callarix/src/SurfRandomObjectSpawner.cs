@@ -71,12 +71,14 @@ public class SurfRandomObjectSpawner : Singleton<SurfRandomObjectSpawner>
     {
         // Only the first active segment is driven by speed; the others are placed relative to it
         // below.
+        if (activeSegments.Count == 0) {
+            return;
+        }
         activeSegments[0].transform.position += new Vector3(0f, segmentSpeed * Time.deltaTime);
 
         if (activeSegments.Count > 1) {
-            // Steps by two and reads i + 1, so with an odd count above one the last pass indexes
-            // past the end of the list.
-            for (int i = 0; i < activeSegments.Count; i += 2) {
+            // Each segment is placed one segmentHeight below its predecessor.
+            for (int i = 0; i < activeSegments.Count - 1; i++) {
                 activeSegments[i + 1].transform.position = activeSegments[i].transform.position - new Vector3(0, segmentHeight);
             }
         }
@@ -100,10 +102,16 @@ public class SurfRandomObjectSpawner : Singleton<SurfRandomObjectSpawner>
 
     void SpawnSegmentInternal(Vector3 pos = default(Vector3))
     {
+        // The segment just despawned hides itself a moment later (its CleanUp), so it is not
+        // handed out again; with no other segment free, this spawn is skipped.
+        if (inactiveSegments.Count == 1 && inactiveSegments[0] == lastSegmentDestroyed) {
+            return;
+        }
         int index;
+        bool hasLast = inactiveSegments.Contains(lastSegmentDestroyed);
         do {
             index = Random.Range(0, inactiveSegments.Count);
-        } while (index == previousIndex && inactiveSegments.Count > 1 || inactiveSegments[index] == lastSegmentDestroyed);
+        } while (index == previousIndex && inactiveSegments.Count > (hasLast ? 2 : 1) || inactiveSegments[index] == lastSegmentDestroyed);
 
         previousIndex = index;
         

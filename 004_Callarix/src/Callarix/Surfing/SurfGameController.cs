@@ -17,8 +17,7 @@ namespace Callarix.Surfing
         [SerializeField] private SurfRandomObjectSpawner spawner;
 
         /// <summary>
-        /// Kept even: the spawner's Update places segment i + 1 under segment i for every even i,
-        /// so an odd count reads past the end of its list.
+        /// Segments placed one under another at the start of a round.
         /// </summary>
         [SerializeField] private int startingSegments = 2;
         [SerializeField] private int scorePerWave = 1;
