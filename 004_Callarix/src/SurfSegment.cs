@@ -36,9 +36,8 @@ public class SurfSegment : SurfObject
         if (firstInit) {
             Start();
         }
-        // Compares initialPosition, not the initialPos argument, to decide whether to use the
-        // passed position.
-        transform.localPosition = initialPosition == default(Vector3) ? Vector3.zero : initialPos;
+        // Compares the initialPos argument to decide whether to use the passed position.
+        transform.localPosition = initialPos == default(Vector3) ? Vector3.zero : initialPos;
         gameObject.SetActive(true);
         this.speed = speed;
 
