@@ -18,6 +18,7 @@ public class TestScript : MonoBehaviour {
 	}
 	void OnDisable(){
 		// Unsubscribing here stops the disabled component from receiving alert results.
+		StopAllCoroutines();
 		KTAlertView.sharedInstance.AlertViewReturned -= AlertViewDelegate;
 	}
 
