@@ -83,7 +83,7 @@ public class MoviePlayer : MonoBehaviour {
 				frame = 0;
 			}
 		}
-		if(playing)
+		if(playing && frames.Length > 0)
 			sRenderer.sprite = frames[frame];
 	}
 
