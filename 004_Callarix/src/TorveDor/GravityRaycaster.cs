@@ -86,7 +86,8 @@ namespace TorveDor
             // Adds just enough renderers to give each segment its own; extras stay empty.
             if (renderers.Count < point_lists.Count)
             {
-                for (int i = 0; i < Mathf.Abs(renderers.Count - point_lists.Count); i++)
+                int missing = point_lists.Count - renderers.Count;
+                for (int i = 0; i < missing; i++)
                     AddRenderer();
             }
 
