@@ -109,7 +109,7 @@ namespace TorveDor
 
                     // Launch direction points from the dragged position back through the anchor,
                     // so pulling left fires right.
-                    Vector3 dir = (startPosition - transform.position).normalized;
+                    Vector3 dir = (startPosition - mousePos).normalized;
                     Vector3 vel = dir * distance * releaseForceScalar + dir * baseReleaseVelocity;
                     // Signed launch angle in radians: Acos gives 0..pi and the sign of vel.y picks
                     // the lower half, e.g. vel (0,-1) gives -pi/2.
@@ -334,7 +334,7 @@ namespace TorveDor
             Debug.DrawLine(transform.position, (Vector2)transform.position + hit.normal.normalized * 5f, Color.red, 10f);
             // A normal with little x and positive y marks a floor; its top edge plus a radius term
             // sets min_y for the rest check.
-            if (hit.normal.x <= 0.05)
+            if (Mathf.Abs(hit.normal.x) <= 0.05f)
             {
                 if (hit.normal.y > 0)
                 {
