@@ -37,6 +37,7 @@ namespace TorveDor
         private int max;
         private int availableLevels;
         private int perfectLevels;
+        private int perfectInARow;
 
         private LevelDifficulty currentDifficulty;
 
@@ -204,11 +205,25 @@ namespace TorveDor
             {
                 score += 1;
 
+                // AttemptsUsed counts only failed shots, so 0 means cleared on the first shot.
+                if (CurrentLevel.AttemptsUsed == 0)
+                {
+                    QuestController.Instance.AddProgressCurrentGame(ObjectiveType.Sling_CompleteLevelOneAttempt, 1);
+                    perfectLevels++;
+                    perfectInARow++;
+                }
+                else
+                {
+                    QuestController.Instance.ResetProgress(ObjectiveType.Sling_PerfectInARow);
+                    perfectInARow = 0;
+                }
+
                 // Win only after the final level of the Hard stage.
                 if (currentDifficulty == LevelDifficulty.Hard && levelsAtCurrentDifficulty == max)
                 {
                     // YOU WIN!
                     QuestController.Instance.AddProgressCurrentGame(ObjectiveType.Sling_CompleteAllLevels, 1);
+                    QuestController.Instance.AddProgressCurrentGame(ObjectiveType.Sling_CompleteLevels, 1);
 
                     OnGameOver();
                     yield break;
@@ -216,17 +231,6 @@ namespace TorveDor
 
                 SlingUI.Instance.ShowTransition();
                 yield return new WaitForSeconds(2f);
-
-                // AttemptsUsed counts only failed shots, so 0 means cleared on the first shot.
-                if (CurrentLevel.AttemptsUsed == 0)
-                {
-                    QuestController.Instance.AddProgressCurrentGame(ObjectiveType.Sling_CompleteLevelOneAttempt, 1);
-                    perfectLevels++;
-                }
-                else
-                {
-                    QuestController.Instance.ResetProgress(ObjectiveType.Sling_PerfectInARow);
-                }
 
                 // Input is frozen while the next level is built behind the transition panel.
                 gameRunning = false;
@@ -248,7 +252,7 @@ namespace TorveDor
             base.OnGameOver();
             // Perfect levels are reported in total at game over.
             QuestController.Instance.AddProgressCurrentGame(ObjectiveType.Sling_CompleteLevelOneAttemptSingle, perfectLevels);
-            QuestController.Instance.AddProgressCurrentGame(ObjectiveType.Sling_PerfectInARow, perfectLevels);
+            QuestController.Instance.AddProgressCurrentGame(ObjectiveType.Sling_PerfectInARow, perfectInARow);
             Debug.Log("Game Over : " + gameRunning);
         }
     }
