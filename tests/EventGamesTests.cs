@@ -51,6 +51,28 @@ namespace Tests
             Assert.Equal(expected, EndScore());
         }
 
+        // A plain door costs 5 also when a trophy has every tier claimed (its slot is empty).
+        [Fact]
+        public void TrickOrTreatBadDoorWithAFinishedTrophy()
+        {
+            LaunchToMap(NewSave("{\"ints\": {\"TOS\": 1, \"TutorialStateVersioned\": 100, \"Starter_Pack_Shown\": 1, \"TrophyController_TrophySlot_TierIndex_Gamer\": 4}," +
+                " \"strings\": {\"MKPlayerPrefs_LastCodeVersion\": \"1.0.0\"}}"));
+            MasterController.Instance.LoadGame(Scenes.TrickOrTreat);
+            PastHowTo();
+            Player.Frames(240);
+            Callarix.TrickOrTreatController.TrickOrTreatGridCell good = null, bad = null;
+            for (int i = 0; i < 100 && (good == null || bad == null); i++)
+            {
+                Player.Frames(10);
+                var open = Object.FindObjectsOfType<Callarix.TrickOrTreatController.TrickOrTreatGridCell>().Where(c => c.IsOpen).ToList();
+                good = open.FirstOrDefault(c => c.CellType == Callarix.TrickOrTreatController.GridCellType.Good);
+                bad = open.FirstOrDefault(c => c.CellType == Callarix.TrickOrTreatController.GridCellType.Bad);
+            }
+            Pointer.Click(good.gameObject);
+            Pointer.Click(bad.gameObject);
+            Assert.Equal(5, HudScore());
+        }
+
         // Taps left and right at the pace walk the gifts to the end zone: 100 less the whole seconds
         // taken.
         [Fact]

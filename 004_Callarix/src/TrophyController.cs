@@ -110,7 +110,7 @@ public class TrophyController : Singleton<TrophyController>
 
     public void ResetProgress(ObjectiveType objectiveType)
     {
-        foreach (var slot in trophySlots.Where(s => !s.IsComplete && !s.IsComplete && s.TrophyTier.ObjectiveType == objectiveType))
+        foreach (var slot in trophySlots.Where(s => !s.IsEmpty && !s.IsComplete && s.TrophyTier.ObjectiveType == objectiveType))
         {
             slot.Progress = 0;
         }
