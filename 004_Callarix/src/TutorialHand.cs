@@ -14,8 +14,8 @@ public class TutorialHand : MonoBehaviour
     [SerializeField] private ParticleSystem particles;
 
 	/// <summary>
-	/// Only coroutines started by the drag and click helpers are tracked; the PressDown particle
-	/// delay is not, so it can still show particles after a hide.
+	/// Coroutines started by the drag and click helpers and the PressDown particle delay are
+	/// tracked, so a hide can stop them.
 	/// </summary>
 	private List<Coroutine> coroutines;
 
@@ -170,7 +170,7 @@ public class TutorialHand : MonoBehaviour
 	{
         renderer.sharedMaterial = handPressMaterial;
         // Particles appear 0.3 seconds after the press.
-        StartCoroutine(ShowParticles(0.3f));
+        coroutines.Add(StartCoroutine(ShowParticles(0.3f)));
 	}
     
 	public void Move(Vector3 targetPosition, float time = MOVE_DURATION, GameObject onCompleteTarget = null, string onCompleteMethod = "")
