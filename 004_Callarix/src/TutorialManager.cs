@@ -156,9 +156,9 @@ public class TutorialManager : Singleton<TutorialManager>
 
         shortTutorial = new ObservablePrefBool("IsShortTutorial", false);
 
-        // With no stored cap, defaults to the last state index. For example, 30 states give a cap
-        // of 29.
-        maxTutorialIndex.Value = (int)maxTutorialIndex == -1 ? tutorialStates.Length - 1 : (int)maxTutorialIndex;
+        // With no stored cap, defaults to the state count, so the last state still runs. For
+        // example, 30 states give a cap of 30.
+        maxTutorialIndex.Value = (int)maxTutorialIndex == -1 ? tutorialStates.Length : (int)maxTutorialIndex;
 
 
         // Defaults to the current version, so an install with no stored value counts as the newest
@@ -270,6 +270,7 @@ public class TutorialManager : Singleton<TutorialManager>
         {
             MKLog.Log("playing normal tutorial", "yellow");
             MKAnalytics.TutorialType("long");
+            UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialStart("long");
             shortTutorial.Value = false;
         }
         else
@@ -454,7 +455,10 @@ public class TutorialManager : Singleton<TutorialManager>
         {
             Initialise();
             ResumeFromMileStone();
-            UpdateProgress();
+            if (IsTutorialActive || MKPlayerPrefs.GetInt(PLAYER_PREFS_LAST_COMPLETED_TUTORIAL_VERSION, 0) < CURRENT_TUTORIAL_VERSION)
+            {
+                UpdateProgress();
+            }
             tutorialHasBeenLaunched = true;
             TriggerTutorialStateUpdate(TutorialStateTriggers.OnApplicationLaunched);
         }
