@@ -38,8 +38,8 @@ public class TutorialStatePanToStoreOnStreet : TutorialStateCounter {
     }
 
     private bool PanToStreetLocation() {
-        // Refuses only when there is no hub controller and the current scene is a street.
-        if (Callarix.Hub.HubController.Instance == null && StoreSettingsController.IsStreet(MasterController.Instance.currentGame)) {
+        // Refuses when there is no hub controller.
+        if (Callarix.Hub.HubController.Instance == null) {
             Debug.Log("Unable to Pan to that location");
             return false;
         }
