@@ -82,12 +82,12 @@ public class TutorialStateWaitForGameCompleted : TutorialStateWaitForStoreClickO
     }
 
     protected bool MoveToStreetLocation() {
-        // Without a hub controller this returns false only when the current scene is not a street.
+        // Without a hub controller this returns false.
         if (Callarix.Hub.HubController.Instance == null && !StoreSettingsController.IsStreet(MasterController.Instance.currentGame)) {
             Debug.Log("");
             return false;
         }
 
-        return Callarix.Hub.HubController.Instance.MoveToLastPlayedGame(true);
+        return Callarix.Hub.HubController.Instance != null && Callarix.Hub.HubController.Instance.MoveToLastPlayedGame(true);
     }
 }
