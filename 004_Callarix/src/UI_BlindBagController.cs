@@ -105,14 +105,19 @@ public class UI_BlindBagController : MonoBehaviour
 
 	public void TapShopkin()
 	{
-		StartCoroutine(EnableTap());
+		if (!tapAllowed)
+		{
+			return;
+		}
 		// Shows the next figure while any remain; the tap after the last one closes the bag.
 		if (shopkinIndex <= callarix.Count - 1)
 		{
+			StartCoroutine(EnableTap());
 			ShowNextShopkin();
 		}
 		else
 		{
+			tapAllowed = false;
 			CompleteOpening();
 		}
 	}
