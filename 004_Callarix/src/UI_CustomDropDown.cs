@@ -114,17 +114,20 @@ public class UI_CustomDropDown : MonoBehaviour
         {
             currentSelection_basic_outline.effectColor = outl.effectColor;
             currentSelection_basic_outline.effectDistance = outl.effectDistance;
+            currentSelection_basic_outline.enabled = true;
         }
         else
         {
             currentSelection_basic_outline.enabled = false;
         }
 
-        var sha = basicText.GetComponent<Outline>();
+        // Outline derives from Shadow, so only a plain Shadow is taken.
+        var sha = System.Array.Find(basicText.gameObject.GetComponents<Shadow>(), s => !(s is Outline));
         if (sha != null)
         {
             currentSelection_basic_shadow.effectColor = sha.effectColor;
             currentSelection_basic_shadow.effectDistance = sha.effectDistance;
+            currentSelection_basic_shadow.enabled = true;
         }
         else
         {
