@@ -61,6 +61,11 @@ public class UI_Game_Announcement_Screen : MonoBehaviour
                     image.texture = Resources.Load<Texture2D>(brirezaStyle);
                     break;
                 }
+            case "CallarixWorld":
+                {
+                    image.texture = Resources.Load<Texture2D>(callarixWorld);
+                    break;
+                }
         }
         gameObject.SetActive(true);
     }
