@@ -129,9 +129,9 @@ public class UI_Generic_Message : MonoBehaviour
 	public void SetMessageTerm(string messageTerm, int fontSize = -1, bool alignTopLeft = false, bool messageHasPages = false, bool cancelable = false)
 	{
 		string message = I2.Loc.LocalizationManager.GetTermTranslation(messageTerm);
-		// The fourth argument lands in forceEnglish, so messageHasPages actually controls the
-		// English override, not paging.
-		SetMessage(message, fontSize, alignTopLeft, messageHasPages, cancelable);
+		// Paging comes from the "<page>" markers in the message, so messageHasPages needs no
+		// forwarding and the translated text is never forced to English.
+		SetMessage(message, fontSize, alignTopLeft, false, cancelable);
 	}
 	
 	public void SetMessageTerm(string messageTerm, MessageType messageType)
@@ -254,8 +254,8 @@ public class UI_Generic_Message : MonoBehaviour
 		messageText.text = pages[currentPage];
 
 		basicText.ForceEnglish(useEnglish);
-		// -1 keeps auto-sizing here even when SetMessage was given a fixed font size.
-		basicText.UpdateText(-1f);
+		// Uses the font size stored by SetMessage, so every page keeps the same sizing.
+		basicText.UpdateText(fontSize);
 		ConfigurePages();
 
 		StartCoroutine(ScrollToTop());
@@ -267,7 +267,7 @@ public class UI_Generic_Message : MonoBehaviour
 		messageText.text = pages[currentPage];
 
 		basicText.ForceEnglish(useEnglish);
-		basicText.UpdateText(-1f);
+		basicText.UpdateText(fontSize);
 		ConfigurePages();
 
 		StartCoroutine(ScrollToTop());
