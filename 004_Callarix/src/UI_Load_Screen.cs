@@ -38,12 +38,12 @@ public class UI_Load_Screen : MonoBehaviour
 
     private void StartAnimation()
     {
+        AnimatorComponent().speed = 1.0f;
         AnimatorComponent().SetTrigger("UI_Loading_Spinner_Spin");
     }
 
     /// <summary>
-    /// Stopping sets the animator speed to zero; StartAnimation only fires the trigger and does not
-    /// restore the speed.
+    /// Stopping sets the animator speed to zero; StartAnimation restores normal speed and fires the trigger.
     /// </summary>
     public void StopAnimation()
     {
