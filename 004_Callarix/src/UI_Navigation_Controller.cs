@@ -54,6 +54,10 @@ public class UI_Navigation_Controller : MonoBehaviour
         {
             StartCoroutine(WaitForClick());
         }
+        else
+        {
+            waiting = true;
+        }
     }
 
     public void UICloseAnimation()
