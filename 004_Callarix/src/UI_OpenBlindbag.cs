@@ -67,6 +67,7 @@ public class UI_OpenBlindbag : MonoBehaviour
 
 	public void CloseBlindBag()
 	{
+		StopAllCoroutines();
 		StartCoroutine(HideInsideBag());
 		// Runs at once while HideInsideBag is still waiting, so taps stay blocked during the
 		// closing animation.
@@ -112,7 +113,11 @@ public class UI_OpenBlindbag : MonoBehaviour
 		{
 			ShopkinUnlockController.Instance.CompletedUnlockingShopkin();
 			AudioController.Instance.PlayOneShotClip(bagInsideSound, false);
-			StartCoroutine(EnableTap(TAP_DELAY));
+			// The last figure closes the bag, which clears bagOpened: taps stay off then.
+			if (bagOpened)
+			{
+				StartCoroutine(EnableTap(TAP_DELAY));
+			}
 
 		}
 		else if (tapCount == tapRequiredForOpen)
