@@ -30,15 +30,17 @@ public class UI_Settings_Screen : MonoBehaviour
     }
 
     /// <summary>
-    /// Only saves preferences; the isOn value is not applied here.
+    /// Applies the isOn value and saves preferences.
     /// </summary>
     public void OnMusicToggle(bool isOn)
     {
+        MKAudioManager.MusicEnabled.Value = isOn;
         PlayerController.Instance.SavePreferences();
     }
 
     public void OnSfxToggle(bool isOn)
     {
+        MKAudioManager.SoundEffectsEnabled.Value = isOn;
         PlayerController.Instance.SavePreferences();
     }
 
