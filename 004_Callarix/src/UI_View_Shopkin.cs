@@ -92,9 +92,9 @@ public class UI_View_Shopkin : MonoBehaviour
 		if (blindBagRepeatHolder != null)
 		{
 			int count = Singleton<MasterController>.Instance.ShopkinManager.GetUnlockCountForShopkin(shopkin);
-			// The repeat badge shows only for figures unlocked more than once, e.g. a count of 3
-			// shows "x3".
-			blindBagRepeatHolder.SetActive(count > 1);
+			// The badge shows for figures unlocked more than once, e.g. a count of 3 shows "x3",
+			// or for a first unlock when NEW is requested.
+			blindBagRepeatHolder.SetActive(count > 1 || showNewBadge);
 			// A first unlock shows NEW only when the caller asks for it.
 			if (count <= 1 && showNewBadge)
 			{
