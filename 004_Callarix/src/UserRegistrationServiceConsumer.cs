@@ -65,5 +65,6 @@ public class UserRegistrationServiceConsumer : UnityEngine.MonoBehaviour
         // text is read only after it arrives.
         yield return request.Send();
         var result = request.downloadHandler.text;
+        request.Dispose();
     }
 }
