@@ -11,6 +11,7 @@ public class VIPInfoPanel : Panel
     protected override void OnShow()
     {
         base.OnShow();
+        SetCopyText();
     }
 
     /// <summary>
