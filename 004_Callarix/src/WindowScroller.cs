@@ -16,8 +16,8 @@ public class WindowScroller : MonoBehaviour
 		foreach (var r in windowRenderers)
 		{
 			// A copied material per renderer so the offset does not change others using it.
-			r.material = new Material(r.material);
-			r.material.mainTextureOffset = new Vector2(0, uvScroll);
+			r.sharedMaterial = new Material(r.sharedMaterial);
+			r.sharedMaterial.mainTextureOffset = new Vector2(0, uvScroll);
 		}
 	}
 }
