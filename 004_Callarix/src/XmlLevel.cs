@@ -17,7 +17,7 @@ public class XmlLevel {
 	{
 		get
 		{
-			return UpdatedAt != null ? UpdatedAt.Value.ToString ("yyyy-MM-ddThh:mm:ss.fff") : UpdatedAt + string.Empty;
+			return UpdatedAt != null ? UpdatedAt.Value.ToString ("yyyy-MM-ddTHH:mm:ss.fff") : UpdatedAt + string.Empty;
 		}
 	}
 
