@@ -8,7 +8,7 @@ class UI_ToggleButton : Toggle
 {
 	protected override void Awake()
 	{
-		base.Start();
+		base.Awake();
 		onValueChanged.AddListener((value) => {
 			switch (transition)
 			{
