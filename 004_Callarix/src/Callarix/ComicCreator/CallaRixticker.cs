@@ -63,7 +63,7 @@ namespace Callarix.ComicCreator
 		{
 			dead = false;
 			SetValid(true);
-			Destroy(GetComponent<iTween>());
+			iTween.Stop(gameObject);
 			StopAllCoroutines();
 		}
 
