@@ -233,8 +233,7 @@ namespace Callarix.ComicCreator
 
             backgroundImage.texture = cameraRollPicker.loadedImage;
 
-            // Each load adds another listener to the reused button; they all apply the same
-            // RawImage texture, so the current image is picked.
+            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(() =>
             {
                 SetBackground(backgroundImage.texture);
