@@ -165,8 +165,7 @@ namespace Callarix.ComicCreator
 
             backgroundImage.texture = cameraRollPicker.loadedImage;
 
-            // Every load adds a listener to the reused button; since each reads the same RawImage,
-            // a click applies the latest image.
+            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(() =>
             {
                 OnBackgroundClick(backgroundImage.texture);
