@@ -282,9 +282,9 @@ namespace Callarix.ComicCreator
 					else if (state == States.Adjusting)
 					{
 						Vector2 pos1 = TouchToLocalPoint(
-							InputHelper.GetTouch(touch1index).position);
+							GetTouchPositionByFingerId(touch1index));
 						Vector2 pos2 = TouchToLocalPoint(
-							InputHelper.GetTouch(touch2index).position);
+							GetTouchPositionByFingerId(touch2index));
 						
 						float dis = Vector2.Distance(pos1, pos2);
 						
@@ -455,6 +455,18 @@ namespace Callarix.ComicCreator
 			SetCurrentSticker(null); 
 		}
 		#endregion
+
+		Vector2 GetTouchPositionByFingerId(int fingerId)
+		{
+			foreach (Touch t in InputHelper.touches)
+			{
+				if (t.fingerId == fingerId)
+				{
+					return t.position;
+				}
+			}
+			return InputHelper.GetTouch(0).position;
+		}
 
 		bool TouchIsValid(Touch touch)
 		{
