@@ -486,6 +486,7 @@ namespace Callarix.StationeryShop
                 takingPicture = true;
                 // Delays the capture 0.2 s so the deselected sticker state can settle;
                 // takingPicture is set first to block a second press during the wait.
+                StickerPicker.Instance.ClearSelectedSticker();
                 Invoke("CompleteSaveImage", 0.2f);
             }
         }
