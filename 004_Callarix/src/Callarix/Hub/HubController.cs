@@ -492,7 +492,11 @@ namespace Callarix.Hub
         {
             if (MKPlayerPrefs.HasKey(coinName))
             {
-                DateTime outTime = System.DateTime.Parse(MKPlayerPrefs.GetString(coinName, string.Empty));
+                DateTime outTime;
+                if (!System.DateTime.TryParse(MKPlayerPrefs.GetString(coinName, string.Empty), out outTime))
+                {
+                    outTime = DateTime.MinValue;
+                }
                 double diff = System.DateTime.Now.Subtract(outTime).TotalHours;
                 if (diff > Singleton<MasterController>.Instance.GlobalSettings.CoinSpawnTimeHidden)
                 {
