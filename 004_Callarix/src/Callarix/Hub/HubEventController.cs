@@ -161,7 +161,11 @@ namespace Callarix.Hub
                 }
                 else if (MKPlayerPrefs.HasKey(HUB_COIN_WALK))
                 {
-                    DateTime lastPlayed = DateTime.Parse(MKPlayerPrefs.GetString(HUB_COIN_WALK, string.Empty));
+                    DateTime lastPlayed;
+                    if (!DateTime.TryParse(MKPlayerPrefs.GetString(HUB_COIN_WALK, string.Empty), out lastPlayed))
+                    {
+                        lastPlayed = DateTime.MinValue;
+                    }
                     double timeElapsed = DateTime.Now.Subtract(lastPlayed).TotalMinutes;
 
                     if (currCoin >= coinMax)
