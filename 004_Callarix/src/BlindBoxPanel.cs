@@ -546,7 +546,11 @@ public class BlindBoxPanel : Panel
     /// </summary>
     public void StartTimer()
     {
-        DateTime lastOfferTime = DateTime.Parse(MKPlayerPrefs.GetString("FreeCoins:LastOfferTime", new DateTime(2000,1,1).ToString()));
+        DateTime lastOfferTime;
+        if (!DateTime.TryParse(MKPlayerPrefs.GetString("FreeCoins:LastOfferTime", new DateTime(2000,1,1).ToString()), out lastOfferTime))
+        {
+            lastOfferTime = DateTime.MinValue;
+        }
         TimeSpan difference = DateTime.Now - lastOfferTime;
 
         if(difference.TotalMinutes > minTimeBetweenOffers)
