@@ -328,8 +328,8 @@ namespace Callarix.SmallMart
                 _tutorialHand.AnimationCompleted(null);
             }
 
-            // Reports the best streak, but a streak still running at time-up is only counted if an
-            // earlier CreateNewObralio call folded it in.
+            // Reports the best streak, with a streak still running at time-up folded in.
+            if (streak > bestStreak) bestStreak = streak;
             QuestController.Instance.AddProgress(ObjectiveType.SmallMart_BagShopkinInARow, Scenes.SmallMart, bestStreak);
 
             base.OnGameOver();
