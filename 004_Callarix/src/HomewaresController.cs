@@ -60,8 +60,8 @@ public class HomewaresController : GameController
     private int spawnedTargetCallarix;
     private int spawnBottomCount;
     private int spawnTopCount;
-    private AudioClip _rightDoorSfx;
-    private AudioClip _wrongDoorSfx;
+    [SerializeField] private AudioClip _rightDoorSfx;
+    [SerializeField] private AudioClip _wrongDoorSfx;
 
     private int correct_missed;
     private int correct_taken;
