@@ -96,14 +96,17 @@ public class DialogPanel : Panel
 
 	public void OnClosePressed ()
 	{
-		if (onCloseAction != null)
-		{
-			onCloseAction();
-		}
-		
+		Action closeAction = onCloseAction;
+
+		// As for the tick, cleared before the callback, so a dialog it reopens keeps its actions.
 		onTickAction = null;
 		onCloseAction = null;
 		Hide();
+
+		if (closeAction != null)
+		{
+			closeAction();
+		}
 	}
 
 	public override void Close()
