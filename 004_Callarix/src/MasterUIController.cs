@@ -1020,13 +1020,14 @@ public class MasterUIController : MonoBehaviour
     public void CancelActionPrompt()
     {
         // Calls only the cancel callback; the OK callback is dropped without being invoked.
-        if (cancelMessageDelegate != null)
-        {
-            cancelMessageDelegate();
-        }
+        GeneralMessageDelegate cancelDelegate = cancelMessageDelegate;
         generalMessageDelegate = null;
         cancelMessageDelegate = null;
         generalMessage.gameObject.SetActive(false);
+        if (cancelDelegate != null)
+        {
+            cancelDelegate();
+        }
     }
 
     #endregion
