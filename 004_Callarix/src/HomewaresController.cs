@@ -288,7 +288,7 @@ public class HomewaresController : GameController
 
         // Skips this spawn when another figure is just ahead of the spawn point along -z, so
         // figures do not overlap.
-        bool hasCollision = Physics.Raycast(spawnPosition, new Vector3(0, 0, -1), ObralioMovement.SpawnCheckAhead, LayerMask.NameToLayer("Shopkin"));
+        bool hasCollision = Physics.Raycast(spawnPosition, new Vector3(0, 0, -1), ObralioMovement.SpawnCheckAhead, LayerMask.GetMask("Shopkin"));
         if (hasCollision)
         {
             return null;
