@@ -6,7 +6,7 @@ public class XMLExporter : MonoBehaviour
 	private const string HEADER = "<?xml version=\"1.0\" encoding=\"utf-8\"?>";
 	private const string SCHEMA = "xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"";
 	
-	public const string timeStyle = "yyyy-MM-ddThh:mm:ss.fff";
+	public const string timeStyle = "yyyy-MM-ddTHH:mm:ss.fff";
     
     public static string GetXMLForLevels(List<XmlLevel> levels)
     {
