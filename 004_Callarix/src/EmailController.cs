@@ -547,6 +547,7 @@ public class EmailController : Singleton<EmailController>
             string response = request.downloadHandler.text;
 
             Debug.Log ("******************" + request.downloadHandler.text);
+            request.Dispose ();
         }
     }
 }
