@@ -156,6 +156,9 @@ namespace Callarix.CupcakeShop
 		/// </summary>
 		protected override void OnMouseDown()
 		{
+			if (MasterController.Instance.GamePaused)
+				return;
+
 			mouseDown = true;
 			lastMousePos = Input.mousePosition;
 			state.IngredientTouched();
