@@ -60,7 +60,7 @@ namespace Tests
         {
             OpenCafe(8);
             GameObject entry = BuyRoundTable();
-            Assert.Equal(3, (int)PlayerCurrency.Instance.Gems.Value);
+            Assert.Equal(3, PlayerCurrency.Instance.Gems.Value);
             Assert.Equal(2, MKPlayerPrefs.GetInt("Cafe_Unlockable_Table_Round", 1));
             Assert.True(entry.transform.Find("owned").gameObject.activeSelf);
         }
@@ -70,7 +70,7 @@ namespace Tests
         {
             OpenCafe(2);
             GameObject entry = BuyRoundTable();
-            Assert.Equal(2, (int)PlayerCurrency.Instance.Gems.Value);
+            Assert.Equal(2, PlayerCurrency.Instance.Gems.Value);
             Assert.Equal(1, MKPlayerPrefs.GetInt("Cafe_Unlockable_Table_Round", 1));
             Assert.True(entry.transform.Find("notOwned").gameObject.activeSelf);
             Assert.True(PanelManager.Instance.GetPanel<IAPPanel>().GetPanel<IAPGemSubPanel>().isActiveAndEnabled);

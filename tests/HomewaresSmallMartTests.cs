@@ -91,7 +91,7 @@ namespace Tests
             QuestSlot slot = QuestController.Instance.GetQuestSlot(1);
             Assert.Equal(ObjectiveType.Homewares_NoMisses, slot.Quest.ObjectiveType);
             Assert.Contains(Texts.All(), t => t.text == "Finish 2 rounds with no misses in Homewares");
-            Assert.Equal(0, (float)slot.Progress);
+            Assert.Equal(0, slot.Progress);
         }
 
         // The player's finger lands on the figure waiting on the belt and flings it up and right.

@@ -65,7 +65,7 @@ namespace Tests
             Assert.True(played.IsComplete);
             // The round collected no bonus coin: that quest stays as it was.
             Assert.Equal("None-Common_BonusCoin-0", bonus.QuestID);
-            Assert.Equal(0, (float)bonus.Progress);
+            Assert.Equal(0, bonus.Progress);
             Assert.False(bonus.IsComplete);
 
             // The HUD's quest button opens the quests; the complete cell's claim button pays 5 gems.

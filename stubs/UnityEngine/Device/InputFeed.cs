@@ -111,7 +111,7 @@ namespace StandIn
                     fingerId = 0,
                     position = f.position,
                     deltaPosition = delta,
-                    deltaTime = 1f / 60f,
+                    deltaTime = Time.FrameSeconds,
                     tapCount = 1,
                     phase = f.phase
                 }
