@@ -204,9 +204,7 @@ public class BasicTextUpdater : MonoBehaviour
             this.tmp = this.GetComponent<TextMeshProUGUI>();
         }
 
-        // Despite its name this holds the Unity UI Text's object, whose activity toggles the
-        // fallback renderer.
-        var tmpGO = this.text.gameObject;
+        var textObject = this.text.gameObject;
         var useTextMesh = SwitchTextMeshToText.Instance.UseTextMeshPro();
         if (hasLocalLanguageSetting)
 		{
@@ -216,12 +214,12 @@ public class BasicTextUpdater : MonoBehaviour
         // forceEnglish always keeps TextMesh Pro visible regardless of language settings.
         if (forceEnglish || useTextMesh)
         {
-            tmpGO.SetActive(false);
+            textObject.SetActive(false);
             this.tmp.enabled = true;
         }
         else
         {
-            tmpGO.SetActive(true);
+            textObject.SetActive(true);
             this.tmp.enabled = false;
         }
     }
@@ -232,7 +230,7 @@ public class BasicTextUpdater : MonoBehaviour
 	/// </summary>
 	private void UpdateTextP2(float tmpFontSize)
 	{
-        var tmpGO = this.text.gameObject;
+        var textObject = this.text.gameObject;
         var tmpMat = this.tmp.fontMaterial;
 
 		var currentSettings = SwitchTextMeshToText.Instance.GetLangaugeSettings(tmp.font);
@@ -423,12 +421,12 @@ public class BasicTextUpdater : MonoBehaviour
         }
         //Shadow and Outline
 
-        Outline[] outlines = tmpGO.GetComponents<Outline>();
+        Outline[] outlines = textObject.GetComponents<Outline>();
         for (int i = 0; i < outlines.Length; i++)
         {
             UnityEngine.Object.Destroy(outlines[i]);
         }
-        Shadow[] shadows = tmpGO.GetComponents<Shadow>();
+        Shadow[] shadows = textObject.GetComponents<Shadow>();
         for (int i = 0; i < shadows.Length; i++)
         {
             UnityEngine.Object.Destroy(shadows[i]);
@@ -446,7 +444,7 @@ public class BasicTextUpdater : MonoBehaviour
 
 		// An Outline is always added, even when disabled, so the component count stays one per
 		// update.
-		Outline outline = tmpGO.AddComponent<Outline>();
+		Outline outline = textObject.AddComponent<Outline>();
         // Automatic outline needs a TMP outline with width, visible colour and a non-zero
         // per-language distance.
         outline.enabled = localSettings.useManualOutline || (tmp.outlineWidth > 0 && tmp.outlineColor.a > 0 && localSettings.outlineDis.magnitude > 0);
@@ -482,7 +480,7 @@ public class BasicTextUpdater : MonoBehaviour
         {
             localSettings = currentSettings;
         }
-		Shadow shadow = tmpGO.AddComponent<Shadow>();
+		Shadow shadow = textObject.AddComponent<Shadow>();
 		// Automatic shadow follows TMP's underlay keyword on the font material.
 		shadow.enabled = localSettings.useManualShadow || (tmpMat.IsKeywordEnabled("UNDERLAY_ON") && localSettings.shadowDis.magnitude > 0);
 		if (shadow.enabled)

@@ -86,8 +86,8 @@ public class CafeCustomisationPanel : Panel {
     /// </summary>
     public void CafeObjectPressed(List<CafeObject> objectsOfType, GameObject slot)
     {
-        var type = slot.GetComponent<FurnitureSlot>();
-        if (type != null && type.furnitureType == CafeObjectType.Rug)
+        var furnitureSlot = slot.GetComponent<FurnitureSlot>();
+        if (furnitureSlot != null && furnitureSlot.furnitureType == CafeObjectType.Rug)
         {
             ChangeCameraScrollStatus(false, slot.GetComponentInChildren<MeshFilter>().transform);
         }
@@ -98,7 +98,7 @@ public class CafeCustomisationPanel : Panel {
       
 
         selectText.SetActive(false);
-        var unlockedChairs = false;
+        var owned = false;
         var setActive = false;
 
         foreach (Transform child in contentPanel)
@@ -132,13 +132,12 @@ public class CafeCustomisationPanel : Panel {
                 setActive = true;
             }
 
-            // Despite its name, this is true for any owned item, not only chairs.
-            unlockedChairs = cafeObject.OwnedStatus == CafeItemStatus.Owned;
+            owned = cafeObject.OwnedStatus == CafeItemStatus.Owned;
 
             var cell = Instantiate(customiseCell,contentPanel);
 
             cafeController.cells.Add(cell);
-            cell.Configure(cafeObject, slot, setActive, unlockedChairs, cafeController);
+            cell.Configure(cafeObject, slot, setActive, owned, cafeController);
 
 
         }

@@ -53,10 +53,8 @@ public class ColliderToMesh : MonoBehaviour
         var points = polyCollider.points;
         Vector3[] vertices = new Vector3[n];
         Vector2[] uv = new Vector2[n];
-        // Here maxX holds the smallest x and minX the largest, so u below runs 0 to 1 left to
-        // right.
-        float maxX = float.MaxValue;
-        float minX = float.MinValue;
+        float minX = float.MaxValue;
+        float maxX = float.MinValue;
         float minY = float.MaxValue;
         float maxY = float.MinValue;
 
@@ -65,13 +63,13 @@ public class ColliderToMesh : MonoBehaviour
             Vector2 point = points[i];
             vertices[i] = new Vector3(point.x, point.y, 0);
 
-            if (point.x < maxX)
-            {
-                maxX = point.x;
-            }
-            if (point.x > minX)
+            if (point.x < minX)
             {
                 minX = point.x;
+            }
+            if (point.x > maxX)
+            {
+                maxX = point.x;
             }
             if (point.y < minY)
             {
@@ -86,7 +84,7 @@ public class ColliderToMesh : MonoBehaviour
         for (int i = 0; i < n; i++)
         {
             Vector2 point = points[i];
-            var u = (point.x - maxX) / (minX - maxX);
+            var u = (point.x - minX) / (maxX - minX);
             // v is 1 at the top and 0 at the bottom; a collider with no height divides by zero.
             var v = 1 - ((point.y - minY) / (maxY - minY));
             if (roundToInt)

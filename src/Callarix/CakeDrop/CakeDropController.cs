@@ -411,30 +411,27 @@ namespace Callarix.CakeDrop
                     FallingCake cake = this.GetCakeForPosition(column, row);
                     if (cake != null)
                     {
-                        List<FallingCake> verticalMatches;
+                        List<FallingCake> rowMatches;
                         // A wild card scans its whole row from column 0 and takes every occupied
                         // cell, so it clears the row whatever its colours.
                         if(cake.CakeColor == CakeColors.WildCard) {
                             wildCard = true;
-                            // The "vertical" and "horizontal" labels are the reverse of the grid
-                            // layout: SubCheckColumns walks along a row and SubCheckRows walks up
-                            // a column.
-                            verticalMatches = this.SubCheckColumns(0, row, cake.CakeColor);
+                            rowMatches = this.SubCheckColumns(0, row, cake.CakeColor);
                         } else {
-                            verticalMatches = this.SubCheckColumns(column, row, cake.CakeColor);
+                            rowMatches = this.SubCheckColumns(column, row, cake.CakeColor);
                         }
 
-                        List<FallingCake> horizontalMatches = this.SubCheckRows(column, row, cake.CakeColor);                        
+                        List<FallingCake> columnMatches = this.SubCheckRows(column, row, cake.CakeColor);                        
                         
                         // A row run that contains a wild card counts even when it is shorter than
                         // MinMatchNum.
-                        if (verticalMatches.Count >= MinMatchNum || ContainsWildCard(verticalMatches))
+                        if (rowMatches.Count >= MinMatchNum || ContainsWildCard(rowMatches))
                         {
-                            matching.AddRange(verticalMatches);
+                            matching.AddRange(rowMatches);
                         }
-                        if (horizontalMatches.Count >= MinMatchNum)
+                        if (columnMatches.Count >= MinMatchNum)
                         {
-                            matching.AddRange(horizontalMatches);
+                            matching.AddRange(columnMatches);
                         }
                                               
                     }

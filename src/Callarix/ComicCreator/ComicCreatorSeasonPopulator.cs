@@ -28,7 +28,7 @@ namespace Callarix.ComicCreator
 				Destroy (child.gameObject);
 			}
 
-			bool colourWhite = false;
+			bool blueRow = false;
 			foreach (int season in Singleton<MasterController>.Instance.ShopkinManager.GetSeasons())
 			{
 				DelegateListButton item = Instantiate (seasonButtonPrefab);
@@ -38,12 +38,11 @@ namespace Callarix.ComicCreator
 				item.name = "Season " + season;
 				TextMeshProUGUI text = item.GetComponentInChildren<TextMeshProUGUI>();
 				text.text = item.name;
-				// Alternates text color per row; despite colourWhite's name, the odd rows turn
-				// blue.
-				if (colourWhite)
+				// Alternates text color per row: the odd rows turn blue.
+				if (blueRow)
 					text.color = Color.blue;
 
-				colourWhite = !colourWhite;
+				blueRow = !blueRow;
 
 				// Local copy so each click listener captures its own season number.
 				int seasonNum = season;
