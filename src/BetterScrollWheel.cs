@@ -175,11 +175,11 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 	{
 		Item item = AddElementInternal(name, label);
 		defaultItem = item;
-		float y = items[0].rect.localPosition.y;
-		float y2 = items[items.Count - 1].rect.localPosition.y;
-		float num = Mathf.Abs(y2 - y);
-		maxY = num / 2f;
-		minY = (0f - num) / 2f;
+		float firstY = items[0].rect.localPosition.y;
+		float lastY = items[items.Count - 1].rect.localPosition.y;
+		float span = Mathf.Abs(lastY - firstY);
+		maxY = span / 2f;
+		minY = (0f - span) / 2f;
 		Initialised = true;
 		CenterItems();
 		LockToItem(item);
@@ -187,13 +187,13 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 
 	private void LockToItem(Item targetItem)
 	{
-		float num = 0f - targetItem.rect.localPosition.y;
+		float offset = 0f - targetItem.rect.localPosition.y;
 		for (int i = 0; i < items.Count; i++)
 		{
-			float num2 = items[i].rect.localPosition.y + num;
+			float y = items[i].rect.localPosition.y + offset;
 			// Moves items that leave the range round to the other end of the wheel.
-			num2 = ((!(num2 >= maxY)) ? ((!(num2 <= minY)) ? num2 : (num2 + (maxY - minY - elementHeight))) : (num2 - (maxY - minY + elementHeight)));
-			items[i].rect.localPosition = new Vector3(items[i].rect.localPosition.x, num2);
+			y = ((!(y >= maxY)) ? ((!(y <= minY)) ? y : (y + (maxY - minY - elementHeight))) : (y - (maxY - minY + elementHeight)));
+			items[i].rect.localPosition = new Vector3(items[i].rect.localPosition.x, y);
 			ScaleItem(i);
 		}
 		SelectedIndex = items.IndexOf(targetItem);
@@ -275,15 +275,15 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 	/// </summary>
 	private void LockToCenterItem()
 	{
-		Item item = items[0];
-		foreach (Item item2 in items)
+		Item closest = items[0];
+		foreach (Item candidate in items)
 		{
-			if (Mathf.Abs(item2.rect.localPosition.y) < Mathf.Abs(item.rect.localPosition.y))
+			if (Mathf.Abs(candidate.rect.localPosition.y) < Mathf.Abs(closest.rect.localPosition.y))
 			{
-				item = item2;
+				closest = candidate;
 			}
 		}
-		LerpToItem(item, 0.25f);
+		LerpToItem(closest, 0.25f);
 	}
 
 	public void OnEndDrag(PointerEventData eventData)
@@ -307,12 +307,12 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 		// Positions come from the drag start captured in OnBeginDrag, and items wrap by
 		// accumulated offsetModifier.
 		RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, eventData.position, eventData.pressEventCamera, out localPoint);
-		Vector3 vector = localPoint - mouseStartPointLocal;
-		vector = new Vector3(0f, vector.y);
-		vector *= sensitivity;
+		Vector3 dragOffset = localPoint - mouseStartPointLocal;
+		dragOffset = new Vector3(0f, dragOffset.y);
+		dragOffset *= sensitivity;
 		for (int i = 0; i < items.Count; i++)
 		{
-			Vector3 vector2 = initialItemPositions[i] + vector;
+			Vector3 position = initialItemPositions[i] + dragOffset;
 			if (items[i].rect.localPosition.y > maxY)
 			{
 				items[i].offsetModifier -= maxY - minY + elementHeight;
@@ -321,7 +321,7 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 			{
 				items[i].offsetModifier += maxY - minY + elementHeight;
 			}
-			items[i].rect.localPosition = vector2 + new Vector3(0f, items[i].offsetModifier);
+			items[i].rect.localPosition = position + new Vector3(0f, items[i].offsetModifier);
 			ScaleItem(i);
 		}
 	}
@@ -332,9 +332,9 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 		float yMin = viewport.rect.yMin;
 		// Distance from the centre as a fraction of half the viewport height, clamped to 0..1; an
 		// item on an edge gets itemScale.
-		float num = Mathf.Clamp(Mathf.Abs(0f - items[index].rect.localPosition.y / ((yMax - yMin) / 2f)), 0f, 1f);
-		float num2 = 1f - (1f - itemScale) * num;
-		items[index].rect.localScale = new Vector3(1f, num2);
+		float edgeFraction = Mathf.Clamp(Mathf.Abs(0f - items[index].rect.localPosition.y / ((yMax - yMin) / 2f)), 0f, 1f);
+		float scaleY = 1f - (1f - itemScale) * edgeFraction;
+		items[index].rect.localScale = new Vector3(1f, scaleY);
 	}
 
 	public void OnBeginDrag(PointerEventData eventData)

@@ -117,9 +117,9 @@ public class BlindBoxPanel : Panel
     /// Passing true sets the disable flag, so Update turns the button off; passing false lets it
     /// return once no animation or in-game show is running.
     /// </summary>
-    public void DisableBlindBoxInteractable(bool interactable)
+    public void DisableBlindBoxInteractable(bool disabled)
     {
-        blindBoxInteractableDisabled = interactable;
+        blindBoxInteractableDisabled = disabled;
     }
 
     /// <summary>

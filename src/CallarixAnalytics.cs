@@ -123,14 +123,14 @@ public class CallarixAnalytics: MKAnalytics
 
 	public static void EventBought()
 	{
-		Dictionary<string, object> questCompleteDetails = new Dictionary<string, object>()
+		Dictionary<string, object> eventBoughtDetails = new Dictionary<string, object>()
 		{
             { "app_info", AnalyticsUtils.AppInfoJsonString },
 			{"event_level", EventController.Instance.EventLevel},
 			{"session_number",  sessionManager.CurrentSessionNumber}
 		};
 
-		ReportEvent("event_bought", questCompleteDetails);
+		ReportEvent("event_bought", eventBoughtDetails);
 	}
 
 	public static void QuestSkipped(string questName, string questDescription, int gemReward)

@@ -18,10 +18,10 @@ public class CollectorsCoinPanel : Panel
 	private int targetCoins;
 	private CollectorsCoinType type;
 
-	public void ShowCoins(int startingGems, int targetGems, CollectorsCoinType type)
+	public void ShowCoins(int startingCoins, int targetCoins, CollectorsCoinType type)
 	{
-		startingCoins = startingGems;
-		targetCoins = targetGems;
+		this.startingCoins = startingCoins;
+		this.targetCoins = targetCoins;
 		this.type = type;
 		// Binds the text to a per-type currency property, e.g.
 		// "{PlayerCurrency.CollectorsCoinsGold}".
@@ -51,10 +51,10 @@ public class CollectorsCoinPanel : Panel
 		default:
 			break;
 		}
-		StartCoroutine (GemIncrementer());
+		StartCoroutine (HideAfterCount());
 	}
 
-	IEnumerator GemIncrementer()
+	IEnumerator HideAfterCount()
 	{
 		// Waits for the tween plus one second before hiding the panel.
 		yield return new WaitForSeconds (observer.TweenTime+1f);

@@ -10,8 +10,8 @@ public class EndGameCoinCounter : MonoBehaviour
 	public void DisplayCoins(int coins)
 	{
 		// The sign is dropped and the count capped by the number of coin images, e.g. -3 lights 3.
-		int num = Mathf.Clamp(Mathf.Abs(coins), 0, coinsObjects.Length);
-		for (int i = 0; i < num; i++)
+		int shownCoins = Mathf.Clamp(Mathf.Abs(coins), 0, coinsObjects.Length);
+		for (int i = 0; i < shownCoins; i++)
 		{
 			coinsObjects[i].Earned(true);
 		}

@@ -36,12 +36,12 @@ public class EndGameCoinSlider : MonoBehaviour
 	public void SetValue(int count)
 	{
 		currentCount = Mathf.Clamp(Mathf.Abs(count), minCount, maxCount);
-		float a = currentCount;
-		float num = maxCount + offset;
-		if (a > 0f)
+		float shifted = currentCount;
+		float range = maxCount + offset;
+		if (shifted > 0f)
 		{
-			a += offset;
+			shifted += offset;
 		}
-		SetValue(a / num);
+		SetValue(shifted / range);
 	}
 }

@@ -116,9 +116,9 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
                             -item.rect.parent.localPosition.y - (insertAt * elementHeight));
             for (int i = insertAt; i < items.Count; i++)
             {
-                Item thing = items[i];
-                thing.rect.localPosition -= new Vector3(0, elementHeight, 0);
-                items[i] = thing;
+                Item listItem = items[i];
+                listItem.rect.localPosition -= new Vector3(0, elementHeight, 0);
+                items[i] = listItem;
             }
         }
 
@@ -310,10 +310,10 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
 
             if (prevDistance < Mathf.Abs(elementHeight))
             {
-                Item thing = items[i];
-                thing.rect.localPosition = items[prev].rect.localPosition + new Vector3(0, elementHeight);
-                ScaleItem(ref thing);
-                items[i] = thing;
+                Item listItem = items[i];
+                listItem.rect.localPosition = items[prev].rect.localPosition + new Vector3(0, elementHeight);
+                ScaleItem(ref listItem);
+                items[i] = listItem;
             }
 
             int next = i + 1;
@@ -326,10 +326,10 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
             // open.
             if (nextDistance > Mathf.Abs(elementHeight) && nextDistance < Mathf.Abs(elementHeight) * (items.Count / 2f))
             {
-                Item thing = items[i];
-                thing.rect.localPosition = items[next].rect.localPosition - new Vector3(0f, elementHeight);
-                ScaleItem(ref thing);
-                items[i] = thing;
+                Item listItem = items[i];
+                listItem.rect.localPosition = items[next].rect.localPosition - new Vector3(0f, elementHeight);
+                ScaleItem(ref listItem);
+                items[i] = listItem;
             }
         }
     }
@@ -439,12 +439,12 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
         float offset = OffsetFromCenter(item);
         for (int i = 0; i < items.Count; i++)
         {
-            Item thing = items[i];
+            Item listItem = items[i];
             if (instalock)
             {
                 // Wraps the shifted position by the distance it passed the bound, so the item
                 // stays on the wheel.
-                float yPos = thing.rect.localPosition.y + offset;
+                float yPos = listItem.rect.localPosition.y + offset;
                 if (yPos < maxY)
                 {
                     float mod = maxY - yPos;
@@ -456,21 +456,21 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
                     yPos = maxY + mod;
                 }
 
-                thing.rect.localPosition = new Vector3(thing.rect.localPosition.x, yPos);
+                listItem.rect.localPosition = new Vector3(listItem.rect.localPosition.x, yPos);
 
-                CheckForOverflows(ref thing);
+                CheckForOverflows(ref listItem);
                 EnforceLayout();
 
                 // Uses IndexOf rather than i because EnforceLayout may have changed entries, but
                 // Item is a class, so the index found is still this item's.
-                items[items.IndexOf(thing)] = thing;
+                items[items.IndexOf(listItem)] = listItem;
             }
             else
             {
                 locking = true;
                 // Every item tween calls OnLocked when it ends, so EnforceLayout runs once per
                 // item after a snap.
-                thing.rect.DOLocalMoveY(thing.rect.localPosition.y + offset, .1f).OnComplete(OnLocked).Play();
+                listItem.rect.DOLocalMoveY(listItem.rect.localPosition.y + offset, .1f).OnComplete(OnLocked).Play();
             }
         }
 
@@ -543,11 +543,11 @@ public class ScrollWheel : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginD
         mouseStartPointLocal = Vector3.zero;
         for (int i = 0; i < items.Count; i++)
         {
-            Item thing = items[i];
+            Item listItem = items[i];
             // The wrap offsets apply only to the drag that just ended, since the next drag records
             // new start positions.
-            thing.offsetModifier = 0;
-            items[i] = thing;
+            listItem.offsetModifier = 0;
+            items[i] = listItem;
         }
 
         LockToCenterItem();

@@ -6,7 +6,7 @@ using System;
 
 public class GifPanel : Panel {
 	[SerializeField] private AnimatedGifPlayer.AnimatedGifPlayer gifPlayer;
-	private List<string> obralioMessageTerms;
+	private List<string> gifQueue;
 	private int currentMessageID = 0;
 	private Action callback;
 	private bool canAdvance = true;
@@ -27,8 +27,8 @@ public class GifPanel : Panel {
 
 	public void ShowSingleGif(string gifName, Action callback) {
 		Show();
-		obralioMessageTerms = new List<string>();
-		obralioMessageTerms.Add(gifName );
+		gifQueue = new List<string>();
+		gifQueue.Add(gifName );
 		this.callback += callback;
 
 		ShowGif(gifName);
@@ -62,10 +62,10 @@ public class GifPanel : Panel {
 		// Callbacks are added, not replaced. Close runs them once and then clears them.
 		this.callback += callback;
 		gifFrameTimeModifier = frameTimeModifier;
-		obralioMessageTerms = new List<string>(gifNames);
+		gifQueue = new List<string>(gifNames);
 		currentMessageID = 0;
 
-		ShowGif(obralioMessageTerms[currentMessageID]);
+		ShowGif(gifQueue[currentMessageID]);
 
 		StartCoroutine(Wait(0.5f));
 	}
@@ -97,8 +97,8 @@ public class GifPanel : Panel {
 		}
 
 		currentMessageID++;
-		if (currentMessageID < obralioMessageTerms.Count) {
-			string key = obralioMessageTerms[currentMessageID];
+		if (currentMessageID < gifQueue.Count) {
+			string key = gifQueue[currentMessageID];
 			SetGif(key);
 		} else {
 			if(callback != null){

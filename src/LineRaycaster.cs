@@ -50,13 +50,13 @@ public class LineRaycaster : MonoBehaviour {
 		Vector3 position = transform.position;
 		// Total preview length is power (clamped to 0..1) times maxDistance; each bounce spends
 		// the length of its segment.
-		float maxDistance = Mathf.Clamp01(power) * this.maxDistance;
+		float remainingDistance = Mathf.Clamp01(power) * maxDistance;
 
 		int renderIndex = 0;
-		while (maxDistance > 0 && Physics.Raycast(position, direction, out hit, maxDistance, LayerMask.GetMask("Ground"))) {
+		while (remainingDistance > 0 && Physics.Raycast(position, direction, out hit, remainingDistance, LayerMask.GetMask("Ground"))) {
 			// The preview stops at the hole instead of bouncing off it.
 			if (hit.transform.name == "Hole") {
-				maxDistance = Vector3.Distance(position, hit.point);
+				remainingDistance = Vector3.Distance(position, hit.point);
 				break;
 			}
 
@@ -69,9 +69,9 @@ public class LineRaycaster : MonoBehaviour {
 			renderers[renderIndex].SetPositions(new Vector3[] { position, hit.point });
 			renderIndex += 1;
 
-			maxDistance -= Vector3.Distance(position, hit.point);
+			remainingDistance -= Vector3.Distance(position, hit.point);
 			// Keeps the remaining length in 0..limit so it never goes negative and ends the loop.
-			maxDistance = Mathf.Clamp(maxDistance, 0, Mathf.Clamp01(power) * this.maxDistance);
+			remainingDistance = Mathf.Clamp(remainingDistance, 0, Mathf.Clamp01(power) * maxDistance);
 
 			Debug.DrawLine(hit.point, hit.point + hit.normal, Color.red, Time.deltaTime);
 
@@ -88,6 +88,6 @@ public class LineRaycaster : MonoBehaviour {
 			AddRenderer();
 		}
 		renderers[renderIndex].numPositions = 2;
-		renderers[renderIndex].SetPositions(new Vector3[] { position, position + direction * maxDistance });
+		renderers[renderIndex].SetPositions(new Vector3[] { position, position + direction * remainingDistance });
 	}
 }

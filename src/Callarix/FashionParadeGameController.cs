@@ -110,12 +110,12 @@ namespace Callarix{
         void GenerateFloor()
         {
             floor.transform.localScale = new Vector3(maze1.sizeX, 1, maze1.sizeZ);
-            // The floor is scaled by maze size; for a 10x10 maze xOff and yOff are 0 and the floor
+            // The floor is scaled by maze size; for a 10x10 maze xOff and zOff are 0 and the floor
             // does not move. For a 12-wide maze xOff is -2, so the floor shifts 10 units toward
             // +x.
             float xOff = 10 - floor.transform.localScale.x;
-            float yOff = 10 - floor.transform.localScale.z;
-            floor.transform.position = new Vector3(floor.transform.position.x - (xOff * 5), floor.transform.position.y, floor.transform.position.z + (yOff * 5));
+            float zOff = 10 - floor.transform.localScale.z;
+            floor.transform.position = new Vector3(floor.transform.position.x - (xOff * 5), floor.transform.position.y, floor.transform.position.z + (zOff * 5));
         }
 
         void GenerateMap()
@@ -264,10 +264,10 @@ namespace Callarix{
         Transform GetClosestCornerOffScreen(Enemy enemy){
             Transform closestCorner = null;
             float closestDistance = float.PositiveInfinity;
-            Vector3 closest = enemy.gameObject.transform.position;
+            Vector3 enemyPosition = enemy.gameObject.transform.position;
             foreach(Transform corner in floorCorners){
                 bool isVisible = corner.GetComponent<SpriteRenderer>().isVisible;
-                Vector3 offsetToTarget = (corner.position - closest);
+                Vector3 offsetToTarget = (corner.position - enemyPosition);
                 float distToTargetSqrd = offsetToTarget.sqrMagnitude;
 
                 // Only corners whose SpriteRenderer is not being drawn by any camera count as

@@ -85,7 +85,7 @@ namespace Callarix.CakeDrop
         protected float touchThreshold = 50;
         protected float holdThreshold = .25f;
         protected float heldTime;
-        protected int dragStartRow;
+        protected int dragStartColumn;
         protected float dragWidth;
 
         private bool tapped;
@@ -94,7 +94,7 @@ namespace Callarix.CakeDrop
         protected float maxFallSpeedOverTime;
 
         float startTime;
-        private int previousRow = 0;
+        private int previousDragDistance = 0;
 
         protected override void FinishedTutorial()
         {
@@ -118,12 +118,12 @@ namespace Callarix.CakeDrop
             SetScore(score);
 
             // Screen-space width of one column, measured between grid columns 0 and 1, so drag
-            // distance in pixels converts to a column count. Because it is zero minus one, the
-            // value is negative when columns run left to right, which makes a rightward drag give
-            // a positive column offset.
-            float zero = gameCamera.WorldToScreenPoint(cakeParent.localToWorldMatrix.MultiplyPoint3x4(GetPositionForGrid(0, 0))).x;
-            float one =  gameCamera.WorldToScreenPoint(cakeParent.localToWorldMatrix.MultiplyPoint3x4(GetPositionForGrid(1, 0))).x;
-            dragWidth = zero - one;
+            // distance in pixels converts to a column count. Because it is column 0's x minus
+            // column 1's x, the value is negative when columns run left to right, which makes a
+            // rightward drag give a positive column offset.
+            float column0ScreenX = gameCamera.WorldToScreenPoint(cakeParent.localToWorldMatrix.MultiplyPoint3x4(GetPositionForGrid(0, 0))).x;
+            float column1ScreenX =  gameCamera.WorldToScreenPoint(cakeParent.localToWorldMatrix.MultiplyPoint3x4(GetPositionForGrid(1, 0))).x;
+            dragWidth = column0ScreenX - column1ScreenX;
 
             maxFallSpeedOverTime = currentFallSpeed;
         }
@@ -164,9 +164,9 @@ namespace Callarix.CakeDrop
             {
                 // Resets the last drag offset so the first column change of this touch plays its
                 // sound.
-                previousRow =  0;
+                previousDragDistance =  0;
                 touchStartPos = Input.mousePosition;
-                dragStartRow = fallingPiece.TargetColumn;
+                dragStartColumn = fallingPiece.TargetColumn;
 
             }
             else if (Input.GetMouseButton(0))
@@ -239,10 +239,10 @@ namespace Callarix.CakeDrop
         {
             Vector2 dragVector = (touchStartPos - (Vector2)Input.mousePosition);
             int dragDistance = Mathf.RoundToInt(dragVector.x / dragWidth);
-            fallingPiece.SetTargetColumn(dragStartRow + dragDistance);
+            fallingPiece.SetTargetColumn(dragStartColumn + dragDistance);
 
-            if (dragDistance != previousRow) {
-               previousRow = dragDistance;
+            if (dragDistance != previousDragDistance) {
+               previousDragDistance = dragDistance;
                MKAudioManager.Play(onChangeColumnSound);
             }
 

@@ -95,10 +95,10 @@ namespace Callarix.ComicCreator
         {
             filled = true;
 
-            GameObject cameraRollPicker = Instantiate(cameraRollPickerListItem);
-            cameraRollPicker.transform.SetParent(backgroundList, false);
+            GameObject cameraRollListItem = Instantiate(cameraRollPickerListItem);
+            cameraRollListItem.transform.SetParent(backgroundList, false);
 
-            Button cameraRollButton = cameraRollPicker.GetComponent<Button>();
+            Button cameraRollButton = cameraRollListItem.GetComponent<Button>();
 
             // In the tutorial the camera roll item gets no click handler, so it does nothing
             // there.

@@ -72,10 +72,10 @@ namespace Callarix.ComicCreator
             {
                 // Created first so it is the first child; ShowCameraRollBackground relies on this
                 // when it inserts at index 1.
-                GameObject cameraRollPicker = Instantiate(cameraRollPickerListItem);
-                cameraRollPicker.transform.SetParent(transform, false);
+                GameObject cameraRollListItem = Instantiate(cameraRollPickerListItem);
+                cameraRollListItem.transform.SetParent(transform, false);
 
-                Button cameraRollButton = cameraRollPicker.GetComponent<Button>();
+                Button cameraRollButton = cameraRollListItem.GetComponent<Button>();
 
                 cameraRollButton.onClick.AddListener(() =>
                 {

@@ -509,11 +509,11 @@ namespace Callarix.ComicCreator
 			// "hh" is the 12-hour clock with no AM/PM marker, so captures 12 hours apart share a
 			// name and the later one overwrites the earlier cache file.
 			string name = date.ToLocalTime ().ToString ("yyyyMMddhhmmss");
-			string randname = Application.temporaryCachePath + "/" + name + ".png";
-			File.WriteAllBytes (randname, bytes);
-			Debug.LogFormat ("Screenshot saved to {0}", randname);
+			string imagePath = Application.temporaryCachePath + "/" + name + ".png";
+			File.WriteAllBytes (imagePath, bytes);
+			Debug.LogFormat ("Screenshot saved to {0}", imagePath);
 
-			SaveToCameraRoll (randname, this.gameObject.name, "OnSaveImageComplete");
+			SaveToCameraRoll (imagePath, this.gameObject.name, "OnSaveImageComplete");
 		}
 
 		/// <summary>

@@ -94,8 +94,8 @@ namespace Callarix.ComicCreator
 			bool tutorial = FindObjectOfType<ComicCreatorController>().tutorialState == ComicCreatorController.TutorialStates.ScrollToObralio;
 			if (tutorial)
 			{
-				var ccc = FindObjectOfType<ComicCreatorController>();
-				ccc.tutorialState++;
+				var comicCreator = FindObjectOfType<ComicCreatorController>();
+				comicCreator.tutorialState++;
 			}
 
 			listTitle.SetTerm("Team/" + team);
@@ -138,10 +138,10 @@ namespace Callarix.ComicCreator
 			if (scrollItem != default(ObralioListItem))
 			{
 				StartCoroutine(ScrollToObralio(scrollItem));
-				var ccc = FindObjectOfType<ComicCreatorController>();
-				var tut = PanelManager.Instance.GetPanel<SpeechBubblePanel>();
-				tut.ShowMultipleMessages(new string[] {"IntroText/StationaryShop4", "IntroText/StationaryShop5"}, ccc.TutorialCharacter, null);
-				ccc.tutorialState++;
+				var comicCreator = FindObjectOfType<ComicCreatorController>();
+				var speechBubble = PanelManager.Instance.GetPanel<SpeechBubblePanel>();
+				speechBubble.ShowMultipleMessages(new string[] {"IntroText/StationaryShop4", "IntroText/StationaryShop5"}, comicCreator.TutorialCharacter, null);
+				comicCreator.tutorialState++;
 			}
 
 		}

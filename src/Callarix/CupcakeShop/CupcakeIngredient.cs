@@ -79,10 +79,10 @@ namespace Callarix.CupcakeShop {
 			}
 
 			Vector3 position = Camera.main.transform.position;
-			float float1 = Mathf.Sqrt(Mathf.Pow(position.y - transform.position.y,2) + Mathf.Pow(Camera.main.transform.position.z - transform.position.z,2));
+			float distanceToCamera = Mathf.Sqrt(Mathf.Pow(position.y - transform.position.y,2) + Mathf.Pow(Camera.main.transform.position.z - transform.position.z,2));
 
 			//Input.mousePosition has to be Vector3
-			Vector3 mousePosition = new Vector3(Input.mousePosition.x,Input.mousePosition.y,float1);
+			Vector3 mousePosition = new Vector3(Input.mousePosition.x,Input.mousePosition.y,distanceToCamera);
 			Vector3 mouseWorldPosition = Camera.main.ScreenToWorldPoint(mousePosition);
 
 			GetComponent<Rigidbody>().MovePosition(new Vector3(mouseWorldPosition.x, GetYForX(mouseWorldPosition), Mathf.Lerp(transform.position.z,floatZ,Time.deltaTime * floatForwardSpeed)));

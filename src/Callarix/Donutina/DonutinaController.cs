@@ -185,13 +185,13 @@ namespace Callarix.Donutina
         /// </summary>
         IEnumerator SpawnDonut(bool tutorial = false, int[] predeterminedSet = null)
         {
-            bool shouldSpawnDonut = false;
+            bool shouldSpawnCoin = false;
             // A coin is offered at most once per set and only if more than 6 s have passed since
             // the last one, coins are allowed, the game has been played before and no tutorial is
             // running.
             if (IsInTutorial() == false && timeSinceLastCoin > 6 && CoinSpawnAllowed && PlayerController.Instance.HasGameBeenPlayed(game))
             {
-                shouldSpawnDonut = true;
+                shouldSpawnCoin = true;
             }
 
             int[] moveSet;
@@ -219,7 +219,7 @@ namespace Callarix.Donutina
                 if (gameRunning == false) break;
                 if (timeLeft < stopSpawnTime) break;
 
-                if (moveSet[i] == 0 && i == randomCoinPos && shouldSpawnDonut == true)
+                if (moveSet[i] == 0 && i == randomCoinPos && shouldSpawnCoin == true)
                 {
                     coinsSpawned += 1;
                     timeSinceLastCoin = 0;
@@ -232,7 +232,7 @@ namespace Callarix.Donutina
                     coin.tag = "Coin";
                     coin.GetComponent<RollingDonut>().SetPointDelegate(CollectedCoin);
                     coin.GetComponent<RollingDonut>().SetHitDelegate(DonutHit);
-                    shouldSpawnDonut = false;
+                    shouldSpawnCoin = false;
                     yield return new  WaitForSeconds(timeBetwenDonuts);
                 }
                 else if (moveSet[i] == 0)

@@ -703,37 +703,37 @@ namespace Callarix.HomeWares
             };
 
             int paletteEntries = (exits.Length + 1) * instancesPerPrefab;
-            int[] candyGroups = new int[paletteEntries];
+            int[] obralioTypes = new int[paletteEntries];
 
             for (int i = 0; i < exits.Length; i++)
             {
                 for (int j = 0; j < instancesPerPrefab; j++)
                 {
-                    candyGroups[i * instancesPerPrefab + j] = exits[i].group;
+                    obralioTypes[i * instancesPerPrefab + j] = exits[i].group;
                 }
             }
 
             for (int j = 0; j < instancesPerPrefab; j++)
             {
-                candyGroups[exits.Length * instancesPerPrefab + j] = _noExitObralioType;
+                obralioTypes[exits.Length * instancesPerPrefab + j] = _noExitObralioType;
             }
 
             // Shuffle palette
-            for (int i = 0; i < candyGroups.Length * 2; i++)
+            for (int i = 0; i < obralioTypes.Length * 2; i++)
             {
-                int index1 = Random.Range(0, candyGroups.Length);
-                int index2 = Random.Range(0, candyGroups.Length);
+                int index1 = Random.Range(0, obralioTypes.Length);
+                int index2 = Random.Range(0, obralioTypes.Length);
 
-                int temp = candyGroups[index1];
-                candyGroups[index1] = candyGroups[index2];
-                candyGroups[index2] = temp;
+                int temp = obralioTypes[index1];
+                obralioTypes[index1] = obralioTypes[index2];
+                obralioTypes[index2] = temp;
             }
 
             for (int i = 0; i < paletteEntries; i++)
             {
-                int obralioType = candyGroups[i];
-                Transform candy = obralioPrefabs[obralioType];
-                Obralio obralio = CreateObralio(candy, obralioType, moveSpeeds);
+                int obralioType = obralioTypes[i];
+                Transform prefab = obralioPrefabs[obralioType];
+                Obralio obralio = CreateObralio(prefab, obralioType, moveSpeeds);
                 _obralioList.Add(obralio);
             }
 
@@ -746,36 +746,35 @@ namespace Callarix.HomeWares
         /// Combines the shared base with a visual prefab under the riser. The base collider is
         /// sized from the visual. The character is returned inactive.
         /// </summary>
-        private Obralio CreateObralio(Transform prefab, int candyGroup, float[] movementSpeeds)
+        private Obralio CreateObralio(Transform prefab, int group, float[] movementSpeeds)
         {
-            var instancePrefab = prefab;
             var basePrefabInstance = Instantiate<Transform>(basePrefab, basePrefab.position, basePrefab.rotation);
             basePrefabInstance.name = "Obralio_" + prefab.name;
-            var candyInstance = Instantiate<Transform>(instancePrefab, instancePrefab.position, instancePrefab.rotation);
+            var visualInstance = Instantiate<Transform>(prefab, prefab.position, prefab.rotation);
             Obralio obralio = basePrefabInstance.gameObject.GetComponent<Obralio>();
-            candyInstance.transform.parent = obralio.riserObject.transform;
-            obralio.obralioObject = candyInstance.gameObject;
-            candyInstance.position = Vector3.zero;
-            candyInstance.localPosition = Vector3.zero;
+            visualInstance.transform.parent = obralio.riserObject.transform;
+            obralio.obralioObject = visualInstance.gameObject;
+            visualInstance.position = Vector3.zero;
+            visualInstance.localPosition = Vector3.zero;
 
-            var candyCollider = candyInstance.gameObject.GetComponent<BoxCollider>();
+            var visualCollider = visualInstance.gameObject.GetComponent<BoxCollider>();
             var obralioCollider = basePrefabInstance.gameObject.GetComponent<BoxCollider>();
 
-            Vector3 size = candyCollider.size;
+            Vector3 size = visualCollider.size;
             // The visual's collider is scaled by its local scale. For example, size (1,2,1) at
             // scale 0.5 gives (0.5,1,0.5) on the base.
-            size.x *= candyInstance.localScale.x;
-            size.y *= candyInstance.localScale.y;
-            size.z *= candyInstance.localScale.z;
+            size.x *= visualInstance.localScale.x;
+            size.y *= visualInstance.localScale.y;
+            size.z *= visualInstance.localScale.z;
             obralioCollider.size = size;
 
-            Vector3 center = candyCollider.center;
-            center.x *= candyInstance.localScale.x;
-            center.y *= candyInstance.localScale.y;
-            center.z *= candyInstance.localScale.z;
+            Vector3 center = visualCollider.center;
+            center.x *= visualInstance.localScale.x;
+            center.y *= visualInstance.localScale.y;
+            center.z *= visualInstance.localScale.z;
             obralioCollider.center = center;
 
-            obralio.Init(candyGroup);
+            obralio.Init(group);
             obralio.dragger.Init();
 
             // The speed index is cast to ObralioMover.MovementType. That enum must list its values

@@ -139,34 +139,34 @@ namespace Callarix.HomeWares
 			SetFill (1f);
 			_fingerIdToShopkin = new Hashtable();
 
-			int[] uhs= new int[shopkinPrefabs.Length];
-			for( int g =0;g<uhs.Length ; g++)
+			int[] doorTypes= new int[shopkinPrefabs.Length];
+			for( int i =0;i<doorTypes.Length ; i++)
 			{
-				uhs[g] = g%shopkinPrefabs.Length;
+				doorTypes[i] = i%shopkinPrefabs.Length;
 			}
 
-			for (int i =0; i < uhs.Length * 2; i++)
+			for (int i =0; i < doorTypes.Length * 2; i++)
 			{
-				int first = Random.Range(0, uhs.Length );
-				int second = Random.Range(0, uhs.Length);
-				int temp = uhs[first];
-				uhs[first] = uhs[second];
-				uhs[second] = temp;
+				int first = Random.Range(0, doorTypes.Length );
+				int second = Random.Range(0, doorTypes.Length);
+				int temp = doorTypes[first];
+				doorTypes[first] = doorTypes[second];
+				doorTypes[second] = temp;
 			}
 			
 			for( int i =0;i<exits.Length;i++)
 			{
-				int uh = uhs[i];
-				Transform doorPrefab = doorPrefabs[uh];
+				int doorType = doorTypes[i];
+				Transform doorPrefab = doorPrefabs[doorType];
 				Transform door = Instantiate(doorPrefab,doorPrefab.position,doorPrefab.rotation) as Transform;
 				door.name = "Door";
 				door.SetParent(exits[i].transform);
 				door.transform.localPosition = Vector3.zero;
 				door.transform.localRotation = Quaternion.identity;
-				exits [i].Init(uhs[i]);
+				exits [i].Init(doorTypes[i]);
 			}
 
-			_noExitShopkinType = uhs[exits.Length];
+			_noExitShopkinType = doorTypes[exits.Length];
 	
 			CreateShopkinPool(instancesPerShopkin);
 		}
@@ -551,12 +551,12 @@ namespace Callarix.HomeWares
 					//just started dragging
 					if(detectedObject && !isTouchDone)
 					{
-						var temp = hit.collider.gameObject.GetComponent<ObralioDragger>();
-						if(temp != null && temp.isDragEnabled && !_fingerIdToShopkin.ContainsValue(temp))
+						var dragger = hit.collider.gameObject.GetComponent<ObralioDragger>();
+						if(dragger != null && dragger.isDragEnabled && !_fingerIdToShopkin.ContainsValue(dragger))
 						{
-							_fingerIdToShopkin.Add(touch.fingerId, temp);
+							_fingerIdToShopkin.Add(touch.fingerId, dragger);
 
-							temp.OnTouchStart(target);
+							dragger.OnTouchStart(target);
 						}
 					}
 				}
@@ -577,35 +577,35 @@ namespace Callarix.HomeWares
 			};
 
 			int totalLength = (exits.Length+1) * instancesPerPrefab;
-			int[] candySpawned = new int[totalLength];
+			int[] obralioTypes = new int[totalLength];
 
 			for( int groupIndex = 0; groupIndex < exits.Length; groupIndex++)
 			{
 				for( int i = 0; i < instancesPerPrefab; i++)
 				{
-					candySpawned[groupIndex*instancesPerPrefab + i] = exits[groupIndex].group;
+					obralioTypes[groupIndex*instancesPerPrefab + i] = exits[groupIndex].group;
 				}
 			}
 			
 			for( int i = 0; i < instancesPerPrefab; i++)
 			{
-				candySpawned[exits.Length*instancesPerPrefab + i] = _noExitShopkinType;
+				obralioTypes[exits.Length*instancesPerPrefab + i] = _noExitShopkinType;
 			}
 
-			for (int i =0; i < candySpawned.Length * 2; i++)
+			for (int i =0; i < obralioTypes.Length * 2; i++)
 			{
-				int first = Random.Range(0, candySpawned.Length );
-				int second = Random.Range(0, candySpawned.Length);
-				int temp = candySpawned[first];
-				candySpawned[first] = candySpawned[second];
-				candySpawned[second] = temp;
+				int first = Random.Range(0, obralioTypes.Length );
+				int second = Random.Range(0, obralioTypes.Length);
+				int temp = obralioTypes[first];
+				obralioTypes[first] = obralioTypes[second];
+				obralioTypes[second] = temp;
 			}
 
 			for( int index = 0; index < totalLength; index++ )
 			{
-				int candyIndex = candySpawned[index];
-				Transform shopkinPrefab = shopkinPrefabs[candyIndex];
-				var newShopkin = CreateShopkin(shopkinPrefab,candyIndex, speeds);
+				int obralioType = obralioTypes[index];
+				Transform shopkinPrefab = shopkinPrefabs[obralioType];
+				var newShopkin = CreateShopkin(shopkinPrefab,obralioType, speeds);
 				_shopkinList.Add(newShopkin);
 			}
 
@@ -613,14 +613,12 @@ namespace Callarix.HomeWares
 			_shopkinCoin.IsCoin = true;
 		}
 
-		private Obralio CreateShopkin(Transform prefab, int candyGroup, float[] movementSpeeds )
+		private Obralio CreateShopkin(Transform prefab, int group, float[] movementSpeeds )
 		{
-			Transform shopkinPrefab = prefab;
-
 			Transform parent = Instantiate( basePrefab, basePrefab.position, basePrefab.rotation) as Transform;
 			parent.name = "Shopkin_"+prefab.name;
 
-			Transform shopkinTransform = Instantiate( shopkinPrefab, shopkinPrefab.position, shopkinPrefab.rotation) as Transform;
+			Transform shopkinTransform = Instantiate( prefab, prefab.position, prefab.rotation) as Transform;
 
 			Obralio newShopkin = parent.gameObject.GetComponent<Obralio>();
 			shopkinTransform.transform.parent = newShopkin.riserObject.transform;
@@ -630,26 +628,26 @@ namespace Callarix.HomeWares
 			shopkinTransform.localPosition = Vector3.zero;
 			
 			BoxCollider shopkinCollider = shopkinTransform.gameObject.GetComponent<BoxCollider>();
-			BoxCollider hesCollider = parent.gameObject.GetComponent<BoxCollider>();
+			BoxCollider baseCollider = parent.gameObject.GetComponent<BoxCollider>();
 			
 			Vector3 size =  shopkinCollider.size;
 			size.x = size.x * shopkinTransform.localScale.x;
 			size.y = size.y * shopkinTransform.localScale.y;
 			size.z = size.z * shopkinTransform.localScale.z;
-			hesCollider.size = size;
+			baseCollider.size = size;
 			
 			Vector3 center =  shopkinCollider.center;
 			center.x = center.x * shopkinTransform.localScale.x;
 			center.y = center.y * shopkinTransform.localScale.y;
 			center.z = center.z * shopkinTransform.localScale.z;
 			
-			hesCollider.center = center;
+			baseCollider.center = center;
 
-			newShopkin.Init(candyGroup);
+			newShopkin.Init(group);
 			newShopkin.dragger.Init();
 
 			int randomSpeedArrayIndex = Random.Range(0,movementSpeeds.Length);
-			newShopkin.mover.Init(destXRange,destZPosition,movementSpeeds[randomSpeedArrayIndex],(ObralioMover.MovementType)randomSpeedArrayIndex,(uint)candyGroup);
+			newShopkin.mover.Init(destXRange,destZPosition,movementSpeeds[randomSpeedArrayIndex],(ObralioMover.MovementType)randomSpeedArrayIndex,(uint)group);
 
 			newShopkin.gameObject.SetActive(false);
 			

@@ -458,10 +458,10 @@ namespace Callarix.Hub
                     }
                 }
 
-                Transform position = callarixPosList[UnityEngine.Random.Range(0, callarixPosList.Count)];
-                callarixPosList.Remove(position);
+                Transform spawnPoint = callarixPosList[UnityEngine.Random.Range(0, callarixPosList.Count)];
+                callarixPosList.Remove(spawnPoint);
 
-                GameObject shopkinTemp = Instantiate(prefab, position.position, position.rotation);
+                GameObject shopkinTemp = Instantiate(prefab, spawnPoint.position, spawnPoint.rotation);
 
                 if (shopkinTemp == null)
                 {

@@ -219,11 +219,11 @@ namespace Callarix.Hub
                     {
                         // Removes spaces from the giver's text before comparing it with the enum
                         // names.
-                        string qg = Regex.Replace(questSlot[i - totalCoin].QuestGiver.ToString(), " ", string.Empty);
+                        string questGiver = Regex.Replace(questSlot[i - totalCoin].QuestGiver.ToString(), " ", string.Empty);
                         foreach (string name in names)
                         {
                             // Find the questgiver
-                            if (qg == name)
+                            if (questGiver == name)
                             {
                                 Debug.Log("HubCallarix/QuestGiverCallarix/" + name);
                                 shopkinObject = Resources.Load<GameObject>("HubCallarix/QuestGiverCallarix/" + name);
@@ -249,26 +249,26 @@ namespace Callarix.Hub
                     if (shopkinObject == null && priorityCallarix.Count > 0)
                     {
                         // add priority shopkin into scene
-                        string pw = priorityCallarix[UnityEngine.Random.Range(0, priorityCallarix.Count)];
-                        shopkinObject = Resources.Load<GameObject>("HubCallarix/" + pw);
-                        priorityCallarix.Remove(pw);
-                        callarix.Remove(pw);
+                        string character = priorityCallarix[UnityEngine.Random.Range(0, priorityCallarix.Count)];
+                        shopkinObject = Resources.Load<GameObject>("HubCallarix/" + character);
+                        priorityCallarix.Remove(character);
+                        callarix.Remove(character);
                     }
                     else if (shopkinObject == null)
                     {
                         // add regular shopkin into scene
-                        string sw = callarix[UnityEngine.Random.Range(0, callarix.Count)];
-                        shopkinObject = Resources.Load<GameObject>("HubCallarix/" + sw);
-                        priorityCallarix.Remove(sw);
-                        callarix.Remove(sw);
+                        string character = callarix[UnityEngine.Random.Range(0, callarix.Count)];
+                        shopkinObject = Resources.Load<GameObject>("HubCallarix/" + character);
+                        priorityCallarix.Remove(character);
+                        callarix.Remove(character);
                     }
 
                     // get random transform position and spawn chosen prefab
-                    Transform rt = shopkinPositions[UnityEngine.Random.Range(0, shopkinPositions.Count)];
+                    Transform spawnPoint = shopkinPositions[UnityEngine.Random.Range(0, shopkinPositions.Count)];
                     // Each spawn point is used once per segment.
-                    shopkinPositions.Remove(rt);
+                    shopkinPositions.Remove(spawnPoint);
 
-                    GameObject go = (GameObject)Instantiate(shopkinObject, rt.position, rt.rotation);
+                    GameObject go = (GameObject)Instantiate(shopkinObject, spawnPoint.position, spawnPoint.rotation);
                     HubShopkin shopkin = go.GetComponent<HubShopkin>();
                     if (shopkin != null)
                     {
@@ -276,7 +276,7 @@ namespace Callarix.Hub
                     }
                     // The shopkin is parented to the spawn point's parent, not to the spawn point
                     // itself.
-                    go.transform.SetParent(rt.parent);
+                    go.transform.SetParent(spawnPoint.parent);
 
                     if (questHolder != null)
                     {

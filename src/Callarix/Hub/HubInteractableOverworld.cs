@@ -49,8 +49,8 @@ namespace Callarix.Hub
 			// A z of 3 places the touch effect three units in front of the camera at the tap
 			// point.
 			Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 3f));
-			GameObject gameObject = UnityEngine.Object.Instantiate(hubTouchIndicatorPrefab, position, Quaternion.Euler(new Vector3(90f, 180f, 0f)));
-			gameObject.transform.localScale = new Vector3(11f, 11f, 11f);
+			GameObject indicator = UnityEngine.Object.Instantiate(hubTouchIndicatorPrefab, position, Quaternion.Euler(new Vector3(90f, 180f, 0f)));
+			indicator.transform.localScale = new Vector3(11f, 11f, 11f);
 		}
 
 		private void Awake()
@@ -104,12 +104,12 @@ namespace Callarix.Hub
 		/// </summary>
 		public void SetCameraLocation(Vector3 position)
 		{
-			float num = Vector3.Distance(base.transform.position, position);
-			if (num <= popUpRange)
+			float distance = Vector3.Distance(base.transform.position, position);
+			if (distance <= popUpRange)
 			{
 				PopUp(true);
 			}
-			else if (num >= popUpRange + deadZoneBoundary)
+			else if (distance >= popUpRange + deadZoneBoundary)
 			{
 				PopUp(false);
 			}

@@ -291,8 +291,8 @@ namespace Callarix.JetGame
             {
                 // The int overload of Random.Range excludes the max, so every prefab index from 0
                 // to Count - 1 can be chosen.
-                int num = UnityEngine.Random.Range(0, levelSegmentPrefabs.Count);
-                GameObject seg = levelSegmentPrefabs[num] as GameObject;
+                int prefabIndex = UnityEngine.Random.Range(0, levelSegmentPrefabs.Count);
+                GameObject seg = levelSegmentPrefabs[prefabIndex] as GameObject;
                 GameObject obj = Instantiate(seg, segmentContainer);
                 instantiatedSegment = obj.transform;
 
@@ -330,7 +330,7 @@ namespace Callarix.JetGame
         public void RegisterCollision(Obstacle.JetCollisionType collisionType)
         {
             Transform prefab = null;
-            int score = 0;
+            int scoreChange = 0;
 
             if (collisionType == Obstacle.JetCollisionType.TicketGold ||
                  collisionType == Obstacle.JetCollisionType.TicketRed)
@@ -363,7 +363,7 @@ namespace Callarix.JetGame
                     QuestController.Instance.AddProgress(ObjectiveType.JetGame_ScoreNoHitCloud, Scenes.JetGame, (collisionType == Obstacle.JetCollisionType.TicketRed ? scoreTicketRed : scoreTicketGold));
                 }
                 animator.SetTrigger(collisionType == Obstacle.JetCollisionType.TicketRed ? "ticketCollect" : "goldTicketCollect");
-                score = collisionType == Obstacle.JetCollisionType.TicketRed ? scoreTicketRed : scoreTicketGold;
+                scoreChange = collisionType == Obstacle.JetCollisionType.TicketRed ? scoreTicketRed : scoreTicketGold;
                 MKAudioManager.Play(ticketCollision);
             }
             else
@@ -371,14 +371,14 @@ namespace Callarix.JetGame
                 // Once set, this stays true until StartGame, which blocks both no-cloud quests.
                 hasHitCloud = true;
                 animator.SetTrigger("crash");
-                score = scoreCloud;
+                scoreChange = scoreCloud;
                 MKAudioManager.Play(cloudCollision);
             }
 
             // AddScore clamps the total at zero, so a cloud hit at score 0 leaves the total at 0
             // while the label still shows -1.
-            AddScore(score);
-            SetScore(this.score);
+            AddScore(scoreChange);
+            SetScore(score);
 
             prefab = (standardCollisionEffect != null ? standardCollisionEffect : null);
 
@@ -386,7 +386,7 @@ namespace Callarix.JetGame
             {
                 // The label shows the change, not the total. With the default settings, a gold
                 // ticket shows +5 in yellow, a red one +1 in green and a cloud -1 in red.
-                CreateEffectInUI(prefab, jetCharacter.transform.position, (score > 0 ? "+" + score.ToString() : score.ToString()), score >= scoreTicketGold ? Color.yellow : (score > 0 ? Color.green : Color.red));
+                CreateEffectInUI(prefab, jetCharacter.transform.position, (scoreChange > 0 ? "+" + scoreChange.ToString() : scoreChange.ToString()), scoreChange >= scoreTicketGold ? Color.yellow : (scoreChange > 0 ? Color.green : Color.red));
             }
         }
 

@@ -115,9 +115,9 @@ namespace Callarix.StationeryShop
             // The first button found in the hierarchy becomes the active brush each time the panel
             // opens, which resets any earlier choice.
             currentEffectPrefab = GetComponentInChildren<EffectListItem>().effectPrefab;
-            foreach (var sticker in GetComponentsInChildren<EffectListItem>())
+            foreach (var item in GetComponentsInChildren<EffectListItem>())
             {
-                sticker.SetSelected(currentEffectPrefab == sticker.effectPrefab);
+                item.SetSelected(currentEffectPrefab == item.effectPrefab);
             }
         }
 
@@ -132,9 +132,9 @@ namespace Callarix.StationeryShop
         public void SetCurrentEffect(GameObject current)
         {
             currentEffectPrefab = current;
-            foreach (var sticker in GetComponentsInChildren<EffectListItem>())
+            foreach (var item in GetComponentsInChildren<EffectListItem>())
             {
-                sticker.SetSelected(currentEffectPrefab == sticker.effectPrefab);
+                item.SetSelected(currentEffectPrefab == item.effectPrefab);
             }
         }
 

@@ -46,18 +46,18 @@ namespace TorvaRa.Common
 
 	public static Texture2D MakeTexture(int width, int height, Color color)
 	{
-		Texture2D _Texture2D = new Texture2D(width, height);
+		Texture2D texture = new Texture2D(width, height);
 		// Each pixel is set one by one and Apply uploads them once after the loop, so a 4×2
 		// texture makes 8 SetPixel calls and one upload.
 		for(int i = 0 ; i < width ; i ++)
 		{
 			for(int j = 0; j < height ; j ++)
 			{
-				_Texture2D.SetPixel(i, j, color);
+				texture.SetPixel(i, j, color);
 			}
 		}
-		_Texture2D.Apply();
-		return _Texture2D;
+		texture.Apply();
+		return texture;
 	}
 
 
