@@ -203,7 +203,7 @@ public class BlindBoxPanel : Panel
     /// Coin count for the next CoinAnimation show; consumed and zeroed by
     /// OnShow_EndOfRoundCoinAnimation.
     /// </summary>
-    int coinAnimantionScore = 0;
+    int coinAnimationScore = 0;
     /// <summary>
     /// Invoked once the coin fly-in finishes and before the bar fills, then cleared.
     /// </summary>
@@ -218,8 +218,8 @@ public class BlindBoxPanel : Panel
         SetBlindBoxText(PlayerController.Instance.Progress);
         // The arguments are captured by the coroutine call, so the fields can be cleared on the
         // next lines without affecting the running sequence.
-        StartCoroutine(EndOfRoundCoinAnimationIE(coinAnimantionScore, onCoinAdSequenceComplete));
-        coinAnimantionScore = 0;
+        StartCoroutine(EndOfRoundCoinAnimationIE(coinAnimationScore, onCoinAdSequenceComplete));
+        coinAnimationScore = 0;
         onCoinAdSequenceComplete = null;
     }
 
@@ -453,7 +453,7 @@ public class BlindBoxPanel : Panel
         // Unlike ShowEndOfRoundCoinAnimation, an already presented panel starts the coin routine
         // directly. This skips ShowBlindBox's coroutine stop and flag reset.
         showType = ShowType.CoinAnimation;
-        this.coinAnimantionScore = coinScore;
+        this.coinAnimationScore = coinScore;
         this.onRunCoinAddComplete = onAnimationComplete;
         this.onCoinAdSequenceComplete = onComplete;
         if (isBeingPresented)
@@ -471,7 +471,7 @@ public class BlindBoxPanel : Panel
     public void ShowEndOfRoundCoinAnimation(int coinScore, Action onAnimationComplete, Action onComplete)
     {
         showType = ShowType.CoinAnimation;
-        this.coinAnimantionScore = coinScore;
+        this.coinAnimationScore = coinScore;
         this.onRunCoinAddComplete = onAnimationComplete;
         this.onCoinAdSequenceComplete = onComplete;
         ShowBlindBox();
@@ -483,7 +483,7 @@ public class BlindBoxPanel : Panel
         // Sets no per-call callbacks. Inside a game the final callback hides the panel; in the hub
         // onCoinAdSequenceComplete keeps whatever value it had.
         showType = ShowType.CoinAnimation;
-        coinAnimantionScore = coins;
+        coinAnimationScore = coins;
         if (StoreSettingsController.IsGame(Singleton<MasterController>.Instance.currentGame))
         {
             onCoinAdSequenceComplete = () => Hide(true);

@@ -287,14 +287,14 @@ public class EmailController : Singleton<EmailController>
     {
         IsEmailRegistered = true;
         MKLog.Log ("Succesfully registered player e-mail");
-        StartCoroutine (OnDialogClosetRegistrationEnumerator());
+        StartCoroutine (OnDialogClosedRegistrationEnumerator());
     }
 
     /// <summary>
     /// The loading popup must be hidden on both branches, or it stays on screen over the next
     /// panel.
     /// </summary>
-    private IEnumerator OnDialogClosetRegistrationEnumerator ()
+    private IEnumerator OnDialogClosedRegistrationEnumerator ()
     {
         PanelManager.Instance.GetPanel<LoadingPopupPanel> ().Show(I2.Loc.ScriptLocalization.Newsletter.Loading);
         // Runs the inner enumerator in this coroutine rather than starting a new one, so result is
@@ -349,7 +349,7 @@ public class EmailController : Singleton<EmailController>
         else
         {
             // The subscribe reply is not read, so a failed subscription still leads to the reward.
-            yield return StartCoroutine(ServerSubscirbeUser(CachedChildEmail));
+            yield return StartCoroutine(ServerSubscribeUser(CachedChildEmail));
             PanelManager.Instance.GetPanel<DialogPanel> ().ShowDialog (string.Empty, I2.Loc.ScriptLocalization.Newsletter.SuccessVerify, new System.Action(() =>
             {
                 PanelManager.Instance.GetPanel<EnterEmailPanel> ().Close ();
@@ -424,7 +424,7 @@ public class EmailController : Singleton<EmailController>
         yield return StartCoroutine(Post(_mkNetMessage));
     }
 
-    private IEnumerator ServerSubscirbeUser(string email)
+    private IEnumerator ServerSubscribeUser(string email)
     {
         _mkNetMessage.body = new MKShared.EmailRegistration.MKRequestEmailRegistration
         {

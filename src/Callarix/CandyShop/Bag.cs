@@ -74,20 +74,20 @@ namespace Callarix.CandyShop
             Rigidbody fishRigidBody = fish.GetComponent<Rigidbody>();
             fishRigidBody.useGravity = true;
             fishRigidBody.isKinematic = false;
-            Vector3 velocitiyOfFish = FishVomit.Velocity;
+            Vector3 fishVelocity = FishVomit.Velocity;
             // The horizontal velocity is flipped to point toward the centre, so a fish thrown
             // right of centre flies left and vice versa.
-            if (Mathf.Sign(velocitiyOfFish.x) == Mathf.Sign(fish.transform.position.x))
+            if (Mathf.Sign(fishVelocity.x) == Mathf.Sign(fish.transform.position.x))
             {
-                velocitiyOfFish.x *= -1;
+                fishVelocity.x *= -1;
             }
             // Near the centre the fish is thrown straight up rather than sideways.
             if (Mathf.Abs(fish.transform.position.x) < FishVomit.StraightOnThrowDistance)
             {
-                velocitiyOfFish.x = 0f;
+                fishVelocity.x = 0f;
             }
 
-            fishRigidBody.velocity = velocitiyOfFish;
+            fishRigidBody.velocity = fishVelocity;
             StartCoroutine(RetrieveFishIn(FishVomit.ReclaimFishTime, fish));
         }
 

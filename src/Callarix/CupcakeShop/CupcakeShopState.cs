@@ -35,7 +35,7 @@ namespace Callarix.CupcakeShop
 		public bool keepAfterCompletion = false;
 
 		float timeUntilTimeout;
-		float inactivityTimout = 5;
+		float inactivityTimeout = 5;
 
 		
 		protected virtual void Start() 
@@ -44,7 +44,7 @@ namespace Callarix.CupcakeShop
 			for (int i = 0; i < ingredientsComplete.Length; i++) 
 				ingredientsComplete[i] = false;
 
-			timeUntilTimeout = inactivityTimout;
+			timeUntilTimeout = inactivityTimeout;
 		}
 
 		protected virtual void Update()
@@ -57,7 +57,7 @@ namespace Callarix.CupcakeShop
 			if (timeUntilTimeout <= 0) 
 			{
 				ShowTutorial();
-				timeUntilTimeout = inactivityTimout;
+				timeUntilTimeout = inactivityTimeout;
 			}
 		}
 
@@ -181,7 +181,7 @@ namespace Callarix.CupcakeShop
 		
 		public void IngredientReleased()
 		{
-			timeUntilTimeout = inactivityTimout;
+			timeUntilTimeout = inactivityTimeout;
 		}
 	}
 }

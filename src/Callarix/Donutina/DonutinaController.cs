@@ -37,9 +37,9 @@ namespace Callarix.Donutina
 
         float startDelay = .5f;
         float initialDelay = .5f;
-        float timeBetwenSets = .7f;
-        float timeBetwenDonuts = .2f;
-        float timeBetwenGaps = .55f;
+        float timeBetweenSets = .7f;
+        float timeBetweenDonuts = .2f;
+        float timeBetweenGaps = .55f;
         bool spawnDonut;
         int streak;
         int streakAttempts;
@@ -119,7 +119,7 @@ namespace Callarix.Donutina
         {
             lockTimer = true;
             // Reset to 0.7 by FirstSpawnAfterTutorial.
-            timeBetwenSets = 3;
+            timeBetweenSets = 3;
             character.PauseForTutorial(false);
             StartCoroutine(StartRolling(startDelay + initialDelay, false));
             StartCoroutine(TutorialStageOne());
@@ -233,25 +233,25 @@ namespace Callarix.Donutina
                     coin.GetComponent<RollingDonut>().SetPointDelegate(CollectedCoin);
                     coin.GetComponent<RollingDonut>().SetHitDelegate(DonutHit);
                     shouldSpawnCoin = false;
-                    yield return new  WaitForSeconds(timeBetwenDonuts);
+                    yield return new  WaitForSeconds(timeBetweenDonuts);
                 }
                 else if (moveSet[i] == 0)
                 {
                     GameObject donut = Instantiate(rollingDonutPrefabs[UnityEngine.Random.Range(0, rollingDonutPrefabs.Length)], donutSpawnPoints[currentSpawnPoint].position, donutSpawnPoints[currentSpawnPoint].rotation);  
                     donut.GetComponent<RollingDonut>().SetPointDelegate(ScoredPoint);
                     donut.tag = "RollingDonut";
-                    yield return new WaitForSeconds(timeBetwenDonuts);
+                    yield return new WaitForSeconds(timeBetweenDonuts);
                 }
                 else
                 {
                     // Gap length is jittered by up to 0.05 s either way.
-                    yield return new WaitForSeconds(timeBetwenGaps + UnityEngine.Random.Range(-.05f, .05f));
+                    yield return new WaitForSeconds(timeBetweenGaps + UnityEngine.Random.Range(-.05f, .05f));
                 }
             }
 
             if (tutorial == true) yield break;
 
-            yield return new WaitForSeconds(timeBetwenSets + UnityEngine.Random.Range(-.05f,.05f));
+            yield return new WaitForSeconds(timeBetweenSets + UnityEngine.Random.Range(-.05f,.05f));
             spawnDonut = true;
         }
 
@@ -501,7 +501,7 @@ namespace Callarix.Donutina
         IEnumerator FirstSpawnAfterTutorial()
         {
             StartCoroutine(Countdown());
-            timeBetwenSets = 0.7f;
+            timeBetweenSets = 0.7f;
             yield return new WaitForSeconds(4.5f);
             character.UnPauseForTutorial();
             pausedForTutorial = false;
@@ -616,11 +616,11 @@ namespace Callarix.Donutina
         public void SliderChanged()
         {
             Debug.Log("SLIDERS CHANGED");
-            timeBetwenSets = setSlider.value;
+            timeBetweenSets = setSlider.value;
             setSliderText.text = "Time between sets = " + setSlider.value.ToString("F2");
-            timeBetwenDonuts = donutSlider.value;
+            timeBetweenDonuts = donutSlider.value;
             donutSliderText.text = "Time between donuts = " + donutSlider.value.ToString("F2");
-            timeBetwenGaps = gapSlider.value;
+            timeBetweenGaps = gapSlider.value;
             gapSliderText.text = "Time between gaps = " + gapSlider.value.ToString("F2");
         }
 

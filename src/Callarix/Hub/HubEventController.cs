@@ -334,10 +334,10 @@ namespace Callarix.Hub
             {
                 case 0:
                     // The outgoing moon stays enabled so it can be seen sinking;
-                    // LerpDowndAndDisable turns it off when the tween ends.
+                    // LerpDownAndDisable turns it off when the tween ends.
                     SetMoonsEnabled(true, true, false);
                     halloweenMoon.DOMoveY(halloweenTarget, 1f);
-                    LerpDowndAndDisable(christmasMoon);
+                    LerpDownAndDisable(christmasMoon);
                     break;
                 case 1:
                     // Which moon sinks depends on which one is currently active; the Halloween
@@ -347,18 +347,18 @@ namespace Callarix.Hub
                         // transition is going from 2 to 1
                         SetMoonsEnabled(false, true, true);
                         christmasMoon.DOMoveY(christmasTarget, 1f);
-                        LerpDowndAndDisable(easterMoon);
+                        LerpDownAndDisable(easterMoon);
                     }
                     else
                     {
                         SetMoonsEnabled(true, true, false);
                         christmasMoon.DOMoveY(christmasTarget, 1f);
-                        LerpDowndAndDisable(halloweenMoon);
+                        LerpDownAndDisable(halloweenMoon);
                     }
                     break;
                 case 2:
                     SetMoonsEnabled(false, true, true);
-                    LerpDowndAndDisable(christmasMoon);
+                    LerpDownAndDisable(christmasMoon);
                     easterMoon.DOMoveY(easterTarget, 1f);
                     break;
                 default:
@@ -367,7 +367,7 @@ namespace Callarix.Hub
             }
         }
 
-        void LerpDowndAndDisable(Transform target)
+        void LerpDownAndDisable(Transform target)
         {
             // Sinks to y = -40 over one second, the same depth Start parks hidden moons at, then
             // deactivates the moon.

@@ -180,7 +180,7 @@ namespace Callarix.SmallMart
         }
         private IEnumerator CollectCoin()
         {
-            Vector3 originialScale = heldObralio.transform.localScale;
+            Vector3 originalScale = heldObralio.transform.localScale;
             // The scale tween and the wait that follows last the same 0.4 seconds, so the coin is
             // hidden right as it reaches zero size.
             iTween.ScaleTo(heldObralio.gameObject, new Vector3(0f, 0f, 0f), .4f);
@@ -194,7 +194,7 @@ namespace Callarix.SmallMart
             coin.SetActive(false);
             iTween.Stop(coin);
             // Scale and collider are put back so the pooled coin can be spawned again.
-            coin.transform.localScale = originialScale;
+            coin.transform.localScale = originalScale;
             coin.GetComponent<Collider>().enabled = true;
             // Advances the conveyor the same way a throw does, which queues the next character.
             SmallMartController.Instance.ObralioFlung();
