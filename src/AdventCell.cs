@@ -24,14 +24,12 @@ public class AdventCell : MonoBehaviour
 	/// </summary>
 	public void Initialise(Sprite sprite, bool isOpen = false, int day = 0)
 	{
-		bool isTrue = true;
-
 		//Set prize sprite
 		rewardSprite.sprite = sprite;
 		rewardSprite.preserveAspect = true;
 		rewardSprite.gameObject.SetActive(!isOpen);
 
-		doorOpen.SetActive(isOpen == isTrue);
+		doorOpen.SetActive(isOpen);
 
 		//Set cell state
 		doorClosed.SetActive(!isOpen);

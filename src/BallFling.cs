@@ -67,7 +67,7 @@ public class BallFling : MonoBehaviour
 		Physics.gravity = Physics.gravity * 3.0f;
 		rigidbody = GetComponent<Rigidbody> ();
 		startPos = transform.position;
-		currentObralio = ((GameObject)Instantiate (realObralioPrefab, startPos, transform.rotation)).GetComponent<Rigidbody> ();
+		currentObralio = Instantiate(realObralioPrefab, startPos, transform.rotation).GetComponent<Rigidbody>();
 	}
 	
 	// Update is called once per frame
@@ -272,6 +272,6 @@ public class BallFling : MonoBehaviour
 	{
 		yield return new WaitForSeconds (0.5f);
 
-		currentObralio = ((GameObject)Instantiate (realObralioPrefab, startPos, transform.rotation)).GetComponent<Rigidbody> ();
+		currentObralio = Instantiate(realObralioPrefab, startPos, transform.rotation).GetComponent<Rigidbody>();
 	}
 }

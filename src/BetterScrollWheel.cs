@@ -39,7 +39,7 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 			// An empty label falls back to the name.
 			this.label = ((label == string.Empty) ? name : label);
 			this.rect.name = name;
-			((TMP_Text)rect.GetComponent<TextMeshProUGUI>()).text = this.label;
+			rect.GetComponent<TextMeshProUGUI>().text = this.label;
 		}
 	}
 
@@ -225,12 +225,11 @@ public class BetterScrollWheel : MonoBehaviour, IEndDragHandler, IEventSystemHan
 	private void CenterItems()
 	{
 		// Moves the list so its middle sits at y = 0.
-		float num = (items[0].rect.localPosition.y - items[items.Count - 1].rect.localPosition.y) / 2f;
-		float y = num;
+		float offset = (items[0].rect.localPosition.y - items[items.Count - 1].rect.localPosition.y) / 2f;
 		foreach (Item item in items)
 		{
 			RectTransform rect = item.rect;
-			rect.localPosition += new Vector3(0f, y);
+			rect.localPosition += new Vector3(0f, offset);
 		}
 	}
 

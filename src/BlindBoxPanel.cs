@@ -719,7 +719,7 @@ public class BlindBoxPanel : Panel
         {
             // Spawned at scale zero, so each coin stays invisible until its delay ends in
             // AnimateCoin.
-            GameObject newCoin = (GameObject)Instantiate(coinPrefab, Vector3.zero, Quaternion.identity);
+            GameObject newCoin = Instantiate(coinPrefab, Vector3.zero, Quaternion.identity);
             newCoin.transform.SetParent(parent);
             newCoin.transform.localScale = Vector3.zero;
             coins[i] = newCoin;

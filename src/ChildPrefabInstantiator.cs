@@ -10,10 +10,9 @@ public class ChildPrefabInstantiator : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		GameObject[] array = childPrefabs;
-		foreach (GameObject original in array)
+		foreach (GameObject prefab in childPrefabs)
 		{
-			Object.Instantiate(original);
+			Object.Instantiate(prefab);
 		}
 	}
 }

@@ -128,7 +128,7 @@ public class EffectListManager : MonoBehaviour
 				}
 				else if (t.phase == TouchPhase.Began && inCollider != false)
 				{
-					currentEffect = Instantiate(currentEffectPrefab) as GameObject;
+					currentEffect = Instantiate(currentEffectPrefab);
 					currentEffect.transform.SetParent(effectParent);
 					currentEffect.transform.localScale = Vector3.one;
 					currentEffect.transform.localPosition = touchPointer;

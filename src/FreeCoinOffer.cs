@@ -284,7 +284,7 @@ public class FreeCoinOffer : MonoBehaviour {
 		GameObject[] coins = new GameObject[coinCount];
 		
 		for(int i = 0 ; i < coinCount ; i++) {
-			GameObject go = (GameObject) Instantiate(coinPrefab, Vector3.zero, Quaternion.identity);
+			GameObject go = Instantiate(coinPrefab, Vector3.zero, Quaternion.identity);
 			
 			go.transform.SetParent(coinParent);
 			

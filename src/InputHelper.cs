@@ -33,9 +33,7 @@ public class InputHelper : MonoBehaviour
          return new List<Touch>(Input.touches);
       }
 
-      List<Touch> l = new List<Touch>();
-
-      return l;
+      return new List<Touch>();
    }
 
    static public int touchCount

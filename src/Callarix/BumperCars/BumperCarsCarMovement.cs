@@ -212,7 +212,7 @@ namespace Callarix.BumperCars
 
         private void DoPopParticle(Vector3 balloonPosition)
         {
-            GameObject go = (GameObject)Instantiate(popParticle, balloonPosition, Quaternion.Euler(0, 0, 0));
+            GameObject go = Instantiate(popParticle, balloonPosition, Quaternion.Euler(0, 0, 0));
         }
 
         protected virtual void OutOfBalloons()

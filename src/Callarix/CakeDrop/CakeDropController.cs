@@ -628,9 +628,9 @@ namespace Callarix.CakeDrop
             fallingPiece = Instantiate(cakePrefabs[(int)nextColor]);
             fallingPiece.transform.SetParent(cakeParent);
             fallingPiece.transform.localScale = Vector3.one;
-            // Row 8 is one row above the top of the grid (NumRows is 8). The middle column is
-            // (5-1)/2 = 2.
-            fallingPiece.transform.localPosition = GetPositionForGrid((NumColumns - 1) / 2, 8);
+            // Row NumRows is one row above the top of the grid (NumRows is 8). The middle column
+            // is (5-1)/2 = 2.
+            fallingPiece.transform.localPosition = GetPositionForGrid((NumColumns - 1) / 2, NumRows);
             fallingPiece.Configure((NumColumns - 1) / 2, currentFallSpeed);
 
             // Each piece starts fallSpeedIncrease faster than the last, subject to the cap at the

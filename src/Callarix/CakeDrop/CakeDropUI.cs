@@ -24,7 +24,7 @@ namespace Callarix.CakeDrop
             {
                 if (instance == null)
                 {
-                    instance = (CakeDropUI)FindObjectOfType<CakeDropUI>();
+                    instance = FindObjectOfType<CakeDropUI>();
                 }
                 return instance;
             }

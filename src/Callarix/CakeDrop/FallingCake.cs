@@ -241,9 +241,9 @@ namespace Callarix.CakeDrop
         {
             if (alignToGrid)
             {
-                // Casting to Vector2 sets z to 0, which drops the extra depth given to wild cards
+                // Lerping as Vector2 sets z to 0, which drops the extra depth given to wild cards
                 // once they are landed or matched.
-                transform.localPosition = (Vector2)Vector2.Lerp(transform.localPosition, CakeDropController.Instance.GetPositionForGrid(TargetColumn, CurrentRow), 20 * Time.deltaTime);
+                transform.localPosition = Vector2.Lerp(transform.localPosition, CakeDropController.Instance.GetPositionForGrid(TargetColumn, CurrentRow), 20 * Time.deltaTime);
             }
             else
             {

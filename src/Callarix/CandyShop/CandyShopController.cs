@@ -66,7 +66,7 @@ namespace Callarix.CandyShop
             base.InitGame();
             // Sets the orthographic size so the view is 200 units wide at any aspect. For example,
             // 1080x1920 gives 200/1080*1920/2 ≈ 177.8.
-            Camera.main.orthographicSize = (float)200 / ((float)((double)Screen.width)) * (float)((double)Screen.height) / 2f;
+            Camera.main.orthographicSize = 200f / Screen.width * Screen.height / 2f;
             CandyShopUI.Instance.ChangeCandyRequest(targetCandy);
             CandyShopUI.Instance.enabled = true;
             // Global 3D gravity is changed for the whole scene, which affects the Rigidbody fish

@@ -127,7 +127,7 @@ namespace Callarix.CandyShop
 
             lastSpawnSpots = new List<int>();
 
-            _tutorialHand.Scale(0.25f);
+            _tutorialHand.Scale(TutorialProperties.Scale);
             hasDroppingStarted = false;
             isCandySpawning = false;
             _timeAfterEnd = 0f;
@@ -415,7 +415,7 @@ namespace Callarix.CandyShop
             {
                 for (int pooledEntitiesIndex = 0; pooledEntitiesIndex < pooledEntitiesPerType; pooledEntitiesIndex++)
                 {
-                    Candy candy = (Instantiate(possiblePrefabs[prefabIndex], new Vector3(0, 0, 0), possiblePrefabs[prefabIndex].rotation) as Transform).GetComponent<Candy>();
+                    Candy candy = Instantiate(possiblePrefabs[prefabIndex], new Vector3(0, 0, 0), possiblePrefabs[prefabIndex].rotation).GetComponent<Candy>();
                     candy.GetComponent<Rigidbody>().drag = linearDrags[dragIndex];
                     dragIndex++;
                     candyList.Add(candy);
@@ -429,7 +429,7 @@ namespace Callarix.CandyShop
             int amountOfVomitFishToCreate = (Mathf.RoundToInt(chanceOfBadCandy * total));
             for (int pooledEntitiesIndex = 0; pooledEntitiesIndex < amountOfVomitFishToCreate; pooledEntitiesIndex++)
             {
-                Candy candy = (Instantiate(badCandyPrefab, new Vector3(0, 0, 0), badCandyPrefab.rotation) as Transform).GetComponent<Candy>();
+                Candy candy = Instantiate(badCandyPrefab, new Vector3(0, 0, 0), badCandyPrefab.rotation).GetComponent<Candy>();
                 candy.GetComponent<Rigidbody>().drag = linearDrags[dragIndex];
                 dragIndex++;
                 candyList.Add(candy);
@@ -437,7 +437,7 @@ namespace Callarix.CandyShop
             }
 
             int amountOfCoinCandyToCreate = 1;
-            coinCandy = (Instantiate(coinCandyPrefab, Vector3.zero, coinCandyPrefab.transform.rotation) as GameObject).GetComponent<Candy>();
+            coinCandy = Instantiate(coinCandyPrefab, Vector3.zero, coinCandyPrefab.transform.rotation).GetComponent<Candy>();
             coinCandy.GetComponent<Rigidbody>().drag = linearDrags[dragIndex];
             dragIndex++;
             coinCandy.gameObject.SetActive(false);

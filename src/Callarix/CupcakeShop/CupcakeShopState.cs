@@ -87,7 +87,7 @@ namespace Callarix.CupcakeShop
 			if (Random.Range(0,Mathf.Max(randTotal,1)) == 0 && CupcakeMasterController.Instance.CoinSpawnAllowed) 
 			{
 				CupcakeMasterController.Instance.coinsSpawned ++;
-				GameObject coin = (GameObject)Instantiate( coinPrefab, coinSpawn.position, coinPrefab.transform.rotation );
+				GameObject coin = Instantiate(coinPrefab, coinSpawn.position, coinPrefab.transform.rotation );
 				CupCakeBonusCoin coinBonus = coin.GetComponentInChildren<CupCakeBonusCoin>();
 				coinBonus.Enable();
 				

@@ -30,9 +30,7 @@ namespace Callarix.CupcakeShop
 				return;	
 			}
 			float dist = Mathf.Sqrt(Mathf.Pow(Camera.main.transform.position.y - transform.position.y, 2) + Mathf.Pow(Camera.main.transform.position.z - transform.position.z, 2) );
-			Vector3 temp = Input.mousePosition;
-
-			Vector3 mousePos = new Vector3(temp.x, Input.mousePosition.y , dist);
+			Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, dist);
 			
 			Vector3 objPos = Camera.main.ScreenToWorldPoint(mousePos);
 

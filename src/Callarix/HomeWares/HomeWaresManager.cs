@@ -158,7 +158,7 @@ namespace Callarix.HomeWares
 			{
 				int doorType = doorTypes[i];
 				Transform doorPrefab = doorPrefabs[doorType];
-				Transform door = Instantiate(doorPrefab,doorPrefab.position,doorPrefab.rotation) as Transform;
+				Transform door = Instantiate(doorPrefab,doorPrefab.position,doorPrefab.rotation);
 				door.name = "Door";
 				door.SetParent(exits[i].transform);
 				door.transform.localPosition = Vector3.zero;
@@ -615,10 +615,10 @@ namespace Callarix.HomeWares
 
 		private Obralio CreateShopkin(Transform prefab, int group, float[] movementSpeeds )
 		{
-			Transform parent = Instantiate( basePrefab, basePrefab.position, basePrefab.rotation) as Transform;
+			Transform parent = Instantiate( basePrefab, basePrefab.position, basePrefab.rotation);
 			parent.name = "Shopkin_"+prefab.name;
 
-			Transform shopkinTransform = Instantiate( prefab, prefab.position, prefab.rotation) as Transform;
+			Transform shopkinTransform = Instantiate( prefab, prefab.position, prefab.rotation);
 
 			Obralio newShopkin = parent.gameObject.GetComponent<Obralio>();
 			shopkinTransform.transform.parent = newShopkin.riserObject.transform;

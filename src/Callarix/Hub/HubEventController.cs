@@ -268,7 +268,7 @@ namespace Callarix.Hub
                     // Each spawn point is used once per segment.
                     shopkinPositions.Remove(spawnPoint);
 
-                    GameObject go = (GameObject)Instantiate(shopkinObject, spawnPoint.position, spawnPoint.rotation);
+                    GameObject go = Instantiate(shopkinObject, spawnPoint.position, spawnPoint.rotation);
                     HubShopkin shopkin = go.GetComponent<HubShopkin>();
                     if (shopkin != null)
                     {
@@ -316,13 +316,13 @@ namespace Callarix.Hub
             }
 
             // Transition world materials
-            skyMaterial.DOFloat((int)currentSegmentName - 500, "_Transition", transitionTime);
-            cloudMaterial.DOFloat((int)currentSegmentName - 500, "_Transition", transitionTime);
-            treeMaterial.DOFloat((int)currentSegmentName - 500, "_Transition", transitionTime);
-            bgTreeMaterial.DOFloat((int)currentSegmentName - 500, "_Transition", transitionTime);
-            hedgeMaterial.DOFloat((int)currentSegmentName - 500, "_Transition", transitionTime);
+            skyMaterial.DOFloat(currentSegmentName - Scenes.TrickOrTreat, "_Transition", transitionTime);
+            cloudMaterial.DOFloat(currentSegmentName - Scenes.TrickOrTreat, "_Transition", transitionTime);
+            treeMaterial.DOFloat(currentSegmentName - Scenes.TrickOrTreat, "_Transition", transitionTime);
+            bgTreeMaterial.DOFloat(currentSegmentName - Scenes.TrickOrTreat, "_Transition", transitionTime);
+            hedgeMaterial.DOFloat(currentSegmentName - Scenes.TrickOrTreat, "_Transition", transitionTime);
 
-            UpdateMoon((int)currentSegmentName - 500);
+            UpdateMoon(currentSegmentName - Scenes.TrickOrTreat);
         }
 
         //  0 - halloween

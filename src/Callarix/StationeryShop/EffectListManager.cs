@@ -178,7 +178,7 @@ namespace Callarix.StationeryShop
 
                 if (touch.phase == TouchPhase.Began && valid)
                 {
-                    currentEffect = GameObject.Instantiate(currentEffectPrefab) as GameObject;
+                    currentEffect = GameObject.Instantiate(currentEffectPrefab);
                     currentEffect.transform.SetParent(effectParent);
                     currentEffect.transform.localScale = Vector3.one;
                     currentEffect.transform.localPosition = point;

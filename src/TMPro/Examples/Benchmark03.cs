@@ -28,7 +28,7 @@ namespace TMPro.Examples
                 {
                     GameObject go = new GameObject();
                     go.transform.position = new Vector3(0, 0, 0);
-                    TextMeshPro textMeshPro = go.AddComponent<TextMeshPro>() as TextMeshPro;
+                    TextMeshPro textMeshPro = go.AddComponent<TextMeshPro>();
                     textMeshPro.alignment = TextAlignmentOptions.Center;
                     textMeshPro.fontSize = 96;
                     textMeshPro.text = "@";
@@ -39,7 +39,7 @@ namespace TMPro.Examples
                 {
                     GameObject go = new GameObject();
                     go.transform.position = new Vector3(0, 0, 0);
-                    TextMesh textMesh = go.AddComponent<TextMesh>() as TextMesh;
+                    TextMesh textMesh = go.AddComponent<TextMesh>();
                     // The renderer's material comes from TheFont so the text draws with that
                     // font's texture, so TheFont must be assigned whenever SpawnType is not 0.
                     textMesh.GetComponent<Renderer>().sharedMaterial = TheFont.material;

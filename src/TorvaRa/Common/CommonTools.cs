@@ -40,8 +40,7 @@ namespace TorvaRa.Common
 
 	public static Texture2D MakeTexture(Color color)
 	{
-		Texture2D mSozomaTexture = MakeTexture(1,1, color);
-		return mSozomaTexture;
+		return MakeTexture(1, 1, color);
 	}
 
 	public static Texture2D MakeTexture(int width, int height, Color color)
