@@ -457,11 +457,11 @@ public class MyCollectionPanel : Panel
     #region Scrolling
 
     /// <summary>
-    /// The parameter hides the field of the same name and takes a figure, not a team.
+    /// Returns the height of a figure tile, not of a team.
     /// </summary>
-    private float GetTotalHeight(MyCollectionShopkin teamContainer)
+    private float GetTotalHeight(MyCollectionShopkin item)
     {
-        return teamContainer.GetComponent<RectTransform>().rect.height;
+        return item.GetComponent<RectTransform>().rect.height;
     }
 
     /// <summary>

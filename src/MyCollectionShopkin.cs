@@ -128,10 +128,10 @@ public class MyCollectionShopkin : MonoBehaviour {
     // In Chinese, the first digit of the ID decides the label: 1 to 3 use the localized name,
     // anything else shows the raw ID. The ID must start with a digit, or int.Parse throws.
     if (I2.Loc.LocalizationManager.CurrentLanguage == "Chinese") {
-      int language = int.Parse(shopkin.ShopkinId.Substring(0, 1));
+      int season = int.Parse(shopkin.ShopkinId.Substring(0, 1));
 
-      // If language = 0,1,2,3 then fetch the shopkin name or show ID
-      if (language != 0 && language <= 3) {
+      // If season = 1, 2 or 3 then fetch the shopkin name, otherwise show the ID
+      if (season != 0 && season <= 3) {
         shopkinNameText.text = I2.Loc.ScriptLocalization.Get("MyCollectionsCallarix/" + shopkin.ShopkinId);
       } else {
         shopkinNameText.text = shopkin.ShopkinId;

@@ -119,17 +119,17 @@ public class MyCollectionTeam : MonoBehaviour
 
     public void UnloadTeam()
     {
-        foreach (MyCollectionShopkin game in Callarix)
+        foreach (MyCollectionShopkin item in Callarix)
         {
-            game.HideShopkin();
+            item.HideShopkin();
         }
     }
 
     public void DestroyTeam()
     {
-        foreach (MyCollectionShopkin game in Callarix)
+        foreach (MyCollectionShopkin item in Callarix)
         {
-            Destroy(game.gameObject);
+            Destroy(item.gameObject);
         }
         Destroy(gameObject);
     }

@@ -9,14 +9,14 @@ public class OverworldCameraController : MonoBehaviour, IBeginDragHandler, IDrag
 	private Vector3 velocity;
 	private Vector3 lastVelocity;
 	private Vector3 lastTouchPosition;
-	private int backgroundLayer;
+	private int backgroundLayerMask;
 
 	private bool dragging;
 	private int lastTouchCount = 0;
 
 	void Awake() {
 		camera = Camera.main;
-		backgroundLayer = 1 << LayerMask.NameToLayer("Background");
+		backgroundLayerMask = 1 << LayerMask.NameToLayer("Background");
 	}
 
 	/// <summary>
@@ -70,12 +70,12 @@ public class OverworldCameraController : MonoBehaviour, IBeginDragHandler, IDrag
 		Ray cameraRay = camera.ScreenPointToRay(eventData.position);
 
 		RaycastHit backgroundHit;
-		Physics.Raycast(cameraRay, out backgroundHit, 100f, backgroundLayer);
+		Physics.Raycast(cameraRay, out backgroundHit, 100f, backgroundLayerMask);
 		Vector3 point1 = backgroundHit.point;
 
 		Ray previousCameraRay = camera.ScreenPointToRay(lastTouchPosition);
 		RaycastHit previousBackgroundHit;
-		Physics.Raycast (previousCameraRay, out previousBackgroundHit, 100f, backgroundLayer);
+		Physics.Raycast (previousCameraRay, out previousBackgroundHit, 100f, backgroundLayerMask);
 		Vector3 point2 = previousBackgroundHit.point;
 
 		velocity = point1 - point2;

@@ -10,7 +10,7 @@ public class OverworldCameraRayCaster : Singleton<OverworldCameraRayCaster>
     public HubInteractableOverworld[] overworldLocations;
 
     private bool lockCameraPanning;
-    private int backgroundLayerMask;
+    private int backgroundLayer;
     private Vector3 currentWorldPosition;
     private Vector3 cameraOffset;
 
@@ -19,7 +19,7 @@ public class OverworldCameraRayCaster : Singleton<OverworldCameraRayCaster>
         lockCameraPanning = false;
 
         // NameToLayer returns an index, so the raycast mask is built as 1 << index.
-        backgroundLayerMask = LayerMask.NameToLayer("Background");
+        backgroundLayer = LayerMask.NameToLayer("Background");
 
         if (GetCameraPosition(out currentWorldPosition))
         {
@@ -48,7 +48,7 @@ public class OverworldCameraRayCaster : Singleton<OverworldCameraRayCaster>
         RaycastHit hit;
 
         // The ray is 500 units long and only hits the Background layer.
-        if(Physics.Raycast(transform.position, transform.forward, out hit, 500, 1 << backgroundLayerMask))
+        if(Physics.Raycast(transform.position, transform.forward, out hit, 500, 1 << backgroundLayer))
         {
             worldPosition = hit.point;
 
@@ -69,9 +69,9 @@ public class OverworldCameraRayCaster : Singleton<OverworldCameraRayCaster>
     /// <summary>
     /// Disables the camera panning so the user can't pan around in the tutorial
     /// </summary>
-    public void DisableCameraPanning(bool enable)
+    public void DisableCameraPanning(bool disable)
     {
-        lockCameraPanning = enable;
+        lockCameraPanning = disable;
     }
 
     /// <summary>

@@ -147,8 +147,8 @@ public class ProgressWalkManager : Singleton<ProgressWalkManager>
             _contentRect.anchoredPosition = _maskRect.anchoredPosition;
             // Above 7 the content shifts by half the width difference in the negative direction,
             // otherwise in the positive one.
-            float pos = currentLevel > 7 ? -1 : 1;
-            Vector2 targetPos = new Vector2(_contentRect.anchoredPosition.x + pos * Mathf.Abs((_maskRect.rect.width / 2) - (_contentRect.rect.width / 2)), _contentRect.anchoredPosition.y);
+            float direction = currentLevel > 7 ? -1 : 1;
+            Vector2 targetPos = new Vector2(_contentRect.anchoredPosition.x + direction * Mathf.Abs((_maskRect.rect.width / 2) - (_contentRect.rect.width / 2)), _contentRect.anchoredPosition.y);
             DOTween.To(() => _contentRect.anchoredPosition, x => _contentRect.anchoredPosition = x, targetPos, 1);
 
 

@@ -96,9 +96,9 @@ public class QuestController : Singleton<QuestController>
 	{
 		yield return new WaitForSeconds(1f);
 		
-		var diff = lastOpenDate.Value.Date.AddDays(1);
+		var dayAfterLastOpen = lastOpenDate.Value.Date.AddDays(1);
 		
-		if(diff == DateTime.Today.Date){
+		if(dayAfterLastOpen == DateTime.Today.Date){
 			Debug.Log("Streak incremented!");
 			QuestController.Instance.AddProgress(ObjectiveType.Common_NewDay, Scenes.None);
 		}else if(lastOpenDate.Value.Date != DateTime.Today.Date){
@@ -673,13 +673,13 @@ public class QuestController : Singleton<QuestController>
 
 	public void QuestPanelShown()
 	{
-		foreach(var quest in questSlots)
+		foreach(var slot in questSlots)
 		{
 			// Single-run quests that are not complete lose their progress whenever the quest panel
 			// opens.
-			if(quest.Quest != null && quest.Quest.ObjectiveResetType == ObjectiveResetType.SingleRun && !quest.IsComplete)
+			if(slot.Quest != null && slot.Quest.ObjectiveResetType == ObjectiveResetType.SingleRun && !slot.IsComplete)
 			{
-				quest.Progress = 0;
+				slot.Progress = 0;
 				QuestController.Instance.ResetProgress(ObjectiveResetType.SingleRun);
 				QuestController.GetNewProgress(ObjectiveResetType.SingleRun, 0, 0);
 			}

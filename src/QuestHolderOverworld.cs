@@ -75,7 +75,7 @@ public class QuestHolderOverworld : QuestHolder
         base.OpenQuestPopupPanel();
 
         // Camera effect - Drifting toward object
-        DG.Tweening.TweenCallback lambda =
+        DG.Tweening.TweenCallback showPopup =
             delegate
             {
                 PanelManager.Instance.GetPanel<QuestPopupPanel>().InitialiseShow(this, slot, questSprite);
@@ -85,7 +85,7 @@ public class QuestHolderOverworld : QuestHolder
         if (overworldCamera != null)
         {
             Vector3 target = new Vector3(transform.position.x, transform.position.y, transform.position.z + 4f);
-            overworldCamera.PanToPosition(target, lambda);
+            overworldCamera.PanToPosition(target, showPopup);
         }
     }
 }

@@ -59,7 +59,7 @@ public class QuestHolderStreet : QuestHolder
         base.OpenQuestPopupPanel();
 
         // Camera effect - Drifting toward object
-        DG.Tweening.TweenCallback lambda =
+        DG.Tweening.TweenCallback showPopup =
             delegate
             {
                 PanelManager.Instance.GetPanel<QuestPopupPanel>().InitialiseShow(this, slot, questSprite);
@@ -70,7 +70,7 @@ public class QuestHolderStreet : QuestHolder
         {
             // The popup is shown from the pan's completion callback, so without a CameraPan no
             // popup appears.
-            cameraPan.PanToPosition(transform.position, lambda);
+            cameraPan.PanToPosition(transform.position, showPopup);
             shopkin.Interact(false);
         }
     }

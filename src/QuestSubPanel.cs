@@ -93,11 +93,11 @@ public class QuestSubPanel : TabSubPanel
 		}
         // True when there is no tutorial quest data, and only then are the extra cells shown.
         // During a quest tutorial only the first cell is visible.
-        bool tutorialActive = TutorialManager.Instance.GetCurrentTutorialQuestData() == null; // Safe to hide the tutorial cells
+        bool noTutorialQuest = TutorialManager.Instance.GetCurrentTutorialQuestData() == null; // Safe to hide the tutorial cells
 
         for(int i = 0; i < hiddenQuestCells.Length; i++)
         {
-            hiddenQuestCells[i].gameObject.SetActive(tutorialActive);
+            hiddenQuestCells[i].gameObject.SetActive(noTutorialQuest);
             
         }
       

@@ -57,10 +57,10 @@ public class ReplaceWithNavButton : MonoBehaviour {
 	/// Recursive and depth-first: each child's descendants are added before the child itself, and
 	/// the root is not included.
 	/// </summary>
-	List<GameObject> GetAllChildren(GameObject transformForSearch)
+	List<GameObject> GetAllChildren(GameObject root)
 	{
 		List<GameObject> listToReturn = new List<GameObject>();
-		foreach(Transform child in transformForSearch.transform)
+		foreach(Transform child in root.transform)
 		{
 			listToReturn.AddRange(GetAllChildren(child.gameObject));
 			listToReturn.Add(child.gameObject);

@@ -46,7 +46,7 @@ public class ScreenCaptureCamera : MonoBehaviour
 		_camera = GetComponent<Camera>();
 		_canvas = GetComponentInChildren<Canvas>(true);
 		CaptureUiElement(_contentRoot);
-		RenderTexture oldREndTarget = RenderTexture.active;
+		RenderTexture previousRenderTarget = RenderTexture.active;
 		RenderTexture.active = _camera.targetTexture;
 		// The copy is RGB24 with no alpha and the same size as the target texture. ReadPixels
 		// reads from RenderTexture.active, which is why the active target is swapped in and the
@@ -54,7 +54,7 @@ public class ScreenCaptureCamera : MonoBehaviour
 		Texture2D screencap = new Texture2D(_camera.targetTexture.width, _camera.targetTexture.height, TextureFormat.RGB24, false);
 		screencap.ReadPixels(new Rect(0, 0, _camera.targetTexture.width, _camera.targetTexture.height), 0, 0);
 		screencap.Apply();
-		RenderTexture.active = oldREndTarget;
+		RenderTexture.active = previousRenderTarget;
 		return screencap;
 	}
 
@@ -92,19 +92,19 @@ public class ScreenCaptureCamera : MonoBehaviour
 		_camera.orthographicSize = orthographicSize;
 
 		// Remove ui element from its parent canvas.
-		RectTransform reactT = this._contentRoot.GetComponent<RectTransform>();
-		Transform parentWas = reactT.parent;
-		int wasIndex = reactT.GetSiblingIndex();
+		RectTransform contentRect = this._contentRoot.GetComponent<RectTransform>();
+		Transform parentWas = contentRect.parent;
+		int wasIndex = contentRect.GetSiblingIndex();
 		// SetParent keeps the world position by default, so the content renders where it already
 		// is, now under the capture canvas.
-		reactT.SetParent(_canvas.transform);
+		contentRect.SetParent(_canvas.transform);
 
 		_camera.Render();
 
 		// Put ui element back into its normal place.
-		reactT.SetParent(parentWas);
+		contentRect.SetParent(parentWas);
 		// SetParent appends the content as the last child, so its earlier sibling index is
 		// restored to keep its draw order.
-		reactT.SetSiblingIndex(wasIndex);
+		contentRect.SetSiblingIndex(wasIndex);
 	}
 }

@@ -32,30 +32,30 @@ public class SledGameSection : MonoBehaviour
 
         ColliderToGradientMesh mesh = GetComponent<ColliderToGradientMesh>();
 
-        Vector2 bottomLeft = new Vector2(float.MaxValue, float.MinValue);
-        Vector2 bottomRight = new Vector2(float.MinValue, float.MinValue);
+        Vector2 farLeftTop = new Vector2(float.MaxValue, float.MinValue);
+        Vector2 farRightTop = new Vector2(float.MinValue, float.MinValue);
         foreach (Vector2 point in groundCollider.points)
         {
-            if (point.x < bottomLeft.x && point.y > bottomLeft.y)
+            if (point.x < farLeftTop.x && point.y > farLeftTop.y)
             {
-                bottomLeft = point;
+                farLeftTop = point;
             }
         }
 
         var newPoints = groundCollider.points;
         for (int i = 0; i < newPoints.Length; i++)
         {
-            newPoints[i] -= bottomLeft;
-            if (newPoints[i].x > bottomRight.x && newPoints[i].y >= mesh.ignorePointsBetween.x && newPoints[i].y <= mesh.ignorePointsBetween.y)
+            newPoints[i] -= farLeftTop;
+            if (newPoints[i].x > farRightTop.x && newPoints[i].y >= mesh.ignorePointsBetween.x && newPoints[i].y <= mesh.ignorePointsBetween.y)
             {
-                bottomRight = newPoints[i];
+                farRightTop = newPoints[i];
             }
         }
-        rightSidePoint = bottomRight;
+        rightSidePoint = farRightTop;
 
-        transform.position = bottomLeft;
+        transform.position = farLeftTop;
         foreach (Transform child in this.transform) {
-            child.transform.position -= (Vector3)bottomLeft;
+            child.transform.position -= (Vector3)farLeftTop;
         }
         groundCollider.points = newPoints;
 

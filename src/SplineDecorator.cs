@@ -18,18 +18,18 @@ public class SplineDecorator : MonoBehaviour {
 	{
 		if(frequency <= 0 || items == null || items.Length == 0)
 			return ;
-        float testValue = frequency * items.Length;
+        float step = frequency * items.Length;
         // A looping spline spreads N instances with step 1/N so the last does not sit on the
         // first. An open spline uses 1/(N-1) so the ends land on t=0 and t=1. For example, 2
         // repeats of 3 items gives step 0.2. A single instance takes step 1, which avoids dividing
         // by zero.
-        if (spline.Loop || testValue == 1f)
+        if (spline.Loop || step == 1f)
         {
-            testValue = 1f / testValue;
+            step = 1f / step;
         }
         else
         {
-            testValue = 1f / (testValue - 1);
+            step = 1f / (step - 1);
         }
         int count = 0;
         for (int k = 0; k < frequency; k++)
@@ -37,11 +37,11 @@ public class SplineDecorator : MonoBehaviour {
             for (int i = 0; i < items.Length; i++, count++)
             {
                 Transform item = Instantiate(items[i]);
-                Vector3 vec = spline.GetPoint(count * testValue);
+                Vector3 vec = spline.GetPoint(count * step);
                 item.localPosition = vec;
                 if (lookForward)
                 {
-                    item.transform.LookAt(vec + spline.GetDirection(count * testValue));
+                    item.transform.LookAt(vec + spline.GetDirection(count * step));
                 }
                 item.parent = transform;
             }

@@ -155,11 +155,11 @@ public class TrophyCell : MonoBehaviour{
     /// Finds a top sprite whose asset name equals the trophy ID. A miss logs an error and returns
     /// null, and Reload then skips SetNativeSize.
     /// </summary>
-    private Sprite GetTrophyTopSprite (string name) {
-        Sprite sprite = Array.Find(trophyTopSprites, s => s.name == name);
+    private Sprite GetTrophyTopSprite (string trophyID) {
+        Sprite sprite = Array.Find(trophyTopSprites, s => s.name == trophyID);
 
         if (sprite == null) {
-            Debug.LogError("Could not find trophy top sprite: " + name);
+            Debug.LogError("Could not find trophy top sprite: " + trophyID);
         }
 
         return sprite;

@@ -11,11 +11,11 @@ using UnityEngine;
 
 public class TrophySlot {
     /// <summary>
-    /// The ID comes from trophy[0], so the array must be non-empty before the prefs are created.
+    /// The ID comes from tiers[0], so the array must be non-empty before the prefs are created.
     /// Both prefs start from 0.
     /// </summary>
-    public TrophySlot (TrophiesData[] trophy) {
-        this.trophy = trophy;
+    public TrophySlot (TrophiesData[] tiers) {
+        this.tiers = tiers;
 
         trophyTierIndex = new ObservablePrefInt("TrophyController_TrophySlot_TierIndex_" + TrophyID, 0);
         trophyProgress = new ObservablePrefFloat("TrophyController_TrophySlot_Progress_" + TrophyID, 0);
@@ -23,7 +23,7 @@ public class TrophySlot {
         Load();          
     }
 
-    TrophiesData[] trophy;
+    TrophiesData[] tiers;
     public TrophiesData TrophyTier { get; private set; }
 
     ObservablePrefFloat trophyProgress;
@@ -34,8 +34,8 @@ public class TrophySlot {
     /// TrophyTier null, so the slot reads as empty.
     /// </summary>
     public void Load () {
-        if ((int)trophyTierIndex >= 0 && (int)trophyTierIndex < trophy.Length) {
-            TrophyTier = trophy[(int)trophyTierIndex];
+        if ((int)trophyTierIndex >= 0 && (int)trophyTierIndex < tiers.Length) {
+            TrophyTier = tiers[(int)trophyTierIndex];
         } else {
             TrophyTier = null;
         }
@@ -43,15 +43,15 @@ public class TrophySlot {
 
     public int TrophyTierIndex {
         get {
-            // Clamped to 0 through trophy.Length inclusive, so after the final claim it equals
+            // Clamped to 0 through tiers.Length inclusive, so after the final claim it equals
             // Length, one past the last tier.
-            return Mathf.Clamp((int)trophyTierIndex, 0, trophy.Length);
+            return Mathf.Clamp((int)trophyTierIndex, 0, tiers.Length);
         }
     }
 
     public string TrophyID {
         get {
-            return trophy[0].TrophyID;
+            return tiers[0].TrophyID;
         }
     }
 
@@ -184,7 +184,7 @@ public class TrophySlot {
     /// </summary>
     public bool IsHidden {
         get {
-            return !IsEmpty && !IsComplete && trophy[0].IsMystery && TrophyTierIndex == 0;
+            return !IsEmpty && !IsComplete && tiers[0].IsMystery && TrophyTierIndex == 0;
         }
     }
 }

@@ -76,9 +76,9 @@ public class TutorialHand : MonoBehaviour
 	/// </summary>
 	void StopAllCoroutines()
 	{
-        foreach (Coroutine tmpCor in coroutines)
+        foreach (Coroutine coroutine in coroutines)
         {
-            StopCoroutine(tmpCor);
+            StopCoroutine(coroutine);
         }
 
 		coroutines.Clear();

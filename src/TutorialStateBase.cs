@@ -90,8 +90,8 @@ public abstract class TutorialStateBase : ScriptableObject
     /// <summary>
     /// called when a state may need to lock the camera for one of the derived tutorials
     /// </summary>
-    /// <param name="enabled"></param>
-    protected virtual void DisableCameraPanning(bool enabled)
+    /// <param name="disable"></param>
+    protected virtual void DisableCameraPanning(bool disable)
     {
         Scenes game = Singleton<MasterController>.Instance.currentGame;
 
@@ -99,11 +99,11 @@ public abstract class TutorialStateBase : ScriptableObject
         // nothing.
         if ( game == Scenes.Shopville )
         {
-            Singleton<OverworldCameraRayCaster>.Instance.DisableCameraPanning(enabled);
+            Singleton<OverworldCameraRayCaster>.Instance.DisableCameraPanning(disable);
         }
         else if(StoreSettingsController.IsStreet(game) || game == Scenes.Cafe )
         {
-            Callarix.Hub.HubController.Instance.DisableCameraPanning(enabled);    
+            Callarix.Hub.HubController.Instance.DisableCameraPanning(disable);    
         }
     }
 

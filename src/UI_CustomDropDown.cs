@@ -109,11 +109,11 @@ public class UI_CustomDropDown : MonoBehaviour
         currentSelection_basic.fontSize = basicText.fontSize;
         currentSelection_basic.fontStyle = basicText.fontStyle;
 
-        var outl = basicText.GetComponent<Outline>();
-        if (outl != null)
+        var outline = basicText.GetComponent<Outline>();
+        if (outline != null)
         {
-            currentSelection_basic_outline.effectColor = outl.effectColor;
-            currentSelection_basic_outline.effectDistance = outl.effectDistance;
+            currentSelection_basic_outline.effectColor = outline.effectColor;
+            currentSelection_basic_outline.effectDistance = outline.effectDistance;
             currentSelection_basic_outline.enabled = true;
         }
         else
@@ -122,11 +122,11 @@ public class UI_CustomDropDown : MonoBehaviour
         }
 
         // Outline derives from Shadow, so only a plain Shadow is taken.
-        var sha = System.Array.Find(basicText.gameObject.GetComponents<Shadow>(), s => !(s is Outline));
-        if (sha != null)
+        var shadow = System.Array.Find(basicText.gameObject.GetComponents<Shadow>(), s => !(s is Outline));
+        if (shadow != null)
         {
-            currentSelection_basic_shadow.effectColor = sha.effectColor;
-            currentSelection_basic_shadow.effectDistance = sha.effectDistance;
+            currentSelection_basic_shadow.effectColor = shadow.effectColor;
+            currentSelection_basic_shadow.effectDistance = shadow.effectDistance;
             currentSelection_basic_shadow.enabled = true;
         }
         else

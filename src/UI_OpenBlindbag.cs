@@ -237,9 +237,9 @@ public class UI_OpenBlindbag : MonoBehaviour
 	/// Finds a direct child of insideBag by name; if no child has that name, reading gameObject
 	/// throws.
 	/// </summary>
-	private GameObject GetShopkinGO(string tag)
+	private GameObject GetShopkinGO(string childName)
 	{
-		return insideBag.transform.FindChild(tag).gameObject;
+		return insideBag.transform.FindChild(childName).gameObject;
 	}
 
 	private void UpdateRarity(string rarity)

@@ -110,11 +110,11 @@ public class UI_Parental_Gateway : MonoBehaviour
 
 		//Question config
 		string questionTerm = I2.Loc.LocalizationManager.GetTermTranslation("ParentGate/ParentMessageQuestion");
-		string correntColourTerm = I2.Loc.LocalizationManager.GetTermTranslation(colourNames[correctColourIndex]);
+		string correctColourTerm = I2.Loc.LocalizationManager.GetTermTranslation(colourNames[correctColourIndex]);
 		string correctShapeTerm = I2.Loc.LocalizationManager.GetTermTranslation(shapeNames[correctShapeIndex]);
 
 		// The question format takes the colour as {0} and the shape as {1}.
-		questionText.SetText(string.Format(questionTerm, correntColourTerm, correctShapeTerm));
+		questionText.SetText(string.Format(questionTerm, correctColourTerm, correctShapeTerm));
 	}
 	#endregion
 	#region BUTTONS

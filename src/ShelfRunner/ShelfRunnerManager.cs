@@ -392,9 +392,9 @@ namespace ShelfRunner
     /// </summary>
     class Timer
     {
-        private double timer1;
-        private double timer2;
-        private double timer3;
+        private double familyTime;
+        private double otherTime;
+        private double resetTime;
 
         public Timer()
         {
@@ -403,27 +403,27 @@ namespace ShelfRunner
 
         public void Step(float deltaTime)
         {
-            timer1 += deltaTime;
-            timer2 += deltaTime;
-            timer3 += deltaTime;
+            familyTime += deltaTime;
+            otherTime += deltaTime;
+            resetTime += deltaTime;
         }
 
         public double FamilyTime
         {
-            get { return timer1; }
-            set { timer1 = value; }
+            get { return familyTime; }
+            set { familyTime = value; }
         }
 
         public double OtherTime
         {
-            get { return timer2; }
-            set { timer2 = value; }
+            get { return otherTime; }
+            set { otherTime = value; }
         }
 
         public double ResetTime
         {
-            get { return timer3; }
-            set { timer3 = value; }
+            get { return resetTime; }
+            set { resetTime = value; }
         }
     }
 }

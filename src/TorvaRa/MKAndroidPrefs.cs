@@ -138,17 +138,17 @@ namespace TorvaRa
 			Debug.Log ("Migrate file found");
 
 			byte[] bytes = File.ReadAllBytes (filePath);
-			// The parsed pairs go into a local dictionary that hides the static androidPrefs
-			// field; the static field only receives an empty XMLDictionary.
-			Dictionary<string, object> androidPrefs = GetLegacyDict (bytes);
+			// The parsed pairs go into a local dictionary; the static androidPrefs field only
+			// receives an empty XMLDictionary.
+			Dictionary<string, object> legacyPrefs = GetLegacyDict (bytes);
 
 			Debug.Log ("Migrate dict loaded");
-			Debug.Log ("Migrate dict has " + androidPrefs.Keys.Count + " entries");
+			Debug.Log ("Migrate dict has " + legacyPrefs.Keys.Count + " entries");
             
             MKAndroidPrefs.androidPrefs = new XMLDictionary ();
-            foreach( string key in androidPrefs.Keys)
+            foreach( string key in legacyPrefs.Keys)
             {
-                string value = androidPrefs [key].ToString ();
+                string value = legacyPrefs [key].ToString ();
                 int intValue = 0;
                 float floatValue = 0;
                 // The type is chosen from the text: "5" becomes an int, "2.5" a float and anything
@@ -178,16 +178,16 @@ namespace TorvaRa
 		{
 			char separator = '|';
 			// The bytes are decoded with the platform's default encoding.
-			string test = System.Text.Encoding.Default.GetString (data);
+			string contents = System.Text.Encoding.Default.GetString (data);
 			Dictionary<string, object> dictionary = new Dictionary<string, object>();
             
 			// The separator is '|' if the text contains one anywhere, otherwise ','.
-			if (!test.Contains (separator.ToString ()))
+			if (!contents.Contains (separator.ToString ()))
 			{
 				separator = ',';
 			}
 
-			foreach (string line in test.Split('\n'))
+			foreach (string line in contents.Split('\n'))
 			{
 				if (string.IsNullOrEmpty (line))
 				{

@@ -39,7 +39,7 @@ namespace TorveDor
         private bool touching_ground;
         private AudioSource source;
         private List<Vector3> pointsToDraw;
-        private CircleCollider2D col;
+        private CircleCollider2D circleCollider;
         private float min_y;
 
         private int animState;  //0 - idle, 1 - drag, 2 - bounce, 3 - levelup
@@ -62,7 +62,7 @@ namespace TorveDor
             source = GetComponent<AudioSource>();
 
             pointsToDraw = new List<Vector3>();
-            col = GetComponent<CircleCollider2D>();
+            circleCollider = GetComponent<CircleCollider2D>();
 
             animator = GetComponentInChildren<Animator>();
             initialXScale = transform.localScale.x;
@@ -338,7 +338,7 @@ namespace TorveDor
             {
                 if (hit.normal.y > 0)
                 {
-                    min_y = col.transform.position.y + col.offset.y + col.bounds.size.y / 2 + this.col.radius * 95f;
+                    min_y = col.transform.position.y + col.offset.y + col.bounds.size.y / 2 + circleCollider.radius * 95f;
                     Debug.Log("Found floor");
                 }
             }

@@ -8,7 +8,7 @@ namespace VendingMachine
     using System.Linq;
 
     /// <summary>
-    /// Picks a random pack for a requested rarity, works out which collectibles it unlocks, and
+    /// Picks a random pack for a requested season, works out which collectibles it unlocks, and
     /// runs the matching dispenser.
     /// </summary>
     public class VendingController : Singleton<VendingController>
@@ -28,8 +28,8 @@ namespace VendingMachine
         {
             public MiniPacks miniPack;
             /// <summary>
-            /// These are the rarity levels the pack can be drawn for. GetMiniPack compares them to
-            /// the rarity it is given.
+            /// These are the seasons the pack can be drawn for. GetMiniPack compares them to
+            /// the season it is given.
             /// </summary>
             public int[] seasons;
             public string team;
@@ -70,7 +70,7 @@ namespace VendingMachine
             lookupTable.Add(new MiniPack(MiniPacks.MorningBreakfastOs, new int[] { 1, 2 }, "Pantry"));
             lookupTable.Add(new MiniPack(MiniPacks.ChefsChoiceOil, new int[] { 1, 2 }, "Pantry"));
             lookupTable.Add(new MiniPack(MiniPacks.RiseNShinePancakes, new int[] { 1, 2 }, "Pantry"));
-            // This pack appears twice, so it is twice as likely to be drawn at rarities 1 and 2.
+            // This pack appears twice, so it is twice as likely to be drawn in seasons 1 and 2.
             lookupTable.Add(new MiniPack(MiniPacks.ChefsChoiceOil, new int[] { 1, 2 }, "Pantry"));
 
             lookupTable.Add(new MiniPack(MiniPacks.SnapFreshveggies, new int[] { 1, 2, 3 }, "Fruit & veg"));
@@ -94,26 +94,26 @@ namespace VendingMachine
 
         }
 
-        public void GetMiniPack(int rarity)
+        public void GetMiniPack(int season)
         {
             unlockCallarix.Clear();
-            // Packs are drawn by rejection until one allows the requested rarity. A rarity that no
+            // Packs are drawn by rejection until one allows the requested season. A season that no
             // pack lists would loop forever.
             MiniPack pack = lookupTable.RandomItem();
 
-            while (!pack.seasons.Contains(rarity))
+            while (!pack.seasons.Contains(season))
             {
                 pack = lookupTable.RandomItem();
             }
 
             Debug.Log(pack.miniPack);
-            unlockCallarix.AddRange(Singleton<MasterController>.Instance.ShopkinManager.GetCallarixForTeamSeasonRarity(pack.team, rarity, string.Empty));
+            unlockCallarix.AddRange(Singleton<MasterController>.Instance.ShopkinManager.GetCallarixForTeamSeasonRarity(pack.team, season, string.Empty));
 
             // If the pack's team unlocks nothing, it redraws by recursion. This never ends if no
             // eligible team has collectibles.
             if (unlockCallarix.Count == 0)
             {
-                GetMiniPack(rarity);
+                GetMiniPack(season);
                 return;
             }
                 
@@ -153,7 +153,7 @@ namespace VendingMachine
 
         void Update()
         {
-            // The digit keys 0, 1 and 2 request rarities 1, 2 and 3, and are ignored while a drop
+            // The digit keys 0, 1 and 2 request seasons 1, 2 and 3, and are ignored while a drop
             // is running.
             if (Input.GetKeyDown(KeyCode.Alpha0))
             {

@@ -423,12 +423,12 @@ namespace Callarix.ComicCreator
 				stickerOutline.gameObject.SetActive(true);
 				stickerOutline.sticker = currentSticker;
 
-				int myIndex      = stickerOutline.transform.GetSiblingIndex();
+				int outlineIndex = stickerOutline.transform.GetSiblingIndex();
 				int stickerIndex = currentSticker.transform.GetSiblingIndex();
 
 				// Takes account of the index shift when the outline is moved from below the
 				// sticker, so the outline ends up just under it.
-				if (myIndex < stickerIndex)
+				if (outlineIndex < stickerIndex)
 				{
 					stickerIndex--;
 				}

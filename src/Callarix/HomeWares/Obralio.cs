@@ -109,14 +109,14 @@ namespace Callarix.HomeWares
             Obralio otherObralio = col.other.GetComponent<Obralio>();
             bool isOtherDragged = !otherObralio.dragger.IsOnLand() || otherObralio.mover.IsMovingToExit();    // Collison with a dragged obralio
 
-            float velocityRefresh = 0f;
+            float bounceSpeed = 0f;
             if (isOtherDragged)
             {
-                velocityRefresh = CollisionConsts.DraggerToObralioBounceVel;
+                bounceSpeed = CollisionConsts.DraggerToObralioBounceVel;
             }
             else
             {
-                velocityRefresh = CollisionConsts.ObralioToObralioBounceVel;
+                bounceSpeed = CollisionConsts.ObralioToObralioBounceVel;
             }
             
             // Averages the contact normals, flattened to the ground plane, for a horizontal push.
@@ -130,7 +130,7 @@ namespace Callarix.HomeWares
             bounceDir /= col.contacts.Length;
             bounceDir.Normalize();
 
-            _rb.velocity = bounceDir * velocityRefresh;
+            _rb.velocity = bounceDir * bounceSpeed;
 
             if (hasCollisionBeenHandled)
             {
@@ -180,26 +180,26 @@ namespace Callarix.HomeWares
                 float smallWait = Random.Range(Timing.OnHitSmallWaitMin, Timing.OnHitSmallWaitMax);
                 float bigWait = Random.Range(Timing.OnHitBigWaitMin, Timing.OnHitBigWaitMax);
 
-                float waitRightIn = 0f;
-                float waitLeftIn = 0f;
+                float leftWait = 0f;
+                float rightWait = 0f;
 
                 // The character further up (greater z) of the pair gets the longer wait, so the
                 // two separate instead of walking back into each other.
                 if (leftObralio.transform.position.z > rightObralio.transform.position.z)
                 {
-                    waitRightIn = bigWait;
-                    waitLeftIn = smallWait;
+                    leftWait = bigWait;
+                    rightWait = smallWait;
                 }
                 else
                 {
-                    waitRightIn = smallWait;
-                    waitLeftIn = bigWait;
+                    leftWait = smallWait;
+                    rightWait = bigWait;
                 }
 
                 // A character walking away from its target is turned forward instead of paused.
                 if (leftObralio.mover.isMovingForward)
                 {
-                    leftObralio.mover.WaitToContinue(waitRightIn);
+                    leftObralio.mover.WaitToContinue(leftWait);
                 }
                 else
                 {
@@ -209,7 +209,7 @@ namespace Callarix.HomeWares
 
                 if (rightObralio.mover.isMovingForward)
                 {
-                    rightObralio.mover.WaitToContinue(waitLeftIn);
+                    rightObralio.mover.WaitToContinue(rightWait);
                 }
                 else
                 {

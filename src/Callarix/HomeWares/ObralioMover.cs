@@ -53,7 +53,7 @@ namespace Callarix.HomeWares
 		private LTBezierPath _path;
 
 		private float _timeTillCheckInfront;
-		private int _obralioLayer;
+		private int _obralioLayerMask;
 		private bool _isMovingToWaypoint;
 		private bool _forceMoveEndGamePos;
 		private bool _initialised;
@@ -92,7 +92,7 @@ namespace Callarix.HomeWares
 
 			_path = new LTBezierPath();
 			_path.orientToPath = true;
-			_obralioLayer = LayerMask.GetMask("Obralio");
+			_obralioLayerMask = LayerMask.GetMask("Obralio");
 			_targetBias = BiasSide.None;
 
 			isMovingForward = true;
@@ -208,14 +208,14 @@ namespace Callarix.HomeWares
 				return;
 			}
 
-			Vector3[] accpetedPath = CalculatePathToTarget();
-			if (accpetedPath.Length == 0)
+			Vector3[] acceptedPath = CalculatePathToTarget();
+			if (acceptedPath.Length == 0)
 			{
 				WaitToContinue();
 			}
 			else
 			{
-				SetPath(accpetedPath);
+				SetPath(acceptedPath);
 				FollowPath(_targetMoveSpeed);
 			}
 		}
@@ -457,7 +457,7 @@ namespace Callarix.HomeWares
 			Vector3 direction = transform.rotation * Vector3.forward;
 			RaycastHit hit;
 			RaycastController.Instance.RegisterRaycast();
-			bool isHit = Physics.Raycast(transform.position, direction, out hit, ObralioMovement.RaycastDist, _obralioLayer);
+			bool isHit = Physics.Raycast(transform.position, direction, out hit, ObralioMovement.RaycastDist, _obralioLayerMask);
 			return isHit;
 		}
 
@@ -522,7 +522,7 @@ namespace Callarix.HomeWares
 
 				RaycastHit hit;
 				RaycastController.Instance.RegisterRaycast();
-				bool isHit = Physics.Raycast(start, offsetDir, out hit, ObralioMovement.RaycastDist, _obralioLayer);
+				bool isHit = Physics.Raycast(start, offsetDir, out hit, ObralioMovement.RaycastDist, _obralioLayerMask);
 				float distance = isHit ? hit.distance : ObralioMovement.RaycastDist;
 				if (!isHit)
 				{

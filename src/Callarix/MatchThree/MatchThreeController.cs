@@ -629,7 +629,7 @@ namespace Callarix.MatchThree
         /// Scans the row horizontally from the given column, starting with the item at that cell
         /// itself.
         /// </summary>
-        private List<MatchItem> SubCheckColumns(int column, int row, int color, bool checkBothDirs = false)
+        private List<MatchItem> SubCheckColumns(int column, int row, int matchType, bool checkBothDirs = false)
         {
             int cursor = column;
             List<MatchItem> matchingItems = new List<MatchItem>();
@@ -637,7 +637,7 @@ namespace Callarix.MatchThree
             while (cursor < NumColumns)
             {
                 MatchItem matchItemRight = this.GetItemForPosition(cursor++, row);
-                if (matchItemRight != null && matchItemRight.matchType == color)
+                if (matchItemRight != null && matchItemRight.matchType == matchType)
                 {
                     matchingItems.Add(matchItemRight);
                 }
@@ -650,7 +650,7 @@ namespace Callarix.MatchThree
                 while (cursor >= 0)
                 {
                     MatchItem matchItemRight = this.GetItemForPosition(cursor--, row);
-                    if (matchItemRight != null && matchItemRight.matchType == color)
+                    if (matchItemRight != null && matchItemRight.matchType == matchType)
                     {
                         matchingItems.Add(matchItemRight);
                     }
@@ -661,7 +661,7 @@ namespace Callarix.MatchThree
             return matchingItems;
         }
 
-        private List<MatchItem> SubCheckRows(int column, int row, int color, bool checkBothDirs = false)
+        private List<MatchItem> SubCheckRows(int column, int row, int matchType, bool checkBothDirs = false)
         {
             int cursor = row;
             List<MatchItem> matchingItems = new List<MatchItem>();
@@ -669,7 +669,7 @@ namespace Callarix.MatchThree
             while (cursor < NumRows)
             {
                 MatchItem matchItemTop = this.GetItemForPosition(column, cursor++);
-                if (matchItemTop != null && matchItemTop.matchType == color)
+                if (matchItemTop != null && matchItemTop.matchType == matchType)
                 {
                     matchingItems.Add(matchItemTop);
                 }
@@ -682,7 +682,7 @@ namespace Callarix.MatchThree
                 while (cursor >= 0)
                 {
                     MatchItem matchItemTop = this.GetItemForPosition(column, cursor--);
-                    if (matchItemTop != null && matchItemTop.matchType == color)
+                    if (matchItemTop != null && matchItemTop.matchType == matchType)
                     {
                         matchingItems.Add(matchItemTop);
                     }

@@ -314,8 +314,8 @@ namespace Callarix.SledGame
 				}
 				
 				// Slerps about Y and reads back the Y euler angle as the 2D rotation.
-				float newPos = Quaternion.Slerp(Quaternion.Euler(0, currentAngle, 0), Quaternion.Euler(0, targetAngle, 0), selfRightSpeed * Time.deltaTime).eulerAngles.y;
-				body2d.MoveRotation(newPos);
+				float newAngle = Quaternion.Slerp(Quaternion.Euler(0, currentAngle, 0), Quaternion.Euler(0, targetAngle, 0), selfRightSpeed * Time.deltaTime).eulerAngles.y;
+				body2d.MoveRotation(newAngle);
 			}
 		}
 

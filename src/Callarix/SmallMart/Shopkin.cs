@@ -30,19 +30,19 @@ namespace Callarix.SmallMart
 		
 		[SerializeField]
 		private bool isCoin;
-		private bool _isThrowable = false;
+		private bool _isThrown = false;
 		public bool IsThrown
 		{
 			get
 			{
-				return _isThrowable;
+				return _isThrown;
 			}
 			set
 			{
-				_isThrowable = value;
+				_isThrown = value;
 				// Disappointment only plays when the throw flag is cleared while the character
 				// still sits exactly on the target spot, i.e. it was never thrown.
-				if (!_isThrowable && this.transform.position == ObralioProperties.TargetPosition)
+				if (!_isThrown && this.transform.position == ObralioProperties.TargetPosition)
 				{
 					ShowDisppointment();
 				}
@@ -226,13 +226,13 @@ namespace Callarix.SmallMart
 			return null;
 		}
 
-		private void BagAnimation(string collision)
+		private void BagAnimation(string colliderName)
 		{
-			if (collision.Equals("Edge Collider Back"))
+			if (colliderName.Equals("Edge Collider Back"))
 			{
 				BagAnimationComponent().SetTrigger(BagAnimations.ReactRight.trigger);
 			}
-			else if (collision.Equals("Edge Collider") || collision.Contains("Face"))
+			else if (colliderName.Equals("Edge Collider") || colliderName.Contains("Face"))
             {
 				BagAnimationComponent().SetTrigger(BagAnimations.ReactLeft.trigger);
 			}

@@ -17,8 +17,8 @@ namespace Callarix.SmallMart
             {
                 // x and z are zeroed, so the push is straight up or down at vortexSpeed.
                 Vector3 currentPos = new Vector3(0, transform.position.y, 0);
-                Vector3 temp = new Vector3(0, shopkinObject.transform.position.y, 0);
-                var vecToTarget = currentPos - temp;
+                Vector3 shopkinPos = new Vector3(0, shopkinObject.transform.position.y, 0);
+                var vecToTarget = currentPos - shopkinPos;
                 shopkinObject.GetComponent<Rigidbody>().velocity = vecToTarget.normalized * vortexSpeed;
             }
         }

@@ -43,17 +43,17 @@ namespace Callarix.StationeryShop
 
             // Populate buttons with the seasons
             bool useAlt = false;
-            foreach (int seasonFile in Singleton<MasterController>.Instance.ShopkinManager.GetSeasons())
+            foreach (int season in Singleton<MasterController>.Instance.ShopkinManager.GetSeasons())
             {
-                DelegateListButton season = Instantiate(seasonButtonPrefab);
+                DelegateListButton seasonButton = Instantiate(seasonButtonPrefab);
                 // Assigning parent directly keeps world transforms, so the scale is reset to one
                 // on the next line.
-                season.transform.parent = transform;
-                season.transform.localScale = Vector3.one;
-                season.name = "Season " + seasonFile;
+                seasonButton.transform.parent = transform;
+                seasonButton.transform.localScale = Vector3.one;
+                seasonButton.name = "Season " + season;
 
-                TextMeshProUGUI seasonText = season.GetComponentInChildren<TextMeshProUGUI>();
-                seasonText.text = season.name;
+                TextMeshProUGUI seasonText = seasonButton.GetComponentInChildren<TextMeshProUGUI>();
+                seasonText.text = seasonButton.name;
 
                 // Alternates text colour so neighbouring buttons differ: the first is left as is
                 // and the second turns blue.
@@ -63,8 +63,8 @@ namespace Callarix.StationeryShop
                 useAlt = !useAlt;
 
                 // The listener uses this local copy, so each button reports its own season number.
-                int capturedSeason = seasonFile;
-                season.onClickEvent.AddListener(delegate {
+                int capturedSeason = season;
+                seasonButton.onClickEvent.AddListener(delegate {
                     OnSeasonClick(capturedSeason);
                 });
             }

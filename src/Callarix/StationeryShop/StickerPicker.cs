@@ -276,12 +276,12 @@ namespace Callarix.StationeryShop
                 if (state == States.Moving)
                 {
                     var t = InputHelper.GetTouch(0);
-                    Vector2 touctPos = TouchToLocalPoint(t.position);
+                    Vector2 touchPos = TouchToLocalPoint(t.position);
                     // For example, with the sticker at (100,0) grabbed at (120,10), the offset is
                     // (20,10), and a finger at (220,10) places the sticker at (200,0).
                     Vector2 diff = touchStart1 - startPos;
-                    touctPos = touctPos - diff;
-                    currentSticker.MoveToLocalPosition(touctPos);
+                    touchPos = touchPos - diff;
+                    currentSticker.MoveToLocalPosition(touchPos);
                     // Movement of 10 local units or less does not count as a move, so a tap that
                     // only selects pushes nothing onto the undo stack.
                     if (queueMovementStack && Vector2.Distance(currentSticker.transform.localPosition, startPos) > 10.0f)

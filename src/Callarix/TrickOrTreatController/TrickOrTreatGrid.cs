@@ -148,10 +148,10 @@ namespace Callarix.TrickOrTreatController
             public int goodCells;
             public bool used = false;
 
-            public cellChance(int first, int second)
+            public cellChance(int cellsToOpen, int goodCells)
             {
-                cellsToOpen = first;
-                goodCells = second;
+                this.cellsToOpen = cellsToOpen;
+                this.goodCells = goodCells;
             }
         }
     }

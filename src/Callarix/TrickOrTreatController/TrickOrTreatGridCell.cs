@@ -119,17 +119,17 @@ namespace Callarix.TrickOrTreatController
         }
 
         GameObject getRandomGood () {
-            bool test = false;
+            bool available = false;
 
             // Draws until a free slot is found; if all seven are taken the loop never ends, so
             // opened cells per turn must stay within that.
-            while (test == false) {
+            while (available == false) {
                 int rand = Random.Range(0, TrickOrTreatController.Instance.goodCallarixIndex.Length);
-                test = TrickOrTreatController.Instance.goodCallarixIndex [rand];
+                available = TrickOrTreatController.Instance.goodCallarixIndex [rand];
                    
                 // Marks the slot used so no other cell this turn gets the same variant.
                 TrickOrTreatController.Instance.goodCallarixIndex [rand] = false;
-                if (test) {
+                if (available) {
                     goodRand = rand;
                     return goodCallarix [rand];
                 }
@@ -138,14 +138,14 @@ namespace Callarix.TrickOrTreatController
         }
 
         GameObject getRandomBad () {
-            bool test = false;
+            bool available = false;
 
-            while (test == false) {
+            while (available == false) {
                 int rand = Random.Range(0, TrickOrTreatController.Instance.badCallarixIndex.Length);
-                test = TrickOrTreatController.Instance.badCallarixIndex [rand];
+                available = TrickOrTreatController.Instance.badCallarixIndex [rand];
 
                 TrickOrTreatController.Instance.badCallarixIndex [rand] = false;
-                if (test) {
+                if (available) {
                     badRand = rand;
                     return badCallarix [rand];
                 }
