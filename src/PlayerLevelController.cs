@@ -109,7 +109,7 @@ public class PlayerLevelController : PersistentSingleton<PlayerLevelController>
             // returns 0.
             if (this.currentLevel.Value < this.playerLevels.Count)
             {
-                return (float) (int) this.currentExperience / (float) (int) this.playerLevels[this.currentLevel.Value].ExperienceRequired;
+                return (float) (int) this.currentExperience / (float) this.playerLevels[this.currentLevel.Value].ExperienceRequired;
             }
 
             return 0;

@@ -66,7 +66,7 @@ public class Preferences
 		} 
 		else 
 		{
-			returnString = (string)(www.text);
+			returnString = www.text;
 		}
  
 		if(www != null)
@@ -98,7 +98,7 @@ public class Preferences
 				XmlReaderSettings readerSettings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
 				using (XmlReader xmlReader = XmlReader.Create(memoryStream, readerSettings))
 				{
-					result = (T)((object)xmlSerializer.Deserialize(xmlReader));
+					result = (T)xmlSerializer.Deserialize(xmlReader);
 				}
 			}
 			catch (Exception ex)

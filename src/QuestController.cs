@@ -275,7 +275,7 @@ public class QuestController : Singleton<QuestController>
 
 		var tutorialData = TutorialManager.Instance.GetCurrentTutorialQuestData();
 		if (tutorialData != null){
-			return quests.Where(q => q.ObjectiveCategory == ObjectiveCategory.Tutorial && q.Scenes == (Scenes) tutorialData.scene && q.ObjectiveType == (ObjectiveType) tutorialData.objectiveType).Take(1);
+			return quests.Where(q => q.ObjectiveCategory == ObjectiveCategory.Tutorial && q.Scenes == tutorialData.scene && q.ObjectiveType == tutorialData.objectiveType).Take(1);
 		}
 
 		return quests.Where(q => q.ObjectiveCategory == objectiveCategory);

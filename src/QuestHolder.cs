@@ -41,8 +41,7 @@ public class QuestHolder : MonoBehaviour
 	/// </summary>
 	protected virtual void Start()
 	{
-		QuestController quest_controller = Singleton<QuestController>.Instance;
-		quest_controller.OnReloadSlots += Initialise;		
+		Singleton<QuestController>.Instance.OnReloadSlots += Initialise;		
 		Initialise();
 	}
 
@@ -111,8 +110,7 @@ public class QuestHolder : MonoBehaviour
         // unload or app quit.
         if (Singleton<QuestController>.Instance && Singleton<QuestController>.Instance.OnReloadSlots != null)
         {
-            QuestController quest_controller = Singleton<QuestController>.Instance;
-            quest_controller.OnReloadSlots -= Initialise;
+            Singleton<QuestController>.Instance.OnReloadSlots -= Initialise;
         }
     }
 }

@@ -11,7 +11,6 @@ public class TimeUtil : MonoBehaviour
         var t = TimeSpan.FromSeconds(seconds);
         // Whole days are dropped because Hours is 0 to 23, so 90000 seconds (25 hours) prints as
         // 01:00:00.
-        string answer = String.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
-        return answer;
+        return String.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
     }
 }

@@ -367,11 +367,11 @@ public class TutorialManager : Singleton<TutorialManager>
 
         if (shortTutorial.Value)
         {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialStep((int)currentTutorialStateIndex.Value, "short");
+            UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialStep(currentTutorialStateIndex.Value, "short");
         }
         else
         {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialStep((int)currentTutorialStateIndex.Value, "long");
+            UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialStep(currentTutorialStateIndex.Value, "long");
         }
         if (!IsTutorialComplete)
         {

@@ -126,8 +126,7 @@ public class UI_Complete_Game : MonoBehaviour
 		MasterUIController.Instance.SetBlindBagBar(endGameType);
 		// This is read only after WaitBlindBag and SetBlindBagBar, and the stored copy decides
 		// whether the later coroutines restart, exit or do nothing.
-		bool unlockAvailable = PlayerController.Instance.unlockAvailable;
-		_unlockAvailable = unlockAvailable;
+		_unlockAvailable = PlayerController.Instance.unlockAvailable;
 		StartCoroutine(LoadLevelAfterCoinAnimation(endGameType));
 
 	}

@@ -103,7 +103,7 @@ public class UI_CustomDropDown : MonoBehaviour
     {
         currentSelection_tmp.gameObject.SetActive(false);
         currentSelection_basic.gameObject.SetActive(true);
-        ((Graphic)currentSelection_basic).color = ((Graphic)basicText).color;
+        currentSelection_basic.color = basicText.color;
         currentSelection_basic.text = basicText.text;
         currentSelection_basic.font = basicText.font;
         currentSelection_basic.fontSize = basicText.fontSize;

@@ -326,8 +326,7 @@ namespace ShelfRunner
 
         public NPC CreateNPC(uint id)
         {
-            NPC npc = Instantiate(npcPrefab).GetComponent<NPC>();
-            return npc;
+            return Instantiate(npcPrefab).GetComponent<NPC>();
         }
 
         public override void StopGame()

@@ -328,7 +328,7 @@ namespace Callarix.ComicCreator
 			Debug.Log("Spawn sticker");
 			currentSticker =
 				Instantiate(callaRixtickerPrefab, Vector3.zero,
-				            Quaternion.identity) as CallaRixticker;
+				            Quaternion.identity);
 			currentSticker.transform.SetParent(stickerParent.transform);
 			currentSticker.transform.localScale = Vector2.one;
 			currentSticker.transform.position = pos;

@@ -228,7 +228,7 @@ namespace Callarix.MiniGolf
 		private void SpawnBall()
 		{
 			TurnOffTransitionPanel();
-			GameObject ball = (GameObject)Instantiate(golfBallPrefab, levels[currentLevel].StartTransform.position, Quaternion.identity);
+			GameObject ball = Instantiate(golfBallPrefab, levels[currentLevel].StartTransform.position, Quaternion.identity);
 			this.GolfBall = ball.GetComponent<GolfBall>();
 			//parent canvas to golf ball
 			canvasFollow.followObject = ball.transform.GetChild(0); //this is the canvas parent on golf ball

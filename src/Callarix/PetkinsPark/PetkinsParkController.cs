@@ -282,11 +282,11 @@ namespace Callarix.PetkinsPark
             float ratio = (Screen.width * 1.0f) / (Screen.height * 1.0f);
             if (ratio > 1.35f)
             {
-                newCoin = (GameObject)Instantiate(coinPrefab, coinSpawn16x9.position, coinSpawn16x9.transform.rotation);
+                newCoin = Instantiate(coinPrefab, coinSpawn16x9.position, coinSpawn16x9.transform.rotation);
             }
             else
             {
-                newCoin = (GameObject)Instantiate(coinPrefab, coinSpawn4x3.position, coinSpawn4x3.transform.rotation);
+                newCoin = Instantiate(coinPrefab, coinSpawn4x3.position, coinSpawn4x3.transform.rotation);
             }
 
             CupCakeBonusCoin coin = newCoin.GetComponentInChildren<CupCakeBonusCoin>();

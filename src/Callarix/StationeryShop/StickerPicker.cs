@@ -344,7 +344,7 @@ namespace Callarix.StationeryShop
             }
             cancelRoutine = null;
 
-            currentSticker = GameObject.Instantiate(callaRixtickerPrefab, Vector3.zero, Quaternion.identity) as CallaRixticker;
+            currentSticker = GameObject.Instantiate(callaRixtickerPrefab, Vector3.zero, Quaternion.identity);
             currentSticker.transform.SetParent(stickerParent.transform);
             currentSticker.transform.localScale = Vector2.one;
             currentSticker.transform.position = pos;

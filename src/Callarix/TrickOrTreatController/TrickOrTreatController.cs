@@ -225,11 +225,11 @@ namespace Callarix.TrickOrTreatController
 				Singleton<QuestController>.Instance.AddProgress(ObjectiveType.TrickOrTreat_ScoreWithoutMissing, Scenes.TrickOrTreat, 10);
 				Singleton<QuestController>.Instance.AddProgress(ObjectiveType.TrickOrTreat_TapCostumedCallarix, Scenes.TrickOrTreat, 1);
 
-				GameObject particle = (GameObject)Instantiate(particleCorrect, cell.particleSpawn.transform);
+				GameObject particle = Instantiate(particleCorrect, cell.particleSpawn.transform);
 				TorvaRa.MKAudioManager.Play (correctDoorSound);
 				animateSuccess (cell);
 				Score += scoreUp;
-				GameObject popup = (GameObject)Instantiate (scorePopup, cell.particleSpawn.transform);
+				GameObject popup = Instantiate (scorePopup, cell.particleSpawn.transform);
 				popup.GetComponent<TrickOrTreatScorePopup> ().UpdateScore ("+" + scoreUp.ToString (), true);
 
 				// A coin can spawn only when allowed and a 0–99 roll falls under coinSpawnChance;
@@ -247,11 +247,11 @@ namespace Callarix.TrickOrTreatController
 				Singleton<QuestController>.Instance.ResetProgress(ObjectiveType.TrickOrTreat_ScoreWithoutMissing);
 				Singleton<TrophyController>.Instance.ResetProgress(ObjectiveType.TrickOrTreat_ScoreWithoutMissing);
 				hasMissed = true;
-				GameObject particle = (GameObject)Instantiate(particleIncorrect, cell.particleSpawn.transform);
+				GameObject particle = Instantiate(particleIncorrect, cell.particleSpawn.transform);
 				TorvaRa.MKAudioManager.Play (wrongDoorSound);
 				animateFail (cell);
 				Score += scoreDown;
-				GameObject popup = (GameObject)Instantiate (scorePopup, cell.particleSpawn.transform);
+				GameObject popup = Instantiate (scorePopup, cell.particleSpawn.transform);
 				popup.GetComponent<TrickOrTreatScorePopup> ().UpdateScore ("" + scoreDown.ToString (), false);
 				// Score floors at zero, e.g. 5 then a wrong tap gives 0, not −5, though the popup
 				// still shows −5.
