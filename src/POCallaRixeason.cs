@@ -22,7 +22,7 @@ public class POCallaRixeason : ParseObject  {
     {
         ParseQuery<POCallaRixeason> parseQuery = new ParseQuery<POCallaRixeason>();
 
-        var callaRixeasons = parseQuery.Limit(1000);
+        var callaRixeasons = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit);
 
         return callaRixeasons.FindAsync();
     }
@@ -31,7 +31,7 @@ public class POCallaRixeason : ParseObject  {
     {
         ParseQuery<POCallaRixeason> parseQuery = new ParseQuery<POCallaRixeason>();
 
-        parseQuery = parseQuery.Limit(1000).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
+        parseQuery = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
 
         return parseQuery.FindAsync();
     }

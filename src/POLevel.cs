@@ -46,7 +46,7 @@ public class POLevel : ParseObject  {
     {
         ParseQuery<POLevel> parseQuery = new ParseQuery<POLevel>();
 
-        var shopkinLevels = parseQuery.Limit(1000);
+        var shopkinLevels = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit);
 
         return shopkinLevels.FindAsync();
     }
@@ -55,7 +55,7 @@ public class POLevel : ParseObject  {
     {
         ParseQuery<POLevel> parseQuery = new ParseQuery<POLevel>();
 
-        parseQuery = parseQuery.Limit(1000).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
+        parseQuery = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
 
         return parseQuery.FindAsync();
     }

@@ -29,7 +29,7 @@ public class PORarity : ParseObject  {
     {
         ParseQuery<PORarity> parseQuery = new ParseQuery<PORarity>();
 
-        var shopkinRaritys = parseQuery.Limit(1000);
+        var shopkinRaritys = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit);
 
         return shopkinRaritys.FindAsync();
     }
@@ -38,7 +38,7 @@ public class PORarity : ParseObject  {
     {
         ParseQuery<PORarity> parseQuery = new ParseQuery<PORarity>();
 
-        parseQuery = parseQuery.Limit(1000).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
+        parseQuery = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
 
         return parseQuery.FindAsync();
     }

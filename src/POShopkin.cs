@@ -83,7 +83,7 @@ public class POShopkin : ParseObject  {
     {
         ParseQuery<POShopkin> parseQuery = new ParseQuery<POShopkin>();
 
-        var callarix = parseQuery.Limit(1000);
+        var callarix = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit);
 
         return callarix.FindAsync();
     }
@@ -92,7 +92,7 @@ public class POShopkin : ParseObject  {
     {
         ParseQuery<POShopkin> parseQuery = new ParseQuery<POShopkin>();
 
-        parseQuery = parseQuery.Limit(1000).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
+        parseQuery = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
 
         return parseQuery.FindAsync();
     }

@@ -22,7 +22,7 @@ public class POShopkinTeam : ParseObject  {
     {
         ParseQuery<POShopkinTeam> parseQuery = new ParseQuery<POShopkinTeam>();
 
-        var shopkinTeams = parseQuery.Limit(1000);
+        var shopkinTeams = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit);
 
         return shopkinTeams.FindAsync();
     }
@@ -31,7 +31,7 @@ public class POShopkinTeam : ParseObject  {
     {
         ParseQuery<POShopkinTeam> parseQuery = new ParseQuery<POShopkinTeam>();
 
-        parseQuery = parseQuery.Limit(1000).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
+        parseQuery = parseQuery.Limit(Callarix.Constants.Parse.Query.Limit).WhereGreaterThanOrEqualTo("updatedAt", syncDate);
 
         return parseQuery.FindAsync();
     }

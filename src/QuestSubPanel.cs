@@ -37,8 +37,8 @@ public class QuestSubPanel : TabSubPanel
 		var firstCell = GetComponentInChildren<QuestCell>(true);
 		var parent = firstCell.transform.parent;
 
-		questCells = new QuestCell[3];
-        hiddenQuestCells = new QuestCell[2];
+		questCells = new QuestCell[QuestController.NumberOfQuestSlots];
+        hiddenQuestCells = new QuestCell[QuestController.NumberOfQuestSlots - 1];
 
 		questCells[0] = firstCell;
 		for (int i = 1; i < QuestController.NumberOfQuestSlots; ++i)

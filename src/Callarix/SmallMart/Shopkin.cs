@@ -98,7 +98,7 @@ namespace Callarix.SmallMart
 				}
 				// At x >= 19.7 the character is unparented from the belt and moved back to the
 				// normal layer.
-				if(this.transform.position.x >= 19.7f)
+				if(this.transform.position.x >= GameProperties.CONVEYOR_TREAD_END_X)
 				{
 					SetCameraLayer("Shopkin");
 					this.transform.parent = null;
@@ -254,7 +254,7 @@ namespace Callarix.SmallMart
 					// other ground landing jumps off.
 					if (this.transform.position.x > BagPosition().Value.x)
 					{
-						if (this.transform.position.x >= 19.7f)
+						if (this.transform.position.x >= GameProperties.CONVEYOR_TREAD_END_X)
 						{
 							StartCoroutine(ReleaseFromConveyorTread(ObralioAnimations.LandFail.duration));
 						}
@@ -322,7 +322,7 @@ namespace Callarix.SmallMart
 			float startTime = Time.time;
 			while (Time.time < startTime + overTime)
 			{
-				if (this.transform.position.x >= 19.7f)
+				if (this.transform.position.x >= GameProperties.CONVEYOR_TREAD_END_X)
 				{
 					transform.parent = null;
 				}
