@@ -546,11 +546,7 @@ public class BlindBoxPanel : Panel
     /// </summary>
     public void StartTimer()
     {
-        DateTime lastOfferTime;
-        if (!DateTime.TryParse(MKPlayerPrefs.GetString("FreeCoins:LastOfferTime", new DateTime(2000,1,1).ToString()), out lastOfferTime))
-        {
-            lastOfferTime = DateTime.MinValue;
-        }
+        DateTime lastOfferTime = MKPlayerPrefs.GetDate("FreeCoins:LastOfferTime", new DateTime(2000,1,1));
         TimeSpan difference = DateTime.Now - lastOfferTime;
 
         if(difference.TotalMinutes > minTimeBetweenOffers)

@@ -105,11 +105,7 @@ public class FreeCoinOffer : MonoBehaviour {
 		// A missing key falls back to a far-past time, so a first launch counts as long ago. The
 		// value is written with DateTime.Now.ToString and read back in the current culture; one
 		// that does not read back, as after a change of region, counts as long ago too.
-		DateTime lastTime;
-		if (!DateTime.TryParse(TorvaRa.MKPlayerPrefs.GetString(key, new DateTime(2000, 1, 1).ToString()), out lastTime))
-		{
-			lastTime = DateTime.MinValue;
-		}
+		DateTime lastTime = TorvaRa.MKPlayerPrefs.GetDate(key, new DateTime(2000, 1, 1));
 		// For example, a last offer 12 minutes ago exceeds 5 and sets 1 round, so an offer can
 		// come after the first round, while 2 minutes ago sets 5 rounds.
 		if((DateTime.Now - lastTime ).TotalMinutes > minTimeBetweenOffers) {

@@ -373,11 +373,7 @@ namespace Callarix.Hub
             }
             else if (MKPlayerPrefs.HasKey(HUB_COIN_WALK))
             {
-                DateTime outTime;
-                if (!System.DateTime.TryParse(MKPlayerPrefs.GetString(HUB_COIN_WALK, string.Empty), out outTime))
-                {
-                    outTime = DateTime.MinValue;
-                }
+                DateTime outTime = MKPlayerPrefs.GetDate(HUB_COIN_WALK, DateTime.MinValue);
                 double diff = System.DateTime.Now.Subtract(outTime).TotalMinutes;
                 if (coinWalkCount >= coinWalkMax)
                 {
@@ -492,11 +488,7 @@ namespace Callarix.Hub
         {
             if (MKPlayerPrefs.HasKey(coinName))
             {
-                DateTime outTime;
-                if (!System.DateTime.TryParse(MKPlayerPrefs.GetString(coinName, string.Empty), out outTime))
-                {
-                    outTime = DateTime.MinValue;
-                }
+                DateTime outTime = MKPlayerPrefs.GetDate(coinName, DateTime.MinValue);
                 double diff = System.DateTime.Now.Subtract(outTime).TotalHours;
                 if (diff > Singleton<MasterController>.Instance.GlobalSettings.CoinSpawnTimeHidden)
                 {

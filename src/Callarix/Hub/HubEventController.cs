@@ -161,11 +161,7 @@ namespace Callarix.Hub
                 }
                 else if (MKPlayerPrefs.HasKey(HUB_COIN_WALK))
                 {
-                    DateTime lastPlayed;
-                    if (!DateTime.TryParse(MKPlayerPrefs.GetString(HUB_COIN_WALK, string.Empty), out lastPlayed))
-                    {
-                        lastPlayed = DateTime.MinValue;
-                    }
+                    DateTime lastPlayed = MKPlayerPrefs.GetDate(HUB_COIN_WALK, DateTime.MinValue);
                     double timeElapsed = DateTime.Now.Subtract(lastPlayed).TotalMinutes;
 
                     if (currCoin >= coinMax)
