@@ -33,7 +33,7 @@ public class GiftController : Singleton<GiftController>
         base.Initialize();
 
         // With no saved value, a year 2000 default is used, so the first gift is ready.
-        lastGiftTime = DateTime.Parse(MKPlayerPrefs.GetString(LAST_GIFT_TIME, "2000-01-01T01:00:00.000"));
+        lastGiftTime = MKPlayerPrefs.GetDate(LAST_GIFT_TIME, DateTime.Parse("2000-01-01T01:00:00.000"));
         giftButtonAnimator = giftButton.GetComponent<Animator>();
     }
 
@@ -214,9 +214,8 @@ public class GiftController : Singleton<GiftController>
     {
         lastGiftTime = DateTime.Now;
 
-        // The time is stored with the default ToString format, which Initialize reads back with
-        // DateTime.Parse.
-        MKPlayerPrefs.SetString(LAST_GIFT_TIME, lastGiftTime.ToString());
+        // The time is stored as culture-free text, which Initialize reads back with GetDate.
+        MKPlayerPrefs.SetDate(LAST_GIFT_TIME, lastGiftTime);
         MKPlayerPrefs.Save(true);
 
         // this is used to pulse the button, we want it to start pulsing now that we can watch again

@@ -2,6 +2,7 @@
 // its coins double for a watched ad, and the free-coin offer pays for an ad. These start from a
 // returning player's save (tutorial done), as the gift button is hidden during the tutorial.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -40,9 +41,23 @@ namespace Tests
 
         // Opening the gift: the box, a tap to open and count the coins, no thanks to the double
         // offer; the coins go to the blind box bar, and they stay and the next gift waits
-        // GiftWaitMins after a restart.
+        // GiftWaitMins after a restart, though the phone went from Thai to US English between.
         [Fact]
         public void OpenTheGiftWhenReadyAndNotYet()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            try
+            {
+                OpenTheGiftAndRestart();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        static void OpenTheGiftAndRestart()
         {
             string dataPath = Boot();
             Tap("GiftButton");
@@ -57,6 +72,7 @@ namespace Tests
             Assert.Equal(coins + "/10", Text("CoinsText"));
             Assert.False(GiftController.Instance.IsGiftReady());
 
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
             Boot(dataPath);
             Assert.Equal(coins + "/10", Text("CoinsText"));
             Assert.False(GiftController.Instance.IsGiftReady());
