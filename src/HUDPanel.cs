@@ -66,9 +66,9 @@ public class HUDPanel : Panel, IPurchaseListener {
 	}
 
 	protected override void OnShow() {
-		ShowButtons();
 		Singleton<PanelManager>.Instance.GetPanel<BlindBoxPanel>().Show();
 		Singleton<PanelManager>.Instance.GetPanel<PlayerLevelPanel>().Show();
+		ShowButtons();
 
 		if(Singleton<TutorialManager>.Instance.IsTutorialActive){
 			Singleton<TutorialManager>.Instance.TriggerTutorialStateUpdate(TutorialManager.TutorialStateTriggers.OnHUDPanelOpened);

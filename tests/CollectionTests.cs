@@ -34,12 +34,13 @@ namespace Tests
 
         static string[] Texts(string name) => StandIn.Texts.All().Where(t => t.Item1.name == name).Select(t => t.Item2).ToArray();
 
-        // The HUD's My Callarix button.
+        // The HUD's My Callarix button; the HUD's blind box and level bars go with the HUD.
         static void OpenCollection()
         {
             Click("myCollectionButton");
             StandIn.Player.Frames(300);
             Assert.Equal(Scenes.MyCollection, MasterController.Instance.currentGame);
+            Assert.Empty(Texts("CoinsText").Concat(Texts("LevelText")));
         }
 
         [Fact]
