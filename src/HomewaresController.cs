@@ -206,7 +206,7 @@ public class HomewaresController : GameController
         newModel.localPosition = Vector3.zero;
 
         BoxCollider modelCollider = newModel.GetComponent<BoxCollider>();
-        BoxCollider baseCollider = basePrefab.GetComponent<BoxCollider>();
+        BoxCollider baseCollider = newShopkin.GetComponent<BoxCollider>();
 
         // The base collider copies the model's collider with its local scale applied, so touches
         // hit the visible size. For example, a size of (1, 2, 1) at scale 0.5 gives (0.5, 1, 0.5).

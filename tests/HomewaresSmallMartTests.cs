@@ -61,6 +61,9 @@ namespace Tests
             Assert.False(wrong.gameObject.activeSelf);
             Assert.Equal(before - 5, HudScore());
 
+            // Each figure is touched over its own model's size.
+            Assert.All(Resources.FindObjectsOfTypeAll(typeof(Obralio)).Cast<Obralio>().Where(o => o.obralioObject != null), o => Assert.Equal(o.obralioObject.GetComponent<BoxCollider>().size, o.GetComponent<BoxCollider>().size));
+
             // The round ends on the timer; the end screen shows the score the round ended with.
             int last = HudScore();
             for (int i = 0; i < 4000 && !PanelManager.Instance.GetPanel<EndGamePanel>().gameObject.activeSelf; i++)

@@ -38,11 +38,14 @@ namespace Host
                 Set(figure, "Callarix.HomeWares.ObralioMover", "exitMoveSpeed", 6f);
                 Set(dragger, "Callarix.HomeWares.ObralioDragger", "dragBounds", new RectSides { left = -9f, right = 9f, bottom = -15f, top = 13f });
 
-                // One model per door group, the coin last.
+                // One model per door group, each its own height, the coin last.
                 string[] groups = { "Kettle", "Toaster", "Blender" };
                 var models = new Transform[groups.Length + 1];
                 for (int i = 0; i < groups.Length; i++)
+                {
                     models[i] = Child(prefabs, groups[i], "UnityEngine.BoxCollider", "UnityEngine.Animator").transform;
+                    models[i].GetComponent<BoxCollider>().size = new Vector3(1f, 2f + i, 1f);
+                }
                 GameObject coin = Child(prefabs, "HomewaresCoin", "UnityEngine.BoxCollider", "UnityEngine.Animator", "Callarix.HomeWares.HomewaresCoin");
                 models[groups.Length] = coin.transform;
 
