@@ -165,13 +165,13 @@ namespace Callarix.HomeWares
                 Obralio leftObralio = null;
                 if (transform.position.x > otherObralio.transform.position.x)
                 {
-                    rightObralio = otherObralio;
-                    leftObralio = this;
+                    rightObralio = this;
+                    leftObralio = otherObralio;
                 }
                 else
                 {
-                    rightObralio = this;
-                    leftObralio = otherObralio;
+                    rightObralio = otherObralio;
+                    leftObralio = this;
                 }
 
                 leftObralio.mover.SetNextBias(ObralioMover.BiasSide.Left);
