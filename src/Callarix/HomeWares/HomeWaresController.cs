@@ -145,7 +145,7 @@ namespace Callarix.HomeWares
             else if (Mathf.Abs(aspectRatio - 1.5f) < epsilon)
             {
                 // 3:2
-                Camera.main.fieldOfView = 1f;
+                Camera.main.fieldOfView = 64f;
 
             }
             else if (Mathf.Abs(aspectRatio - 1.3333334f) < epsilon)
