@@ -11,8 +11,8 @@ namespace Callarix.ComicCreator
 	/// </summary>
 	public class StickerPicker : MonoBehaviour
 	{
-		[SerializeField] private float maxSize = 600;
-		[SerializeField] private float minSize = 50;
+		[SerializeField] private float maxSize = 6;
+		[SerializeField] private float minSize = 0.5f;
 		private static StickerPicker _instance;
 		public static StickerPicker Instance
 		{

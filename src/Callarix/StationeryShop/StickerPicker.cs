@@ -32,12 +32,13 @@ namespace Callarix.StationeryShop
         }
 
         /// <summary>
-        /// minSize and maxSize clamp the uniform localScale during a pinch, not the rect size.
+        /// minSize and maxSize clamp the uniform localScale during a pinch, not the rect size; a
+        /// new sticker starts at scale 1.
         /// </summary>
         [SerializeField]
-        private float minSize = 50.0f;
+        private float minSize = 0.5f;
         [SerializeField]
-        private float maxSize = 600.0f;
+        private float maxSize = 6.0f;
 
         [SerializeField]
         private RectTransform deleteButton;
@@ -304,8 +305,8 @@ namespace Callarix.StationeryShop
                     var dis = Vector2.Distance(t1, t2);
                     float newDis = dis - startDis;
                     // This works out to startSize times the ratio of the current finger distance
-                    // to the starting one, clamped to [minSize, maxSize]. With startSize 100,
-                    // fingers going from 200 apart to 300 apart give 150.
+                    // to the starting one, clamped to [minSize, maxSize]. With startSize 1,
+                    // fingers going from 200 apart to 300 apart give 1.5.
                     var newSize = Mathf.Max(Mathf.Min(((startDis + newDis) / startDis) * startSize, maxSize), minSize);
 
                     currentSticker.transform.localScale = newSize * Vector3.one;
