@@ -185,12 +185,13 @@ public class MyShopkinListManager : MonoBehaviour
     {
         MyObralioListTeam previousTeam = null;
 
+        // The last team whose top edge is above the list's top edge; the 5-unit margin keeps
+        // the team already at the top from matching again.
         foreach (MyObralioListTeam team in teams)
         {
-            if (team.IsShowing)
+            if (RectTransformUtility.CalculateRelativeRectTransformBounds(scrollRect.viewport, team.transform).max.y > scrollRect.viewport.rect.yMax + 5.0f)
             {
                 previousTeam = team;
-                break;
             }
         }
 
