@@ -136,8 +136,13 @@ public class BlindBoxPanel : Panel
         {
             // Stops any running fill, coin or in-game sequence. The flags those coroutines would
             // have cleared are therefore reset here, or the button and input blocker would stay
-            // locked.
+            // locked, and the coins still flying are destroyed.
             StopAllCoroutines();
+            foreach (GameObject coin in flyingCoins)
+            {
+                Destroy(coin);
+            }
+            flyingCoins.Clear();
             if(showType == ShowType.CoinAnimation)
             {
                 blindBagContainerAnimator.SetTrigger("Normal");
@@ -705,6 +710,11 @@ public class BlindBoxPanel : Panel
         return (n * (n + 1)) / 2;
     }
 
+    /// <summary>
+    /// Coins spawned by RunCoinAdd that AnimateCoin has not destroyed yet.
+    /// </summary>
+    List<GameObject> flyingCoins = new List<GameObject>();
+
     IEnumerator RunCoinAdd(Transform parent, int count = 4)
     {
         // Always spawns 1 to 10 coins whatever the amount. Example: 0 gives 1 coin, 25 gives 10.
@@ -719,6 +729,7 @@ public class BlindBoxPanel : Panel
             newCoin.transform.SetParent(parent);
             newCoin.transform.localScale = Vector3.zero;
             coins[i] = newCoin;
+            flyingCoins.Add(newCoin);
 
             // Delays grow by triangle numbers scaled to fit about half a second. For 4 coins
             // addTime is 0.03125, giving 0, 0.031, 0.094 and 0.1875 s; for 10 coins the last delay
@@ -749,6 +760,7 @@ public class BlindBoxPanel : Panel
         iTween.ScaleTo(coin, Vector3.zero, 0.2f);
         yield return new WaitForSeconds(0.15f);
 
+        flyingCoins.Remove(coin);
         Destroy(coin);
     }
 

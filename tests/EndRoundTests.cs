@@ -84,12 +84,16 @@ namespace Tests
             StandIn.Player.Frames(60);
             Assert.Equal("5", Text("levelNumber_TMP"));
 
-            // Level 5's row: 2 coins, 10 gems, 5 keys, granted once (the quest gave 5 gems).
+            // Level 5's row: 2 coins, 10 gems, 5 keys, granted once (the quest gave 5 gems). Home,
+            // tapped while those coins still fly, leaves none of them on the screen.
             StandIn.Pointer.Click(Host.Commands.Find("LevelUpClaimButton"));
+            StandIn.Player.Frames(20);
+            StandIn.Pointer.Click(Host.Commands.Find("EndGameHomeButton"));
             StandIn.Player.Frames(300);
             Assert.Equal(5, PlayerLevelController.Instance.CurrentLevel);
             Assert.Equal(15, (int)PlayerCurrency.Instance.Gems);
             Assert.Equal(5, (int)PlayerCurrency.Instance.Keys);
+            Assert.DoesNotContain(Resources.FindObjectsOfTypeAll(typeof(Transform)), t => t.name == "coinPrefab(Clone)");
         }
 
         // Experience past the level's 40 is carried into the next level: 50 at level 4 is 10 at 5.
