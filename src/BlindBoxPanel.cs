@@ -585,7 +585,7 @@ public class BlindBoxPanel : Panel
         roundsUntilNextOffer--;
         if (roundsUntilNextOffer <= 0 && MKAdManager.AdAvailable())
         {
-            MKPlayerPrefs.SetString("FreeCoins:LastOfferTime", DateTime.Now.ToString());    //we're showing the ad now so reset the timer
+            MKPlayerPrefs.SetDate("FreeCoins:LastOfferTime", DateTime.Now);    //we're showing the ad now so reset the timer
 
             onFreeCoinOfferComplete = onComplete;
             roundsUntilNextOffer = gamesBetweenOffers;          //reset the ad count

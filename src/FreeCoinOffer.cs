@@ -103,8 +103,8 @@ public class FreeCoinOffer : MonoBehaviour {
 		string key = "FreeCoins:LastOfferTime";
 		
 		// A missing key falls back to a far-past time, so a first launch counts as long ago. The
-		// value is written with DateTime.Now.ToString and read back in the current culture; one
-		// that does not read back, as after a change of region, counts as long ago too.
+		// value is written with SetDate, the same text in every region; an older one that does
+		// not read back counts as long ago too.
 		DateTime lastTime = TorvaRa.MKPlayerPrefs.GetDate(key, new DateTime(2000, 1, 1));
 		// For example, a last offer 12 minutes ago exceeds 5 and sets 1 round, so an offer can
 		// come after the first round, while 2 minutes ago sets 5 rounds.
@@ -146,7 +146,7 @@ public class FreeCoinOffer : MonoBehaviour {
 		if(roundsUntilNextOffer <= 0 && TorvaRa.MKAdManager.AdAvailable()) {
 			
 			// Start reads this in the next session.
-			TorvaRa.MKPlayerPrefs.SetString("FreeCoins:LastOfferTime", DateTime.Now.ToString());
+			TorvaRa.MKPlayerPrefs.SetDate("FreeCoins:LastOfferTime", DateTime.Now);
 			
 			this.endGameType = endGameType;
 			roundsUntilNextOffer = gamesBetweenOffers;

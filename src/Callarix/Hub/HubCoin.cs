@@ -90,7 +90,7 @@ namespace Callarix.Hub
 
             // The key is the name HubInteractableProp gave the coin, for example
             // HubCoin3Collected.
-            MKPlayerPrefs.SetString(coinName, System.DateTime.Now.ToString());
+            MKPlayerPrefs.SetDate(coinName, System.DateTime.Now);
             // Clearing the name makes later Interact calls return early, so each coin pays out
             // once.
             coinName = string.Empty;

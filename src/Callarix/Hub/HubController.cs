@@ -387,7 +387,7 @@ namespace Callarix.Hub
 
             if (rollCoin)
             {
-                MKPlayerPrefs.SetString(HUB_COIN_WALK, System.DateTime.Now.ToString());
+                MKPlayerPrefs.SetDate(HUB_COIN_WALK, System.DateTime.Now);
                 ++Singleton<MasterController>.Instance.GlobalSettings.CoinSpawnCountWalk;
             }
 

@@ -180,7 +180,7 @@ namespace Callarix.Hub
                 {
                     // Stamping the time and counting the spawn makes the cap and the reset window
                     // apply on the next fill.
-                    MKPlayerPrefs.SetString(HUB_COIN_WALK, DateTime.Now.ToString());
+                    MKPlayerPrefs.SetDate(HUB_COIN_WALK, DateTime.Now);
                     MasterController.Instance.GlobalSettings.CoinSpawnCountWalk++;
                 }
 
